@@ -1,0 +1,9 @@
+namespace DeviceManagerMgr.ViewModels
+{
+    public class EditAuthUserViewModelFunc : EditAuthUserViewModelProperty
+    {
+        public EditAuthUserViewModelFunc()
+        {
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+
+namespace DMS_Datas.Protocols
+{
+    /// <summary>
+    /// Queries font characters for a parent and sub channel.
+    /// </summary>
+    public class CMDGetFontChar
+    {
+        /// <summary>
+        /// <getfontchar,Src_ch,Sub_ch>
+        /// </summary>
+        /// <param name="Src_ch"></param>
+        /// <param name="Sub_ch"></param>                                         
+        public CMDGetFontChar()
+        { }
+        public CMDGetFontChar(int Src_ch, int Sub_ch)
+        {
+            this.nSrc_Ch = Src_ch;
+            this.nSub_ch = Sub_ch;
+        }
+        public string GetProtocolString()
+        {
+            // For example, (3,1) gives "<getfontchar,3,1>".
+            return "<getfontchar," + Convert.ToString(nSrc_Ch) + "," + Convert.ToString(nSub_ch) + ">";
+        }
+        public int nSrc_Ch { get; set; } //母通道
+        public int nSub_ch { get; set; } //子通道
+    }
+}

@@ -1,0 +1,27 @@
+#region auto
+using SpliceControlMgr.Views.LeftSetting;
+using PELRIMEX.VisualUtils.Language;
+using PELRIMEX.VisualUtils.DeviceParse;
+using PELRIMEX.VisualUtils.VReconnect.Inf;
+using PELRIMEX.VisualUtils;
+using System.Windows;
+
+
+#endregion
+
+namespace SpliceControlMgr.ViewModels
+{
+    /// <summary>
+    /// DeleteSignalModeViewModel.xaml 的交互逻辑, 暂时未用
+    /// </summary>
+    internal class DeleteSignalModeViewModelProperty
+    {
+        /// <summary>
+        /// Has no members besides this empty constructor and no base class.
+        /// </summary>
+        public DeleteSignalModeViewModelProperty()
+        {
+        }
+    }
+
+}

@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using DMS.Communicate;
+using SpliceControlMgr.General;
+using DMS.Data;
+using DMS.Interface;
+using System.Windows;
+using DMS.Module;
+using SignalViewModel = DMS.Splice.BaseSignalViewModel;
+using DMS.Splice;
+using Caliburn.Micro;
+
+namespace SpliceControlMgr.ViewModels
+{
+    public class OptNetChannelCountProperty : Colleague
+    {
+        /// <summary>
+        /// This is static, so every instance shares one selected count. A reply for one channel
+        /// changes the index shown by all of them.
+        /// </summary>
+        private static int countIndex = 0;
+        private NetworkDecodingViewModel myNetworkDecodingViewModel = null;
+
+        public List<string> CbxCount { get; set; }//画面个数
+
+        public int CountIndex
+        {
+            get { return countIndex; }
+            set
+            {
+                countIndex = value;
+                NotifyOfPropertyChange(() => CountIndex);
+            }
+        }
+        public NetworkDecodingViewModel MyNetworkDecodingViewModel
+        {
+            get { return myNetworkDecodingViewModel; }
+            set
+            {
+                myNetworkDecodingViewModel = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using DMS.Interface;
+using DMS.Data;
+using DMS.Module;
+using SignalViewModel = DMS.Splice.BaseSignalViewModel;
+using DMS.Splice;
+
+namespace SpliceControlMgr.ViewModels
+{
+    /// <summary>
+    /// Placeholder layer between the margin properties and their handlers.
+    /// </summary>
+    public class OptNetDecodingDisplayMarginFunc : OptNetDecodingDisplayMarginProperty
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace UserManagerMgr.ViewModels
+{
+    public enum USERVIEWTYPE
+    {
+        ADD,
+        EDIT
+    }
+}
