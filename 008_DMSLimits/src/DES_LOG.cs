@@ -27,7 +27,7 @@ namespace DMS.Limits
                     if (encryWord.size == 0) return null;
 
                     IntPtr pm = IntPtr.Zero;
-                    if (!MicsMemory._LOCKMEM(encryWord, ref pm)) return null;
+                    if (!MicsMemory._LOCKMEM(encryWord, out pm)) return null;
 
                     // 结构体映射到指针获取
                     IntPtr p = (IntPtr)((int)((IntPtr)pm));
@@ -57,10 +57,9 @@ namespace DMS.Limits
 
         public static string DES_Decry(byte[] instr)
         {
+            if (instr == null) return null;
             if (isLogEnc)
             {
-                if (instr == null) return null;
-
                 int size = instr.Length;
                 GCHandle gh = GCHandle.Alloc(instr, GCHandleType.Pinned);
                 IntPtr ptr = gh.AddrOfPinnedObject();
@@ -71,7 +70,7 @@ namespace DMS.Limits
                 if (gh.IsAllocated) gh.Free();
 
                 IntPtr pm = IntPtr.Zero;
-                if (!MicsMemory._LOCKMEM(encryWord, ref pm)) return null;
+                if (!MicsMemory._LOCKMEM(encryWord, out pm)) return null;
 
                 // 结构体映射到指针获取
                 IntPtr p = (IntPtr)((int)((IntPtr)pm));

@@ -141,7 +141,7 @@ namespace DMS.Limits
 
             string result = Encoding.UTF8.GetString(dec);
 
-            string content = result.Trim().Replace("\r\n", "※");
+            string content = result.Trim().Replace(Environment.NewLine, "※");
             string[] codes = content.Split('※');
             if (codes == null || codes.Length == 0) return null;
             int len = codes.Length;
@@ -325,7 +325,7 @@ namespace DMS.Limits
 
             string result = Encoding.UTF8.GetString(dec);
 
-            string content = result.Trim().Replace("\r\n", "※");
+            string content = result.Trim().Replace(Environment.NewLine, "※");
             string[] codes = content.Split('※');
             if (codes == null || codes.Length == 0) return null;
             int len = codes.Length;
@@ -404,7 +404,7 @@ namespace DMS.Limits
 
             string result = Encoding.UTF8.GetString(dec);
 
-            string content = result.Trim().Replace("\r\n", "※");
+            string content = result.Trim().Replace(Environment.NewLine, "※");
             string[] codes = content.Split('※');
             if (codes == null || codes.Length == 0) return null;
             int len = codes.Length;
@@ -462,7 +462,7 @@ namespace DMS.Limits
                 if (gh.IsAllocated) gh.Free();
 
                 IntPtr pm = IntPtr.Zero;
-                if (!MicsMemory._LOCKMEM(encryWord, ref pm)) return null;
+                if (!MicsMemory._LOCKMEM(encryWord, out pm)) return null;
 
                 // 内存映射到结构体
                 IntPtr p = (IntPtr)((int)((IntPtr)pm));
@@ -496,7 +496,7 @@ namespace DMS.Limits
                 if (encryWord.size == 0) return null;
 
                 IntPtr pm = IntPtr.Zero;
-                if (!MicsMemory._LOCKMEM(encryWord, ref pm)) return null;
+                if (!MicsMemory._LOCKMEM(encryWord, out pm)) return null;
 
                 // 内存映射到结构体
                 IntPtr p = (IntPtr)((int)((IntPtr)pm));

@@ -3,7 +3,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Security;
 
-namespace DeviceManagerMgr.ViewModels
+namespace DMS.Data
 {
     public class MicsMemory
     {

@@ -1,7 +1,7 @@
 using System;
 
 
-namespace DeviceManagerMgr.ViewModels
+namespace DMS.Data
 {
     public struct MPoint
     {

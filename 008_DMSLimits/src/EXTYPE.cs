@@ -1,0 +1,17 @@
+namespace DMS.Limits
+{
+    /// <summary>
+    /// Kind of export file, also the mode handed to the native DES_ENC/DES_DEC.
+    /// </summary>
+    public enum EXTYPE
+    {
+        /// <summary>全点文件 (_A.export)</summary>
+        ALL = 0x00,
+        /// <summary>外环点文件 (_B.export)</summary>
+        OUT = 0x01,
+        /// <summary>用户点文件 (_C.export)</summary>
+        USER = 0x02,
+        /// <summary>日志</summary>
+        OTHER2 = 0x03,
+    }
+}
