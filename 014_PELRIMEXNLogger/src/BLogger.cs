@@ -18,7 +18,7 @@ namespace PELRIMEX.NLogger
     public class BLoggerGeneralIO
     {
         static Object Lock = new Object();
-        string logName = Environment.CurrentDirectory + "\\Action_Log.db";
+        static string logName = Environment.CurrentDirectory + "\\Action_Log.db";
 
         public BLoggerGeneralIO() { }
 
@@ -28,7 +28,7 @@ namespace PELRIMEX.NLogger
         /// </summary>
         public static int FindLogNum(string sql)
         {
-            var db = new SQLiteDBHelper();
+            var db = new SQLiteDBHelper(logName);
             if (db == null)
             {
                 return 0;
@@ -41,10 +41,8 @@ namespace PELRIMEX.NLogger
                 var reader = db.ExecuteReader(sql);
                 if (reader != null)
                 {
-                    if (reader.HasRows)
+                    if (reader.HasRows && reader.Read())
                     {
-                        // Reads the first row without calling Read, so the query must return
-                        // exactly one row with a numeric CO value or int.Parse throws.
                         num = int.Parse(reader["CO"].ToString());
                     }
                     reader.Close();
@@ -59,7 +57,7 @@ namespace PELRIMEX.NLogger
         /// </summary>
         public static List<LogTab> ReadLogList(string sql)
         {
-            var db = new SQLiteDBHelper();
+            var db = new SQLiteDBHelper(logName);
             if (db == null)
             {
                 return null;

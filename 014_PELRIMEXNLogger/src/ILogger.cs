@@ -6,8 +6,8 @@ using System.Threading;
 namespace PELRIMEX.NLogger
 {
     /// <summary>
-    /// Base class holding the queue shared by every logger; its constructor creates the worker
-    /// thread but never starts it.
+    /// Base class holding the queue shared by every logger; its constructor starts the worker
+    /// thread that runs LogThread_Handle.
     /// </summary>
     public class ILogger
     {
@@ -51,6 +51,7 @@ namespace PELRIMEX.NLogger
             logThread = new Thread(new ThreadStart(LogThread_Handle));
             logThread.IsBackground = true;
             logThread.Priority = ThreadPriority.BelowNormal;
+            logThread.Start();
         }
     }
 }

@@ -38,11 +38,9 @@ namespace PELRIMEX.NLogger
             }
         }
 
-        /// <summary>
-        /// Does nothing, so calls made through the singleton never reach the queue.
-        /// </summary>
         public void AddLog(string action, string senddata, LogType type = LogType.Normal, string user = null, string plug = null)
         {
+            Log.Log.AddLog(action, senddata, type, user, plug);
         }
 
         /// <summary>
