@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Net.Sockets;
 using DMS.Models;
-using DMS.Models.DTO;
 
 namespace DMS_Datas.Protocols
 {

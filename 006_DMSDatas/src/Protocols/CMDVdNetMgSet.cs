@@ -16,7 +16,7 @@ namespace DMS_Datas.Protocols
         public string GetProtocolString()
         {
             // Margins go out as left, right, top, bottom: (1,4,4,2,2) ends with ",1,4,4,2,2>".
-            return "<vdnetrtset," + nSrc_Ch.ToString() + "," + nMarginL.ToString() + ","
+            return "<vdnetmgset," + nSrc_Ch.ToString() + "," + nMarginL.ToString() + ","
                 + nMarginR.ToString() + "," + nMarginT.ToString() + "," + nMarginB.ToString() + ">";
         }
         public int nSrc_Ch { get; set; }

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 using DMS.Models;
-using DMS.Models.DTO;
 
 namespace DMS_Datas.Protocols
 {

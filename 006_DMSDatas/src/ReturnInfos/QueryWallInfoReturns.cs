@@ -79,8 +79,8 @@ namespace DMS_Datas.ReturnInfos
             this.vFrontPorch = vFrontPorch;
             this.actHsize = actHsize;
             this.actVsize = actVsize;
-            this.hTotal = vTotal;
-            this.vTotal = hTotal;
+            this.hTotal = hTotal;
+            this.vTotal = vTotal;
             this.hswidth = hswidth;
             this.vswidth = vswidth;
             this.hsyncPol = hsyncPol;
