@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -79,5 +80,26 @@ namespace PELRIMEX.MVVMUtils.Controls
         /// No button is clicked.
         /// </summary>
         No
+    }
+
+    /// <summary>
+    /// The message box under the name most callers use; PromptBox shows it.
+    /// </summary>
+    public static class ExMessageBox
+    {
+        public static PromptBoxResult Show(string messageBoxText, IntPtr owner, string caption, PromptBoxButton button, PromptBoxImage image)
+        {
+            return PromptBox.Show(messageBoxText, owner, caption, button, image);
+        }
+
+        public static PromptBoxResult Show(string messageBoxText, string caption, PromptBoxButton button, PromptBoxImage image)
+        {
+            return PromptBox.Show(messageBoxText, IntPtr.Zero, caption, button, image);
+        }
+
+        public static PromptBoxResult Show(string messageBoxText, string caption)
+        {
+            return PromptBox.Show(messageBoxText, IntPtr.Zero, caption, PromptBoxButton.OK, PromptBoxImage.None);
+        }
     }
 }
