@@ -5,7 +5,7 @@ namespace DMS.Data
     /// <summary>
     /// 工作空间路径
     /// </summary>
-    public class AppPath
+    public partial class AppPath
     {
         /// <summary>
         /// The Params folder that Exports writes the export files into; it ends with a separator.

@@ -44,5 +44,22 @@ namespace PELRIMEX.CSQLite
                 return null;
             }
         }
+
+        /// <summary>
+        /// Runs one statement; false when it fails.
+        /// </summary>
+        public static bool SqlExecute(string sql, string dbPath)
+        {
+            try
+            {
+                using (var db = new SQLiteConnection(dbPath, false))
+                    db.Execute(sql);
+                return true;
+            }
+            catch (SQLiteException)
+            {
+                return false;
+            }
+        }
     }
 }

@@ -3,7 +3,7 @@ using PELRIMEX.IO;
 using System;
 using System.Collections;
 using System.Data;
-using System.Data.SqlClient;
+using PELRIMEX.CSQLite;
 using System.Data.SQLite;
 
 namespace PELRIMEX.IO
