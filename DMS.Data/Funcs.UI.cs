@@ -1,0 +1,18 @@
+namespace DMS.Data
+{
+    public static partial class Funcs
+    {
+        /// <summary>
+        /// True when a converter has nothing to work on: no values, or one of them null or unset.
+        /// </summary>
+        public static bool JudgeValuesIsNull(object[] values)
+        {
+            if (values == null) return true;
+            foreach (object value in values)
+            {
+                if (value == null || value.ToString() == Params.UnsetValue) return true;
+            }
+            return false;
+        }
+    }
+}
