@@ -3,7 +3,7 @@ namespace DMS.Splice
     using DMS.Interface;
     using DMS.Models;
     using DMS.Module;
-    using PELRIMEX.MelleviaUI.Menus.ViewModels;
+    using PELRIMEX.PelteLor.Menus.ViewModels;
     using System;
     using System.ComponentModel;
     using System.Windows;

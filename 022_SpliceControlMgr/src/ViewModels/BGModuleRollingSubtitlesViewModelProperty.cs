@@ -2,7 +2,7 @@ using SpliceControlMgr.Utils;
 using System.Collections.Generic;
 using System.Windows.Media;
 using System.Windows;
-using PELRIMEX.MelleviaUI.Menus.ViewModels;
+using PELRIMEX.PelteLor.Menus.ViewModels;
 using DMS.Interface;
 using SocketToController.Protocols;
 using DMS.Model;
@@ -54,8 +54,8 @@ namespace SpliceControlMgr.ViewModels
         private SplicePaneViewModel parentVM;
         public SplicePaneViewModel ParentVM { get { return parentVM; } set { parentVM = value; NotifyOfPropertyChange(() => ParentVM); } }
 
-        PELRIMEX.MelleviaUI.Menus.ViewModels.ToolCaptionViewModel rollVM = new PELRIMEX.MelleviaUI.Menus.ViewModels.ToolCaptionViewModel();
-        public PELRIMEX.MelleviaUI.Menus.ViewModels.ToolCaptionViewModel RollVM
+        PELRIMEX.PelteLor.Menus.ViewModels.ToolCaptionViewModel rollVM = new PELRIMEX.PelteLor.Menus.ViewModels.ToolCaptionViewModel();
+        public PELRIMEX.PelteLor.Menus.ViewModels.ToolCaptionViewModel RollVM
         {
             get { return rollVM; }
             set { rollVM = value; NotifyOfPropertyChange(() => RollVM); }

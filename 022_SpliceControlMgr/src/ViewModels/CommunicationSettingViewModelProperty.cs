@@ -1,4 +1,3 @@
-using PELRIMEX.MelleviaUI.Menus.ViewModels;
 using PELRIMEX.NLogger;
 using SpliceControlMgr.Data;
 using SpliceControlMgr.DataIO;

@@ -1,6 +1,7 @@
 using Caliburn.Micro;
 using System;
 using System.Windows;
+using App = System.Windows.Application;
 
 namespace PELRIMEX.PelteLor.Menus.ViewModels
 {

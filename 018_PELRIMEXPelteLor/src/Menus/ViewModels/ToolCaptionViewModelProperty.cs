@@ -1,6 +1,7 @@
 using Caliburn.Micro;
 using System.Collections.ObjectModel;
 using System.Windows;
+using App = System.Windows.Application;
 using System.Windows.Media;
 
 namespace PELRIMEX.PelteLor.Menus.ViewModels
@@ -16,16 +17,15 @@ namespace PELRIMEX.PelteLor.Menus.ViewModels
         /// </summary>
         public ToolCaptionViewModelProperty()
         {
-            RollDirections.Add(new RollBase() { Name = "Dir", Text = (string)App.Current.TryFindResource("Lang_Splice_Set_L"), Index = 0, IsSelected = true });
-            RollDirections.Add(new RollBase() { Name = "Dir", Text = (string)App.Current.TryFindResource("Lang_Splice_Set_R"), Index = 1 });
+            RollDirections.Add(new RollBase() { Name = "Dir", Index = 0, Text = (string)App.Current.TryFindResource("Lang_Splice_Set_L"), IsSelected = true });
+            RollDirections.Add(new RollBase() { Name = "Dir", Index = 1, Text = (string)App.Current.TryFindResource("Lang_Splice_Set_R") });
 
-            RollModes.Add(new RollBase() { Name = "Mode", Text = (string)App.Current.TryFindResource("Lang_Splice_Set_NoOverlay"), Index = 0, IsSelected = true });
-            RollModes.Add(new RollBase() { Name = "Mode", Text = (string)App.Current.TryFindResource("Lang_Splice_Set_Sellotap"), Index = 1 });
-            RollModes.Add(new RollBase() { Name = "Mode", Text = (string)App.Current.TryFindResource("Lang_Splice_Set_UnSellotap"), Index = 2 });
+            RollModes.Add(new RollBase() { Name = "Mode", Index = 0, Text = (string)App.Current.TryFindResource("Lang_Splice_Set_NoOverlay"), IsSelected = true });
+            RollModes.Add(new RollBase() { Name = "Mode", Index = 1, Text = (string)App.Current.TryFindResource("Lang_Splice_Set_Sellotap") });
+            RollModes.Add(new RollBase() { Name = "Mode", Index = 2, Text = (string)App.Current.TryFindResource("Lang_Splice_Set_UnSellotap") });
 
             // Setting Index on a RollBase overwrites Text with the speed label for that index, so
-            // only these speed items keep a text that matches their Index; the direction and mode
-            // items end up with speed labels too.
+            // the direction and mode items above set Index before their own Text.
             RollSpeeds.Add(new RollBase() { Name = "Speed", Text = (string)App.Current.TryFindResource("Lang__Splice_Roll_Speed0"), Index = 0 });
             RollSpeeds.Add(new RollBase() { Name = "Speed", Text = (string)App.Current.TryFindResource("Lang__Splice_Roll_Speed1"), Index = 1 });
             RollSpeeds.Add(new RollBase() { Name = "Speed", Text = (string)App.Current.TryFindResource("Lang__Splice_Roll_Speed2"), Index = 2 });

@@ -8,8 +8,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using MahApps.Metro;
 using DMS.Module;
-using IModule = DMS.Interface.IModule;
-using MahApps.Metro.Controls.Dialogs;
 
 namespace PELRIMEX.PelteLor.Menus.ViewModels
 {

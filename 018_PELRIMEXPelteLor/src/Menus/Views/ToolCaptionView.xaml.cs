@@ -16,6 +16,7 @@ namespace PELRIMEX.PelteLor.Menus.Views
     {
         public ToolCaptionView()
         {
+            InitializeComponent();
             this.Loaded += ToolCaptionView_Loaded;
         }
 
