@@ -10,7 +10,7 @@ namespace DMS.Data
             if (values == null) return true;
             foreach (object value in values)
             {
-                if (value == null || value.ToString() == Params.UnsetValue) return true;
+                if (value == null || value.ToString() == DMS.Interface.Params.UnsetValue) return true;
             }
             return false;
         }

@@ -10,6 +10,11 @@ namespace DMS.Interface
         public static string UserName;
         //角色
         public static int Role;
+        /// <summary>
+        /// The text of DependencyProperty.UnsetValue, which a binding hands a converter while its
+        /// source is not there yet.
+        /// </summary>
+        public const string UnsetValue = "{DependencyProperty.UnsetValue}";
         public Params() { }
     }
 }

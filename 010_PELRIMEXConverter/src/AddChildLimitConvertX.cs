@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Windows.Data;
 using DMS.Data;
+using DMS.Interface;
 
 namespace PELRIMEX.Converter
 {
