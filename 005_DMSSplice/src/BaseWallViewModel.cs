@@ -1,7 +1,3 @@
-using DMS.Model;
-using DMS.Layout.IDV.RingMenu;
-using DMS.Layout.PreviewSet;
-using DMS.Model.IO;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -10,14 +6,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Media;
-using DMS.CHSEHub.UGRP;
-using DMS.Interaction.SDKService;
-using DMS.CHSEHub.ASYN;
 using System.Windows.Threading;
-using DMS.Layout.Windows;
-using DMS.UGRP.TaskBar;
-using DMS.UGRP.HEAD;
-using DMS.Model.Constants;
 using System.Windows.Input;
 using System.Windows.Controls;
 

@@ -1,4 +1,3 @@
-using DMS.Splice.Utils;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -8,10 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Caliburn.Micro;
-using DMS.Module.Function;
-using DMSCOMMON.Module;
-using DMSCOMMON.Splice;
-using PELRIMEX.PelteLor.Utilities;
 
 namespace DMS.Splice
 {

@@ -1,24 +1,15 @@
-using System.Security.Cryptography.X509Certificates;
-
-namespace SOLRIFEN.Splice
+namespace DMS.Splice
 {
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using SOLRIFEN.Module;
-    using SOLRIFEN.Interface;
-    using SOLRIFEN.Tools;
+    using DMS.Module;
     using System.Windows;
-    using SOLRIFEN.Interface.Models;
     using System.Collections.ObjectModel;
     using System.Windows.Media.Animation;
     using System.Windows.Media;
     using System.Windows.Interop;
     using Caliburn.Micro;
-    using Solrifen.Datas;
-    using Plugin;
-    using SOLRIFEN.Model;
-    using NLoggerHelper;
 
     /// <summary>
     /// Holds the bindable state shared by wall view models: size, scale, screens, grid lines,

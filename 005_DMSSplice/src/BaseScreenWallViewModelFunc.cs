@@ -1,0 +1,6 @@
+namespace DMS.Splice
+{
+    public class BaseScreenWallViewModelFunc : BaseScreenWallViewModelProperty
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace DMS.Splice
+{
+    /// <summary>
+    /// What the echo card's channels show.
+    /// </summary>
+    public enum ECHOMODE
+    {
+        ECHO
+    }
+}

@@ -1,0 +1,9 @@
+namespace DMS.Splice
+{
+    /// <summary>
+    /// Where the mouse is on the wall (BaseWallViewModelProperty.MPosition).
+    /// </summary>
+    public enum MousePosition
+    {
+    }
+}

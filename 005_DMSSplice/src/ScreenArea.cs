@@ -1,0 +1,20 @@
+using System.Windows;
+using Caliburn.Micro;
+
+namespace DMS.Splice
+{
+    /// <summary>
+    /// One screen of the wall: its number (from 1), its rectangle and its bezel.
+    /// </summary>
+    public class ScreenArea : PropertyChangedBase
+    {
+        private int num;
+        public int Num { get { return num; } set { num = value; NotifyOfPropertyChange(() => Num); } }
+
+        private ScreenRect scrnRect = new ScreenRect();
+        public ScreenRect ScrnRect { get { return scrnRect; } set { scrnRect = value; NotifyOfPropertyChange(() => ScrnRect); } }
+
+        private Thickness thickNess;
+        public Thickness ThickNess { get { return thickNess; } set { thickNess = value; NotifyOfPropertyChange(() => ThickNess); } }
+    }
+}

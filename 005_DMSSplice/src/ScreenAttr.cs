@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using DMS.Models;
+
+namespace DMS.Splice
+{
+    /// <summary>
+    /// The layout of one wall as the controller reports it. SpliceMode 0 is a grid of
+    /// ScreenRow x ScreenColumn screens of DpiWidth x DpiHeight pixels; 252 and 253 place each
+    /// screen by its own rectangle in ListResScreen inside AllPhyWidth x AllPhyHeight. Each screen
+    /// is divided into LogicRow x LogicColumn parts; Side is the bezel around each screen.
+    /// </summary>
+    public class ScreenAttr
+    {
+        public int SpliceMode { get; set; }
+        public int ScreenRow { get; set; }
+        public int ScreenColumn { get; set; }
+        public int DpiWidth { get; set; } = 1920;
+        public int DpiHeight { get; set; } = 1080;
+        public int LogicRow { get; set; } = 1;
+        public int LogicColumn { get; set; } = 1;
+        public int AllPhyWidth { get; set; }
+        public int AllPhyHeight { get; set; }
+        public List<ScreenPosition> ListResScreen { get; set; } = new List<ScreenPosition>();
+        public ScreenSide Side { get; set; } = new ScreenSide();
+    }
+
+    /// <summary>
+    /// Widths of the four edges of a screen, in pixels.
+    /// </summary>
+    public class ScreenSide
+    {
+        public int Left { get; set; }
+        public int Top { get; set; }
+        public int Right { get; set; }
+        public int Bottom { get; set; }
+    }
+}
