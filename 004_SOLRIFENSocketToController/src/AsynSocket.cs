@@ -8,7 +8,7 @@ using System.Threading;
 using SOLRIFEN.Interface;
 using PELRIMEX.NLogger;
 
-namespace SOLRIFEN.SocketToController
+namespace DMS.SocketToController
 {
     /// <summary>
     /// Static helper for one controller link. All state is static, so only one command/reply

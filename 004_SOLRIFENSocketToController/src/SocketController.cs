@@ -6,7 +6,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 
-namespace SOLRIFEN.SocketToController
+namespace DMS.SocketToController
 {
     /// <summary>
     /// Owns the single static controller connection, plus the heartbeat and reconnect threads that

@@ -3,7 +3,7 @@ using PELRIMEX.NLogger;
 using System.Net.Sockets;
 using SOLRIFEN.Interface;
 
-namespace SOLRIFEN.SocketToController
+namespace DMS.SocketToController
 {
     /// <summary>
     /// 客户端接收消息的类

@@ -20,9 +20,7 @@ namespace DMS.Communicate
         public void RollWallMethod(MessagePump msg)
         {
             string result = string.Empty;
-            // The mask keeps only the bits in 0xF600000, so different modes that share those bits
-            // reach the same case; each case constant has to equal its own masked value.
-            switch (msg.Mode & 0xF600000)
+            switch (msg.Mode)
             {
                 case (int)OperationType.INTERMULTIP_MARQUEE_CONTENTSETTING_SENDRLLSET:
                     if (msg.Data != null)

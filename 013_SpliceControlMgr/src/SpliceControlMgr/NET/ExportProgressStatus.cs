@@ -1,4 +1,3 @@
-using DMS_Datas.CommandStruct;
 using System.Windows.Forms;
 
 namespace SpliceControlMgr.NET

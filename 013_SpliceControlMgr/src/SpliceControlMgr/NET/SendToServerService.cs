@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using DMS_Datas.Description;
 using DMS_Datas;
 using DMS_Datas.Protocols;
 using DMS_Datas.ReturnInfos;

@@ -1,0 +1,211 @@
+// Stand-in for the splice controller, a device: a small TCP server on 127.0.0.1 that speaks the
+// controller's "<word,field,...>" text protocol. It keeps the windows and scenes that the commands
+// set and answers the queries from them, and from its input boards, in the reply formats
+// DataTypeConverter parses.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+
+namespace Controller
+{
+    public class SpliceController : IDisposable
+    {
+        /// <summary>
+        /// A window: id, level, then the source channel and crop and the rectangle on the wall, in
+        /// the order of &lt;open&gt; and of the &lt;winf&gt; reply.
+        /// </summary>
+        class Window
+        {
+            public int Id, Level;
+            public int[] Source = new int[5];
+            public int[] Rect = new int[4];
+
+            public Window Copy()
+            {
+                return new Window { Id = Id, Level = Level, Source = (int[])Source.Clone(), Rect = (int[])Rect.Clone() };
+            }
+
+            public override string ToString()
+            {
+                return string.Join(",", new[] { Id, Level }.Concat(Source).Concat(Rect));
+            }
+        }
+
+        readonly TcpListener listener;
+        readonly object state = new object();
+        readonly Dictionary<int, List<Window>> walls = new Dictionary<int, List<Window>>();
+        readonly Dictionary<(int, int), List<Window>> scenes = new Dictionary<(int, int), List<Window>>();
+        readonly List<string> frames = new List<string>();
+        readonly List<TcpClient> clients = new List<TcpClient>();
+        int heartbeats, connections, closed;
+
+        public int Port { get; private set; }
+
+        /// <summary>The one-byte heartbeats (0x55) received outside frames.</summary>
+        public int Heartbeats { get { lock (state) return heartbeats; } }
+        public int Connections { get { lock (state) return connections; } }
+        /// <summary>Links that the client has closed.</summary>
+        public int Closed { get { lock (state) return closed; } }
+        public List<string> Frames { get { lock (state) return frames.ToList(); } }
+
+        /// <summary>
+        /// The device's inputs as &lt;srcinf&gt; reports them: "id,type,subValid,enable,angle".
+        /// </summary>
+        public List<string> Inputs = Enumerable.Range(1, 4).Select(i => i + ",HDMI,0,1,0").ToList();
+
+        /// <summary>
+        /// Listens on 127.0.0.1 at the given port; 0 takes a free one.
+        /// </summary>
+        public SpliceController(int port = 0)
+        {
+            listener = new TcpListener(IPAddress.Loopback, port);
+            listener.Start();
+            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            new Thread(Accept) { IsBackground = true }.Start();
+        }
+
+        /// <summary>
+        /// Waits until the condition on this controller holds, or the time runs out.
+        /// </summary>
+        public bool WaitUntil(Func<SpliceController, bool> condition, int milliseconds = 10000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            lock (state)
+            {
+                while (!condition(this))
+                {
+                    int left = (int)(end - DateTime.Now).TotalMilliseconds;
+                    if (left <= 0 || !Monitor.Wait(state, left)) return condition(this);
+                }
+                return true;
+            }
+        }
+
+        void Accept()
+        {
+            try
+            {
+                while (true)
+                {
+                    TcpClient client = listener.AcceptTcpClient();
+                    lock (state) { clients.Add(client); connections++; Monitor.PulseAll(state); }
+                    new Thread(() => Serve(client)) { IsBackground = true }.Start();
+                }
+            }
+            catch (Exception) { }
+        }
+
+        void Serve(TcpClient client)
+        {
+            NetworkStream stream = client.GetStream();
+            StringBuilder frame = null;
+            byte[] buffer = new byte[4096];
+            try
+            {
+                int n;
+                while ((n = stream.Read(buffer, 0, buffer.Length)) > 0)
+                {
+                    for (int i = 0; i < n; i++)
+                    {
+                        char c = (char)buffer[i];
+                        if (c == '<') frame = new StringBuilder();
+                        else if (frame == null && buffer[i] == 0x55) lock (state) { heartbeats++; Monitor.PulseAll(state); }
+                        else if (c == '>' && frame != null)
+                        {
+                            string reply = Handle(frame.ToString());
+                            frame = null;
+                            byte[] bytes = Encoding.ASCII.GetBytes(reply);
+                            stream.Write(bytes, 0, bytes.Length);
+                        }
+                        else if (frame != null) frame.Append(c);
+                    }
+                }
+            }
+            catch (Exception) { }
+            lock (state) { closed++; Monitor.PulseAll(state); }
+        }
+
+        string Handle(string text)
+        {
+            string[] f = text.Split(',');
+            string word = f[0];
+            int[] v = f.Skip(1).Select(s => int.TryParse(s, out int x) ? x : 0).ToArray();
+            lock (state)
+            {
+                frames.Add("<" + text + ">");
+                Monitor.PulseAll(state);
+                switch (word)
+                {
+                    case "heart":
+                        return "<OK>";
+                    case "open":
+                        Wall(v[0]).RemoveAll(w => w.Id == v[1]);
+                        Wall(v[0]).Add(new Window { Id = v[1], Level = Wall(v[0]).Count, Source = v.Skip(2).Take(5).ToArray(), Rect = v.Skip(7).Take(4).ToArray() });
+                        break;
+                    case "move":
+                        foreach (Window w in Wall(v[0]).Where(w => w.Id == v[1]))
+                        {
+                            w.Source = v.Skip(2).Take(5).ToArray();
+                            w.Rect = v.Skip(7).Take(4).ToArray();
+                        }
+                        break;
+                    case "switch":
+                        foreach (Window w in Wall(v[0]).Where(w => w.Id == v[1]))
+                            w.Source = v.Skip(2).Take(5).ToArray();
+                        break;
+                    case "movz":
+                        foreach (Window w in Wall(v[0]).Where(w => w.Id == v[1]))
+                            w.Level = v[2];
+                        break;
+                    case "shut":
+                        Wall(v[0]).RemoveAll(w => w.Id == v[1]);
+                        break;
+                    case "reset":
+                        Wall(v[0]).Clear();
+                        break;
+                    case "srcinf":
+                        return "<The vaild Input is:\r\n" + string.Concat(Inputs.Select(i => i + "\r\n")) + ">";
+                    case "winf":
+                        return "<the valid window:\r\n" + Lines(Wall(v[0])) + ">";
+                    case "save":
+                        scenes[(v[0], v[1])] = Wall(v[0]).Select(w => w.Copy()).ToList();
+                        break;
+                    case "call":
+                        if (scenes.ContainsKey((v[0], v[1])))
+                            walls[v[0]] = scenes[(v[0], v[1])].Select(w => w.Copy()).ToList();
+                        break;
+                    case "delete":
+                        scenes.Remove((v[0], v[1]));
+                        break;
+                    case "readsc":
+                        return "<readscack" + string.Concat(scenes.Keys.Where(k => k.Item1 == v[0]).Select(k => "," + k.Item2)) + ">";
+                    case "syncsc":
+                        List<Window> scene;
+                        return "<this scene num is:" + v[1] + "\r\n" + (scenes.TryGetValue((v[0], v[1]), out scene) ? Lines(scene) : "") + ">";
+                }
+                return "<" + word + " cmd done>";
+            }
+        }
+
+        List<Window> Wall(int wall)
+        {
+            if (!walls.ContainsKey(wall)) walls[wall] = new List<Window>();
+            return walls[wall];
+        }
+
+        static string Lines(List<Window> windows)
+        {
+            return string.Concat(windows.OrderBy(w => w.Level).Select(w => w + "\r\n"));
+        }
+
+        public void Dispose()
+        {
+            listener.Stop();
+            lock (state) clients.ForEach(c => c.Close());
+        }
+    }
+}
