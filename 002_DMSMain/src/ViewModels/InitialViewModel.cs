@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Caliburn.Micro;
-using PELRIMEX.Files;
 using System.Collections.ObjectModel;
 
 using PELRIMEX.NLogger;
@@ -74,7 +73,7 @@ namespace DMSMain.ViewModels
             //先初始化MainView，再设置MainViewModel的ParentVM属性;否则，会出现异常
             mainVM = new MainViewModel(logintype, User);
             mainVM.ParentVM = this;
-            ActivateItem(mainVM);
+            ActivateItemAsync(mainVM);
         }
 
         /// <summary>

@@ -8,6 +8,8 @@ using DMS.Interface;
 using DMS.Limits;
 
 using Application = System.Windows.Application;
+using Funcs = DMS.Data.Funcs;
+using Params = DMS.Interface.Params;
 
 using PELRIMEX.NLogger;
 using PELRIMEX.UIVisual;

@@ -27,6 +27,7 @@ using PELRIMEX.Converter;
 using PELRIMEX.UIVisual;
 using MahApps.Metro.Controls;
 using System.Windows.Data;
+using Params = DMS.Interface.Params;
 
 namespace DMSMain.ViewModels
 {
@@ -49,7 +50,7 @@ namespace DMSMain.ViewModels
 
             // Local mode hosts a single module, the first loaded plugin whose GroupType is Plugin.
             // If there is none, the grid is left empty and only an error is logged.
-            PluginModel plugMod = Plugins.ToList().Find(pm => pm.Plugin.GroupType == PluginType.Plugin);
+            PluginModel plugMod = Plugins.ToList().Find(pm => pm.Plugin.GroupType == PluginType.PLUGIN);
             if (plugMod == null)
             {
                 Logger.Instance.AddLog("Plugin is null", null, LogType.Error, Params.UserName, "SpliceControl");
@@ -490,8 +491,8 @@ namespace DMSMain.ViewModels
         internal static void SettingPluginGroup(MainViewModel VM)
         {
             List<PluginModel> list = VM.Plugins.ToList<PluginModel>();
-            List<PluginModel> PlugList = list.FindAll(pm => pm.Plugin.GroupType == PluginType.Plugin);
-            List<PluginModel> SysList = list.FindAll(pm => pm.Plugin.GroupType == PluginType.Sys);
+            List<PluginModel> PlugList = list.FindAll(pm => pm.Plugin.GroupType == PluginType.PLUGIN);
+            List<PluginModel> SysList = list.FindAll(pm => pm.Plugin.GroupType == PluginType.SYS);
             VM.PluginsGroup.Clear();
 
             // PluginsGroup has already been cleared at this point. If the static VM is not set
