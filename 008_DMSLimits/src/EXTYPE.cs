@@ -13,5 +13,9 @@ namespace DMS.Limits
         USER = 0x02,
         /// <summary>日志</summary>
         OTHER2 = 0x03,
+        /// <summary>The factory tool's name for the full (_A) list: ALL</summary>
+        FULL_AB = ALL,
+        /// <summary>The factory tool's name for the chosen (_B) list: OUT</summary>
+        SIMPLE = OUT,
     }
 }

@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using FactorySettingMgr.ViewModels;
 using MahApps.Metro.Controls;
-using MahApps.Metro.Buttons;
 using System.Windows;
 
 namespace FactorySettingMgr.Views
