@@ -4,7 +4,7 @@ using System.Text;
 
 namespace DMS.Data
 {
-    public static class Funcs
+    public static partial class Funcs
     {
         /// <summary>
         /// MD5 of the UTF-8 bytes as a hex string; passwords are kept and compared in this form.

@@ -11,7 +11,7 @@ namespace DMS.Limits
     /// 本地用户库: the users (User_Info) and the plugins and actions each user may use
     /// (User_Actions_Tab), in the SQLite file Localdb.db in the working directory.
     /// </summary>
-    public class Localdb
+    public partial class Localdb
     {
         private static string dbPath = Path.Combine(Environment.CurrentDirectory, "Localdb.db");
 

@@ -12,6 +12,10 @@ namespace DMS.Interface
         /// <summary>
         /// 插件模式
         /// </summary>
-        PLUGIN
+        PLUGIN,
+        /// <summary>
+        /// In neither group (the user manager's)
+        /// </summary>
+        Normal
     }
 }

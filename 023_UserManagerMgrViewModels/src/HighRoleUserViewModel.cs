@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using PELRIMEX.MVVMUtils;
-using UserManagerMgr.Properties;
 using PELRIMEX.MVVMUtils.Controls;
 using DMS.Data;
 using DMS.Limits;
@@ -38,6 +37,7 @@ namespace UserManagerMgr.ViewModels
             // Only UserItemViewProperty nodes update the grid; other selected values are ignored.
             if (e.NewValue is UserItemViewProperty nowsg)
             {
+                SelectedUser = nowsg;
                 GetNodeDeviceList(nowsg);
             }
         }

@@ -1,10 +1,8 @@
 namespace UserManagerMgr.ViewModels {
     using Caliburn.Micro;
     using DMS.Data;
-    using DMS.Entitys;
     using DMS.Interface;
     using DMS.Limits;
-    using DMS.MetroUI;
     using System.Windows;
     using System.Windows.Interop;
     using UserManagerMgr;

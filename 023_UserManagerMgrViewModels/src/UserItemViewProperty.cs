@@ -1,7 +1,6 @@
 namespace UserManagerMgr.ViewModels {
     using Caliburn.Micro;
     using DMS.Data;
-    using DMS.Entitys;
     using DMS.Interface;
     using DMS.Limits;
     using System.Collections.ObjectModel;

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using PELRIMEX.MVVMUtils;
 using PELRIMEX.MVVMUtils.Controls;
-using UserManagerMgr.Properties;
 
 namespace UserManagerMgr.ViewModels
 {

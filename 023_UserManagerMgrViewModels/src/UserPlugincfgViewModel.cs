@@ -4,6 +4,7 @@ using PELRIMEX.MVVMUtils;
 using PELRIMEX.MVVMUtils.Controls;
 using System.Collections.Generic;
 using System.Windows;
+using Funcs = DMS.Data.Funcs;
 
 namespace UserManagerMgr.ViewModels
 {

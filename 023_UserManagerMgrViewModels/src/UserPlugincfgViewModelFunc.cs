@@ -11,6 +11,7 @@ namespace UserManagerMgr.ViewModels {
     using System.Reflection;
     using System.Text.RegularExpressions;
     using System.Windows;
+    using Funcs = DMS.Limits.Funcs;
 
     public class UserPlugincfgViewModelFunc : UserPlugincfgViewModelProperty {
         protected void InitTestPluginCfg() {
