@@ -5,13 +5,16 @@ namespace DMS.Data
     public class FindFiles
     {
         /// <summary>
-        /// The files in the folder that match the pattern (all DLLs when it is null); none when the
-        /// folder does not exist.
+        /// The files matching the pattern (all DLLs without one) in the plugin folder and the
+        /// folders under it; none when the folder is missing.
         /// </summary>
-        public static string[] FindPluginInDirector(string path, string pattern = null)
+        public static string[] FindPluginInDirector(string dir, string pattern = null)
         {
-            if (!Directory.Exists(path)) return new string[0];
-            return Directory.GetFiles(path, pattern ?? "*.dll");
+            if (!Directory.Exists(dir))
+            {
+                return new string[0];
+            }
+            return Directory.GetFiles(dir, pattern ?? "*.dll", SearchOption.AllDirectories);
         }
     }
 }
