@@ -6,7 +6,7 @@ using Xunit;
 
 namespace DMS.Tests
 {
-    [Collection("Localdb")]
+    [Collection("Action codes")]
     public class LimitsTests
     {
         static EXPORT Code(string name, string group, int plugin, int serial)

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace DMS.Tests
 {
-    [Collection("Localdb")]
+    [Collection("Action codes")]
     public class UserManagerTests
     {
         /// <summary>
@@ -27,7 +27,7 @@ namespace DMS.Tests
                 codes.Add(e);
             }
             Exports.WriteActionsCode(codes);
-            if (Localdb.GetUser("Admin") == null) ExportFunc.AddUser("Admin", "admin", 0);
+            Localdb.AddDefaultAdmin();
             ExportFunc.EditUserActions(Localdb.GetUser("Admin").uuid, 0, ExportFunc.Load_Default_Plugins_Actions_Codes());
         }
 
@@ -52,15 +52,16 @@ namespace DMS.Tests
             var add = new UserItemViewModel(USERVIEWTYPE.ADD, operators) { Name = name, Password = "pwd" };
             Assert.True(add.Save());
 
-            // What the shell's login checks: the MD5 of the typed password, then the user's plugins.
-            Assert.Equal("pwd".ToMD5Str(), Localdb.GetUser(name).Password);
+            // What the shell's login checks: the user and the MD5 of the typed password, then its plugins.
+            Assert.Equal(1, Localdb.User_Login(name, "pwd".ToMD5Str()).Role);
             Assert.Equal(new[] { "SoftSetting_Name", "UserManager_Name" }, ExportFunc.Read_User_Plugins_ByName(name).Select(e => e.Name).OrderBy(n => n));
             Assert.Contains(operators.Children, u => u.Name == name && u.Authority.AuthorityNum == 1);
 
             var again = new UserItemViewModel(USERVIEWTYPE.ADD, operators) { Name = name, Password = "other" };
             Assert.False(again.Save());
             Assert.Equal("UserManager_UserExist", again.ErrorMessage);
-            Assert.Equal("pwd".ToMD5Str(), Assert.Single(Localdb.GetUser_All(), u => u.User == name).Password);
+            Assert.Single(Localdb.GetUser_All(), u => u.User == name);
+            Assert.Null(Localdb.User_Login(name, "other".ToMD5Str()));
         }
 
         [Fact]
@@ -103,7 +104,7 @@ namespace DMS.Tests
 
             var node = top.UserVMList[0].Children[2].Children.Single(u => u.Name == name);
             node.ContextMenu.Single(m => m.Name == "User_Menu_DeleteUser").DeleteUsers();
-            Assert.Null(Localdb.GetUser(name));
+            Assert.Null(Localdb.User_Login(name, "pwd".ToMD5Str()));
             Assert.Null(ExportFunc.Read_User_Plugins_ByName(name));
             Assert.DoesNotContain(top.UserVMList[0].Children[2].Children, u => u.Name == name);
 
@@ -131,13 +132,13 @@ namespace DMS.Tests
             me.Respwd = "neu";
             me.BtnEnter_Click(null);
             Assert.Equal("UserManager_PwdDiffer", me.ErrorMessage);
-            Assert.Equal("pwd".ToMD5Str(), Localdb.GetUser(name).Password);
+            Assert.NotNull(Localdb.User_Login(name, "pwd".ToMD5Str()));
 
             me.Respwd = "new";
             me.Phone = "456";
             me.BtnEnter_Click(null);
             Assert.Equal("UserManager_Saved", me.ErrorMessage);
-            Assert.Equal("new".ToMD5Str(), Localdb.GetUser(name).Password);
+            Assert.NotNull(Localdb.User_Login(name, "new".ToMD5Str()));
             Assert.Equal("456", Localdb.GetUser(name).Phone);
         }
     }
