@@ -14,8 +14,12 @@ namespace DMS.Interface
         /// </summary>
         PLUGIN,
         /// <summary>
-        /// In neither group (the user manager's)
+        /// The names the plugins give their group: the settings tools are system modules, the
+        /// device and splice managers plugins.
         /// </summary>
-        Normal
+        Normal = SYS,
+        PT_BASE = SYS,
+        HomeTop = PLUGIN,
+        OperatingSystem = PLUGIN
     }
 }
