@@ -18,7 +18,9 @@ namespace SoftSettingMgr
         {
             // The third argument differs from the writers' (false here, true there); the readers
             // pass false and the writers pass true throughout this class.
-            return xml.ReadXmlInnerText("Language", null, false);
+            // While none is saved the language is the shell's default, zh_CN.
+            string lang = xml.ReadXmlInnerText("Language", null, false);
+            return lang == string.Empty ? "zh_CN" : lang;
         }
 
         public static void WriteLanguage(string lang)

@@ -5,6 +5,7 @@ namespace SoftSettingMgr.ViewModels
     using DMS.Limits;
     using System.Collections.Generic;
     using System.Linq;
+    using Params = DMS.Interface.Params;
 
     public class MainViewModel : MainViewModelProperty
     {
@@ -74,7 +75,7 @@ namespace SoftSettingMgr.ViewModels
             // Gets the next code, 0x0FF00003 with three pages, which ControlSettingViewModel
             // checks to show touch mode.
             list.Add(Exports.ToEXPORT("Lang_SoftSet_TouchCtrl", "Lang_SoftSet_CtrlModel", mode++));
-            Exports.WriteExportFuncs(list, "SoftSettingMgr", name, EXTYPE.ROLE_PLUGIN_OWNER);
+            Exports.WriteExportFuncs(list, "SoftSettingMgr", name, EXTYPE.ALL);
         }
     }
 }

@@ -257,7 +257,7 @@ namespace SoftSettingMgr.ViewModels
         {
             get
             {
-                return PluginType.PT_BASE;
+                return PluginType.SYS;
             }
         }
 

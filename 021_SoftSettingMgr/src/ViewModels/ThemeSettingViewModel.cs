@@ -1,5 +1,6 @@
 namespace SoftSettingMgr.ViewModels
 {
+    using DMSMain.ViewModels;
     using PELRIMEX.MVVMUtils;
     using MahApps.Metro;
     using SoftSettingMgr;

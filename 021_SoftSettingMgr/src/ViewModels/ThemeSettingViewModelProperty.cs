@@ -1,5 +1,6 @@
 namespace SoftSettingMgr.ViewModels
 {
+    using DMSMain.ViewModels;
     using System.Collections.Generic;
 
     public class ThemeSettingViewModelProperty : BaseSettingViewModel
