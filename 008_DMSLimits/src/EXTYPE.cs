@@ -17,5 +17,7 @@ namespace DMS.Limits
         FULL_AB = ALL,
         /// <summary>The factory tool's name for the chosen (_B) list: OUT</summary>
         SIMPLE = OUT,
+        /// <summary>The name a plugin writes its own full (_A) list under: ALL</summary>
+        ROLE_PLUGIN_OWNER = ALL,
     }
 }

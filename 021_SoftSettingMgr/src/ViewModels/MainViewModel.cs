@@ -5,6 +5,7 @@ namespace SoftSettingMgr.ViewModels
     using DMS.Limits;
     using System.Collections.Generic;
     using System.Linq;
+    using Params = DMS.Interface.Params;
 
     public class MainViewModel : MainViewModelProperty
     {
