@@ -45,6 +45,9 @@ namespace DMS.Limits
         public static List<EXPORT> Read_User_Plugin_Actions(string name, string plugname)
         {
             var item = Params.AllPlugins.Find(e => e.Name == plugname);
+            // A plugin the factory list does not hold yet (a fresh install) has no actions; its
+            // view model must still come up, or the factory tool never gets its export.
+            if (item == null) return new List<EXPORT>();
             Dictionary<int, byte[]> keys = Localdb.GetUser_Plugin_Actions(name, item.Plugin);
             var exports = CodesToExports(keys, item.Plugin, true);
             return exports;

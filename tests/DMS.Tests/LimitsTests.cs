@@ -34,6 +34,7 @@ namespace DMS.Tests
             Assert.Equal(new[] { "Lang_Soft", "Lang_Splice" }, ExportFunc.Read_User_Plugins_ByName(name).Select(e => e.Name).OrderBy(n => n));
             Assert.Equal("Lang_Splice_Open", Assert.Single(ExportFunc.Read_User_Plugin_Actions(name, 160)).Name);
             Assert.Null(ExportFunc.Read_User_Plugins_ByName(other));
+            Assert.Empty(ExportFunc.Read_User_Plugin_Actions(name, "Lang_NotInTheFactoryList"));
         }
 
         [Fact]
