@@ -3,7 +3,6 @@ using NPOI.HSSF.UserModel;
 using NPOI.Util;
 using System.Data;
 using System.IO;
-using DIMS.Tools;
 
 namespace DeviceManagerMgr.ViewModels
 {
@@ -68,7 +67,7 @@ namespace DeviceManagerMgr.ViewModels
 
                 //文字居中
                 NPOI.SS.UserModel.ICellStyle style = hssfworkbook.CreateCellStyle();
-                style.Alignment = NPOI.SS.UserModel.HorizontalAlignment.CENTER;
+                style.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Center;
                 //Excel第一行设置为粗体
                 NPOI.SS.UserModel.IFont font = hssfworkbook.CreateFont();
                 // Sets the bold weight to short.MaxValue, the highest value the field can hold.

@@ -226,7 +226,7 @@ namespace DeviceManagerMgr.ViewModels
             {
                 item.Idex = index++;
 
-                DMS.Models.Class_Device dev1 = ToModel(item);
+                DMS.Models.NetDecoding dev1 = ToModel(item);
                 PELRIMEX.IO.SpliceControlIO.SaveNetVideoDecodingIP(dev1);
             }
 
@@ -244,7 +244,7 @@ namespace DeviceManagerMgr.ViewModels
                 foreach (var item in target.Children)
                 {
                     item.Idex = index++;
-                    DMS.Models.Class_Device dev1 = ToModel(item);
+                    DMS.Models.NetDecoding dev1 = ToModel(item);
                     PELRIMEX.IO.SpliceControlIO.SaveNetVideoDecodingIP(dev1);
                 }
             }
@@ -261,7 +261,7 @@ namespace DeviceManagerMgr.ViewModels
                 foreach (var item in target.ParentVM.Children)
                 {
                     item.Idex = index++;
-                    DMS.Models.Class_Device dev1 = ToModel(item);
+                    DMS.Models.NetDecoding dev1 = ToModel(item);
                     PELRIMEX.IO.SpliceControlIO.SaveNetVideoDecodingIP(dev1);
                 }
             }
@@ -363,7 +363,7 @@ namespace DeviceManagerMgr.ViewModels
                                         re.sig = item4;
                                         Dels.Add(re);
 
-                                        DMS.Models.Class_Device dev1 = ToModel(item4);
+                                        DMS.Models.NetDecoding dev1 = ToModel(item4);
                                         // Each checked device is deleted from storage at once,
                                         // before the tree is changed.
                                         PELRIMEX.IO.SpliceControlIO.DeleteDevice(dev1);
@@ -381,7 +381,7 @@ namespace DeviceManagerMgr.ViewModels
                                     re.sig = item3;
                                     Dels.Add(re);
 
-                                    DMS.Models.Class_Device dev1 = ToModel(item3);
+                                    DMS.Models.NetDecoding dev1 = ToModel(item3);
                                     PELRIMEX.IO.SpliceControlIO.DeleteDevice(dev1);
                                 }                                
                             }
@@ -435,14 +435,14 @@ namespace DeviceManagerMgr.ViewModels
                         foreach (var item3 in item2.Children)//屏幕
                         {
                             item3.Idex = (uint)index1++;
-                            DMS.Models.Class_Device dev1 = ToModel(item3);
+                            DMS.Models.NetDecoding dev1 = ToModel(item3);
                             PELRIMEX.IO.SpliceControlIO.SaveNetVideoDecodingIP(dev1);
 
                             int index2 = 1;
                             foreach (var item4 in item3.Children)
                             {
                                 item4.Idex = (uint)index2++;
-                                DMS.Models.Class_Device dev2 = ToModel(item4);
+                                DMS.Models.NetDecoding dev2 = ToModel(item4);
                                 PELRIMEX.IO.SpliceControlIO.SaveNetVideoDecodingIP(dev2);
                             }
                         }

@@ -71,7 +71,7 @@ namespace DeviceManagerMgr.ViewModels
             // Each call replaces the whole map. Entries are keyed by INI section name, read from
             // DimpStreamAddress.ini in the program's startup directory.
             StreamList = new Dictionary<string, StreamParameter>();
-            PELRIMEX.Files.IniFile ini = new PELRIMEX.Files.IniFile(System.Windows.Forms.Application.StartupPath + @"\DimpStreamAddress.ini");
+            DMS_Datas.Protocols.IniFile ini = new DMS_Datas.Protocols.IniFile(System.Windows.Forms.Application.StartupPath + @"\DimpStreamAddress.ini");
             List<string> SubSectionList = ini.ReadSections();
             for (int i = 0; i < SubSectionList.Count; i++)
             {
@@ -1215,8 +1215,8 @@ namespace DeviceManagerMgr.ViewModels
                 logdev.Add(vm);
             }
             // Only devices are exported, written to Temp\IPC.js under the startup directory.
-            string json = DIMS.Tools.JsonUtils.ToJsonString(StudentData.GetIPCDataTble(logdev));
-            DIMS.Tools.JsonUtils.WirteJsonFile(System.Windows.Forms.Application.StartupPath + @"\Temp\IPC.js", json);
+            string json = PELRIMEX.Tools.JsonUtils.ToJsonString(StudentData.GetIPCDataTble(logdev));
+            PELRIMEX.Tools.JsonUtils.WirteJsonFile(System.Windows.Forms.Application.StartupPath + @"\Temp\IPC.js", json);
         }
 
         public void ImportJson(object sender)

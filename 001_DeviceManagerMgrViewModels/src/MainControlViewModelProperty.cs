@@ -7,8 +7,6 @@ using Caliburn.Micro;
 using DMS.Interface;
 using DMS.Models;
 using DMS.Data;
-using PELRIMEX.Files;
-using DIMS.Tools;
 
 namespace DeviceManagerMgr.ViewModels
 {

@@ -5,7 +5,6 @@ using Caliburn.Micro;
 using DMS.Interface;
 using DMS.Models;
 using DMS.Data;
-using PELRIMEX.Files;
 
 namespace DeviceManagerMgr.ViewModels
 {

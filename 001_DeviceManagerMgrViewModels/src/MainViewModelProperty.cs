@@ -7,7 +7,6 @@ using Caliburn.Micro;
 using DMS.Interface;
 using DMS.Models;
 using DMS.Data;
-using PELRIMEX.Files;
 
 namespace DeviceManagerMgr.ViewModels
 {
@@ -88,7 +87,7 @@ namespace DeviceManagerMgr.ViewModels
         /// </summary>
         public PluginType GroupType
         {
-            get { return PluginType.HomeTop; }
+            get { return PluginType.SYS; }
         }
 
         /// <summary>

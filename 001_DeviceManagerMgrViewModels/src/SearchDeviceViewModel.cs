@@ -6,21 +6,13 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls;
 using Caliburn.Micro;
-using PELRIMEX.MVVMUtils.Interface;
 using PELRIMEX.MVVMUtils.Controls;
-using PELRIMEX.MVVMUtils.Command;
-using PELRIMEX.TFtp;
-using PELRIMEX.FileDirectory;
 using PELRIMEX.IO;
-using PELRIMEX.Files;
 using DMS.Data;
 using DMS.Models;
-using DMS.Models.Command;
-using DMS.Models.Drag;
 using DMS.Interface;
 using DeviceManagerMgr.Views.Setting;
 using DeviceManagerMgr.Views;
-using ET_Tools;
 namespace DeviceManagerMgr.ViewModels
 {
     /// <summary>

@@ -1,4 +1,5 @@
 using DMS.Models;
+using DMS.Data;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -72,10 +73,10 @@ namespace DeviceManagerMgr.ViewModels
                     int size = Marshal.SizeOf( typeof( MicsStructs.DeviceInfo ) );
                     for ( int i = 0; i < len; i++ )
                     {
-                        // Casting to int truncates the address in a 64-bit process. The address is
+                        // The address is
                         // worked out as base + i * size, so for example entry 2 with a 152-byte
                         // struct is at base + 304.
-                        IntPtr p = new IntPtr( ( int )strptr + i * size );
+                        IntPtr p = new IntPtr( ( long )strptr + i * size );
                         MicsStructs.DeviceInfo info = ( MicsStructs.DeviceInfo )Marshal.PtrToStructure( p, typeof( MicsStructs.DeviceInfo ) );
 
                         IPCInfo iPCInfo = ToDevice( info );
