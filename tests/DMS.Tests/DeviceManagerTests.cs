@@ -12,10 +12,18 @@ using Xunit;
 namespace DMS.Tests
 {
     /// <summary>
+    /// The logins go to SpliceIOTests' database, which another SQLite library writes at the same
+    /// time: these tests run apart.
+    /// </summary>
+    [CollectionDefinition("Device manager", DisableParallelization = true)]
+    public class DeviceManagerCollection { }
+
+    /// <summary>
     /// The device manager's jobs as far as they touch no WPF type: the search through the device
     /// SDK stand-in (stubs/DeviceSDK, which reads DeviceSDK.devices beside the tests), the device
     /// logins, and the spreadsheet and JSON files of the device list.
     /// </summary>
+    [Collection("Device manager")]
     public class DeviceManagerTests
     {
         private class Search : SearchDeviceViewModel
