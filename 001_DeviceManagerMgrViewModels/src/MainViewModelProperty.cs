@@ -7,7 +7,6 @@ using Caliburn.Micro;
 using DMS.Interface;
 using DMS.Models;
 using DMS.Data;
-using PELRIMEX.Files;
 
 namespace DeviceManagerMgr.ViewModels
 {

@@ -14,12 +14,12 @@ namespace DMS.Interface
         /// </summary>
         PLUGIN,
         /// <summary>
-        /// The names the plugins give their group: the settings tools are system modules, the
-        /// device and splice managers plugins.
+        /// The names the plugins give their group: the settings and device tools are system
+        /// modules, the splice manager the plugin.
         /// </summary>
         Normal = SYS,
         PT_BASE = SYS,
-        HomeTop = PLUGIN,
+        HomeTop = SYS,
         OperatingSystem = PLUGIN
     }
 }
