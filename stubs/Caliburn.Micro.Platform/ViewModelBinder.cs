@@ -9,8 +9,7 @@ namespace Caliburn.Micro
     public static class ViewModelBinder
     {
         /// <summary>
-        /// Makes the view model the view's DataContext, so the view's bindings read it, and hands
-        /// the view to a view model that wants to know it (IViewAware, as Screen is).
+        /// Makes the view model the view's DataContext, so the view's bindings read it.
         /// </summary>
         public static void Bind(object viewModel, DependencyObject view, object context)
         {
@@ -18,11 +17,6 @@ namespace Caliburn.Micro
             if (element != null)
             {
                 element.DataContext = viewModel;
-            }
-            IViewAware aware = viewModel as IViewAware;
-            if (aware != null)
-            {
-                aware.AttachView(view, context);
             }
         }
     }

@@ -55,7 +55,7 @@ namespace Controller
         /// <summary>
         /// The device's inputs as &lt;srcinf&gt; reports them: "id,type,subValid,enable,angle".
         /// </summary>
-        public List<string> Inputs = Enumerable.Range(1, 4).Select(i => i + ",HDMI,0,1,0").ToList();
+        readonly List<string> inputs = Enumerable.Range(1, 4).Select(i => i + ",HDMI,0,1,0").ToList();
 
         /// <summary>
         /// Listens on 127.0.0.1 at the given port; 0 takes a free one.
@@ -168,7 +168,7 @@ namespace Controller
                         Wall(v[0]).Clear();
                         break;
                     case "srcinf":
-                        return "<The vaild Input is:\r\n" + string.Concat(Inputs.Select(i => i + "\r\n")) + ">";
+                        return "<The vaild Input is:\r\n" + string.Concat(inputs.Select(i => i + "\r\n")) + ">";
                     case "winf":
                         return "<the valid window:\r\n" + Lines(Wall(v[0])) + ">";
                     case "save":

@@ -1,11 +1,12 @@
 /*
  * Stand-in for the IP video device SDK that the device manager calls (NetworkSDevices.dll and
  * networkssl.dll, which cannot be had): a plain native library with the exports the code calls.
- * It reports the devices named in its settings file DeviceSDK.devices, beside the library, and
- * takes a login for one of them, whose stream addresses it then hands back. It finds nothing on
- * the network. On Linux it is loaded as kernel32.dll too, and answers GlobalLock, GlobalUnlock and
- * GlobalFree for the blocks it hands out. DeviceSDK.csproj builds it with the machine's C compiler
- * on Linux; on Windows nothing is built.
+ * It reports the devices named in its settings file DeviceSDK.devices, beside the library (none
+ * when there is no such file), and takes a login for one of them, whose stream addresses it then
+ * hands back. It finds nothing on the network. On Linux it is loaded as kernel32.dll too, and
+ * answers GlobalLock, GlobalUnlock and GlobalFree for the blocks it hands out, which are fixed
+ * memory as GlobalAlloc(GMEM_FIXED) gives on Windows: the handle is the block's address.
+ * DeviceSDK.csproj builds it with the machine's C compiler on Linux; on Windows nothing is built.
  */
 #define _GNU_SOURCE
 #include <dlfcn.h>
@@ -27,11 +28,7 @@ typedef struct { int size; void *pt; } MPoint;
 /* One line of the settings file: address port maker model [user password main-stream sub-stream] */
 typedef struct { char ip[20]; int port; char brand[64]; char model[64]; char user[64]; char pwd[64]; char main[260]; char sub[260]; } Device;
 
-/* A block handed out: this header, then the data; the handle is the header's address. */
-typedef struct { unsigned magic; int size; } Block;
-#define BLOCK_MAGIC 0x4B434C42u
-
-static Block *list;   /* the device list of the last search */
+static DeviceInfo *list; /* the device list of the last search */
 static Device logged; /* the device of the last login that passed */
 
 static FILE *open_settings(void)
@@ -60,22 +57,9 @@ static int next_device(FILE *f, Device *d)
     return 0;
 }
 
-static Block *new_block(int size)
-{
-    Block *b = calloc(1, sizeof(Block) + size);
-    b->magic = BLOCK_MAGIC;
-    b->size = size;
-    return b;
-}
-
-static int is_block(void *handle)
-{
-    return handle != NULL && ((Block *)handle)->magic == BLOCK_MAGIC;
-}
-
 EXPORT void *GlobalLock(void *handle)
 {
-    return is_block(handle) ? (char *)handle + sizeof(Block) : NULL;
+    return handle;
 }
 
 EXPORT int GlobalUnlock(void *handle)
@@ -86,9 +70,6 @@ EXPORT int GlobalUnlock(void *handle)
 
 EXPORT void *GlobalFree(void *handle)
 {
-    if (!is_block(handle))
-        return handle;
-    ((Block *)handle)->magic = 0;
     free(handle);
     return NULL;
 }
@@ -111,13 +92,12 @@ EXPORT int GetEncoderList(MPoint *deviceInfo)
             fclose(f);
         return 0;
     }
-    list = new_block(count * (int)sizeof(DeviceInfo));
-    DeviceInfo *info = (DeviceInfo *)GlobalLock(list);
+    list = calloc(count, sizeof(DeviceInfo));
     for (int i = 0; i < count && next_device(f, &d); i++) {
-        memcpy(info[i].ipaddress, d.ip, sizeof info[i].ipaddress);
-        memcpy(info[i].brand, d.brand, sizeof info[i].brand);
-        memcpy(info[i].model, d.model, sizeof info[i].model);
-        info[i].port = d.port;
+        memcpy(list[i].ipaddress, d.ip, sizeof list[i].ipaddress);
+        memcpy(list[i].brand, d.brand, sizeof list[i].brand);
+        memcpy(list[i].model, d.model, sizeof list[i].model);
+        list[i].port = d.port;
     }
     fclose(f);
     deviceInfo->pt = list;
@@ -126,8 +106,7 @@ EXPORT int GetEncoderList(MPoint *deviceInfo)
 
 EXPORT int FreeMemoryDate(void)
 {
-    if (list != NULL && GlobalFree(list) == NULL)
-        list = NULL;
+    list = GlobalFree(list);
     return 1;
 }
 

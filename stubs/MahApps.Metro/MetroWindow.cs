@@ -5,8 +5,8 @@ namespace MahApps.Metro.Controls
 {
     /// <summary>
     /// A Window whose caption buttons follow ShowMinButton and ShowMaxRestoreButton through its
-    /// ResizeMode, and whose border and colours follow the accent and theme that ThemeManager put
-    /// in the application's resources.
+    /// ResizeMode, and whose border follows the accent that ThemeManager put in the application's
+    /// resources.
     /// </summary>
     public class MetroWindow : Window
     {
@@ -19,14 +19,7 @@ namespace MahApps.Metro.Controls
         public MetroWindow()
         {
             BorderThickness = new Thickness(1);
-            SetResourceReference(BorderBrushProperty, "AccentColorBrush");
-            // The theme's colours are followed only where a theme is loaded, so a window of an
-            // application without one keeps the system colours.
-            if (TryFindResource(ThemeManager.BackgroundKey) != null)
-            {
-                SetResourceReference(BackgroundProperty, ThemeManager.BackgroundKey);
-                SetResourceReference(ForegroundProperty, ThemeManager.ForegroundKey);
-            }
+            SetResourceReference(BorderBrushProperty, ThemeManager.AccentKey);
         }
 
         public bool ShowMinButton

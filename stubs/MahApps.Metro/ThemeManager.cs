@@ -1,7 +1,6 @@
-// Stand-in for MahApps.Metro's ThemeManager (the library is not served): accents and themes as resource dictionaries.
+// Stand-in for MahApps.Metro's ThemeManager (the library is not served): accents as resource dictionaries.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 
@@ -12,7 +11,7 @@ namespace MahApps.Metro
     /// </summary>
     public class Accent
     {
-        public Accent(string name, ResourceDictionary resources)
+        internal Accent(string name, ResourceDictionary resources)
         {
             Name = name;
             Resources = resources;
@@ -24,30 +23,20 @@ namespace MahApps.Metro
     }
 
     /// <summary>
-    /// A base theme: a dictionary holding the window background and foreground brushes.
+    /// A base theme, as the callers name it. No base theme is loaded here: the callers only hand
+    /// back the one DetectAppStyle finds, which is none.
     /// </summary>
     public class AppTheme
     {
-        public AppTheme(string name, ResourceDictionary resources)
-        {
-            Name = name;
-            Resources = resources;
-        }
-
-        public string Name { get; private set; }
-
-        public ResourceDictionary Resources { get; private set; }
     }
 
     /// <summary>
-    /// Knows the accents and themes, tells which of them an application has merged into its
-    /// resources, and swaps them there.
+    /// Knows the accents, tells which of them an application has merged into its resources, and
+    /// swaps them there.
     /// </summary>
     public static class ThemeManager
     {
         internal const string AccentKey = "AccentColorBrush";
-        internal const string BackgroundKey = "WindowBackgroundBrush";
-        internal const string ForegroundKey = "WindowForegroundBrush";
 
         private static readonly List<Accent> accents = new List<Accent>
         {
@@ -60,12 +49,6 @@ namespace MahApps.Metro
             NewAccent("Pink", "#FFF472D0"),
             NewAccent("Brown", "#FF825A2C"),
             NewAccent("Steel", "#FF647687"),
-        };
-
-        private static readonly List<AppTheme> themes = new List<AppTheme>
-        {
-            new AppTheme("BaseLight", Dictionary(BackgroundKey, Colors.White, ForegroundKey, Colors.Black)),
-            new AppTheme("BaseDark", Dictionary(BackgroundKey, Color.FromRgb(0x25, 0x25, 0x25), ForegroundKey, Colors.White)),
         };
 
         public static IEnumerable<Accent> Accents
@@ -82,62 +65,43 @@ namespace MahApps.Metro
         }
 
         /// <summary>
-        /// The theme and the accent merged last into the application's resources; either is null
-        /// when the application holds none.
+        /// No base theme, and the accent merged last into the application's resources (null when
+        /// the application holds none).
         /// </summary>
         public static Tuple<AppTheme, Accent> DetectAppStyle(Application app)
         {
-            AppTheme theme = null;
             Accent accent = null;
             foreach (ResourceDictionary dictionary in app.Resources.MergedDictionaries)
             {
-                theme = themes.Find(t => t.Resources == dictionary) ?? theme;
                 accent = accents.Find(a => a.Resources == dictionary) ?? accent;
             }
-            return Tuple.Create(theme, accent);
+            return Tuple.Create((AppTheme)null, accent);
         }
 
         /// <summary>
-        /// Replaces the application's accent and theme dictionaries with the given ones; a null
-        /// accent or theme leaves that part as it is.
+        /// Replaces the application's accent dictionary with the given one; a null accent leaves
+        /// it as it is. The theme is the one DetectAppStyle found.
         /// </summary>
         public static void ChangeAppStyle(Application app, Accent accent, AppTheme theme)
         {
             if (accent != null)
             {
-                Swap(app.Resources, accents.Select(a => a.Resources), accent.Resources);
+                foreach (Accent old in accents)
+                {
+                    app.Resources.MergedDictionaries.Remove(old.Resources);
+                }
+                app.Resources.MergedDictionaries.Add(accent.Resources);
             }
-            if (theme != null)
-            {
-                Swap(app.Resources, themes.Select(t => t.Resources), theme.Resources);
-            }
-        }
-
-        private static void Swap(ResourceDictionary target, IEnumerable<ResourceDictionary> family, ResourceDictionary chosen)
-        {
-            foreach (ResourceDictionary old in family)
-            {
-                target.MergedDictionaries.Remove(old);
-            }
-            target.MergedDictionaries.Add(chosen);
         }
 
         private static Accent NewAccent(string name, string color)
         {
-            return new Accent(name, Dictionary(AccentKey, (Color)ColorConverter.ConvertFromString(color)));
-        }
-
-        private static ResourceDictionary Dictionary(params object[] keysAndColors)
-        {
             ResourceDictionary dictionary = new ResourceDictionary();
-            for (int i = 0; i < keysAndColors.Length; i += 2)
-            {
-                // Frozen, so windows built on other UI threads can use them too.
-                SolidColorBrush brush = new SolidColorBrush((Color)keysAndColors[i + 1]);
-                brush.Freeze();
-                dictionary.Add(keysAndColors[i], brush);
-            }
-            return dictionary;
+            // Frozen, so windows built on other UI threads can use it too.
+            SolidColorBrush brush = new SolidColorBrush((Color)ColorConverter.ConvertFromString(color));
+            brush.Freeze();
+            dictionary.Add(AccentKey, brush);
+            return new Accent(name, dictionary);
         }
     }
 }

@@ -7,7 +7,6 @@ namespace PELRIMEX.AvalonDock.Layout
     /// <summary>
     /// A pane showing its contents as tabs.
     /// </summary>
-    [ContentProperty("Children")]
     public class LayoutDocumentPane : LayoutGroup<LayoutContent>
     {
     }
@@ -15,7 +14,6 @@ namespace PELRIMEX.AvalonDock.Layout
     /// <summary>
     /// Document panes side by side.
     /// </summary>
-    [ContentProperty("Children")]
     public class LayoutDocumentPaneGroup : LayoutGroup<LayoutDocumentPane>
     {
     }
@@ -26,7 +24,7 @@ namespace PELRIMEX.AvalonDock.Layout
     /// </summary>
     public class LayoutFloatingWindow : LayoutGroup<LayoutContent>
     {
-        public LayoutFloatingWindow()
+        internal LayoutFloatingWindow()
         {
             Children.CollectionChanged += OnChildrenChanged;
         }

@@ -94,7 +94,7 @@ namespace PELRIMEX.AvalonDock.Layout
         /// <summary>
         /// Takes the content out of the layout and raises Closed.
         /// </summary>
-        public void Close()
+        internal void Close()
         {
             LayoutGroup<LayoutContent> holder = Parent as LayoutGroup<LayoutContent>;
             if (holder != null)

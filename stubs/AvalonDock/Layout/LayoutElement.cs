@@ -15,16 +15,16 @@ namespace PELRIMEX.AvalonDock.Layout
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        public LayoutElement Parent
+        internal LayoutElement Parent
         {
             get { return parent; }
-            internal set { Set(ref parent, value); }
+            set { Set(ref parent, value); }
         }
 
         /// <summary>
         /// The root holding this element, or null while it is not in one.
         /// </summary>
-        public LayoutRoot Root
+        internal LayoutRoot Root
         {
             get
             {
@@ -83,12 +83,6 @@ namespace PELRIMEX.AvalonDock.Layout
             {
                 RemoveItem(Count - 1);
             }
-        }
-
-        protected override void SetItem(int index, T item)
-        {
-            RemoveItem(index);
-            InsertItem(index, item);
         }
     }
 
