@@ -10,10 +10,7 @@ namespace DMS.Interface
         public static string UserName;
         //角色
         public static int Role;
-        /// <summary>
-        /// The text of DependencyProperty.UnsetValue, which a binding hands a converter while its
-        /// source is not there yet.
-        /// </summary>
+        //DependencyProperty.UnsetValue as text, which a converter gets while its binding's source is not there yet
         public const string UnsetValue = "{DependencyProperty.UnsetValue}";
         public Params() { }
     }

@@ -13,10 +13,7 @@ namespace DMS.Interface
         /// 插件模式
         /// </summary>
         PLUGIN,
-        /// <summary>
-        /// The names the plugins give their group: the settings and device tools are system
-        /// modules, the splice manager the plugin.
-        /// </summary>
+        // The names the plugins give their group: the tools are system modules, the splice manager the plugin.
         Normal = SYS,
         PT_BASE = SYS,
         HomeTop = SYS,

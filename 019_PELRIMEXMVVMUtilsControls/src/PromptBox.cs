@@ -28,11 +28,7 @@ namespace PELRIMEX.MVVMUtils.Controls
         /// <summary>
         /// Yes,No buttons.
         /// </summary>
-        YesNo,
-        // Other spellings the callers use.
-        Ok = OK,
-        OKCANCEL = OKCancel,
-        YESNO = YesNo
+        YesNo
     }
     /// <summary>
     /// Image displayed on message box and it should be one of These.
@@ -62,9 +58,6 @@ namespace PELRIMEX.MVVMUtils.Controls
         // Other names the callers use.
         Stop = Error,
         ERROR = Error,
-        Exclamation = Warning,
-        WARNING = Warning,
-        QUESTION = Question,
         SUCCESS = Information
     }
 
@@ -92,9 +85,7 @@ namespace PELRIMEX.MVVMUtils.Controls
         /// <summary>
         /// No button is clicked.
         /// </summary>
-        No,
-        // Another spelling the callers use.
-        YES = Yes
+        No
     }
 
     /// <summary>
@@ -195,7 +186,7 @@ namespace PELRIMEX.MVVMUtils.Controls
         }
 
         /// <summary>
-        /// A round sign in the image's colour, or null for None.
+        /// A sign in the image's colour, or null for None.
         /// </summary>
         private static UIElement Icon(PromptBoxImage image)
         {
@@ -224,19 +215,10 @@ namespace PELRIMEX.MVVMUtils.Controls
             }
             TextBlock mark = new TextBlock();
             mark.Text = sign;
-            mark.Foreground = Brushes.White;
-            mark.FontSize = 20;
+            mark.Foreground = color;
+            mark.FontSize = 28;
             mark.FontWeight = FontWeights.Bold;
-            mark.HorizontalAlignment = HorizontalAlignment.Center;
-            mark.VerticalAlignment = VerticalAlignment.Center;
-            Border round = new Border();
-            round.Width = 32;
-            round.Height = 32;
-            round.CornerRadius = new CornerRadius(16);
-            round.Background = color;
-            round.VerticalAlignment = VerticalAlignment.Top;
-            round.Child = mark;
-            return round;
+            return mark;
         }
     }
 }

@@ -20,7 +20,6 @@ namespace SoftSettingMgr.Views
             this.n = 0;
             this.InitializeComponent();
             base.Loaded += new RoutedEventHandler(this.MainView_Loaded);
-            base.Unloaded += new RoutedEventHandler(this.MainView_Unloaded);
         }
 
         /// <summary>
@@ -47,12 +46,6 @@ namespace SoftSettingMgr.Views
         private void MainView_Loaded(object sender, RoutedEventArgs e)
         {
             this.isloaed = true;
-            (base.DataContext as MainViewModel).MainView_Loaded(this);
-        }
-
-        private void MainView_Unloaded(object sender, RoutedEventArgs e)
-        {
-            (base.DataContext as MainViewModel).MainView_Unloaded(this);
         }
     }
 }

@@ -1,3 +1,4 @@
+
 namespace DMS.Splice
 {
     using System;

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace DMS.Data
+namespace DeviceManagerMgr.ViewModels
 {
     public class MicsStructs
     {
