@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace DeviceManagerMgr.ViewModels
+namespace DMS.Data
 {
     public class MicsStructs
     {
