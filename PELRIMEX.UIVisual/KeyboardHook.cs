@@ -12,16 +12,12 @@ namespace PELRIMEX.UIVisual
         private const int WH_KEYBOARD_LL = 13;
 
         /// <summary>
-        /// The key event as the system hands it (KBDLLHOOKSTRUCT).
+        /// The key event as the system hands it: the key code that heads KBDLLHOOKSTRUCT.
         /// </summary>
         [StructLayout(LayoutKind.Sequential)]
         public struct HookStruct
         {
             public int vkCode;
-            public int scanCode;
-            public int flags;
-            public int time;
-            public IntPtr dwExtraInfo;
         }
 
         /// <summary>

@@ -1,14 +1,11 @@
 using System.Collections;
-using System.ComponentModel;
 
 namespace PELRIMEX.VisualUtils
 {
     /// <summary>
-    /// A list view sorter: the column to sort by and the direction.
+    /// A list view sorter.
     /// </summary>
     public interface IListViewCustomComparer : IComparer
     {
-        string SortBy { get; set; }
-        ListSortDirection SortDirection { get; set; }
     }
 }

@@ -8,12 +8,7 @@ namespace PELRIMEX.NLogger
         Normal,
         NORMAL,
         Info,
-        INFO,
         Error,
-        User,
-        ADMIN,
-        INSERT,
-        Function,
         Operate_Log,
         Operational,
     }

@@ -81,14 +81,9 @@ namespace PELRIMEX.MVVMUtils.Controls
             }
         }
 
-        public SolidColorBrush ExSelectedBrush
-        {
-            get { return new SolidColorBrush(_selectedColor); }
-        }
-
         private void ShowColor()
         {
-            _preview.Background = ExSelectedBrush;
+            _preview.Background = new SolidColorBrush(_selectedColor);
             _colorText.Text = _selectedColor.ToString();
         }
 

@@ -1,29 +1,19 @@
 using System.Text.RegularExpressions;
-using System.Windows;
 using System.Windows.Controls;
 
 namespace PELRIMEX.MVVMUtils.Controls
 {
     /// <summary>
-    /// A text box that keeps only text of its NumType: a change that makes any other text is
-    /// undone, so the box holds the last accepted number.
+    /// A text box that keeps only digits: a change that makes any other text is undone, so the
+    /// box holds the last accepted number.
     /// </summary>
     public class NumericTextBox : TextBox
     {
-        public static readonly DependencyProperty NumTypeProperty =
-            DependencyProperty.Register("NumType", typeof(NumType), typeof(NumericTextBox), new PropertyMetadata(NumType.NInt));
-
         string _lastText = "";
-
-        public NumType NumType
-        {
-            get { return (NumType)GetValue(NumTypeProperty); }
-            set { SetValue(NumTypeProperty, value); }
-        }
 
         protected override void OnTextChanged(TextChangedEventArgs e)
         {
-            if (IsNumber(Text, NumType))
+            if (Regex.IsMatch(Text ?? "", "^[0-9]*$"))
             {
                 _lastText = Text;
             }
@@ -35,17 +25,6 @@ namespace PELRIMEX.MVVMUtils.Controls
                 CaretIndex = System.Math.Min(caret, Text.Length);
             }
             base.OnTextChanged(e);
-        }
-
-        /// <summary>
-        /// Empty text or a number being typed: "-" and "1." pass where the type allows a sign or a
-        /// fraction.
-        /// </summary>
-        private static bool IsNumber(string text, NumType type)
-        {
-            string sign = (type == NumType.Int || type == NumType.Double) ? "-?" : "";
-            string fraction = (type == NumType.Double || type == NumType.NDouble) ? @"(\.[0-9]*)?" : "";
-            return Regex.IsMatch(text ?? "", "^" + sign + "[0-9]*" + fraction + "$");
         }
     }
 }

@@ -11,12 +11,6 @@ namespace PELRIMEX.MVVMUtils
     {
         public ViewAttribute(Type viewType, string context)
         {
-            ViewType = viewType;
-            Context = context;
         }
-
-        public Type ViewType { get; private set; }
-
-        public string Context { get; private set; }
     }
 }

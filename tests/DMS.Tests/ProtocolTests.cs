@@ -59,7 +59,7 @@ namespace DMS.Tests
         [Fact]
         public void Child_window_list_goes_after_its_count()
         {
-            var cmd = new CMDConChildWnd(1, 9, new List<int> { 2, 5, 6 });
+            var cmd = new CMDConChildWnd { Wall_ID = 1, Window_ID = 9, ChildWnd = new List<int> { 2, 5, 6 } };
 
             Assert.Equal("<conchildwnd,1,9,3,2,5,6>", cmd.GetProtocolString());
         }
@@ -128,14 +128,15 @@ namespace DMS.Tests
         }
 
         [Fact]
-        public void Network_search_keeps_each_controller_that_answered()
+        public void Network_reply_gives_each_keyed_line_and_a_broken_one_nothing()
         {
             string reply = "<netinfack\r\nIP:192.168.1.20\r\nMASK:255.255.255.0\r\nGATE:192.168.1.1\r\nMAC:00:11:22:33:44:55\r\nPORT:5000,5001\r\n>";
 
-            var found = DataTypeConverter.SearchDrivers(new[] { reply, null, "IP MAC MASK" });
+            var info = DataTypeConverter.ToQueryNetInfoReturns(reply);
 
-            Assert.Equal(("192.168.1.20", "00:11:22:33:44:55", "255.255.255.0", "192.168.1.1"), (found.Single().ip, found.Single().mac, found.Single().subnet, found.Single().gateway));
-            Assert.Equal(new[] { 5000, 5001 }, found.Single().port);
+            Assert.Equal(("192.168.1.20", "00:11:22:33:44:55", "255.255.255.0", "192.168.1.1"), (info.strIp, info.strMac, info.strMask, info.strGate));
+            Assert.Equal(new[] { 5000, 5001 }, info.lstPort);
+            Assert.Null(DataTypeConverter.ToQueryNetInfoReturns("IP MAC MASK"));
         }
 
         [Fact]

@@ -54,7 +54,7 @@ namespace DMS.Tests
             SplicePane pane = Pane(4);
             SpliceControlIO.SaveSpliceControl(pane);
             SpliceControlIO.SaveAllControlInputSignal(new List<SignalInput> { new SignalInput { uuid = "card", level = 1 },
-                new SignalInput { uuid = "in2", parentUUID = "card", id = 2, type = "DVI", level = 2 }, new SignalInput { uuid = "in1", parentUUID = "card", id = 1, type = "HDMI", level = 2 } });
+                new SignalInput { uuid = "in2", parentUUID = "card", id = 2, level = 2 }, new SignalInput { uuid = "in1", parentUUID = "card", id = 1, level = 2 } });
             SplicePane back = Assert.Single(SpliceControlIO.LoadAllSpliceControl());
 
             Assert.Equal(pane.name, back.name);
@@ -63,8 +63,8 @@ namespace DMS.Tests
             Assert.Equal(pane.screenWalls.Select(w => w.spliceWall.spliceWindows.Single()).Select(w => (w.uuid, w.signalUUID, w.wndIndex, w.left, w.width)),
                 back.screenWalls.Select(w => Assert.Single(w.spliceWall.spliceWindows)).Select(w => (w.uuid, w.signalUUID, w.wndIndex, w.left, w.width)));
             Assert.Equal(new[] { ("pos1", 1), ("pos2", 2), ("pos3", 3), ("pos4", 4) }, back.screenWalls.Select(w => Assert.Single(w.spliceWall.listResScreen)).Select(p => (p.uuid, p.ouputIndex)));
-            Assert.Equal(new[] { ("in1", "HDMI"), ("in2", "DVI") }, SpliceControlIO.LoadControlInputSignalFromParent("card").Select(s => (s.uuid, s.type)));
-            Assert.Equal("HDMI", SpliceControlIO.LoadControlInputSignalFromUUID(back.screenWalls[0].spliceWall.spliceWindows[0].signalUUID).type);
+            Assert.Equal(new[] { ("in1", 1), ("in2", 2) }, SpliceControlIO.LoadControlInputSignalFromParent("card").Select(s => (s.uuid, s.id)));
+            Assert.Equal(1, SpliceControlIO.LoadControlInputSignalFromUUID(back.screenWalls[0].spliceWall.spliceWindows[0].signalUUID).id);
         }
 
         // ADD_SCENE and INSERT_SAVE_DELETE; the scenes come back with the pane.

@@ -9,13 +9,6 @@ namespace DMS_Datas.Protocols
         private int window_ID;
         private int child_ID;
 
-        public CMDChildWndZoom(int _wall_ID, int _window_ID, int _child_ID)
-        {
-            Wall_ID = _wall_ID;
-            Window_ID = _window_ID;
-            Child_ID = _child_ID;
-        }
-
         /// <summary>
         /// 获取软件命令协议字符串 &lt;childWndZoom,wall,window,child&gt;
         /// </summary>

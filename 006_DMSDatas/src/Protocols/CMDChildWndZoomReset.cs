@@ -8,12 +8,6 @@ namespace DMS_Datas.Protocols
         private int wall_ID;
         private int window_ID;
 
-        public CMDChildWndZoomReset(int _wall_ID, int _window_ID)
-        {
-            Wall_ID = _wall_ID;
-            Window_ID = _window_ID;
-        }
-
         /// <summary>
         /// 获取软件命令协议字符串 &lt;childWndZoomReset,wall,window&gt;
         /// </summary>

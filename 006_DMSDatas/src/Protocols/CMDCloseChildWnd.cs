@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace DMS_Datas.Protocols
 {
     /// <summary>
@@ -7,10 +5,6 @@ namespace DMS_Datas.Protocols
     /// </summary>
     public class CMDCloseChildWnd : CMDConChildWnd
     {
-        public CMDCloseChildWnd(int _wall_ID, int _window_ID, List<int> _childWnd) : base(_wall_ID, _window_ID, _childWnd)
-        {
-        }
-
         protected override string Word { get { return "closechildwnd"; } }
     }
 }

@@ -11,13 +11,6 @@ namespace DMS_Datas.Protocols
         private int window_ID;
         private List<int> childWnd;
 
-        public CMDConChildWnd(int _wall_ID, int _window_ID, List<int> _childWnd)
-        {
-            Wall_ID = _wall_ID;
-            Window_ID = _window_ID;
-            ChildWnd = _childWnd;
-        }
-
         /// <summary>
         /// 获取软件命令协议字符串 &lt;conchildwnd,wall,window,count,child1,...&gt;
         /// </summary>

@@ -11,15 +11,6 @@ namespace DMS_Datas.Protocols
         private string user;
         private string pwd;
 
-        public CMDGetRtspUrl(int _devType, string _ipaddr, int _port, string _user, string _pwd)
-        {
-            DevType = _devType;
-            Ipaddr = _ipaddr;
-            Port = _port;
-            User = _user;
-            Pwd = _pwd;
-        }
-
         /// <summary>
         /// 获取软件命令协议字符串 &lt;getrtspurl,type,ip,port,user,pwd&gt;
         /// </summary>

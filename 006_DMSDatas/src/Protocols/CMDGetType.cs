@@ -8,12 +8,6 @@ namespace DMS_Datas.Protocols
         private string ipaddr;
         private int port;
 
-        public CMDGetType(string _ipaddr, int _port)
-        {
-            Ipaddr = _ipaddr;
-            Port = _port;
-        }
-
         /// <summary>
         /// 获取软件命令协议字符串 &lt;gettype,ip,port&gt;
         /// </summary>

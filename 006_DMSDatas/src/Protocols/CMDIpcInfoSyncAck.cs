@@ -7,11 +7,6 @@ namespace DMS_Datas.Protocols
     {
         private int src_Ch;
 
-        public CMDIpcInfoSyncAck(int _src_Ch)
-        {
-            Src_Ch = _src_Ch;
-        }
-
         /// <summary>
         /// 获取软件命令协议字符串 &lt;ipcinfosyncack,ch&gt;
         /// </summary>

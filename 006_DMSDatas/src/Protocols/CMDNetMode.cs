@@ -9,13 +9,6 @@ namespace DMS_Datas.Protocols
         private int window_ID;
         private int net_mode;
 
-        public CMDNetMode(int _wall_ID, int _window_ID, int _net_mode)
-        {
-            Wall_ID = _wall_ID;
-            Window_ID = _window_ID;
-            Net_mode = _net_mode;
-        }
-
         /// <summary>
         /// 获取软件命令协议字符串 &lt;netmode,wall,window,mode&gt;
         /// </summary>

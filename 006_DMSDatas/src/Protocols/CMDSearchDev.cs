@@ -7,11 +7,6 @@ namespace DMS_Datas.Protocols
     {
         private int devType;
 
-        public CMDSearchDev(int _devType)
-        {
-            DevType = _devType;
-        }
-
         /// <summary>
         /// 获取软件命令协议字符串 &lt;searchdev,type&gt;
         /// </summary>

@@ -9,13 +9,6 @@ namespace DMS_Datas.Protocols
         private string user;
         private string pwd;
 
-        public CMDUserEdit(string _uuid, string _user, string _pwd)
-        {
-            Uuid = _uuid;
-            User = _user;
-            Pwd = _pwd;
-        }
-
         /// <summary>
         /// 获取软件命令协议字符串 &lt;useredit,uuid,user,pwd&gt;
         /// </summary>
