@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
 using DMSMain.ViewModels;
+using PELRIMEX.Files;
 
 namespace DMSMain
 {
@@ -16,6 +17,7 @@ namespace DMSMain
     public class MgrConfig
     {
         private static readonly string path = Environment.CurrentDirectory + @"\DIMS-Client.Config.xml";
+        private static readonly XML xml = new XML(path);
 
         private static XDocument Load()
         {
@@ -27,15 +29,12 @@ namespace DMSMain
         /// </summary>
         private static string Read(string name)
         {
-            XElement element = Load().Root.Element(name);
-            return element == null ? string.Empty : element.Value;
+            return xml.ReadXmlInnerText(name, null, false);
         }
 
         private static void Write(string name, string value)
         {
-            XDocument doc = Load();
-            doc.Root.SetElementValue(name, value);
-            doc.Save(path);
+            xml.WriteXml(name, value, null, true);
         }
 
         private static bool ReadBool(string name)

@@ -1,5 +1,3 @@
-using Caliburn.Micro;
-
 namespace DMS.Splice
 {
     /// <summary>
@@ -9,11 +7,12 @@ namespace DMS.Splice
     /// for a plain line; the two sides of the bezel when bezels are shown). Index counts the line
     /// within its screen row or column, PIndex that row or column.
     /// </summary>
-    public class LineViewModel : PropertyChangedBase
+    public class LineViewModel : ScaledProperty
     {
         private double x1, y1, x2, y2, width = 1;
 
         public LineViewModel(BaseWallViewModel wall)
+            : base(nameof(X1), nameof(Y1), nameof(X2), nameof(Y2), nameof(Width))
         {
         }
 
@@ -27,21 +26,6 @@ namespace DMS.Splice
         public double LineLeft { get { return Left; } set { Left = value; } }
         public double LineRight { get { return Right; } set { Right = value; } }
 
-        private double scaleFactor = 1;
-        /// <summary>
-        /// Starts at 1, so lines are laid out in wall pixels until the wall passes its factor.
-        /// </summary>
-        public double ScaleFactor
-        {
-            get { return scaleFactor; }
-            set
-            {
-                scaleFactor = value;
-                NotifyOfPropertyChange(() => ScaleFactor);
-                Changed(nameof(X1), nameof(Y1), nameof(X2), nameof(Y2), nameof(Width));
-            }
-        }
-
         public double OriginalX1 { get { return x1; } set { x1 = value; Changed(nameof(OriginalX1), nameof(X1)); } }
         public double OriginalY1 { get { return y1; } set { y1 = value; Changed(nameof(OriginalY1), nameof(Y1)); } }
         public double OriginalX2 { get { return x2; } set { x2 = value; Changed(nameof(OriginalX2), nameof(X2)); } }
@@ -51,19 +35,11 @@ namespace DMS.Splice
         /// </summary>
         public double OriginalWidth { get { return width; } set { width = value; Changed(nameof(OriginalWidth), nameof(Width)); } }
 
-        public double X1 { get { return x1 * scaleFactor; } set { OriginalX1 = value / scaleFactor; } }
-        public double Y1 { get { return y1 * scaleFactor; } set { OriginalY1 = value / scaleFactor; } }
-        public double X2 { get { return x2 * scaleFactor; } set { OriginalX2 = value / scaleFactor; } }
-        public double Y2 { get { return y2 * scaleFactor; } set { OriginalY2 = value / scaleFactor; } }
-        public double Width { get { return width * scaleFactor; } set { OriginalWidth = value / scaleFactor; } }
-
-        private void Changed(params string[] names)
-        {
-            foreach (string name in names)
-            {
-                NotifyOfPropertyChange(name);
-            }
-        }
+        public double X1 { get { return x1 * ScaleFactor; } set { OriginalX1 = value / ScaleFactor; } }
+        public double Y1 { get { return y1 * ScaleFactor; } set { OriginalY1 = value / ScaleFactor; } }
+        public double X2 { get { return x2 * ScaleFactor; } set { OriginalX2 = value / ScaleFactor; } }
+        public double Y2 { get { return y2 * ScaleFactor; } set { OriginalY2 = value / ScaleFactor; } }
+        public double Width { get { return width * ScaleFactor; } set { OriginalWidth = value / ScaleFactor; } }
     }
 
     /// <summary>

@@ -1,5 +1,3 @@
-using Caliburn.Micro;
-
 namespace DMS.Splice
 {
     /// <summary>
@@ -7,30 +5,20 @@ namespace DMS.Splice
     /// OverlayHeight are the same values times ScaleFactor, as drawn on the wall view. SizeType 0
     /// marks the displayed rectangle (bezels included), 1 the one sent to the controller.
     /// </summary>
-    public class WindowSizeProperty : PropertyChangedBase
+    public class WindowSizeProperty : ScaledProperty
     {
         private double left, top, width, height, overlayHeight;
+
+        public WindowSizeProperty()
+            : base(nameof(Left), nameof(Top), nameof(Width), nameof(Height), nameof(OverlayHeight))
+        {
+        }
 
         private int sizeType;
         public int SizeType
         {
             get { return sizeType; }
             set { sizeType = value; NotifyOfPropertyChange(() => SizeType); }
-        }
-
-        private double scaleFactor = 1;
-        /// <summary>
-        /// Changing the factor moves the drawn values; the Original values stay.
-        /// </summary>
-        public double ScaleFactor
-        {
-            get { return scaleFactor; }
-            set
-            {
-                scaleFactor = value;
-                NotifyOfPropertyChange(() => ScaleFactor);
-                Changed(nameof(Left), nameof(Top), nameof(Width), nameof(Height), nameof(OverlayHeight));
-            }
         }
 
         public double OriginalLeft { get { return left; } set { left = value; Changed(nameof(OriginalLeft), nameof(Left)); } }
@@ -42,18 +30,10 @@ namespace DMS.Splice
         /// </summary>
         public double OverlayOriginalHeight { get { return overlayHeight; } set { overlayHeight = value; Changed(nameof(OverlayOriginalHeight), nameof(OverlayHeight)); } }
 
-        public double Left { get { return left * scaleFactor; } set { OriginalLeft = value / scaleFactor; } }
-        public double Top { get { return top * scaleFactor; } set { OriginalTop = value / scaleFactor; } }
-        public double Width { get { return width * scaleFactor; } set { OriginalWidth = value / scaleFactor; } }
-        public double Height { get { return height * scaleFactor; } set { OriginalHeight = value / scaleFactor; } }
-        public double OverlayHeight { get { return overlayHeight * scaleFactor; } set { OverlayOriginalHeight = value / scaleFactor; } }
-
-        private void Changed(params string[] names)
-        {
-            foreach (string name in names)
-            {
-                NotifyOfPropertyChange(name);
-            }
-        }
+        public double Left { get { return left * ScaleFactor; } set { OriginalLeft = value / ScaleFactor; } }
+        public double Top { get { return top * ScaleFactor; } set { OriginalTop = value / ScaleFactor; } }
+        public double Width { get { return width * ScaleFactor; } set { OriginalWidth = value / ScaleFactor; } }
+        public double Height { get { return height * ScaleFactor; } set { OriginalHeight = value / ScaleFactor; } }
+        public double OverlayHeight { get { return overlayHeight * ScaleFactor; } set { OverlayOriginalHeight = value / ScaleFactor; } }
     }
 }
