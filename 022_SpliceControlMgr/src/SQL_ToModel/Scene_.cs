@@ -3,7 +3,6 @@ using DMS.Module;
 using DMS.Splice;
 using PELRIMEX.IO;
 using SpliceControlMgr.ViewModels;
-using SpliceControlMgr.Windows.Views;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,8 +1,6 @@
-using DMS.Datas;
 using DMS.Models;
 using DMS.Module;
 using DMS.Splice;
-using DMS.SQLDataRW;
 
 using PELRIMEX.IO;
 

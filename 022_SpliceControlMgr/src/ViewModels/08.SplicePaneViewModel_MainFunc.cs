@@ -1,25 +1,18 @@
 using Caliburn.Micro;
-using CommandSender;
 using DMS.Data;
-using DMS.DatabaseRW.CMD;
 using DMS.Interface;
 using DMS.Models;
 using DMS.Module;
 using DMS.Splice;
-using DMS.Splice.OverlayControl;
-using DMS.Visual;
 using DMS_Datas.Protocols;
 using PELRIMEX.MVVMUtils.Controls;
 using PELRIMEX.NLogger;
-using SpliceControlMgr.Views.Controls;
-using SpliceControlMgr.Views.Input;
 using SpliceControlMgr.Views.Setting;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Interop;
-using SpliceControlMgr.ViewModels.Advanced;
 namespace SpliceControlMgr.ViewModels
 {
 	/// <summary>

@@ -1,5 +1,4 @@
 using DMS.Splice;
-using SpliceControlMgr.Views.Eth;
 using System.Windows;
 using DMS.Module;
 using System.Windows.Controls;

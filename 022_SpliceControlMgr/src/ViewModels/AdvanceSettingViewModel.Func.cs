@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SpliceControlMgr.Models;
 using System.Windows;
 using PELRIMEX.IO;
 using Caliburn.Micro;
@@ -19,8 +18,6 @@ using DMS.Splice;
 using PELRIMEX;
 using DMS.Models;
 using DMS.Data;
-using DMS_Datas.SendInfos;
-using Splice;
 
 namespace SpliceControlMgr.ViewModels
 {

@@ -7,7 +7,6 @@ using SpliceControlMgr.NET;
 using System.Windows.Media.Imaging;
 using DMS.Models;
 using PELRIMEX.IO;
-using DMS.Core.DataSwitchHandle;
 using DMS.Module;
 
 namespace SpliceControlMgr.ViewModels

@@ -1,21 +1,13 @@
-using SpliceControlMgr.Utils;
 using System.Collections.Generic;
 using System.Windows.Media;
 using System.Windows;
 using PELRIMEX.PelteLor.Menus.ViewModels;
 using DMS.Interface;
-using SocketToController.Protocols;
-using DMS.Model;
 using System.Reflection;
-using SpliceControlMgr.Models;
 using System.Windows.Controls;
 using SpliceControlMgr.Views.Setting;
-using SpliceControlMgr.Logic;
 using PELRIMEX.NLogger;
-using DMS.Model.Communication.PackBag.Enum;
-using SpliceControlMgr.Third.DAL;
 using DbEntity = DMS.Module.EntitySplice;
-using PELRIMEX.MelleviaUI.Colors.ViewModels;
 namespace SpliceControlMgr.ViewModels
 {
     /// <summary>

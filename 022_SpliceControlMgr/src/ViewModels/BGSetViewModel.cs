@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Media;
 using DMS.Module;
 using PELRIMEX.MVVMUtils.Controls;
-using DMS.Core.DataSwitchHandle;
 using DMS.Splice;
 using DMS.Models;
 using DMS_Datas;

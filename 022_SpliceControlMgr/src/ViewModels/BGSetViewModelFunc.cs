@@ -11,7 +11,6 @@ using DMS_Datas.ReturnInfos;
 using SpliceControlMgr.ToModels;
 using DMS.Module;
 using DMS.Splice;
-using DMS.Core.DataSwitchHandle;
 using SpliceControlMgr.SQL_ToModel;
 using System.Windows.Controls;
 using DMS.Data;

@@ -1,7 +1,5 @@
 using System.Xaml;
 using PELRIMEX.MVVMUtils;
-using SpliceControlMgr.Common.FunctionalMethod.WindowMethod;
-using SpliceControlMgr.Common.FunctionalMethod.BaseMap;
 using SpliceControlMgr.Views.BaseMap;
 using System.Windows.Input;
 using System.Windows;

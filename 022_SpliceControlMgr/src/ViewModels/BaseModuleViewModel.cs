@@ -1,7 +1,6 @@
 using DMS.Interface;
 using DMS.Models;
 using DMS.Module;
-using SpliceControlMgr.ViewControls;
 using System;
 using System.Windows;
 

@@ -15,17 +15,12 @@ using PELRIMEX.NLogger;
 using SpliceControlMgr.Views.Setting;
 using DMS_Datas;
 using DMS_Datas.Protocols;
-using DIMS.Tools;
+using PELRIMEX.Tools;
 using DMS.Models;
 using DMS.Communicate;
 using DMS.Data;
 using DMS.SocketToController;
-using PELRIMEX.Global.ConfigParam;
 using global::SpliceControlMgr.Views;
-using DMS.Enum;
-using DMS.Enum.Identifier;
-using DMS.Model.Protocol;
-using PELRIMEX.Utility;
 
 namespace SpliceControlMgr.ViewModels
 {

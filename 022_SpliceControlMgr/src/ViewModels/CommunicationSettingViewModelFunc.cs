@@ -3,7 +3,6 @@ using DMS.Models;
 using DMS.Module;
 using DMS.Splice;
 using DMS.SocketToController;
-using DMS.SplicePower;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,18 +1,10 @@
 using PELRIMEX.NLogger;
-using SpliceControlMgr.Data;
-using SpliceControlMgr.DataIO;
-using SpliceControlMgr.Logic;
-using SpliceControlMgr.Utils;
 using SpliceControlMgr.Views.Setting;
-using SpliceControlMgr.Views.Tools;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
-using SocketToController.Protocols;
-using DMS.Model.Communication.PackBag.Enum;
-using DMS.Model;
 using DMS.Module;
 
 namespace SpliceControlMgr.ViewModels

@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using System.Linq.Expressions;
 using DMS.Module;
 using DMS.Models;
-using SpliceControlMgr.General;
 
 namespace SpliceControlMgr.ViewModels
 {

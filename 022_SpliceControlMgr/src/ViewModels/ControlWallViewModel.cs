@@ -4,7 +4,6 @@ using DMS.Module;
 using DMS.Splice;
 using PELRIMEX.MVVMUtils;
 using PELRIMEX.MVVMUtils.Controls;
-using SpliceControlMgr.Properties;
 using SpliceControlMgr.Views.Setting;
 using SpliceControlMgr.Views.Wall;
 using System;
@@ -13,7 +12,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using DMS.Tools;
 
 namespace SpliceControlMgr.ViewModels
 {

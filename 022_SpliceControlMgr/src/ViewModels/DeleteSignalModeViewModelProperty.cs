@@ -1,8 +1,5 @@
 #region auto
 using SpliceControlMgr.Views.LeftSetting;
-using PELRIMEX.VisualUtils.Language;
-using PELRIMEX.VisualUtils.DeviceParse;
-using PELRIMEX.VisualUtils.VReconnect.Inf;
 using PELRIMEX.VisualUtils;
 using System.Windows;
 

@@ -1,6 +1,5 @@
 using Caliburn.Micro;
-using DIMS.Tools;
-using SpliceControlMgr.Models;
+using PELRIMEX.Tools;
 using System.Collections.ObjectModel;
 
 namespace SpliceControlMgr.ViewModels

@@ -1,10 +1,9 @@
-using DIMS.Tools;
+using PELRIMEX.Tools;
 using DMS.Module;
 using DMS.Splice;
 using DMS_Datas.Protocols;
 using DMS_Datas.ReturnInfos;
 using PELRIMEX.MVVMUtils.Controls;
-using SpliceControlMgr.Helper;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

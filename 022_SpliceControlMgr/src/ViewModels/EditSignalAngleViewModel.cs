@@ -3,8 +3,6 @@ using DMS.Splice;
 using DMS_Datas.Protocols;
 using DMS_Datas.ReturnInfos;
 using PELRIMEX.Files;
-using SpliceControlMgr.Helper;
-using SpliceControlMgr.Resources;
 using SpliceControlMgr.Views.LeftSetting;
 using System;
 using System.Collections.ObjectModel;

@@ -2,8 +2,6 @@ using DMS.Splice;
 using DMS.Module;
 using System.Collections.ObjectModel;
 using System;
-using SpliceControlMgr.General;
-using SpliceControlMgr.Models;
 using SpliceControlMgr.Views.LeftSetting;
 using Caliburn.Micro;
 using System.Windows;

@@ -11,8 +11,6 @@ using System.Windows.Media;
 using System.Windows.Media.Media3D;
 using DMS.Module;
 using DMS.Splice;
-using SpliceControlMgr.Views.Wnd;
-using SpliceControlMgr.Views.Controls;
 using SpliceControlMgr.Views.LeftSetting;
 using SpliceControlMgr.SQL_ToModel;
 using DMS_Datas;
@@ -27,7 +25,6 @@ using PELRIMEX.MVVMUtils.Controls;
 namespace SpliceControlMgr.ViewModels
 {
     using PELRIMEX.MVVMUtils;
-    using SpliceControlMgr.Views.Wnd;
 
     [View(typeof(IPWindowView), "WindowModel")]
     public class IPWindowViewModel : IPWindowViewModelFun

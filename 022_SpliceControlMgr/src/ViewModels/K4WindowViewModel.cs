@@ -1,8 +1,5 @@
 using DMS.Splice;
 using PELRIMEX.MVVMUtils;
-using SpliceControlMgr.Views.Wnd;
-using SpliceControlMgr.Common.FunctionalMethod.PaneMethod;
-using SpliceControlMgr.Common.FunctionalMethod.WindowMethod;
 using static DMS.Splice.SceneEquipParas;
 using System.Xaml;
 using System.Windows.Controls;

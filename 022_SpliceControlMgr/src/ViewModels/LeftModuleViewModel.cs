@@ -5,7 +5,6 @@ using System.Windows;
 using PELRIMEX.MVVMUtils;
 using SpliceControlMgr.Views.Scene;
 using DMS.Module;
-using SpliceControlMgr.Model;
 using DMS.Models;
 
 namespace SpliceControlMgr.ViewModels

@@ -4,7 +4,6 @@ using DMS.Interface;
 using DMS.Limits;
 using DMS.Module;
 using DMS_Datas;
-using SpliceControlMgr.Models;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows;

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Linq.Expressions;
-using SpliceControlMgr.Views.Wnd;
 using SpliceControlMgr.ViewModels;
 using SpliceControlMgr;
 using DMS.Module;

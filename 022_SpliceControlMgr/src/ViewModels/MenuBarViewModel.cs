@@ -1,14 +1,10 @@
 using DMS.Communicate;
 using DMS.Data;
 using DMS.Module;
-using DMS.SerialPort;
 using DMS.Splice;
 using DMS_Datas;
 using PELRIMEX.PelteLor.Menus.ViewModels;
 using PELRIMEX.MVVMUtils.Controls;
-using SpliceControlMgr.Models;
-using SpliceControlMgr.Models.Module;
-using SpliceControlMgr.Property;
 using SpliceControlMgr.Views;
 using System.Windows;
 using System.Windows.Input;

@@ -6,21 +6,15 @@ using System.Windows;
 using PELRIMEX.Files;
 using PELRIMEX.NLogger;
 using PELRIMEX.MVVMUtils;
-using PELRIMEX.PelteLor.View;
 using PELRIMEX.PelteLor.Menus.ViewModels;
 
-using DIMS.Tools;
+using PELRIMEX.Tools;
 using DMS.Module;
-using DMS.Global;
 using DMS.Models;
 using DMS.Limits;
 using DMS.Const_V1;
-using DMS.Servers;
-using DMS.Splice.ViewModels;
 using DMS_Datas.ReturnInfos;
 
-using DMS.FilesRW;
-using DMS.FilesRW.XmlInfo;
 using System.Windows.Media.TextFormatting;
 
 namespace SpliceControlMgr.ViewModels

@@ -1,5 +1,4 @@
 using DMS.Splice;
-using SpliceControlMgr.General;
 using System;
 using System.Collections.ObjectModel;
 using DMS.Module;

@@ -7,22 +7,12 @@ using System.Windows.Controls;
 using UserControl = System.Windows.Controls.UserControl;
 using PELRIMEX.MVVMUtils.Controls;
 using SpliceControlMgr.Views.LeftSetting;
-using DMS_Datas.Datas;
 using DMS_Datas.Protocols;
 using DMS.Module;
 using DMS.Splice;
-using PELRIMEX.VisualUtils.InternalData;
 using PELRIMEX.VisualUtils;
-using PELRIMEX.Commands;
 using System.Collections.ObjectModel;
 using SpliceControlMgr.ViewModels;
-using DMS.Interface.Request.VConfig;
-using PELRIMEX.VisualUtils.OpWater;
-using PELRIMEX.VisualUtils.VHeadChecks;
-using DMS.Models.VConfigs;
-using DMS_Datas.Programs;
-using PELRIMEX.VisualUtils.DeviceParse;
-using DMS.Models.VConfigs.NetworkDecoding;
 
 #endregion
 

@@ -3,10 +3,8 @@ using DMS.Module;
 using DMS.Splice;
 using PELRIMEX.VisualUtils;
 using System.Windows.Controls;
-using DMS_Datas.Datas;
 using System.Windows;
 using PELRIMEX.MVVMUtils.Controls;
-using PELRIMEX.Commands;
 using SpliceControlMgr.ViewModels;
 
 namespace SpliceControlMgr.ViewModels

@@ -1,6 +1,4 @@
 using DMS.Splice;
-using SpliceControlMgr.General;
-using PELRIMEX.PelteLor.Model;
 using System.Windows;
 
 namespace SpliceControlMgr.ViewModels

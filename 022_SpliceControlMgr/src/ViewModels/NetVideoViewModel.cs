@@ -1,4 +1,3 @@
-using CommandSender.Compression;
 using DMS.Models;
 using DMS.Module;
 using DMS.Splice;
@@ -6,7 +5,6 @@ using PELRIMEX.MVVMUtils;
 using PELRIMEX.NLogger;
 using PELRIMEX.VisualUtils;
 using Microsoft.Win32;
-using SpliceControlMgr.Views.NetVideo;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

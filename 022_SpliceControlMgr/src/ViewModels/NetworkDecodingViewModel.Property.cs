@@ -1,4 +1,3 @@
-using SpliceControlMgr.General;
 using System.Windows;
 using DMS.Communicate;
 using DMS.Module;

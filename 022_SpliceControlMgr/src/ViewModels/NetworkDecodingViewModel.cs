@@ -2,16 +2,9 @@
 using System;
 using System.Linq;
 using System.Windows;
-using DMS.Interface.Request.VConfig;
-using DMS.Interface.VConfig.TerminalChannels;
-using DMS.Models.VConfigs;
-using DMS.Models.VConfigs.EquipmentAdjustments;
-using DMS.Models.VConfigs.NetworkDecoding;
 using DMS.Splice;
 using DMS_Datas.Protocols;
 using DMS_Datas.ReturnInfos;
-using PELRIMEX.VisualUtils.OpWater;
-using SpliceControlMgr.Views.LeftSetting.NetworkDecoding;
 using Colleague = DMS.Module.Colleague;
 
 #endregion

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DMS.Communicate;
-using SpliceControlMgr.General;
 using DMS.Data;
 using DMS.Interface;
 using System.Windows;

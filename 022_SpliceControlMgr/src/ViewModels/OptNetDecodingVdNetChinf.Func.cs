@@ -3,10 +3,8 @@ using DMS.Communicate;
 using DMS.Data;
 using DMS.DatabaseRW;
 using DMS.Interface;
-using SpliceControlMgr.General;
 using DMS_Datas.Protocols;
 using DMS_Datas.Constants;
-using DMS_Datas.Misc;
 using DMS_Datas.ReturnInfos;
 
 namespace SpliceControlMgr.ViewModels

@@ -7,7 +7,6 @@ using DMS_Datas.Protocols;
 using DMS_Datas.ReturnInfos;
 using PELRIMEX.MVVMUtils.Controls;
 using PELRIMEX.NLogger;
-using SpliceControlMgr.Models;
 using SpliceControlMgr.Views.Setting;
 using System;
 using System.Collections.Generic;

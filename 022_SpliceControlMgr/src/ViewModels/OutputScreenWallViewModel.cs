@@ -1,7 +1,6 @@
 using System.Linq.Expressions;
 using System.Windows;
 using DMS.Module;
-using DMSModel.Methods;
 using DMS.Splice;
 
 namespace SpliceControlMgr.ViewModels {

@@ -1,9 +1,5 @@
 using System.Windows;
 using DMS.Module;
-using DMSModel;
-using DMSModel.Methods;
-using DMSModel.MonitorPakCmd;
-using PELRIMEX.LomaosUI.ViewModels;
 using DMS.Splice;
 
 namespace SpliceControlMgr.ViewModels {

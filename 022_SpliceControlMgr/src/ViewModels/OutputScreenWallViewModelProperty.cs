@@ -1,8 +1,6 @@
 namespace SpliceControlMgr.ViewModels {
     using System.Windows;
     using DMS.Module;
-    using DMSModel;
-    using DMSModel.Methods;
     using DMS.Splice;
 
     public class OutputScreenWallViewModelProperty : BaseScreenWallViewModel {

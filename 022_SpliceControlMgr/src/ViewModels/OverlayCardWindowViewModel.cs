@@ -4,8 +4,6 @@ using System.Windows.Input;
 using System.Windows.Interop;
 using System.Collections.ObjectModel;
 using SpliceControlMgr.ViewModels;
-using SpliceControlMgr.Views.Controls;
-using SpliceControlMgr.Views.Wnd;
 using Caliburn.Micro;
 using DMS.Splice;
 using SpliceControlMgr.SQL_ToModel;

@@ -3,16 +3,11 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using PELRIMEX.MVVMUtils.Controls;
-using SpliceControlMgr.Common;
 using DMS_Datas.ReturnInfos;
 using DMS.Module;
 using DMS.Splice;
 using SpliceControlMgr.Views.LeftSetting;
-using DMS_Datas.Datas;
 using DMS_Datas.Protocols;
-using PELRIMEX.VisualUtils.OpWater;
-using DMS.Interface.Request.VConfig;
-using DMS.Models.VConfigs;
 namespace SpliceControlMgr.ViewModels
 {
     /// <summary>

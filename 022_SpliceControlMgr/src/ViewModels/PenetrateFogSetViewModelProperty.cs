@@ -1,7 +1,6 @@
 using DMS_Datas.ReturnInfos;
 using DMS.Module;
 using DMS.Splice;
-using DMS_Datas.Datas;
 
 namespace SpliceControlMgr.ViewModels
 {

@@ -1,5 +1,4 @@
 using System.Windows;
-using PELRIMEX.MVVMUtils.Utils;
 using PELRIMEX.MVVMUtils;
 using DMS.Module;
 using Caliburn.Micro;

@@ -1,12 +1,7 @@
 using System.Collections.Generic;
-using Model;
-using SpliceControlMgr.Service.Clients.Controllers;
 using DMS.Models;
-using SpliceControlMgr.Models;
-using SpliceControlMgr.MaxSockets;
 using DMS_Datas.Protocols;
 using DMS_Datas;
-using DMS_Datas.Entity;
 
 namespace SpliceControlMgr.ViewModels
 {

@@ -2,7 +2,6 @@ using System;
 using Caliburn.Micro;
 using DMS.Models;
 using DMS.Splice;
-using PELRIMEX.Splice.ViewModels;
 using System.Collections.ObjectModel;
 using PELRIMEX.MVVMUtils.Controls;
 using System.Windows;

@@ -1,4 +1,3 @@
-using SpliceControlMgr.Views.NetVideo;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,9 +11,7 @@ using PELRIMEX.MVVMUtils.Controls;
 using System.Windows;
 using System.Windows.Media.Animation;
 using Microsoft.Win32;
-using MahApps.Metro.Controls.Dialogs;
 using DMS_Datas.Protocols;
-using PELRIMEX.Splice.ViewModels;
 using PELRIMEX.MVVMUtils;
 using DMS.Models;
 

@@ -1,7 +1,5 @@
 using DMS.Module;
 using DMS.Splice;
-using SpliceControlMgr.General;
-using SpliceControlMgr.Models;
 using System;
 using System.Collections.ObjectModel;
 

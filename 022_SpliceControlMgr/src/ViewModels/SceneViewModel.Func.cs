@@ -1,4 +1,3 @@
-using SpliceControlMgr.General;
 using DMS.Splice;
 using System.Windows;
 using DMS.Module;

@@ -3,8 +3,6 @@ using System.Collections.ObjectModel;
 using System.Windows.Media;
 using DMS.Models;
 using DMS.Splice;
-using DMS.ViewModels;
-using SpliceControlMgr.ResCommon;
 using SpliceControlMgr.ViewModels;
 
 namespace SpliceControlMgr.ViewModels

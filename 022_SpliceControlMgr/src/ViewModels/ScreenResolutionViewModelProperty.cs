@@ -4,7 +4,6 @@ using DMS.Module;
 using DMS.Splice;
 using PELRIMEX.MVVMUtils.Controls;
 using PELRIMEX.NLogger;
-using SpliceControlMgr.Models;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -5,14 +5,12 @@ using DMS.Splice;
 using PELRIMEX.MVVMUtils;
 using PELRIMEX.MVVMUtils.Controls;
 using PELRIMEX.NLogger;
-using SpliceControlMgr.Properties;
 using SpliceControlMgr.Views.Setting;
 using System;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using DMS.Tools;
 
 namespace SpliceControlMgr.ViewModels
 {

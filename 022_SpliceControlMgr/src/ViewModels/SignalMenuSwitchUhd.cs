@@ -1,4 +1,3 @@
-using SpliceControlMgr.Models;
 using DMS.Splice;
 using DMS.Module;
 using System.Windows;

@@ -1,12 +1,10 @@
 using Caliburn.Micro;
-using DIMS.Tools;
+using PELRIMEX.Tools;
 using DMS.Models;
 using DMS.Splice;
 using DMS_Datas;
 using DMS_Datas.ReturnInfos;
 using PELRIMEX.IO;
-using SpliceControlMgr.General;
-using SpliceControlMgr.Models;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -5,7 +5,6 @@ using DMS.Splice;
 using DMS_Datas;
 using PELRIMEX.MVVMUtils.Controls;
 using SpliceControlMgr;
-using SpliceControlMgr.Models;
 using SpliceControlMgr.Views.Setting;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using DMS.Module;
 using DMS.Splice;
 using PELRIMEX.MVVMUtils.Controls;
 using SpliceControlMgr;
-using SpliceControlMgr.Models;
 using SpliceControlMgr.Views.Setting;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,14 +1,5 @@
-using DigitalMediaServer.Communicate.SocketProtocol.SocketControlProtocol;
-using DigitalMediaServer.Splice;
-using DigitalMediaServer.VisualUtils;
 using DMS_Datas.ReturnInfos;
 using PELRIMEX.Files;
-using PELRIMEX.PelteLor.Settings.Models;
-using LoadSettings;
-using LomaooUI.Menus;
-using LomaooUI.Menus.ViewModels;
-using Lomaoo_Visual;
-using Lomaoo_Visual.ViewModel;
 using MVVM.LedR1000.ViewModels.Break;
 using MVVM.LedR1000.ViewModels.Caption;
 using MVVM.LedR1000.ViewModels.Main;
@@ -20,11 +11,6 @@ using MVVM.LedR1000.ViewModels.VideoShow.TimePaneView.Calander;
 using MVVM.LedR1000.ViewModels.VideoShow.VideoMakeSystem;
 using MVVM.LedR1000.ViewModels.VideoShow.VideoMakeSystem.Icon;
 using MVVM.LedR1000.ViewModels.Wall.ScreenSumNumber;
-using NLog.Internal;
-using READ_WRITE_INI;
-using SplicePane_Calib;
-using SplicePan_Calib;
-using Splice_Calib;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -32,12 +18,9 @@ using System.Drawing.Imaging;
 using System.Timers;
 using System.Windows;
 using System.Windows.Media;
-using MVVM;
 using DMS.Splice;
-using DMS.UIVisual;
 using DMS.Interface;
 using DMS.Models;
-using DMS.Models.FrequentConfiguration;
 
 namespace SpliceControlMgr.ViewModels
 {

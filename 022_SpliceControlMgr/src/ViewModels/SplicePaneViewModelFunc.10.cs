@@ -1,10 +1,6 @@
 using Caliburn.Micro;
-using CommandSender;
-using DIMS.Log;
-using DIMS.Tools;
+using PELRIMEX.Tools;
 using DMS.Data;
-using DMS.EnumConst;
-using DMS.Filer;
 using DMS.Models;
 using DMS.Module;
 using DMS.Splice;
@@ -20,7 +16,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Interop;
-using UIVisual.Commands;
 
 namespace SpliceControlMgr.ViewModels
 {

@@ -1,15 +1,11 @@
 using DMS.Data;
 using SpliceControlMgr.SQL_ToModel;
-using SpliceControlMgr.SQL_ToModel.CommTypeModels;
 using static DMS.Data.InfoCollection.Communicat;
 using static DMS.Data.InfoCollection.ControlWay;
 using DMS.Splice;
-using DMS.Splice.Protocol;
-using DMS.Splice.Protocol.Tools;
 using System;
 using DMS_Datas.ReturnInfos;
 using DMS.Module;
-using SpliceControlMgr.HandleForm;
 using DMS_Datas.Protocols;
 
 namespace SpliceControlMgr.ViewModels

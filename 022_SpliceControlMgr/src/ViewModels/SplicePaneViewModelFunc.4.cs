@@ -3,21 +3,11 @@ using System.Windows.Controls;
 
 using Caliburn.Micro;
 using PELRIMEX.PelteLor;
-using MahApps.Metro.Controls.Dialogs;
 
 using DMS.Splice;
-using DMS.Splice.Models;
-using DMS.Data.Command;
-using DMS.Data.FileAccess;
 using PELRIMEX.Files;
-using DMS.GlobalDatas;
 
 using DMS_Datas.ReturnInfos;
-using PELRIMEX.MVVM;
-using DMS.GlobalDatas.EnumDefine;
-using PELRIMEX.UIVisual.Functions;
-using DMS.Interface.UserInterface;
-using DMS.Limits.Tools;
 using DMS.Limits;
 
 namespace SpliceControlMgr.ViewModels

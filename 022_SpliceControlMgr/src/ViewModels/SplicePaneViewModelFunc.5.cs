@@ -1,22 +1,14 @@
-using DMS.Data.CLS;
-using DMS.Data.DbData;
 using DMS.DatabaseRW;
 using DMS.Interface;
 using DMS.Limits;
 using DMS.Module;
-using DMS.Serial;
 using DMS.Splice;
-using DMS.Splice.ViewModels;
 using DMS.SocketToController;
 using DMS_Datas;
-using DMS_Datas.ReceiveInfos;
 using DMS_Datas.ReturnInfos;
-using PELRIMEX.PelteLor.Menus.Events;
 using PELRIMEX.PelteLor.Menus.ViewModels;
 using PELRIMEX.NLogger;
 
-using SpliceControlMgr.Models;
-using SpliceControlMgr.Tools;
 using SpliceControlMgr.Views;
 using System;
 
@@ -36,18 +28,12 @@ using System.Windows.Threading;
 using System.Windows.Resources;
 using System.Drawing.Drawing2D;
 using PELRIMEX.IO;
-using PELRIMEX.Files.Usb;
 
 using PELRIMEX.VisualUtils;
-using DIMS.Tools;
+using PELRIMEX.Tools;
 using Forms = System.Windows.Forms;
-using DMS.Splice.PreView;
 using System.Timers;
-using DMS.SerialPort;
 using DMS.Communicate;
-using PELRIMEX.PelteLor.Menus.PopMenu;
-using DMS.Interface.Operation.Editor;
-using DMS.Communicate.Protocols;
 namespace SpliceControlMgr.ViewModels
 {
     public partial class SplicePaneViewModelFunc: SplicePaneViewModelProperty

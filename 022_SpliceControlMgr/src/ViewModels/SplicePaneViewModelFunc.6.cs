@@ -12,12 +12,8 @@ using DMS.Models;
 using DMS.Module;
 using DMS.Splice;
 using DMS_Datas.ReturnInfos;
-using PELRIMEX.PelteLor.Controls;
-using PELRIMEX.PelteLor.Controls.Windows;
 using PELRIMEX.MVVMUtils;
-using PELRIMEX.UIVisual.Policy;
 using SpliceControlMgr.ViewModels;
-using SpliceControlMgr.Views.UserControls.Status;
 
 
 

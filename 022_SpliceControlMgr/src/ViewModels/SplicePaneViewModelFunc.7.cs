@@ -6,7 +6,6 @@ using DMS.Module;
 using DMS.Models;
 using DMS.Splice;
 using DMS_Datas.ReturnInfos;
-using SpliceControlMgr.General;
 using SpliceControlMgr.SQL_ToModel;
 
 namespace SpliceControlMgr.ViewModels

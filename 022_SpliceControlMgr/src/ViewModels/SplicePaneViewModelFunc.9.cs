@@ -2,17 +2,8 @@ using Caliburn.Micro;
 using DMS;
 using DMS.Module;
 using DMS.Splice;
-using DMS_Datas.Enums;
-using DMS_Datas.ExtInfo;
 using DMS_Datas.Protocols;
 using DMS_Datas.ReturnInfos;
-using Lomoo.UC;
-using SpliceControlMgr.Models;
-using SpliceControlMgr.Models.DbModels;
-using SpliceControlMgr.Models.SourceUnit;
-using SpliceControlMgr.Protocols;
-using SpliceControlMgr.Protocols.MEDIATOR;
-using MVVMUtils.Commands;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -23,7 +14,6 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Threading;
 using SpliceControlMgr.SQL_ToModel;
-using DMS_Datas.ReturnInfo;
 using System.Threading;
 namespace SpliceControlMgr.ViewModels
 {

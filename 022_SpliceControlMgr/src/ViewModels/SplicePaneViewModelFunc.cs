@@ -1,11 +1,9 @@
 using DMS.Interface;
 using DMS.Models;
 using DMS.Splice;
-using DIMS.Tools;
+using PELRIMEX.Tools;
 using DMS_Datas.Protocols;
-using SpliceControlMgr.Models;
 using SpliceControlMgr.SQL_ToModel;
-using SpliceControlMgr.SQueue;
 using SpliceControlMgr.Views.Others;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using DMS.Data.Defines;
 using DMS.Module;
 using DMS_Datas.Protocols;
 using PELRIMEX.IO;
@@ -13,10 +12,8 @@ using System.Windows;
 using CM = Caliburn.Micro;
 using DMS.Data;
 using DMS.Splice;
-using DMS.Data.Enums;
 using DMS.Interface;
 using DMS.Models;
-using PELRIMEX.IO_Define;
 
 namespace SpliceControlMgr.ViewModels
 {

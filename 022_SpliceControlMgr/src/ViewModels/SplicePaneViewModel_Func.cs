@@ -1,4 +1,3 @@
-using CommandSender;
 using DMS.DatabaseRW;
 using DMS.Interface;
 using DMS.Splice;
@@ -22,19 +21,15 @@ using PELRIMEX.MVVMUtils;
 using System.IO;
 using System.Diagnostics;
 using DMS.Data;
-using DMS.Splice.Wnds.ViewModels;
 using System.Linq;
 using Caliburn.Micro;
 using PELRIMEX.MVVMUtils.Controls;
-using PELRIMEX.VisualUtils.BasicVisualUtils;
 using System.Windows;
 using PELRIMEX.UIVisual;
 using System.Windows.Controls.Primitives;
 using PELRIMEX.Files;
-using PELRIMEX.MVVMUtils.Userctrl;
 using System.Drawing.Imaging;
 using SpliceControlMgr;
-using PELRIMEX.MVVMUtils.ViewModels;
 using System.Windows.Interop;
 using Window = System.Windows.Window;
 

@@ -1,10 +1,7 @@
 using DMS.Data;
-using DMS.Data.Global;
 using DMS.Module;
 using DMS.Splice;
 using PELRIMEX.MVVMUtils;
-using SpliceControlMgr.Model;
-using SpliceControlMgr.UserControls.Scene;
 using SpliceControlMgr.Views.Scene;
 using System;
 using System.Linq;

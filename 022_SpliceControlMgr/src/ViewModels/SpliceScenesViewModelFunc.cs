@@ -38,7 +38,7 @@ using PELRIMEX.UIVisual;
 
 using DMS.Models;
 
-using DIMS.Tools;
+using PELRIMEX.Tools;
 
 using System.Drawing;
 

@@ -3,10 +3,7 @@ using System.Collections.ObjectModel;
 using DMS.Interface;
 using DMS.Models;
 using DMS.Module;
-using SpliceControlMgr.Models;
-using SpliceControlMgr.ResCommon;
 using SpliceControlMgr.SQL_ToModel;
-using SpliceControlMgr.Type;
 
 namespace SpliceControlMgr.ViewModels
 {

@@ -1,9 +1,6 @@
-using DIMS.Tools;
+using PELRIMEX.Tools;
 using DMS.Data;
-using DMS.Data.Model;
 using DMS.Models;
-using DMS.Models.Base;
-using DMS.Models.Model;
 using DMS.Module;
 using DMS.Splice;
 using DMS_Datas.Protocols;

@@ -1,13 +1,11 @@
 using DMS.Data;
 using DMS.Module;
 using DMS.Splice;
-using SpliceControlMgr.Models;
 using SpliceControlMgr.Views.Signal;
 using SpliceControlMgr.Views.LeftSetting;
 using System.Windows;
 using Caliburn.Micro;
 using System.Windows.Interop;
-using PELRIMEX.MVVMUtils.Interface;
 using PELRIMEX.MVVMUtils.Controls;
 using PELRIMEX.Files;
 

@@ -6,8 +6,6 @@ using DMS.Module;
 using DMS.Splice;
 using PELRIMEX.MVVMUtils;
 using PELRIMEX.NLogger;
-using PELRIMEX.UIVisual.Win;
-using PELRIMEX.UIVisual.Win.Converters;
 using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Serialization;

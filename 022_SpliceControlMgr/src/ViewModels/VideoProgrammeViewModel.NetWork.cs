@@ -1,5 +1,4 @@
 using System;
-using SpliceControlMgr.General;
 using System.Windows;
 using Caliburn.Micro;
 using DMS.Communicate;

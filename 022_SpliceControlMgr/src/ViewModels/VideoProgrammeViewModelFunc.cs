@@ -1,4 +1,3 @@
-using SpliceControlMgr.Views.NetVideo;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,9 +9,7 @@ using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Media.Animation;
 using Microsoft.Win32;
-using MahApps.Metro.Controls.Dialogs;
 using DMS_Datas.Protocols;
-using PELRIMEX.Splice.ViewModels;
 using DMS.Models;
 using System.Threading;
 

@@ -9,7 +9,6 @@ using Caliburn.Micro;
 
 
 using PELRIMEX.MVVMUtils.Controls;
-using PELRIMEX.PelteLor.Extend;
 using SpliceControlMgr.ViewModels;
 
 namespace SpliceControlMgr.Views.BaseMap

@@ -1,11 +1,7 @@
 using DMS.Data;
 using DMS.Models;
-using DMS.Screen;
 using DMS.Splice;
 using PELRIMEX.MVVMUtils;
-using LomaooUI.UIEditor;
-using SpliceControlMgr.Models;
-using SpliceControlMgr.Resources;
 using SpliceControlMgr.ViewModels;
 using System;
 using System.Collections.Generic;

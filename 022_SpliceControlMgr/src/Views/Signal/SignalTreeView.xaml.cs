@@ -1,5 +1,4 @@
 using DMS.Splice;
-using PELRIMEX.MelleviaUI;
 using SpliceControlMgr.ViewModels;
 using System;
 using System.Linq;

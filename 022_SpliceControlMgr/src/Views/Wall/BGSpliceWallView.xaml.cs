@@ -1,15 +1,12 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using SpliceControlMgr.Models;
 using SpliceControlMgr.ViewModels;
 using System.Windows.Threading;
 using System.Windows.Resources;
 using PELRIMEX.UIVisual;
-using SpliceControlMgr.Common;
 
 using System.IO.Compression;
-using DMS.Models.Procs.BG;
 
 
 namespace SpliceControlMgr.Views.Wall

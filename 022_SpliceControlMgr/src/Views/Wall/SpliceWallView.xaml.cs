@@ -1,12 +1,10 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using SpliceControlMgr.Models;
 using SpliceControlMgr.ViewModels;
 using System.Windows.Threading;
 using System.Windows.Resources;
 using PELRIMEX.UIVisual;
-using SpliceControlMgr.Common;
 
 using System.IO.Compression;
 
