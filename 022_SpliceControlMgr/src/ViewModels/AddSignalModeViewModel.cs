@@ -14,7 +14,6 @@ using DMS.Splice;
 using SpliceControlMgr.Views.LeftSetting;
 using PELRIMEX.MVVMUtils.Controls;
 using PELRIMEX.VisualUtils;
-using SpliceControlMgr.ViewModels.MainView.Preview.R0LToolBars.OutModelViews;
 using DMS.SocketToController;
 using DMS.DatabaseRW;
 

@@ -12,7 +12,6 @@ using PELRIMEX.Tools;
 using DMS.Module;
 using DMS.Models;
 using DMS.Limits;
-using DMS.Const_V1;
 using DMS_Datas.ReturnInfos;
 
 using System.Windows.Media.TextFormatting;

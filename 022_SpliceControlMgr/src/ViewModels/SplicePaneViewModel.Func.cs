@@ -1,16 +1,5 @@
 using DMS_Datas.ReturnInfos;
 using PELRIMEX.Files;
-using MVVM.LedR1000.ViewModels.Break;
-using MVVM.LedR1000.ViewModels.Caption;
-using MVVM.LedR1000.ViewModels.Main;
-using MVVM.LedR1000.ViewModels.Main.StringList;
-using MVVM.LedR1000.ViewModels.PicMain;
-using MVVM.LedR1000.ViewModels.VideoShow;
-using MVVM.LedR1000.ViewModels.VideoShow.TimePaneView;
-using MVVM.LedR1000.ViewModels.VideoShow.TimePaneView.Calander;
-using MVVM.LedR1000.ViewModels.VideoShow.VideoMakeSystem;
-using MVVM.LedR1000.ViewModels.VideoShow.VideoMakeSystem.Icon;
-using MVVM.LedR1000.ViewModels.Wall.ScreenSumNumber;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
