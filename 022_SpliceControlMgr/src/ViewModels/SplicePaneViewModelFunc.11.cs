@@ -17,7 +17,7 @@ using System.Windows.Media;
 
 namespace SpliceControlMgr.ViewModels
 {
-    public class SplicePaneViewModelFunc : SplicePaneViewModelProperty
+    public partial class SplicePaneViewModelFunc : SplicePaneViewModelProperty
     {
         #region   公共方法
 

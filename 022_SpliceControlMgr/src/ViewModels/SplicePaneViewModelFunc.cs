@@ -18,7 +18,7 @@ using System.Windows.Threading;
 namespace SpliceControlMgr.ViewModels
 {
     //控件后台逻辑
-    public class SplicePaneViewModelFunc : SplicePaneViewModelProperty
+    public partial class SplicePaneViewModelFunc : SplicePaneViewModelProperty
     {
         public SplicePaneViewModel_MainFunc MainFunc;
         public SplicePaneViewModel_BGFunc BGFunc;

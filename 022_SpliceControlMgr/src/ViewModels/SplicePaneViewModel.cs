@@ -1,0 +1,70 @@
+using DMS.Module;
+
+namespace SpliceControlMgr.ViewModels
+{
+    /// <summary>
+    /// The splice pane, the mediator's colleague under MainModes.SplicePane: it receives what the
+    /// menu bar, the left modules, the status bar, the walls and the controller send it and hands
+    /// each mode to the function that handles it.
+    /// </summary>
+    public class SplicePaneViewModel : SplicePaneViewModelFunc
+    {
+        public SplicePaneViewModel(IMediator mediator, bool isRegister)
+        {
+            this.mediator = mediator;
+            this.Mode = (int)MainModes.SplicePane;
+            OwnerVM = this;
+            InitMenuBarFunc(this);
+            if (isRegister)
+            {
+                mediator.Registor(this);
+            }
+        }
+
+        public override void SendMessage(int mode, object data)
+        {
+            mediator.SendMessage(mode, data);
+        }
+
+        public override void ReceiveMessage(int mode, object data)
+        {
+            // The module bits pick the handler, as MediatorPater routes them.
+            switch (mode & (int)Others.H3FF)
+            {
+                case (int)MainModes.Scene:
+                    Scene_Handle(mode, data);
+                    return;
+                case (int)MainModes.SignalTree:
+                    SignalTree_Handle(mode, data);
+                    return;
+                case (int)MainModes.SceneSetting:
+                    SceneSetting_Handle(mode, data);
+                    return;
+            }
+            switch (mode & (int)Others.H2FF)
+            {
+                case (int)MainModes.SplicePane:
+                    SplicePane_Handel(mode, data);
+                    break;
+                case (int)MainModes.MenuBar:
+                    MenuBar_Handle(mode, data);
+                    break;
+                case (int)MainModes.StatusBar:
+                    StatusBar_Handle(mode, data);
+                    break;
+                case (int)MainModes.MenuSetting:
+                    MenuSetting_Handle(mode, data);
+                    break;
+                case (int)MainModes.SpliceWall:
+                    SpliceWall_Handel(mode, data);
+                    break;
+                case (int)MainModes.BGSpliceWall:
+                    BGSpliceWall_Handle(mode, data);
+                    break;
+                case (int)MainModes.OutSpliceWall:
+                    OutSpliceWall_Handel(mode, data);
+                    break;
+            }
+        }
+    }
+}
