@@ -20,8 +20,8 @@ namespace DMS.Limits
 
         /// <summary>
         /// The first user of a fresh install: the administrator "Admin" (role 0, password
-        /// "admin", the remote login's defaults) is made when missing, and gets the factory's
-        /// default plugins and actions while it has none.
+        /// "admin", the remote login's defaults) is made when missing, and gets the plugins and
+        /// actions of the factory's latest export at each start.
         /// </summary>
         public static void AddDefaultAdmin()
         {
@@ -29,11 +29,8 @@ namespace DMS.Limits
             {
                 ExportFunc.AddUser("Admin", "admin", 0);
             }
-            if (ExportFunc.Read_User_Plugins_ByName("Admin") == null)
-            {
-                User_Info admin = GetUser("Admin");
-                ExportFunc.Save_Admin_Default_Plugins_Actions(admin.uuid, admin.Role);
-            }
+            User_Info admin = GetUser("Admin");
+            ExportFunc.EditUserActions(admin.uuid, admin.Role, ExportFunc.Load_Default_Plugins_Actions_Codes());
         }
 
         /// <summary>

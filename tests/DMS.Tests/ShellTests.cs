@@ -51,6 +51,8 @@ namespace DMS.Tests
         [Fact]
         public void Local_login_takes_the_first_start_Admin_and_refuses_a_wrong_password_or_a_user_without_plugins()
         {
+            // A fresh install: no Admin yet.
+            Localdb.Delete_User(Localdb.GetUser("Admin")?.uuid);
             Exports.WriteActionsCode(new List<EXPORT> { Plugin("SpliceControl_Name", 160), Plugin("UserManager_Name", 161) });
             // What the bootstrapper does at each start.
             ExportFunc.Load_OutFactory_AllActions();
@@ -59,6 +61,15 @@ namespace DMS.Tests
             // LoginViewModel.Login: the password's MD5 against the user store, then the user's plugins.
             Assert.Equal(0, Localdb.User_Login("Admin", "admin".ToMD5Str()).Role);
             Assert.NotEmpty(ExportFunc.Read_User_Plugins_ByName("Admin"));
+
+            // The factory exports again, one plugin unticked and another ticked: the next start
+            // gives Admin that choice.
+            EXPORT unticked = Plugin("SpliceControl_Name", 160);
+            unticked.Used = false;
+            Exports.WriteActionsCode(new List<EXPORT> { unticked, Plugin("UserManager_Name", 161), Plugin("DeviceManager_Name", 162) });
+            ExportFunc.Load_OutFactory_AllActions();
+            Localdb.AddDefaultAdmin();
+            Assert.Equal(new[] { "DeviceManager_Name", "UserManager_Name" }, ExportFunc.Read_User_Plugins_ByName("Admin").Select(p => p.Name).OrderBy(n => n));
 
             string name = "user" + Guid.NewGuid().ToString("N");
             ExportFunc.AddUser(name, "secret", 1);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using DMS.Data;
 using DMS.Limits;
@@ -140,6 +141,14 @@ namespace DMS.Tests
             Assert.Equal("UserManager_Saved", me.ErrorMessage);
             Assert.NotNull(Localdb.User_Login(name, "new".ToMD5Str()));
             Assert.Equal("456", Localdb.GetUser(name).Phone);
+
+            // LowRoleUserView shows ErrorMessage through LangStr, as "Lang_" + key, in either language.
+            foreach (string lang in new[] { "zh_cn.xaml", "en.xaml" })
+            {
+                string dictionary = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "..", "DMS.Lang", lang));
+                foreach (string key in new[] { "UserManager_OldPwdErr", "UserManager_PwdDiffer", "UserManager_Saved" })
+                    Assert.Contains("x:Key=\"Lang_" + key + "\"", dictionary);
+            }
         }
     }
 }
