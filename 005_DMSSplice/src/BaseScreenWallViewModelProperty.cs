@@ -18,6 +18,77 @@ namespace DMS.Splice
             set { parentVM = value; NotifyOfPropertyChange(() => ParentVM); }
         }
 
+        private string uuid;
+        public string UUID
+        {
+            get { return uuid; }
+            set { uuid = value; NotifyOfPropertyChange(() => UUID); }
+        }
+
+        private int index;
+        /// <summary>
+        /// The wall's number, from 1.
+        /// </summary>
+        public int Index
+        {
+            get { return index; }
+            set { index = value; NotifyOfPropertyChange(() => Index); }
+        }
+
+        private string name;
+        public string Name
+        {
+            get { return name; }
+            set { name = value; NotifyOfPropertyChange(() => Name); }
+        }
+
+        private string title;
+        public string Title
+        {
+            get { return title; }
+            set { title = value; NotifyOfPropertyChange(() => Title); }
+        }
+
+        private bool isEnabled;
+        public bool IsEnabled
+        {
+            get { return isEnabled; }
+            set { isEnabled = value; NotifyOfPropertyChange(() => IsEnabled); }
+        }
+
+        private double width;
+        /// <summary>
+        /// The room the view gives the wall, in pixels of the screen the program runs on.
+        /// </summary>
+        public double Width
+        {
+            get { return width; }
+            set { width = value; NotifyOfPropertyChange(() => Width); }
+        }
+
+        private double height;
+        public double Height
+        {
+            get { return height; }
+            set { height = value; NotifyOfPropertyChange(() => Height); }
+        }
+
+        /// <summary>
+        /// The scale that fits the wall last measured by SettingScreenWallScaleFator into its
+        /// room (100 %).
+        /// </summary>
+        public static double ScaleNormal = 1;
+
+        protected double scale_factor = 1;
+        /// <summary>
+        /// The wall's scale: view pixels per pixel of the wall.
+        /// </summary>
+        public virtual double ScaleFactor
+        {
+            get { return scale_factor; }
+            set { scale_factor = value; NotifyOfPropertyChange(() => ScaleFactor); }
+        }
+
         private ScreenAttr spliceAttr = new ScreenAttr();
         public ScreenAttr SpliceAttr
         {

@@ -83,6 +83,13 @@ namespace DMS.Splice
         }
 
         /// <summary>
+        /// A press on the window's menu button; the window kinds that have one open their menu.
+        /// </summary>
+        public virtual void WindowMenu_PreviewMouseLeftButtonDown(object view, System.Windows.Input.MouseButtonEventArgs e)
+        {
+        }
+
+        /// <summary>
         /// Keeps wnd's place inside its parent window as fractions of the parent's width and
         /// overlay height, so it follows when the parent is resized.
         /// </summary>

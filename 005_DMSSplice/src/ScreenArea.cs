@@ -4,7 +4,8 @@ using Caliburn.Micro;
 namespace DMS.Splice
 {
     /// <summary>
-    /// One screen of the wall: its number (from 1), its rectangle and its bezel.
+    /// One screen of the wall: its number (from 1), its rectangle and its bezel, and its state on
+    /// the control wall.
     /// </summary>
     public class ScreenArea : PropertyChangedBase
     {
@@ -16,5 +17,14 @@ namespace DMS.Splice
 
         private Thickness thickNess;
         public Thickness ThickNess { get { return thickNess; } set { thickNess = value; NotifyOfPropertyChange(() => ThickNess); } }
+
+        /// <summary>
+        /// Whether the screen is selected on the control wall, and whether it was switched on.
+        /// </summary>
+        private bool isSelected;
+        public bool IsSelected { get { return isSelected; } set { isSelected = value; NotifyOfPropertyChange(() => IsSelected); } }
+
+        private bool isOpen;
+        public bool IsOpen { get { return isOpen; } set { isOpen = value; NotifyOfPropertyChange(() => IsOpen); } }
     }
 }

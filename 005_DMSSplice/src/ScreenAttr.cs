@@ -22,6 +22,18 @@ namespace DMS.Splice
         public int AllPhyHeight { get; set; }
         public List<ScreenPosition> ListResScreen { get; set; } = new List<ScreenPosition>();
         public ScreenSide Side { get; set; } = new ScreenSide();
+        /// <summary>
+        /// The wall this layout belongs to (its UUID, name, number from 1 and whether it is
+        /// enabled), its size as stored, and the corrections of its four edges.
+        /// </summary>
+        public string UUID { get; set; }
+        public string Name { get; set; }
+        public int Index { get; set; }
+        public bool IsEnabled { get; set; }
+        public int ScreenWidth { get; set; }
+        public int ScreenHeight { get; set; }
+        public bool IsHorizontalSplice { get; set; }
+        public ScreenSide Revise { get; set; } = new ScreenSide();
     }
 
     /// <summary>

@@ -37,9 +37,9 @@ namespace SpliceControlMgr.Decorators
         private void ResizeThumb_DragStarted(object sender, DragStartedEventArgs e)
         {
             Logger.Instance.AddLog((string)Application.Current.TryFindResource("Lang_Splice_Set_WndSizeChange"),
-               SubSystemType: SubSystemType.SpliceControl_Name,
-               LogType: LogType.Info,
-               Operator: Params.UserName);
+               null,
+               LogType.Info,
+               Params.UserName, "SpliceControl_Name");
 
             // Captured once per drag and reused by DragDelta and DragCompleted.
             designerItem = DataContext as ContentControl;
@@ -132,7 +132,7 @@ namespace SpliceControlMgr.Decorators
                 // here without saving a last step.
                 if (dataItem.CaptionMainHeight == -1 || dataItem.CaptionMainWidth == -1)
                 {
-                    dataItem.SendMediationCmd((int)CaptainControlCommonCommand.ChangeWndNumberAfterCaptainWndChange + dataItem.ParentWall.ParentVM.Index, dataItem);
+                    dataItem.SendMediationCmd((int)CaptainControlCommonCommand.ChangeWndNumberAfterCaptainWndChange + dataItem.ParentWall.ParentVM.Index);
                     return;
                 }
             }

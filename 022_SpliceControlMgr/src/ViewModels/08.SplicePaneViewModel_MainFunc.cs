@@ -7,6 +7,7 @@ using DMS.Splice;
 using DMS_Datas.Protocols;
 using PELRIMEX.MVVMUtils.Controls;
 using PELRIMEX.NLogger;
+using SpliceControlMgr.Views.Controls;
 using SpliceControlMgr.Views.Setting;
 using System;
 using System.Threading;
@@ -372,7 +373,7 @@ namespace SpliceControlMgr.ViewModels
 		{
 			Logger.Instance.AddLog((string)Application.Current.TryFindResource("Lang_Splice_Set_MenuWallRe"), null, LogType.User, Params.UserName, VM.ParentVM.Parent.Name);
 			// Resets to the wall's ScaleNormal rather than a fixed 1.0.
-			VM.SelectedScreenWall.ScaleFactor = VM.SelectedScreenWall.ScaleNormal;
+			VM.SelectedScreenWall.ScaleFactor = BaseScreenWallViewModel.ScaleNormal;
 			VM.SelectedScreenWall.SpliceWallVM.BaseWallScaleFactorChanged(VM.SelectedScreenWall);
 			VM.SelectedScreenWall.SpliceWallVM.GroundScaleFactorChanged(VM.SelectedScreenWall);
 		}

@@ -11,6 +11,8 @@ using System.Windows.Media;
 using System.Windows.Media.Media3D;
 using DMS.Module;
 using DMS.Splice;
+using SpliceControlMgr.Views.Wnd;
+using SpliceControlMgr.Views.Controls;
 using SpliceControlMgr.Views.LeftSetting;
 using SpliceControlMgr.SQL_ToModel;
 using DMS_Datas;

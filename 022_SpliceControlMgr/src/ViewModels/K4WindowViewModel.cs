@@ -1,6 +1,6 @@
 using DMS.Splice;
 using PELRIMEX.MVVMUtils;
-using static DMS.Splice.SceneEquipParas;
+using SpliceControlMgr.Views.Wnd;
 using System.Xaml;
 using System.Windows.Controls;
 

@@ -10,6 +10,8 @@ using System.Windows.Input;
 using System.Windows.Interop;
 using System.Windows.Resources;
 using System.Linq.Expressions;
+using SpliceControlMgr.Views.Wnd;
+using SpliceControlMgr.Views.Controls;
 using SpliceControlMgr.ViewModels;
 using SpliceControlMgr;
 using DMS.Module;

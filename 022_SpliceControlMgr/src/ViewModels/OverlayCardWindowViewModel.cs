@@ -4,6 +4,8 @@ using System.Windows.Input;
 using System.Windows.Interop;
 using System.Collections.ObjectModel;
 using SpliceControlMgr.ViewModels;
+using SpliceControlMgr.Views.Controls;
+using SpliceControlMgr.Views.Wnd;
 using Caliburn.Micro;
 using DMS.Splice;
 using SpliceControlMgr.SQL_ToModel;

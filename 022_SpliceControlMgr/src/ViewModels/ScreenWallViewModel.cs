@@ -5,6 +5,7 @@ using DMS.Splice;
 using PELRIMEX.MVVMUtils;
 using PELRIMEX.MVVMUtils.Controls;
 using PELRIMEX.NLogger;
+using SpliceControlMgr.Properties;
 using SpliceControlMgr.Views.Setting;
 using System;
 using System.IO;
