@@ -74,9 +74,9 @@ namespace DMS.DatabaseRW
         ADD_SCENE = (int)SceneModes.SaveScene,
         ADD_SCENE_COM = (int)SceneModes.SaveSceneList,
         INSERT_SAVE_DELETE = (int)SceneModes.Save_delete,
-        DELETE_ALL_SCENE = (int)MODULE.Scene + 0x100,
-        READ_POSTION,
-        READ_POSTION_0,
+        DELETE_ALL_SCENE = (int)SceneModes.SceneSync,
+        READ_POSTION = (int)SceneModes.DeleteScene,
+        READ_POSTION_0 = (int)MODULE.Scene + 0x100,
         READ_POSTION_1,
         READ_POSTION_2
     }

@@ -6,11 +6,10 @@ using SpliceControlMgr.Views.Scene;
 using System;
 using System.Linq;
 using System.Windows;
-using AppPath = PELRIMEX.Files.AppPath;
+using AppPath = DMS.Data.AppPath;
 
 namespace SpliceControlMgr.ViewModels
 {
-    using SceneListIO = PELRIMEX.IO.SceneListIO;
     using SpliceCtrlIO = PELRIMEX.IO.SpliceControlIO;
 
     /// <summary>

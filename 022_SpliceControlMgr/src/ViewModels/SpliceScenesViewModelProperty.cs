@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using DMS.Interface;
 using DMS.Models;
 using DMS.Module;
+using DMS.Splice;
 using SpliceControlMgr.SQL_ToModel;
 
 namespace SpliceControlMgr.ViewModels
