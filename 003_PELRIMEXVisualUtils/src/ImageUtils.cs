@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using System.Windows;
+using System.Windows.Media;
 using System.Windows.Media.Imaging;
 
 namespace PELRIMEX.VisualUtils
@@ -16,6 +19,50 @@ namespace PELRIMEX.VisualUtils
             bitmap.CacheOption = BitmapCacheOption.OnLoad;
             bitmap.EndInit();
             return bitmap;
+        }
+
+        /// <summary>
+        /// Reads a picture file whole into memory, so the file stays free to be written again, and
+        /// reads it anew each time rather than from WPF's image cache.
+        /// </summary>
+        public static BitmapImage BitmapFromFileWithCache(string path)
+        {
+            var bitmap = new BitmapImage();
+            bitmap.BeginInit();
+            bitmap.UriSource = new Uri(path, UriKind.Absolute);
+            bitmap.CacheOption = BitmapCacheOption.OnLoad;
+            bitmap.CreateOptions = BitmapCreateOptions.IgnoreImageCache;
+            bitmap.EndInit();
+            return bitmap;
+        }
+
+        /// <summary>
+        /// A picture of the element at its own size, drawn through a brush, so the parts outside
+        /// its parent's bounds are in it too.
+        /// </summary>
+        public static ImageSource TakeShot(FrameworkElement element)
+        {
+            var visual = new DrawingVisual();
+            using (DrawingContext context = visual.RenderOpen())
+            {
+                context.DrawRectangle(new VisualBrush(element), null, new Rect(0, 0, element.ActualWidth, element.ActualHeight));
+            }
+            var bitmap = new RenderTargetBitmap((int)Math.Ceiling(element.ActualWidth), (int)Math.Ceiling(element.ActualHeight), 96, 96, PixelFormats.Pbgra32);
+            bitmap.Render(visual);
+            return bitmap;
+        }
+
+        /// <summary>
+        /// Writes the picture to the file as PNG.
+        /// </summary>
+        public static void SaveImage(ImageSource image, string path)
+        {
+            var encoder = new PngBitmapEncoder();
+            encoder.Frames.Add(BitmapFrame.Create((BitmapSource)image));
+            using (var stream = new FileStream(path, FileMode.Create))
+            {
+                encoder.Save(stream);
+            }
         }
     }
 }

@@ -10,6 +10,13 @@ namespace DMS.Splice
         Overlay,
         OverlayCard,
         IP,
-        ECHO
+        ECHO,
+        K4,
+        /// <summary>
+        /// The names a scene's stored window takes its kind by (SQL_ToModel.Scene_): an SDI
+        /// signal's window is a normal one, an AREA signal's an overlay card.
+        /// </summary>
+        SDI = Normal,
+        AREA = OverlayCard
     }
 }

@@ -14,5 +14,11 @@ namespace DMS.Splice
             get { return wndModel; }
             set { wndModel = value; NotifyOfPropertyChange(() => WndModel); }
         }
+
+        /// <summary>
+        /// For a window kept in a scene: the scene's index and its wall's index.
+        /// </summary>
+        public int SceneIndex { get; set; }
+        public int Parentwallindex { get; set; }
     }
 }

@@ -9,6 +9,7 @@ namespace PELRIMEX.NLogger
         NORMAL,
         Info,
         Error,
+        INSERT,
         Operate_Log,
         Operational,
     }

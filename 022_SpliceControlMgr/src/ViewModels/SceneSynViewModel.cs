@@ -7,6 +7,7 @@ using DMS_Datas.ReturnInfos;
 using PELRIMEX.MVVMUtils.Controls;
 using PELRIMEX.NLogger;
 using SpliceControlMgr.NET;
+using SpliceControlMgr.Views.Others;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

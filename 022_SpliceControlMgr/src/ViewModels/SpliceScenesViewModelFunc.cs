@@ -31,6 +31,8 @@ using DMS.Data;
 
 using PELRIMEX.VisualUtils;
 
+using PELRIMEX.MVVMUtils.Controls;
+
 using SpliceControlMgr.Views.Setting;
 
 using PELRIMEX.UIVisual;
