@@ -4,16 +4,18 @@ using System.Windows.Controls;
 namespace PELRIMEX.MVVMUtils.Controls
 {
     /// <summary>
-    /// A text box that keeps only digits: a change that makes any other text is undone, so the
-    /// box holds the last accepted number.
+    /// A text box that keeps only digits, up to MaxValue: a change that makes any other text is
+    /// undone, so the box holds the last accepted number.
     /// </summary>
     public class NumericTextBox : TextBox
     {
         string _lastText = "";
 
+        public double MaxValue { get; set; } = double.MaxValue;
+
         protected override void OnTextChanged(TextChangedEventArgs e)
         {
-            if (Regex.IsMatch(Text ?? "", "^[0-9]*$"))
+            if (Regex.IsMatch(Text ?? "", "^[0-9]*$") && (string.IsNullOrEmpty(Text) || double.Parse(Text) <= MaxValue))
             {
                 _lastText = Text;
             }

@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Windows.Controls;
 using SpliceControlMgr.Views.Setting;
 using PELRIMEX.NLogger;
-using DbEntity = DMS.Module.EntitySplice;
 namespace SpliceControlMgr.ViewModels
 {
     /// <summary>

@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Linq.Expressions;
+using SpliceControlMgr.Views.Wnd;
 using SpliceControlMgr.ViewModels;
 using SpliceControlMgr;
 using DMS.Module;

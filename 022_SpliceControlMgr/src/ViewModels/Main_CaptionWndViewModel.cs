@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Resources;
 using System.Linq.Expressions;
+using SpliceControlMgr.Views.Wnd;
 using SpliceControlMgr.ViewModels;
 using SpliceControlMgr;
 using DMS.Module;

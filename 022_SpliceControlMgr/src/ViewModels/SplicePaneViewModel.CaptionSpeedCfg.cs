@@ -29,7 +29,6 @@ using PELRIMEX.PelteLor.Menus.ViewModels;
 using SpliceControlMgr.Views.Others;
 using Line = System.Windows.Shapes.Line;
 using SplicePane_ = SpliceControlMgr.SQL_ToModel.SplicePane_;
-using LCD_ = SpliceControlMgr.SQL_ToModel.LCD_;
 using Debug = System.Diagnostics.Debug;
 using PELRIMEX.NLogger;
 

@@ -13,7 +13,7 @@ using DMS.Models;
 
 namespace SpliceControlMgr.ViewModels
 {
-    public class SplicePaneViewModelFunc : SplicePaneViewModelProperty
+    public partial class SplicePaneViewModelFunc : SplicePaneViewModelProperty
     {
         public SplicePaneViewModel_BGFunc BGFunc;
         /// <summary>
