@@ -1,3 +1,5 @@
+using System.Windows;
+
 namespace DMS.Data
 {
     public static partial class Funcs
@@ -13,6 +15,14 @@ namespace DMS.Data
                 if (value == null || value.ToString() == DMS.Interface.Params.UnsetValue) return true;
             }
             return false;
+        }
+
+        /// <summary>
+        /// The window that holds the control.
+        /// </summary>
+        public static Window GetWindowByControl(object control)
+        {
+            return Window.GetWindow((DependencyObject)control);
         }
     }
 }

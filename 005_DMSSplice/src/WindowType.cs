@@ -10,6 +10,7 @@ namespace DMS.Splice
         Overlay,
         OverlayCard,
         IP,
-        ECHO
+        ECHO,
+        BaseMap
     }
 }

@@ -8,6 +8,7 @@ namespace PELRIMEX.NLogger
         Normal,
         NORMAL,
         Info,
+        INFO,
         Error,
         Operate_Log,
         Operational,

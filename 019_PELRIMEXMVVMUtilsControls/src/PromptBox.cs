@@ -58,6 +58,7 @@ namespace PELRIMEX.MVVMUtils.Controls
         // Other names the callers use.
         Stop = Error,
         ERROR = Error,
+        Exclamation = Warning,
         SUCCESS = Information
     }
 

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using App = System.Windows.Application;
 
 namespace SpliceControlMgr.ViewModels
 {

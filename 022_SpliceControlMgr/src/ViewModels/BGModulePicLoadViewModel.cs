@@ -240,7 +240,7 @@ namespace SpliceControlMgr.ViewModels
 
                             bool isConn = ParentVM.IsConnection;
 
-                            if (isConn && ParentVM.CommType == CommType.Socket)//为发送BG数据而发送
+                            if (isConn && ParentVM.CommType == CommType.Network)//为发送BG数据而发送
                             {
                                 ExportProgressStatus.IsSendDataOK = false;
                                 // Reset before the send so that WaitOne only sees the signal for

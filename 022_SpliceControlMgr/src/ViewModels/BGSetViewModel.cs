@@ -4,7 +4,6 @@ using System.Windows.Media;
 using DMS.Module;
 using PELRIMEX.MVVMUtils.Controls;
 using DMS.Splice;
-using DMS.Models;
 using DMS_Datas;
 using DMS_Datas.Protocols;
 using SpliceControlMgr.NET;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using DMS.Models;
 using DMS_Datas;
 using DMS_Datas.Protocols;
 using SpliceControlMgr.NET;

@@ -87,6 +87,16 @@ namespace SpliceControlMgr.ViewModels
         }
 
         /// <summary>
+        /// 预览字幕窗口
+        /// </summary>
+        private bool isPreviewWind;
+        public bool IsPreviewWind
+        {
+            get { return isPreviewWind; }
+            set { isPreviewWind = value; NotifyOfPropertyChange(() => IsPreviewWind); }
+        }
+
+        /// <summary>
         /// 字幕类型与名称
         /// </summary>
         private string captionTypeText;

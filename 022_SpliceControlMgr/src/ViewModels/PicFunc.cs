@@ -261,7 +261,7 @@ namespace SpliceControlMgr.ViewModels
                         // A channel that no image matched and that still has an unknown source
                         // stays usable and is enabled; a channel whose source was set by an
                         // earlier callback keeps its earlier state.
-                        if (bgChannel.ChannelSource == ChannelSourceEnum.Unknow)
+                        if (bgChannel.ChannelSource == ChannelSourceEnum.Null)
                         {
                             bgChannel.IsEnabled = true;
                         }

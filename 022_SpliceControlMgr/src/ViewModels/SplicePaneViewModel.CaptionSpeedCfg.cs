@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Windows.Media;
 using PELRIMEX.IO;
+using DMS_Datas.ReturnInfos;
 using System.Windows;
 using MahApps.Metro.Controls;
 using DMS.Models;

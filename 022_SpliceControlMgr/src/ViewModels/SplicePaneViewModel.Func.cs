@@ -15,7 +15,6 @@ namespace SpliceControlMgr.ViewModels
 {
     public partial class SplicePaneViewModelFunc : SplicePaneViewModelProperty
     {
-        public SplicePaneViewModel_BGFunc BGFunc;
         /// <summary>
         /// 背景窗口设置
         /// </summary>

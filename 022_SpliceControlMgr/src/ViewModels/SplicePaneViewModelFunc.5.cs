@@ -128,11 +128,11 @@ namespace SpliceControlMgr.ViewModels
                 captionWindowViewModel.ParentWall.ParentVM = SelectedBGScreenWall;
                 // The edge offset is computed first, then the non-edge size, then the overspread
                 // top. This matches the order these calls are made in.
-                captionWindowViewModel.CaluEdgeOffset(isEdge: true, captionWindowViewModel.SpliceBGWallVM.ParentVM);
+                captionWindowViewModel.CaluEdgeOffset(true, captionWindowViewModel.SpliceBGWallVM.ParentVM);
                 captionWindowViewModel.GetNotEdgeSize(captionWindowViewModel, captionWindowViewModel.SpliceBGWallVM.ParentVM);
                 if (captionWindowViewModel.SpliceBGWallVM.ParentVM.IsWndOverspread)
                 {
-                    captionWindowViewModel.MaximumInunitTop(isEdge: true, captionWindowViewModel, captionWindowViewModel.SpliceBGWallVM.ParentVM);
+                    captionWindowViewModel.MaximumInunitTop(true, captionWindowViewModel, captionWindowViewModel.SpliceBGWallVM.ParentVM);
                 }
                 Main_CaptionWndViewModel main_CaptionWndViewModel = new Main_CaptionWndViewModel();
                 main_CaptionWndViewModel.IsCaptainWnd = true;
@@ -154,7 +154,7 @@ namespace SpliceControlMgr.ViewModels
                 main_CaptionWndViewModel.WndSizeDisplayed.OriginalTop = lstBgWindowInfo.nWin_y0;
                 main_CaptionWndViewModel.WndSizeDisplayed.OriginalWidth = lstBgWindowInfo.nWin_width;
                 main_CaptionWndViewModel.WndSizeDisplayed.OriginalHeight = captionWindowViewModel.WndSizeDisplayed.OriginalHeight;
-                main_CaptionWndViewModel.CaluEdgeOffset(isEdge: false, main_CaptionWndViewModel.ParentWall.ParentVM);
+                main_CaptionWndViewModel.CaluEdgeOffset(false, main_CaptionWndViewModel.ParentWall.ParentVM);
                 main_CaptionWndViewModel.GetOriginalSize(main_CaptionWndViewModel, main_CaptionWndViewModel.ParentWall.ParentVM);
                 if (OwnerVM.SelectedBGScreenWall != null && OwnerVM.SelectedBGScreenWall.SpliceWallVM != null)
                 {
