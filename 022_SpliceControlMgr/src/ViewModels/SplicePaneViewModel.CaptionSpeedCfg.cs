@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Windows.Media;
 using PELRIMEX.IO;
+using DMS_Datas.ReturnInfos;
 using System.Windows;
 using MahApps.Metro.Controls;
 using DMS.Models;
@@ -29,7 +30,6 @@ using PELRIMEX.PelteLor.Menus.ViewModels;
 using SpliceControlMgr.Views.Others;
 using Line = System.Windows.Shapes.Line;
 using SplicePane_ = SpliceControlMgr.SQL_ToModel.SplicePane_;
-using LCD_ = SpliceControlMgr.SQL_ToModel.LCD_;
 using Debug = System.Diagnostics.Debug;
 using PELRIMEX.NLogger;
 
