@@ -107,8 +107,11 @@ namespace DMS.DatabaseRW
         READCOMMUNICATION = (int)CommBtnModes.ReadCommunication,
         SaveCommunicationSettingClick = (int)MODULE.MenuSetting + 0x100,
         SaveSpliceSettingClick,
-        SAVERESOLUTION,
-        SETHEARTBEAT
+        SETHEARTBEAT = SaveSpliceSettingClick + 2,
+        /// <summary>
+        /// The splice setting's confirmed resolution, which the mediator hands on as a Resolution.
+        /// </summary>
+        SAVERESOLUTION = (int)SpliceSetBtnModes.ResolutionComfirm
     }
 
     public enum MODULE_SPLICEPANE
@@ -137,9 +140,10 @@ namespace DMS.DatabaseRW
         ImportSpliceBGWindow,
         AckLoadSpliceBGWin,
         /// <summary>
-        /// The mode of the colleague that takes the loaded background windows.
+        /// The mode of the colleague that takes the loaded background windows: the output
+        /// management dialog, which also takes the output replies (OutSpliceWallModes.ResultGet).
         /// </summary>
-        CreateInterSpliceBGWin
+        CreateInterSpliceBGWin = (int)OutSpliceWallModes.ResultGet
     }
 
     public enum BGWall

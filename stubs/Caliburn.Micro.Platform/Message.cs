@@ -11,7 +11,8 @@ namespace Caliburn.Micro
     /// <summary>
     /// Message.Attach="[Event Click]=[Action Save($source)]; …": each event of the element calls
     /// the named method on the nearest DataContext, up the tree from the element, that has it with
-    /// that many parameters. $source hands on the element; other text is handed on as it stands.
+    /// that many parameters. $source hands on the element, $eventArgs the event's arguments, $view
+    /// the view bound to that DataContext; other text is handed on as it stands.
     /// </summary>
     public static class Message
     {
@@ -39,6 +40,19 @@ namespace Caliburn.Micro
             }
         }
 
+        /// <summary>
+        /// The view bound to the view model: the outermost element up from d that has it as its
+        /// DataContext.
+        /// </summary>
+        private static DependencyObject View(DependencyObject d, object target)
+        {
+            for (DependencyObject p = VisualTreeHelper.GetParent(d) ?? LogicalTreeHelper.GetParent(d); (p as FrameworkElement)?.DataContext == target; p = VisualTreeHelper.GetParent(p) ?? LogicalTreeHelper.GetParent(p))
+            {
+                d = p;
+            }
+            return d;
+        }
+
         private class ActionMessage
         {
             public DependencyObject Source;
@@ -52,7 +66,7 @@ namespace Caliburn.Micro
                     object target = (d as FrameworkElement)?.DataContext;
                     MethodInfo method = target?.GetType().GetMethods().FirstOrDefault(mi => mi.Name == MethodName && mi.GetParameters().Length == Parameters.Length);
                     if (method == null) continue;
-                    method.Invoke(target, Parameters.Select(p => p == "$source" ? Source : (object)p).ToArray());
+                    method.Invoke(target, Parameters.Select(p => p == "$source" ? Source : p == "$eventArgs" ? e : p == "$view" ? View(d, target) : (object)p).ToArray());
                     return;
                 }
             }
