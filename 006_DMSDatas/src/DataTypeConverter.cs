@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using DMS.Models;
 using DMS_Datas.Protocols;
@@ -481,6 +482,16 @@ namespace DMS_Datas
         {
             return Try(() => new QueryNetInfoReturns(Value(reply, "IP"), Value(reply, "MAC"), Value(reply, "MASK"), Value(reply, "GATE"),
                 Value(reply, "PORT").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(I).ToList()));
+        }
+
+        /// <summary>
+        /// The &lt;netinf&gt; replies of a network search, one controller each; empty slots and replies
+        /// that do not parse are skipped.
+        /// </summary>
+        public static List<SearchDriverReturns> SearchDrivers(string[] replies)
+        {
+            return replies.Where(r => r != null).Select(ToQueryNetInfoReturns).Where(r => r != null)
+                .Select(r => new SearchDriverReturns(r.strIp, r.strMac, r.strMask, r.strGate, new ObservableCollection<int>(r.lstPort))).ToList();
         }
 
         /// <summary>

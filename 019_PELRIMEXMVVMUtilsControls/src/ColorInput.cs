@@ -81,9 +81,14 @@ namespace PELRIMEX.MVVMUtils.Controls
             }
         }
 
+        public SolidColorBrush ExSelectedBrush
+        {
+            get { return new SolidColorBrush(_selectedColor); }
+        }
+
         private void ShowColor()
         {
-            _preview.Background = new SolidColorBrush(_selectedColor);
+            _preview.Background = ExSelectedBrush;
             _colorText.Text = _selectedColor.ToString();
         }
 

@@ -58,6 +58,11 @@ namespace Controller
         readonly List<string> inputs = Enumerable.Range(1, 4).Select(i => i + ",HDMI,0,1,0").ToList();
 
         /// <summary>
+        /// The device's boards as &lt;version&gt; reports them: "type,mcu,leftFpga,rightFpga".
+        /// </summary>
+        readonly List<string> boards = new List<string> { "0,1.00,1.00,1.00" };
+
+        /// <summary>
         /// Listens on 127.0.0.1 at the given port; 0 takes a free one.
         /// </summary>
         public SpliceController(int port = 0)
@@ -186,6 +191,17 @@ namespace Controller
                     case "syncsc":
                         List<Window> scene;
                         return "<this scene num is:" + v[1] + "\r\n" + (scenes.TryGetValue((v[0], v[1]), out scene) ? Lines(scene) : "") + ">";
+                    case "version":
+                        return "[MainCmdServer:]\r\n" + string.Concat(boards.Select(b => b + "\r\n")) + "end>";
+                    // No licence is held and none is granted: the query answers "not licensed"
+                    // (status 1, no licence date, device id 0), and licence settings and key
+                    // queries are refused without a change.
+                    case "limitask":
+                        return "<limitaskack,1,0,0>";
+                    case "limitset":
+                    case "lergbkeyfunction":
+                    case "lergbsetting":
+                        return "<" + word + " refused>";
                 }
                 return "<" + word + " cmd done>";
             }

@@ -204,7 +204,7 @@ namespace SpliceControlMgr.ViewModels
         {
             // Disconnect before closing so the link does not outlive the window.
             DisConnectLicNet(null, null);//关闭连接
-            HelpControlVersionView txb = (HelpControlVersionView)view;
+            ControlAuthorizationView txb = (ControlAuthorizationView)view;
             Window win = Window.GetWindow(txb);
             win.Close();
         }

@@ -1,4 +1,5 @@
 using Caliburn.Micro;
+using SpliceControlMgr.NET;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -53,11 +54,16 @@ namespace SpliceControlMgr.ViewModels
             if (e.OriginalSource is Button button)
             {
                 string str = button.Content.ToString();
+                UpdateSendStr(str);
             }
         }
-        private static void UpdateSendStr(string str)
+        /// <summary>
+        /// Sends the command as it stands and shows it with the controller's reply.
+        /// </summary>
+        private void UpdateSendStr(string str)
         {
-
+            SendStr = str;
+            ReceiveStr = SendToServerService.SendCMD(str);
         }
     }
 }
