@@ -57,6 +57,7 @@ namespace PELRIMEX.MVVMUtils.Controls
         Information,
         // Other names the callers use.
         Stop = Error,
+        Exclamation = Warning,
         ERROR = Error,
         SUCCESS = Information
     }
