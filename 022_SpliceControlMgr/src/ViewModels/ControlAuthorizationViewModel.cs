@@ -202,8 +202,9 @@ namespace SpliceControlMgr.ViewModels
 
         public void Close_Click(object view, RoutedEventArgs e)
         {
-            // Disconnect before closing so the link does not outlive the window.
-            DisConnectLicNet(null, null);//关闭连接
+            // The licence link this window opened is closed with it; a link the pane had is kept.
+            if (IsConectLic)
+                DisConnectLicNet(null, null);//关闭连接
             ControlAuthorizationView txb = (ControlAuthorizationView)view;
             Window win = Window.GetWindow(txb);
             win.Close();

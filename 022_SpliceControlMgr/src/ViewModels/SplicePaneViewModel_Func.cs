@@ -371,11 +371,11 @@ namespace SpliceControlMgr.ViewModels
                 // language; any failure, such as a missing file, is swallowed.
                 if (Language.Instance.IsLangCN)
                 {
-                    Process.Start("user_manual_zh.pdf");
+                    Process.Start(new ProcessStartInfo("user_manual_zh.pdf") { UseShellExecute = true });
                 }
                 else
                 {
-                    Process.Start("user_manual_en.pdf");
+                    Process.Start(new ProcessStartInfo("user_manual_en.pdf") { UseShellExecute = true });
                 }
             }
             catch
