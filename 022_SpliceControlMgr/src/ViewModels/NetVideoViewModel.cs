@@ -14,6 +14,7 @@ using System.Net.NetworkInformation;
 using System.Text;
 using System.Threading;
 using System.Windows;
+using SpliceControlMgr.Views.NetVideo;
 
 namespace SpliceControlMgr.ViewModels
 {

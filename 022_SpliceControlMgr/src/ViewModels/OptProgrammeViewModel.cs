@@ -246,13 +246,7 @@ namespace SpliceControlMgr.ViewModels
         /// <returns></returns>
         private Window GetWindow(object sender)
         {
-            // Walks a fixed visual tree up to the host window; any change to that layout gives a
-            // null reference here.
-            return ((((sender as OptProgrammeView)
-                           .Parent as Grid)
-                           .Parent as DockPanel)
-                           .Parent as Grid)
-                           .Parent as Window;
+            return Window.GetWindow(sender as OptProgrammeView);
         }
 
         public void Save_Click(object sender, RoutedEventArgs e)

@@ -14,6 +14,15 @@ namespace SpliceControlMgr.ViewModels
     public class ProgNodeViewMode : IPSignalViewModel
     {
         /// <summary>
+        /// Node types that show a programme when selected: a programme of an IP signal (2), and a
+        /// scene (no node of the tree has that type).
+        /// </summary>
+        public enum NodeTypes
+        {
+            NOTE_VIDEO_PROG = 2,
+            NODE_SCENE = 3
+        }
+        /// <summary>
         /// 声明
         /// </summary>
         private VideoProgrammeViewModel VideoProgVM;

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using DMS.Splice;
+using DMS.Module;
 using System.Windows.Controls;
 using PELRIMEX.IO;
 using DMS;
@@ -72,7 +73,7 @@ namespace SpliceControlMgr.ViewModels
                     // The command carries only the IP node's Index, so every preset under that
                     // source is deleted.
                     CMDVdNetDelAllPreMode cmdInfo = new CMDVdNetDelAllPreMode(_ProgNodeInfo.Index);
-                    _VideoProgramme.mediator.TargetColleagueReceive((int)WinViewMode.Video, (int)Mode.Video_DelAllPreview, cmdInfo);
+                    _VideoProgramme.mediator.TargetColleagueReceive((int)WinViewMode.Video, (int)VideoProgModes.VdNetDelAllPreMode, cmdInfo);
                 }
             }
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DMS.Splice;
+using DMS.Module;
 using System.Windows.Controls;
 using PELRIMEX.IO;
 using DMS;
@@ -78,7 +79,7 @@ namespace SpliceControlMgr.ViewModels
                         // A preset is identified by its source Index plus its SubIndex (preset
                         // number).
                         CMDVdNetDeletePreMode cmdInfo = new CMDVdNetDeletePreMode(iPS.Index, iPS.SubIndex);
-                        _VideoProgramme.mediator.TargetColleagueReceive((int)WinViewMode.Video, (int)Mode.Video_DeletePreview, cmdInfo);
+                        _VideoProgramme.mediator.TargetColleagueReceive((int)WinViewMode.Video, (int)VideoProgModes.VdNetDeletePreMode, cmdInfo);
                     }
                     _ProgNodeInfo = null;
                 }

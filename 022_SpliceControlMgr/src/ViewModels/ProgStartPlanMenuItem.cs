@@ -1,5 +1,6 @@
 using System;
 using DMS.Splice;
+using DMS.Module;
 using System.Windows.Controls;
 using PELRIMEX.IO;
 using DMS;
@@ -73,11 +74,11 @@ namespace SpliceControlMgr.ViewModels
                 // The first message goes to the programme view model, which builds the start
                 // command from the checked presets. The second tells the net video view that this
                 // index is now rolling.
-                _VideoProgramme.mediator.TargetColleagueReceive((int)WinViewMode.Splice_VideoProg, (int)Mode.Video_TreeViewToPreView, nIndex);
+                _VideoProgramme.mediator.TargetColleagueReceive((int)WinViewMode.Splice_VideoProg, (int)VideoProgModes.VdNetPreStart, nIndex);
                 _ProgNodeInfo.IsStarRoll = true;
                 // Payload is {true, index}; the receiver reads true as "started".
                 object[] objArray = new object[] { true, nIndex };
-                _VideoProgramme.mediator.TargetColleagueReceive((int)WinViewMode.NetVideo, (int)Mode.Video_TreeViewToPreView, objArray);
+                _VideoProgramme.mediator.TargetColleagueReceive((int)WinViewMode.NetVideo, (int)VideoProgModes.VdNetPreStart, objArray);
             }
         }
     }

@@ -14,8 +14,10 @@ using DMS_Datas.Protocols;
 using DMS_Datas.ReturnInfos;
 using DMS;
 using DMS.Splice;
+using DMS.Module;
 using PELRIMEX.MVVMUtils;
 using DMS.Models;
+using SpliceControlMgr.Views.NetVideo;
 
 namespace SpliceControlMgr.ViewModels
 {
@@ -23,7 +25,7 @@ namespace SpliceControlMgr.ViewModels
     ///预案播放VM
     /// </summary>
     [View(typeof(VideoProgrammeView), "Modules")]
-    public class VideoProgrammeViewModel : VideoProgrammeViewModelFunc
+    public partial class VideoProgrammeViewModel : VideoProgrammeViewModelFunc
     {
         private object[] objArray;
 
@@ -40,7 +42,7 @@ namespace SpliceControlMgr.ViewModels
             this.Owner = this;
             // Asks for the IP signal list. The answer comes back as Video_IPVideo and builds the
             // tree.
-            mediator.TargetColleagueReceive((int)WinViewMode.IPVideo, (int)Mode.Video_TreeView, "GetSignalData");
+            mediator.TargetColleagueReceive((int)WinViewMode.IPVideo, (int)VideoProgModes.GetSignalData, "GetSignalData");
 
         }
 
@@ -72,7 +74,7 @@ namespace SpliceControlMgr.ViewModels
             }
             #endregion
             #region 预览中传过来的
-            else if (mode == (int)Mode.Video_TreeViewToPreView)
+            else if (mode == (int)VideoProgModes.VdNetPreStart)
             {
                 // data must be a boxed int (the IP index), otherwise the cast throws.
                 int nIndex = (int)data;
@@ -83,12 +85,12 @@ namespace SpliceControlMgr.ViewModels
                     // command.
                     int intPreviewID = IntListConvertToPreviewID(progSignalList);
                     CMDVdNetPreStart cmdInfo = new CMDVdNetPreStart(nIndex, intPreviewID);
-                    mediator.TargetColleagueReceive((int)WinViewMode.Video, (int)Mode.Video_TreeViewToPreView, cmdInfo);
+                    mediator.TargetColleagueReceive((int)WinViewMode.Video, (int)VideoProgModes.VdNetPreStart, cmdInfo);
                 }
             }
             #endregion
             #region 获取子节点预案信息
-            else if (mode == (int)Mode.Video_VideoProg)
+            else if (mode == (int)VideoProgModes.VdNetGetPreMode)
             {
                 SyncAllProgramme_Back(data);
             }
@@ -100,7 +102,7 @@ namespace SpliceControlMgr.ViewModels
             }
             #endregion
             #region 存储预案信息
-            else if (mode == (int)Mode.Video_ProgIsOK)
+            else if (mode == (int)VideoProgModes.VdNetSavePreMode)
             {
                 VdNetSavePreModeIsOK(mode, data);
             }

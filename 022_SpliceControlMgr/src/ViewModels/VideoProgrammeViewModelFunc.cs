@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DMS.Splice;
+using DMS.Module;
 using Caliburn.Micro;
 using DMS_Datas;
 using PELRIMEX.MVVMUtils.Controls;
@@ -270,10 +271,10 @@ namespace SpliceControlMgr.ViewModels
                         {
                             int intPreviewID = IntListConvertToPreviewID(progSignalList);
                             CMDVdNetPreStart cmdInfo = new CMDVdNetPreStart(nIndex, intPreviewID);
-                            mediator.TargetColleagueReceive((int)WinViewMode.Video, (int)Mode.Video_TreeViewToPreView, cmdInfo);
+                            mediator.TargetColleagueReceive((int)WinViewMode.Video, (int)VideoProgModes.VdNetPreStart, cmdInfo);
                             Object[] objArray = new object[] { true, nIndex };
                             ProgIsStart = true;
-                            mediator.TargetColleagueReceive((int)WinViewMode.NetVideo, (int)Mode.Video_TreeViewToPreView, objArray);
+                            mediator.TargetColleagueReceive((int)WinViewMode.NetVideo, (int)VideoProgModes.VdNetPreStart, objArray);
                             // Pauses 100 ms between sources and blocks the UI thread for each one,
                             // so a long selection freezes the view for that time.
                             Thread.Sleep(100);
@@ -295,10 +296,10 @@ namespace SpliceControlMgr.ViewModels
                     {
                         int nIndex = ip.Index;
                         CMDVdNetPreStop cmdInfo = new CMDVdNetPreStop(nIndex);
-                        mediator.TargetColleagueReceive((int)WinViewMode.Video, (int)Mode.Video_PreviewStop, cmdInfo);
+                        mediator.TargetColleagueReceive((int)WinViewMode.Video, (int)VideoProgModes.VdNetPreStop, cmdInfo);
                         Object[] objArray = new object[] { false, nIndex };
                         ProgIsStart = false;
-                        mediator.TargetColleagueReceive((int)WinViewMode.NetVideo, (int)Mode.Video_TreeViewToPreView, objArray);
+                        mediator.TargetColleagueReceive((int)WinViewMode.NetVideo, (int)VideoProgModes.VdNetPreStart, objArray);
                         Thread.Sleep(100);
                     }
                 }
@@ -318,7 +319,7 @@ namespace SpliceControlMgr.ViewModels
                     if (ip.IsProgChecked)
                     {
                         CMDVdNetGetPreMode cmdInfo = new CMDVdNetGetPreMode(ip.Index);
-                        mediator.TargetColleagueReceive((int)WinViewMode.Video, (int)Mode.Video_VideoProg, cmdInfo);
+                        mediator.TargetColleagueReceive((int)WinViewMode.Video, (int)VideoProgModes.VdNetGetPreMode, cmdInfo);
                     }
                 }
             }
@@ -336,7 +337,7 @@ namespace SpliceControlMgr.ViewModels
                     // a null reference.
                     ProgNodeViewMode ipSignal = ip as ProgNodeViewMode;
                     CMDVdNetGetPreMode cmdInfo = new CMDVdNetGetPreMode(ipSignal.Index);
-                    mediator.TargetColleagueReceive((int)WinViewMode.Video, (int)Mode.Video_VideoProg, cmdInfo);
+                    mediator.TargetColleagueReceive((int)WinViewMode.Video, (int)VideoProgModes.VdNetGetPreMode, cmdInfo);
                 }
             }
         }
@@ -389,7 +390,7 @@ namespace SpliceControlMgr.ViewModels
                                 ip.IsStarRoll = true;
                                 Object[] objArray = new object[] { true, ipIndex };
                                 ProgIsStart = true;
-                                mediator.TargetColleagueReceive((int)WinViewMode.NetVideo, (int)Mode.Video_TreeViewToPreView, objArray);
+                                mediator.TargetColleagueReceive((int)WinViewMode.NetVideo, (int)VideoProgModes.VdNetPreStart, objArray);
                             }
                             else
                             {
