@@ -53,9 +53,9 @@ namespace DMS.DatabaseRW
         /// </summary>
         READ_IPVIDEO,
         /// <summary>
-        /// The mode of the colleague that takes the decoder list.
+        /// The mode of the colleague that takes the decoder list: the network video module.
         /// </summary>
-        READ_NET_DECODING
+        READ_NET_DECODING = (int)MainModes.NetVideo
     }
 
     public enum MODULE_SPLICETREE

@@ -41,6 +41,27 @@ namespace Controller
         readonly Dictionary<(int, int), List<Window>> scenes = new Dictionary<(int, int), List<Window>>();
         readonly List<string> frames = new List<string>();
         readonly List<TcpClient> clients = new List<TcpClient>();
+
+        /// <summary>
+        /// The programmes (preset numbers) saved for each IP source channel, the poll time set
+        /// for it, and the presets polled while its poll runs (&lt;vdnetprestart&gt;'s bits).
+        /// </summary>
+        readonly Dictionary<int, SortedSet<int>> programmes = new Dictionary<int, SortedSet<int>>();
+        readonly Dictionary<int, int> pollTimes = new Dictionary<int, int>();
+        readonly Dictionary<int, int> polling = new Dictionary<int, int>();
+
+        /// <summary>
+        /// A network decoder's settings, by its source channel: pictures, output resolution,
+        /// margins (left, right, top, bottom), display mode and route, and the camera address
+        /// connected to each route.
+        /// </summary>
+        class Decoder
+        {
+            public int Count = 4, Resolution, Mode, Rout = 1;
+            public int[] Margins = new int[4];
+            public Dictionary<int, string> Cameras = new Dictionary<int, string>();
+        }
+        readonly Dictionary<int, Decoder> decoders = new Dictionary<int, Decoder>();
         int heartbeats, connections, closed;
 
         public int Port { get; private set; }
@@ -183,12 +204,78 @@ namespace Controller
                         break;
                     case "readsc":
                         return "<readscack" + string.Concat(scenes.Keys.Where(k => k.Item1 == v[0]).Select(k => "," + k.Item2)) + ">";
+                    case "vdnetsavepremode":
+                        Programmes(v[0]).Add(v[1]);
+                        break;
+                    case "vdnetdeletepremode":
+                        Programmes(v[0]).Remove(v[1]);
+                        break;
+                    case "vdnetdelallpremode":
+                        Programmes(v[0]).Clear();
+                        break;
+                    case "vdnetpolltimeset":
+                        pollTimes[v[0]] = v[1];
+                        break;
+                    case "vdnetprestart":
+                        polling[v[0]] = v[1];
+                        break;
+                    case "vdnetprestop":
+                        polling.Remove(v[0]);
+                        break;
+                    case "vdnetgetpremode":
+                        return "<vdnetgetpremodeack," + v[0] + "," + (polling.ContainsKey(v[0]) ? 1 : 0) + "\r\n"
+                            + string.Concat(Programmes(v[0]).Select(id => id + ",1,0,0" + string.Concat(Enumerable.Repeat(",0", 16)) + "\r\n")) + ">";
+                    case "vdnetrdset":
+                        DecoderOf(v[0]).Count = v[1];
+                        break;
+                    case "vdnetrdget":
+                        return "<vdnetrdgetack," + v[0] + "," + DecoderOf(v[0]).Count + ">";
+                    case "vdnetrtset":
+                        DecoderOf(v[0]).Resolution = v[1];
+                        break;
+                    case "vdnetrtget":
+                        return "<vdnetrtgetack," + v[0] + "," + DecoderOf(v[0]).Resolution + ">";
+                    case "vdnetmgset":
+                        DecoderOf(v[0]).Margins = v.Skip(1).Take(4).ToArray();
+                        break;
+                    case "vdnetmgget":
+                        return "<vdnetmggetack," + v[0] + "," + string.Join(",", DecoderOf(v[0]).Margins) + ">";
+                    case "vdnetmdset":
+                        DecoderOf(v[0]).Mode = v[1];
+                        DecoderOf(v[0]).Rout = v[2];
+                        break;
+                    case "vdnetmdget":
+                        return "<vdnetmdgetack," + v[0] + "," + DecoderOf(v[0]).Mode + "," + DecoderOf(v[0]).Rout + ">";
+                    case "vdnetipcon":
+                        DecoderOf(v[0]).Cameras[v[1]] = string.Join(".", f.Skip(3).Take(4));
+                        break;
+                    case "vdnetipcoff":
+                        DecoderOf(v[0]).Cameras.Remove(v[1]);
+                        break;
+                    case "vdnetchinf":
+                        // State 0 is a connected route, as the decoder reports it.
+                        string camera;
+                        return DecoderOf(v[0]).Cameras.TryGetValue(v[1], out camera)
+                            ? "<vdnetchinfack," + v[0] + "," + v[1] + ",0," + camera + ">"
+                            : "<vdnetchinfack," + v[0] + "," + v[1] + ",1,0.0.0.0>";
                     case "syncsc":
                         List<Window> scene;
                         return "<this scene num is:" + v[1] + "\r\n" + (scenes.TryGetValue((v[0], v[1]), out scene) ? Lines(scene) : "") + ">";
                 }
                 return "<" + word + " cmd done>";
             }
+        }
+
+        SortedSet<int> Programmes(int channel)
+        {
+            if (!programmes.ContainsKey(channel)) programmes[channel] = new SortedSet<int>();
+            return programmes[channel];
+        }
+
+        Decoder DecoderOf(int channel)
+        {
+            if (!decoders.ContainsKey(channel)) decoders[channel] = new Decoder();
+            return decoders[channel];
         }
 
         List<Window> Wall(int wall)

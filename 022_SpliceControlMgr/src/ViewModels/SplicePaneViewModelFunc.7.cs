@@ -7,6 +7,7 @@ using DMS.Models;
 using DMS.Splice;
 using DMS_Datas.ReturnInfos;
 using SpliceControlMgr.SQL_ToModel;
+using SpliceControlMgr.General;
 
 namespace SpliceControlMgr.ViewModels
 {
