@@ -34,6 +34,10 @@ namespace DMS.Splice
         public int ScreenHeight { get; set; }
         public bool IsHorizontalSplice { get; set; }
         public ScreenSide Revise { get; set; } = new ScreenSide();
+        /// <summary>
+        /// The output timing of the wall's screens.
+        /// </summary>
+        public AttrResolution ResAttr { get; set; } = new AttrResolution();
     }
 
     /// <summary>

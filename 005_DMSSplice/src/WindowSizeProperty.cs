@@ -35,5 +35,11 @@ namespace DMS.Splice
         public double Width { get { return width * ScaleFactor; } set { OriginalWidth = value / ScaleFactor; } }
         public double Height { get { return height * ScaleFactor; } set { OriginalHeight = value / ScaleFactor; } }
         public double OverlayHeight { get { return overlayHeight * ScaleFactor; } set { OverlayOriginalHeight = value / ScaleFactor; } }
+
+        /// <summary>
+        /// The rectangle's size and place in wall pixels, as one value each.
+        /// </summary>
+        public System.Windows.Size Size { get { return new System.Windows.Size(width, height); } set { OriginalWidth = value.Width; OriginalHeight = value.Height; } }
+        public System.Windows.Point Position { get { return new System.Windows.Point(left, top); } set { OriginalLeft = value.X; OriginalTop = value.Y; } }
     }
 }

@@ -14,9 +14,18 @@ namespace DMS.Models
         public string uuid { get; set; }
 
         /// <summary>
+        /// 所属电视墙ID
+        /// </summary>
+        public string wallUUID { get; set; }
+
+        /// <summary>
         /// 屏序号（从1开始）
         /// </summary>
         public int idex { get; set; }
+
+        public int columIndex { get; set; }
+
+        public int rowIndex { get; set; }
 
         /// <summary>
         /// 电视墙编号（从1开始）

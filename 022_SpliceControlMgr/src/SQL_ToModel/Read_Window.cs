@@ -84,8 +84,8 @@ namespace SpliceControlMgr.SQL_ToModel
                         // keeps the list itself.
                         Application.Current.Dispatcher.Invoke(new Action(() =>
                         {
-                            Parent.mediator.TargetColleagueReceive((int)PELRIMEX.MVVMUtils.ColleagueId.SCREENWALL,
-                                               (int)PELRIMEX.MVVMUtils.ColleagueId.SCREENWALL_WINDOW,
+                            Parent.mediator.TargetColleagueReceive((int)ColleagueId.SCREENWALL,
+                                               (int)ColleagueId.SCREENWALL_WINDOW,
                                                new object[] { wndlist, spliceWindow.Count }
                                                );
                         }));
@@ -101,8 +101,8 @@ namespace SpliceControlMgr.SQL_ToModel
                 List<WindowViewModelProperty> wnds = new List<WindowViewModelProperty>();
                 Application.Current.Dispatcher.Invoke(new Action(() =>
                 {
-                    Parent.mediator.TargetColleagueReceive((int)PELRIMEX.MVVMUtils.ColleagueId.SCREENWALL,
-                                                                       (int)PELRIMEX.MVVMUtils.ColleagueId.SCREENWALL_WINDOW,
+                    Parent.mediator.TargetColleagueReceive((int)ColleagueId.SCREENWALL,
+                                                                       (int)ColleagueId.SCREENWALL_WINDOW,
                                                                        new object[] { wnds, Parent.ParentVM.Index }
                                                                        );
                 }));
@@ -149,14 +149,14 @@ namespace SpliceControlMgr.SQL_ToModel
             }
             if (VM.ParentVM.SelectedScreenWall != null && VM.ParentVM.SelectedScreenWall.SpliceWallVM.Scenes != null)
             {
-                VM.mediator.SendMessage((int)PELRIMEX.MVVMUtils.ColleagueId.SCREEN_SCENE, VM.ParentVM.SelectedScreenWall.SpliceWallVM.Scenes);
+                VM.mediator.SendMessage((int)ColleagueId.SCREEN_SCENE, VM.ParentVM.SelectedScreenWall.SpliceWallVM.Scenes);
             }
             // Set only after every scene is processed, so readers of this flag see a full list.
             Parent.IsFull_Scene = true;
             Application.Current.Dispatcher.Invoke(new Action(() =>
             {
-                Parent.ParentVM.ParentVM.mediator.TargetColleagueReceive((int)PELRIMEX.MVVMUtils.ColleagueId.SCREENWALL,
-                       (int)PELRIMEX.MVVMUtils.ColleagueId.SCREENWALL_SURFACE,
+                Parent.ParentVM.ParentVM.mediator.TargetColleagueReceive((int)ColleagueId.SCREENWALL,
+                       (int)ColleagueId.SCREENWALL_SURFACE,
                        true);
             }));
         }

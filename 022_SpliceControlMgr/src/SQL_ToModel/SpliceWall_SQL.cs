@@ -141,7 +141,7 @@ namespace SpliceControlMgr.SQL_ToModel
             {
                 // SignalChange has no AREA case, so an AREA input, or any type it does not list,
                 // leaves Signal null here and the SDI placeholder below is used.
-                SignalChange(signalInput.ToVeiwModel(), wc, mpater);
+                SignalChange(SignalTree.ToVeiwModel(signalInput), wc, mpater);
             }
             if (wc.Signal == null)
             {
@@ -185,7 +185,7 @@ namespace SpliceControlMgr.SQL_ToModel
             SignalInput signalInput = SpliceControlIO.LoadControlInputSignalFromUUID(mode.signalUUID);
             if (signalInput != null)
             {
-                SignalChange(signalInput.ToVeiwModel(), wc, mpater);
+                SignalChange(SignalTree.ToVeiwModel(signalInput), wc, mpater);
             }
             if (wc.Signal == null)
             {
@@ -227,7 +227,7 @@ namespace SpliceControlMgr.SQL_ToModel
             List<SignalInput> signalIn = SpliceControlIO.LoadControlInputSignalFromParent(model.signalUUID);
             if (signalInput != null)
             {
-                SignalChange_Nor(signalInput.ToVeiwModel(), wc, mpater);
+                SignalChange_Nor(SignalTree.ToVeiwModel(signalInput), wc, mpater);
             }
             // The earlier input is loaded only when the record has a last signal UUID. ToModel
             // writes that UUID only for windows whose overlay is open.
@@ -236,7 +236,7 @@ namespace SpliceControlMgr.SQL_ToModel
                 SignalInput last_signalInput = SpliceControlIO.LoadControlInputSignalFromUUID(model.lastsignalUUID);
                 if (last_signalInput != null)
                 {
-                    SignalChange_NorLast(last_signalInput.ToVeiwModel(), wc, mpater);
+                    SignalChange_NorLast(SignalTree.ToVeiwModel(last_signalInput), wc, mpater);
                 }
             }
             // If the input record is missing or its type matched no case, an SDI model is used as
@@ -256,16 +256,16 @@ namespace SpliceControlMgr.SQL_ToModel
             switch (wc.Signal.Type)
             {
                 case "AREA":
-                    wty = WindowType.AreaOut;
+                    wty = WindowType.OverlayCard;
                     break;
                 case "K4":
-                    wty = WindowType.PianpLeftDown;
+                    wty = WindowType.K4;
                     break;
                 case "IP":
-                    wty = WindowType.ScreenLeft;
+                    wty = WindowType.IP;
                     break;
                 case "IP4K":
-                    wty = WindowType.ScreenLeft;
+                    wty = WindowType.IP;
                     break;
                 default:
                     break;
@@ -285,7 +285,7 @@ namespace SpliceControlMgr.SQL_ToModel
                     {
                         // Each child gets its Parent set, so a sub-source can link back to the
                         // main input of this window.
-                        BaseSignalViewModel bs_child_f = item.ToVeiwModel();
+                        BaseSignalViewModel bs_child_f = SignalTree.ToVeiwModel(item);
                         wc.Signal.Children.Add(bs_child_f);
                         bs_child_f.Parent = wc.Signal;
                     }

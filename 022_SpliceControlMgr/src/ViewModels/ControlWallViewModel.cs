@@ -207,7 +207,7 @@ namespace SpliceControlMgr.ViewModels
             ScreenControlView view = new ScreenControlView();
             ScreenControlViewModel vm = new ScreenControlViewModel(this.mediator, ParentVM.ParentVM, view);
             ViewModelBinder.Bind(vm, view, null);
-            var dialog = DMS.Module.InputDFunc.NewDialog((string)Application.Current.TryFindResource("Lang_Splice_Menu_ScreenCtrl"), null, view);
+            var dialog = InputDFunc.NewDialog((string)Application.Current.TryFindResource("Lang_Splice_Menu_ScreenCtrl"), null, view);
             dialog.IsShowBtns = false;
             // Setting the owner handle keeps the dialog above the host window.
             var wih = new System.Windows.Interop.WindowInteropHelper(dialog);

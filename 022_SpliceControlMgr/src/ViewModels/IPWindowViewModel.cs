@@ -11,6 +11,7 @@ using System.Windows.Media;
 using System.Windows.Media.Media3D;
 using DMS.Module;
 using DMS.Splice;
+using DMS.Models;
 using SpliceControlMgr.Views.Wnd;
 using SpliceControlMgr.Views.Controls;
 using SpliceControlMgr.Views.LeftSetting;

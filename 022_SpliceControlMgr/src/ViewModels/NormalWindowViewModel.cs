@@ -474,7 +474,7 @@ namespace SpliceControlMgr.ViewModels
             if (mItem.TabIndex > 0)
                 m = WindowType.none_PIP;
             if (wnd.WndType != m)
-                SwitchTheNewWindow(m, wnd);
+                SwitchTheNewWindow(Walls.SwitchWindow(m, wnd));
         }
 
         /// <summary>

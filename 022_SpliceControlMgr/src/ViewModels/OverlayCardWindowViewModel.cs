@@ -577,7 +577,7 @@ namespace SpliceControlMgr.ViewModels
                 AREA_SwitchWind.IsNewMode = AREA_SwitchWind.GetSignalisNewMode();
                 AREA_SwitchWind.IsOverlay = false;
                 AREA_SwitchWind.LastSignal = null;
-                ParentWall.ParentVM.ParentVM.Switch_AREAToNor(this, AREA_SwitchWind);
+                ((SplicePaneViewModel)ParentWall.ParentVM.ParentVM).Switch_AREAToNor(this, AREA_SwitchWind);
                 mediator.TargetColleagueReceive(0x0F200000, 0x0F800004, SpliceWall_SQL.ViewModelToModel(AREA_SwitchWind)); // 窗口类型更改
             }
             IsNewMode = GetSignalisNewMode();

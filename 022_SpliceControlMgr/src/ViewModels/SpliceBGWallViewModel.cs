@@ -75,7 +75,7 @@ namespace SpliceControlMgr.ViewModels
                         (int)tempVM.WndSizeDisplayed.OriginalWidth, (int)tempVM.WndSizeDisplayed.OriginalHeight,
                         (int)(tempVM.CaptionMainWidth / scale), (int)(tempVM.CaptionMainHeight / scale),
                         tempVM.WNDParagraphStyle, tempVM.WNDCutStyle,
-                        isBorder: false, isAddTitle: false, foreBrush: foreBrush, 0, 0);
+                        false, false, foreBrush, 0, 0);
                     imgRollText = DVM.ConvertToPictures(tempVM.RollStrVM.RollText, tempVM.IsStaticCaption, rollFontBrush, captionData);
 
                     if (imgRollText == null)
@@ -252,7 +252,7 @@ namespace SpliceControlMgr.ViewModels
             }
             else
             {
-                if (this.OwnerVM.ParentVM.ParentVM.SelectedBGChannel.ChannelSource == ChannelSourceEnum.None ||
+                if (this.OwnerVM.ParentVM.ParentVM.SelectedBGChannel.ChannelSource == ChannelSourceEnum.Null ||
                     this.OwnerVM.ParentVM.ParentVM.SelectedBGChannel.ChannelSource == ChannelSourceEnum.Pic)
                 {
                     return;
@@ -1293,7 +1293,7 @@ namespace SpliceControlMgr.ViewModels
                     (int)rollvm.WndSizeDisplayed.OriginalWidth, (int)rollvm.WndSizeDisplayed.OriginalHeight,
                     (int)(rollvm.CaptionMainWidth / scale), (int)(rollvm.CaptionMainHeight / scale),
                     rollvm.WNDParagraphStyle, rollvm.WNDCutStyle,
-                    isBorder: false, isAddTitle: false, foreBrush: foreBrush, 0, 0);
+                    false, false, foreBrush, 0, 0);
                 imgRollText = DVM.ConvertToPictures(rollText.MyText, rollvm.IsStaticCaption, rollFontBrush, captionData);
 
                 if (imgRollText == null)
@@ -1823,7 +1823,7 @@ namespace SpliceControlMgr.ViewModels
                 (int)rollvm.WndSizeDisplayed.OriginalWidth, (int)rollvm.WndSizeDisplayed.OriginalHeight,
                 (int)(rollvm.CaptionMainWidth / scale), (int)(rollvm.CaptionMainHeight / scale),
                 rollvm.WNDParagraphStyle, rollvm.WNDCutStyle,
-                isBorder: false, isAddTitle: IsFlag, foreBrush: foreBrush, 0, 0);
+                false, IsFlag, foreBrush, 0, 0);
             imgRollText = DVM.ConvertToPictures(roll.RollText, rollvm.IsStaticCaption, rollFontBrush, captionData);
 
             System.Drawing.SizeF formattedText = Func.GDI_Get_StrWidth(rollvm.IsStaticCaption, roll.RollText, roll.FontSize, roll.FontFamily);

@@ -75,6 +75,15 @@ namespace SpliceControlMgr.ViewModels
             set { selectedCaptionVM = value; NotifyOfPropertyChange(() => SelectedCaptionVM); }
         }
 
+        /// <summary>
+        /// The background wall of this wall's screen wall, which is this wall once the screen wall
+        /// holds it; null while the wall has no screen wall.
+        /// </summary>
+        public SpliceBGWallViewModel SpliceWallVM
+        {
+            get { return ParentVM == null ? null : ParentVM.SpliceWallVM; }
+        }
+
         private BGSpliceWallView spliceBGWallV;
         public BGSpliceWallView SpliceBGWallV
         {

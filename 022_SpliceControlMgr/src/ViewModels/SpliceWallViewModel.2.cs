@@ -145,8 +145,8 @@ namespace SpliceControlMgr.ViewModels
           {
             foreach (var vm in output.OverlayWnds)
             {
-              vm.WndModel.WndSizeDisplayed.ScaleFactor = scaleFactor;
-              vm.WndModel.WndSizeDataSend.ScaleFactor = scaleFactor;
+              vm.WndSizeDisplayed.ScaleFactor = scaleFactor;
+              vm.WndSizeDataSend.ScaleFactor = scaleFactor;
             }
           }
         }
