@@ -38,6 +38,12 @@ namespace Controller
         readonly TcpListener listener;
         readonly object state = new object();
         readonly Dictionary<int, List<Window>> walls = new Dictionary<int, List<Window>>();
+        /// <summary>
+        /// The layout each wall had when it entered the pre-set state (&lt;enter-pre,wall,1&gt;):
+        /// leaving it (&lt;enter-pre,wall,0&gt;) or cancelling (&lt;cancel-pre&gt;) puts it back,
+        /// taking (&lt;take-pre&gt;) keeps the present layout instead.
+        /// </summary>
+        readonly Dictionary<int, List<Window>> preWalls = new Dictionary<int, List<Window>>();
         readonly Dictionary<(int, int), List<Window>> scenes = new Dictionary<(int, int), List<Window>>();
         readonly List<string> frames = new List<string>();
         readonly List<TcpClient> clients = new List<TcpClient>();
@@ -192,6 +198,16 @@ namespace Controller
                         break;
                     case "reset":
                         Wall(v[0]).Clear();
+                        break;
+                    case "enter-pre":
+                        if (v[1] == 1) preWalls[v[0]] = Wall(v[0]).Select(w => w.Copy()).ToList();
+                        else if (preWalls.Remove(v[0], out List<Window> kept)) walls[v[0]] = kept;
+                        break;
+                    case "cancel-pre":
+                        if (preWalls.ContainsKey(v[0])) walls[v[0]] = preWalls[v[0]].Select(w => w.Copy()).ToList();
+                        break;
+                    case "take-pre":
+                        if (preWalls.ContainsKey(v[0])) preWalls[v[0]] = Wall(v[0]).Select(w => w.Copy()).ToList();
                         break;
                     case "srcinf":
                         return "<The vaild Input is:\r\n" + string.Concat(inputs.Select(i => i + "\r\n")) + ">";

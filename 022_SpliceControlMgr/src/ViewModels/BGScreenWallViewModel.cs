@@ -74,6 +74,17 @@ namespace SpliceControlMgr.ViewModels
         }
 
         /// <summary>
+        /// The wall's layout changed: its scale is fitted again and its background wall's lines
+        /// and screens are laid out anew.
+        /// </summary>
+        public void SpliceAttrChanged()
+        {
+            SettingScreenWallScaleFator();
+            SpliceWallVM.ResetSpliceWall(this);
+            SpliceWallVM.SettingScreenSpan();
+        }
+
+        /// <summary>
         /// Tells the menu bar this wall's background and caption switches (TopMenuStatus), so its
         /// buttons follow them.
         /// </summary>
