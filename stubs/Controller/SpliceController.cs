@@ -1,7 +1,7 @@
 // Stand-in for the splice controller, a device: a small TCP server on 127.0.0.1 that speaks the
-// controller's "<word,field,...>" text protocol. It keeps the windows and scenes that the commands
-// set and answers the queries from them, and from its input boards, in the reply formats
-// DataTypeConverter parses.
+// controller's "<word,field,...>" text protocol. It keeps the windows, scenes and scene loops that
+// the commands set and answers the queries from them, and from its input boards, in the reply
+// formats DataTypeConverter parses.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,6 +39,10 @@ namespace Controller
         readonly object state = new object();
         readonly Dictionary<int, List<Window>> walls = new Dictionary<int, List<Window>>();
         readonly Dictionary<(int, int), List<Window>> scenes = new Dictionary<(int, int), List<Window>>();
+        /// <summary>
+        /// Each wall's scene loop as &lt;loopstart&gt; set it: enable, dwell time, count, scenes.
+        /// </summary>
+        readonly Dictionary<int, int[]> loops = new Dictionary<int, int[]>();
         readonly List<string> frames = new List<string>();
         readonly List<TcpClient> clients = new List<TcpClient>();
         int heartbeats, connections, closed;
@@ -183,6 +187,14 @@ namespace Controller
                         break;
                     case "readsc":
                         return "<readscack" + string.Concat(scenes.Keys.Where(k => k.Item1 == v[0]).Select(k => "," + k.Item2)) + ">";
+                    case "loopstart":
+                        loops[v[0]] = new[] { 1 }.Concat(v.Skip(1)).ToArray();
+                        break;
+                    case "loopstop":
+                        if (loops.ContainsKey(v[0])) loops[v[0]][0] = 0;
+                        break;
+                    case "loopinf":
+                        return "<loopinfack," + v[0] + "," + string.Join(",", loops.TryGetValue(v[0], out int[] loop) ? loop : new[] { 0, 0, 0 }) + ">";
                     case "syncsc":
                         List<Window> scene;
                         return "<this scene num is:" + v[1] + "\r\n" + (scenes.TryGetValue((v[0], v[1]), out scene) ? Lines(scene) : "") + ">";

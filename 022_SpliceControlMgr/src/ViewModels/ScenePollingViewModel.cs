@@ -469,6 +469,7 @@ namespace SpliceControlMgr.ViewModels
             CMDLoopProtocol ctl = new CMDLoopProtocol();
             ctl.Plan = new SplicePlan();
             ctl.nWall_ID = VM.SelectedScreenWallIndex;
+            ctl.Plan.wallID = VM.SelectedScreenWallIndex;
             ctl.Plan.enable = 1;
             var sec = (Convert.ToInt32(v.MinMun.Num) * 60) + Convert.ToInt32(v.SecMun.Num);
             // Values under 10 s are raised to 10, so the check below always passes.
