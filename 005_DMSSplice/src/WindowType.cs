@@ -3,6 +3,9 @@ namespace DMS.Splice
     /// <summary>
     /// Kind of a window on the wall. The view model class for each kind is registered in
     /// Walls.WndTypeList under the kind's name. Normal comes first, so it is the default.
+    /// The plugin registers and compares the same kinds under other names too (NormalWindow,
+    /// BorderWindow, AREA…): those are the same values, so a kind registered under one name is
+    /// found under the other.
     /// </summary>
     public enum WindowType
     {
@@ -12,11 +15,19 @@ namespace DMS.Splice
         IP,
         ECHO,
         K4,
-        /// <summary>
-        /// The names a scene's stored window takes its kind by (SQL_ToModel.Scene_): an SDI
-        /// signal's window is a normal one, an AREA signal's an overlay card.
-        /// </summary>
+        OverlayPic,
+        Caption,
+        BaseMap,
+        none_PIP,
+        NormalWindow = Normal,
         SDI = Normal,
-        AREA = OverlayCard
+        OverlayWindow = Overlay,
+        OverlayCardWindow = OverlayCard,
+        AREA = OverlayCard,
+        IPWindow = IP,
+        WIN_4K = IP,
+        BorderWindow = K4,
+        OverlayWindowPic = OverlayPic,
+        CaptionWindow = Caption
     }
 }
