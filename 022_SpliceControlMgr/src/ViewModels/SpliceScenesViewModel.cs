@@ -10,6 +10,7 @@ using AppPath = DMS.Data.AppPath;
 
 namespace SpliceControlMgr.ViewModels
 {
+    using SceneListIO = PELRIMEX.IO.SpliceControlIO;
     using SpliceCtrlIO = PELRIMEX.IO.SpliceControlIO;
 
     /// <summary>
