@@ -75,7 +75,7 @@ namespace SpliceControlMgr.ViewModels
         private ScreenAttr CopeScreenAtrr(ScreenAttr attr)
         {
             ScreenAttr nScreen = new ScreenAttr();
-            nScreen = DIMS.Tools.Tools.TransReflection<ScreenAttr, ScreenAttr>(attr);
+            nScreen = PELRIMEX.Tools.Tools.TransReflection<ScreenAttr, ScreenAttr>(attr);
             return nScreen;
         }
         /// <summary>

@@ -1,7 +1,5 @@
 using DMS.Data;
 using SpliceControlMgr.SQL_ToModel;
-using static DMS.Data.InfoCollection.Communicat;
-using static DMS.Data.InfoCollection.ControlWay;
 using DMS.Splice;
 using System;
 using DMS_Datas.ReturnInfos;

@@ -263,7 +263,7 @@ namespace SpliceControlMgr.ViewModels
 
                     // The configuration is read after the layout and selection are settled, and
                     // before the splice view model is asked to lay out the view.
-                    ReadConfigData();
+                    ReadConfigDate();
                     //发送给spliceViewmodel处理布局
                     mediator.SendMessage(267386884, OwnerVM);
                     break;
@@ -431,7 +431,7 @@ namespace SpliceControlMgr.ViewModels
                     break;
 
                 case MessageDef.SPLICEPANE_IPVIDEO_HEART_BEAT_READY:
-                    HeartBeat_Handle();
+                    HeartHandle();
                     break;
 
                 case MessageDef.SPLICEPANE_IPVIDEO_RECONNECT_READY:

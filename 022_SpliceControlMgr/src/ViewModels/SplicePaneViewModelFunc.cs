@@ -3,6 +3,7 @@ using DMS.Models;
 using DMS.Splice;
 using PELRIMEX.Tools;
 using DMS_Datas.Protocols;
+using DMS_Datas.ReturnInfos;
 using SpliceControlMgr.SQL_ToModel;
 using SpliceControlMgr.Views.Others;
 using System;
@@ -29,6 +30,25 @@ namespace SpliceControlMgr.ViewModels
         public DispatcherTimer mDataTimer;
         public DispatcherTimer mDataTimerStop;
         public CheckPowerView power;
+        /// <summary>
+        /// The controller's answer to the power check (main and backup supply); the check window
+        /// shows it.
+        /// </summary>
+        protected void QueryCheckPower(object data)
+        {
+            QueryCheckPowerReturn res = data as QueryCheckPowerReturn;
+            if (res == null || !IsCheckPower)
+            {
+                return;
+            }
+            if (power == null)
+            {
+                power = new CheckPowerView();
+            }
+            power.DataContext = res;
+            power.Show();
+        }
+
         /// <summary>
         /// 设置拼接墙大小调整
         /// </summary>

@@ -1,8 +1,14 @@
 using DMS.Models;
+using DMS.Module;
 using DMS.Splice;
+using DMS_Datas.Protocols;
+using DMS_Datas.ReturnInfos;
+using PELRIMEX.IO;
 using SpliceControlMgr.Views.Others;
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows.Threading;
 
 namespace SpliceControlMgr.ViewModels
@@ -107,6 +113,11 @@ namespace SpliceControlMgr.ViewModels
         /// </summary>
         public List<SpliceScenesViewModel> Scen = new List<SpliceScenesViewModel>();
         public List<Logic_> Logic_RW = new List<Logic_>();
+
+        /// <summary>
+        /// The resolution file's name and keys.
+        /// </summary>
+        public SETTINGS_RESOLTION ResultionSet = new SETTINGS_RESOLTION();
 
         protected List<ResolutionConfig> listResolutionInfo = new List<ResolutionConfig>();
         /// <summary>
@@ -269,6 +280,10 @@ namespace SpliceControlMgr.ViewModels
         public int PortStart { get; set; }
         public string Address { get; set; }
         public string Com { get; set; }
+        /// <summary>
+        /// The network port, or the baud rate on a serial link.
+        /// </summary>
+        public int Port { get; set; }
         public int BaudRate { get; set; }
         public int Comcount { get; set; }
         public bool IsScreenCom { get; set; }
@@ -335,6 +350,273 @@ namespace SpliceControlMgr.ViewModels
         public bool IsRestarted { get; set; }
         public bool IsUsed_PVW_Channel { get; set; }
         public bool IsWndCreating { get; set; }
+        #endregion
+            #region 窗口
+        /// <summary>
+        /// Puts newWnd in oldWnd's place in its wall's window list.
+        /// </summary>
+        public void Switch_AREAToNor(BaseWindowViewModel oldWnd, BaseWindowViewModel newWnd)
+        {
+            foreach (WindowViewModelProperty window in oldWnd.ParentWall.SpliceWindowVMList)
+            {
+                if (window.WndModel == oldWnd)
+                {
+                    window.WndModel = newWnd;
+                    break;
+                }
+            }
+        }
+        #endregion
+
+        #region 通信
+        /// <summary>
+        /// Hands the reconnect, with its link settings, on to the controller colleague.
+        /// </summary>
+        protected void ReConnect_Handle(object data)
+        {
+            mediator.TargetColleagueReceive((int)MainModes.Communication, (int)SplicePaneModes.ReConnect, data);
+        }
+
+        #endregion
+
+        #region 配置
+        /// <summary>
+        /// The wall selected when the pane was last closed, from the remark file's settings.
+        /// </summary>
+        public void ReadLastScreenNum()
+        {
+            string path = System.Windows.Forms.Application.StartupPath + DevRemark.FILENAME;
+            if (System.IO.File.Exists(path))
+            {
+                int num;
+                IniFile ini = new IniFile(path);
+                if (int.TryParse(ini.IniReadValue(DevRemark.SETTINGS, "SelectScreenNum").Trim(), out num))
+                {
+                    SelectScreenNum = num;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Keeps the selected wall in the remark file's settings, for the next start.
+        /// </summary>
+        public void SaveDateToInif()
+        {
+            string path = System.Windows.Forms.Application.StartupPath + DevRemark.FILENAME;
+            if (System.IO.File.Exists(path))
+            {
+                IniFile ini = new IniFile(path);
+                ini.IniWriteValue(DevRemark.SETTINGS, "SelectScreenNum", SelectedScreenWallIndex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// The screen control map when none is stored: each screen of each wall on the channel of
+        /// its own number, saved.
+        /// </summary>
+        public void InitalScreenControlMapList()
+        {
+            ScreenControlMapList = new List<ScreenControlMap>();
+            foreach (ScreenWallViewModel wall in ScreenWallVMList)
+            {
+                int count = wall.SpliceAttr.ScreenRow * wall.SpliceAttr.ScreenColumn;
+                for (int i = 1; i <= count; i++)
+                {
+                    ScreenControlMapList.Add(new ScreenControlMap() { uuid = Guid.NewGuid().ToString("N"), WallID = wall.Index, NumIndex = i, ChannelIndex = i });
+                }
+            }
+            SpliceControlIO.SaveScreenControlMapData(ScreenControlMapList);
+        }
+        #endregion
+
+        #region 背景与字幕
+        /// <summary>
+        /// The channels of the background (modeId 1, as many as the controller has picture
+        /// channels) or of the captions (modeId 2, its caption channels), numbered from 1.
+        /// </summary>
+        public void InitBGChannel(SplicePaneViewModel vm, int modeId)
+        {
+            BGChannelVMList.Clear();
+            int count = modeId == 1 ? PanelMspType.NPic : PanelMspType.NTxt;
+            for (int i = 1; i <= count; i++)
+            {
+                BGChannelVMList.Add(new BGChannelViewModel(vm, i, modeId, mediator));
+            }
+            SelectedBGChannel = BGChannelVMList.FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The channel showing the picture of that name, or null.
+        /// </summary>
+        public BGChannelViewModel GetChannelByName(string name)
+        {
+            return BGChannelVMList.FirstOrDefault(ch => ch.PicVM != null && ch.PicVM.Name == name);
+        }
+
+        /// <summary>
+        /// Removes every background window from the walls and from the background editor.
+        /// </summary>
+        public void ClearAllScreenBGWindow()
+        {
+            foreach (BGScreenWallViewModel wall in BGScreenWallVMList)
+            {
+                wall.SpliceWallVM.BaseMapVMList.Clear();
+            }
+            foreach (ScreenWallViewModel wall in ScreenWallVMList)
+            {
+                wall.SpliceWallVM.SpliceBGWindowVMList.Clear();
+            }
+        }
+
+        /// <summary>
+        /// Deletes the selected caption picture from the controller (while connected) and from the list.
+        /// </summary>
+        public void DeleteSeverRoll()
+        {
+            SeverBGPicViewModel pic = RollOrStaticPicList.FirstOrDefault(p => p.IsSelected);
+            if (pic == null)
+            {
+                return;
+            }
+            if (IsConnection)
+            {
+                CMDBitDel bitDel = new CMDBitDel(pic.Index, pic.HSize, pic.VSize, pic.BlockGroup.Count(), pic.BlockGroup);
+                mediator.TargetColleagueReceive((int)MenuOptBase.SendCommandToCommModule, (int)MessageEvent.DeleteBitSeverPictureCmd, bitDel);
+            }
+            RollOrStaticPicList.Remove(pic);
+        }
+
+        /// <summary>
+        /// Opens or closes the channels to editing.
+        /// </summary>
+        public void EditChannelOperation()
+        {
+            ChannelIsEnabled = !ChannelIsEnabled;
+        }
+
+        /// <summary>
+        /// The controller holds 18 write groups for its pictures.
+        /// </summary>
+        private const int BlockGroupTotal = 18;
+
+        /// <summary>
+        /// The write groups the controller's pictures take up.
+        /// </summary>
+        public int GetAllGroupBlockNum()
+        {
+            return SeverAllPicList.Sum(p => p.BlockGroup == null ? 0 : p.BlockGroup.Count);
+        }
+
+        /// <summary>
+        /// The write groups (0 to 17) that no picture takes up, in order.
+        /// </summary>
+        public List<int> GetListGroupNum_AllPic()
+        {
+            List<int> free = new List<int>();
+            for (int i = 0; i < BlockGroupTotal; i++)
+            {
+                if (!SeverAllPicList.Any(p => p.BlockGroup != null && p.BlockGroup.Contains(i)))
+                {
+                    free.Add(i);
+                }
+            }
+            return free;
+        }
+
+        /// <summary>
+        /// The lowest picture number, from 1, that no picture on the controller has.
+        /// </summary>
+        public int GetBitNum_AllPic()
+        {
+            int num = 1;
+            while (SeverAllPicList.Any(p => p.Index == num))
+            {
+                num++;
+            }
+            return num;
+        }
+
+        /// <summary>
+        /// The stored caption of that title, or null.
+        /// </summary>
+        public RollText GetCaptionData(string title)
+        {
+            return CaptionList.Find(r => r.MyTitle == title);
+        }
+
+        /// <summary>
+        /// Puts the caption into the list in place of the one of the same title. With type 2 only
+        /// the list changes; otherwise it is also stored in the database.
+        /// </summary>
+        public void UpdateCaptionListData(RollText roll, int type = 1)
+        {
+            int index = CaptionList.FindIndex(r => r.MyTitle == roll.MyTitle);
+            if (index < 0)
+            {
+                CaptionList.Add(roll);
+            }
+            else
+            {
+                CaptionList[index] = roll;
+            }
+            if (type != 2)
+            {
+                mediator.TargetColleagueReceive((int)MainModes.DataRW, (int)BGWallModes.DBUpdateRoll, roll);
+            }
+        }
+
+        /// <summary>
+        /// A colour as the controller's 0xAARRGGBB number.
+        /// </summary>
+        public static int ToArgb(System.Windows.Media.Color color)
+        {
+            return (color.A << 24) | (color.R << 16) | (color.G << 8) | color.B;
+        }
+        #endregion
+
+        #region 回显卡
+        // The echo card is a capture box that plays signals back in the windows and the preview
+        // list (DMS.Splice's BaseScreenWallPaneViewModel.Echo is its stand-in). These calls change
+        // no picture; IsUsedEchoCard stays false unless a caller sets it.
+
+        public void Setting_ECHO_Channels_Switch(ECHOMODE mode)
+        {
+            Setting_ECHO_Channels_Switch(mode, 0);
+        }
+
+        public void Add_SG_TO_PVW(BaseSignalViewModel signal)
+        {
+        }
+
+        public void CMD_Echo_Channel(ObservableCollection<ECHOCardProperty> cards)
+        {
+        }
+
+        public void ConnectWndEcho(IntPtr hWnd, IntPtr addr, int cardId, int port, int mode)
+        {
+        }
+
+        public void Get_Wall_Echo_Wnds()
+        {
+        }
+
+        public void Changed_PVW_Status()
+        {
+        }
+
+        public void Clear_SG_ECHO_LIST()
+        {
+        }
+
+        public void Stop_ECHO_And_Clear()
+        {
+            IsStarted_ECHO = false;
+            IsRuned_ECHO_Task = false;
+        }
+
+        public void Task_Waitting_Restart()
+        {
+        }
         #endregion
     }
 }
