@@ -8,7 +8,9 @@ namespace PELRIMEX.NLogger
         Normal,
         NORMAL,
         Info,
+        INFO,
         Error,
+        INSERT,
         Operate_Log,
         Operational,
     }

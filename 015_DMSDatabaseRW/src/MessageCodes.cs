@@ -53,9 +53,9 @@ namespace DMS.DatabaseRW
         /// </summary>
         READ_IPVIDEO,
         /// <summary>
-        /// The mode of the colleague that takes the decoder list.
+        /// The mode of the colleague that takes the decoder list: the network video module.
         /// </summary>
-        READ_NET_DECODING
+        READ_NET_DECODING = (int)MainModes.NetVideo
     }
 
     public enum MODULE_SPLICETREE
@@ -74,9 +74,9 @@ namespace DMS.DatabaseRW
         ADD_SCENE = (int)SceneModes.SaveScene,
         ADD_SCENE_COM = (int)SceneModes.SaveSceneList,
         INSERT_SAVE_DELETE = (int)SceneModes.Save_delete,
-        DELETE_ALL_SCENE = (int)MODULE.Scene + 0x100,
-        READ_POSTION,
-        READ_POSTION_0,
+        DELETE_ALL_SCENE = (int)SceneModes.SceneSync,
+        READ_POSTION = (int)SceneModes.DeleteScene,
+        READ_POSTION_0 = (int)MODULE.Scene + 0x100,
         READ_POSTION_1,
         READ_POSTION_2
     }
@@ -107,8 +107,11 @@ namespace DMS.DatabaseRW
         READCOMMUNICATION = (int)CommBtnModes.ReadCommunication,
         SaveCommunicationSettingClick = (int)MODULE.MenuSetting + 0x100,
         SaveSpliceSettingClick,
-        SAVERESOLUTION,
-        SETHEARTBEAT
+        SETHEARTBEAT = SaveSpliceSettingClick + 2,
+        /// <summary>
+        /// The splice setting's confirmed resolution, which the mediator hands on as a Resolution.
+        /// </summary>
+        SAVERESOLUTION = (int)SpliceSetBtnModes.ResolutionComfirm
     }
 
     public enum MODULE_SPLICEPANE
@@ -137,9 +140,10 @@ namespace DMS.DatabaseRW
         ImportSpliceBGWindow,
         AckLoadSpliceBGWin,
         /// <summary>
-        /// The mode of the colleague that takes the loaded background windows.
+        /// The mode of the colleague that takes the loaded background windows: the output
+        /// management dialog, which also takes the output replies (OutSpliceWallModes.ResultGet).
         /// </summary>
-        CreateInterSpliceBGWin
+        CreateInterSpliceBGWin = (int)OutSpliceWallModes.ResultGet
     }
 
     public enum BGWall
