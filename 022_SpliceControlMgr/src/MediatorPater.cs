@@ -1,5 +1,4 @@
-using System;
-using DMS.Interface;
+using DMS.Module;
 using ToModels = SpliceControlMgr.ToModels;
 using SQL_ToModel = SpliceControlMgr.SQL_ToModel;
 
@@ -12,6 +11,11 @@ namespace SpliceControlMgr
     /// </summary>
     public class MediatorPater : Mediator
     {
+        /// <summary>
+        /// The walls' numbers the pane sent (267386882), held for the signal tree's request.
+        /// </summary>
+        private object buffer_memory;
+
         public override void SendMessage(int mode, object msg)
         {
             MediatorMessage(mode, msg);
@@ -612,7 +616,7 @@ namespace SpliceControlMgr
                     }
                 case 3:
                     {
-                        TargetColleagueReceive(252706816, mode, ToModels.SpliceWall.ToStand(data));
+                        TargetColleagueReceive(252706816, mode, ToModels.SpliceWall.ToStandByWake(data));
                         break;
                     }
                 case 6:
