@@ -24,6 +24,12 @@ namespace DMS.Splice
         private bool isSelected;
         public bool IsSelected { get { return isSelected; } set { isSelected = value; NotifyOfPropertyChange(() => IsSelected); } }
 
+        /// <summary>
+        /// The screen's remark, kept in the remark file.
+        /// </summary>
+        private string remark;
+        public string Remark { get { return remark; } set { remark = value; NotifyOfPropertyChange(() => Remark); } }
+
         private bool isOpen;
         public bool IsOpen { get { return isOpen; } set { isOpen = value; NotifyOfPropertyChange(() => IsOpen); } }
     }

@@ -19,5 +19,7 @@ namespace DMS.Limits
         SIMPLE = OUT,
         /// <summary>The name a plugin writes its own full (_A) list under: ALL</summary>
         ROLE_PLUGIN_OWNER = ALL,
+        /// <summary>The name SpliceControlMgr writes its own full (_A) list under: ALL</summary>
+        EXTYPE_MENUBUTN = ALL,
     }
 }

@@ -10,7 +10,7 @@ using PELRIMEX.MVVMUtils.Controls;
 using DMS.DatabaseRW;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
-using DMS.Limits;
+using App = System.Windows.Application;
 using PELRIMEX.NLogger;
 using SpliceControlMgr.Views.Setting;
 using DMS_Datas;
@@ -521,7 +521,7 @@ namespace SpliceControlMgr.ViewModels
         {
             if (TempNetDriver != null)
             {
-                TempNetDriver.Mac = DIMS.Tools.Tools.GetComMAC();
+                TempNetDriver.Mac = PELRIMEX.Tools.Tools.GetComMAC();
             }
         }
 
@@ -636,7 +636,7 @@ namespace SpliceControlMgr.ViewModels
         public void Look(CommunicationSettingView v)
         {
             //日志
-            Logger.Instance.AddLog((string)App.Current.TryFindResource("Lang_Splice_Set_MenuCheck"), null, LogType.User, Params.UserName, "SpliceControl_Name");
+            Logger.Instance.AddLog((string)App.Current.TryFindResource("Lang_Splice_Set_MenuCheck"), null, LogType.User, DMS.Interface.Params.UserName, "SpliceControl_Name");
             if (VM.IsConnection)
             {
                 mediator.SendMessage((int)ColleagueModel.SpliceCtrl, true);
@@ -677,7 +677,7 @@ namespace SpliceControlMgr.ViewModels
         public void OK(CommunicationSettingView v)
         {
             //日志
-            Logger.Instance.AddLog((string)App.Current.TryFindResource("Lang_Splice_Set_MenuOK"), null, LogType.User, Params.UserName, "SpliceControl_Name");
+            Logger.Instance.AddLog((string)App.Current.TryFindResource("Lang_Splice_Set_MenuOK"), null, LogType.User, DMS.Interface.Params.UserName, "SpliceControl_Name");
             CommunicationSettingViewModel temp = (v as CommunicationSettingView).DataContext as CommunicationSettingViewModel;
             // The fields go in this order: COM, baud rate, IP, port, port start, socket flag, then
             // a fixed token. Receivers index the array by position.

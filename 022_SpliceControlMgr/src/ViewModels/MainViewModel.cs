@@ -25,7 +25,7 @@ namespace SpliceControlMgr.ViewModels
                 datarw = new DataRW(Mpater);
                 datarw.Start();
             }
-            UserActions = ExportFunc.Read_User_Plugin_Actions(Params.UserName, Name);
+            UserActions = ExportFunc.Read_User_Plugin_Actions(DMS.Interface.Params.UserName, Name);
             SpliceControl = new SpliceControlMgrMainViewModel(this);
         }
         public override void Plugin_Close()

@@ -30,6 +30,24 @@ namespace SpliceControlMgr.ViewModels
             set { linkText = value; NotifyOfPropertyChange(() => LinkText); }
         }
 
+        /// <summary>
+        /// The largest zoom of a wall, in percent of its fitted size.
+        /// </summary>
+        public int MaxPreScale
+        {
+            get { return 500; }
+        }
+
+        private int scaleSlider = 100;
+        /// <summary>
+        /// The selected wall's zoom in percent, as the wall's mouse wheel sets it.
+        /// </summary>
+        public int ScaleSlider
+        {
+            get { return scaleSlider; }
+            set { scaleSlider = value; NotifyOfPropertyChange(() => ScaleSlider); }
+        }
+
         public override void SendMessage(int mode, object data)
         {
             mediator.SendMessage(mode, data);
