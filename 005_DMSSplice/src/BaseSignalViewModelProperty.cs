@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Media;
 using DMS.Module;
 
@@ -90,5 +92,222 @@ namespace DMS.Splice
         /// The element the signal is shown in; a drag of the signal starts from it.
         /// </summary>
         public FrameworkElement ItemParent { get; set; }
+
+        private BaseSignalViewModel parent;
+        /// <summary>
+        /// The node above this one in the signal tree (the card of an input, the input of a mode).
+        /// </summary>
+        public BaseSignalViewModel Parent
+        {
+            get { return parent; }
+            set { parent = value; NotifyOfPropertyChange(() => Parent); }
+        }
+
+        private string parentUUID;
+        public string ParentUUID
+        {
+            get { return parentUUID; }
+            set { parentUUID = value; NotifyOfPropertyChange(() => ParentUUID); }
+        }
+
+        private int parentIndex;
+        public int ParentIndex
+        {
+            get { return parentIndex; }
+            set { parentIndex = value; NotifyOfPropertyChange(() => ParentIndex); }
+        }
+
+        private string treeIndex;
+        /// <summary>
+        /// Position of the node under its parent, as text.
+        /// </summary>
+        public string TreeIndex
+        {
+            get { return treeIndex; }
+            set { treeIndex = value; NotifyOfPropertyChange(() => TreeIndex); }
+        }
+
+        private int subIndex;
+        public int SubIndex
+        {
+            get { return subIndex; }
+            set { subIndex = value; NotifyOfPropertyChange(() => SubIndex); }
+        }
+
+        private int cardIndex;
+        public int CardIndex
+        {
+            get { return cardIndex; }
+            set { cardIndex = value; NotifyOfPropertyChange(() => CardIndex); }
+        }
+
+        private int belong;
+        /// <summary>
+        /// The wall an area card and its inputs belong to.
+        /// </summary>
+        public int Belong
+        {
+            get { return belong; }
+            set { belong = value; NotifyOfPropertyChange(() => Belong); }
+        }
+
+        private string sigIco;
+        public string SigIco
+        {
+            get { return sigIco; }
+            set { sigIco = value; NotifyOfPropertyChange(() => SigIco); }
+        }
+
+        private ObservableCollection<BaseSignalMenuViewModel> contextMenu;
+        public ObservableCollection<BaseSignalMenuViewModel> ContextMenu
+        {
+            get { return contextMenu; }
+            set { contextMenu = value; NotifyOfPropertyChange(() => ContextMenu); }
+        }
+
+        private SignalSize size = new SignalSize();
+        /// <summary>
+        /// The part of the input a mode cuts out.
+        /// </summary>
+        public SignalSize Size
+        {
+            get { return size; }
+            set { size = value; NotifyOfPropertyChange(() => Size); }
+        }
+
+        private SignalVideo video = new SignalVideo();
+        public SignalVideo Video
+        {
+            get { return video; }
+            set { video = value; NotifyOfPropertyChange(() => Video); }
+        }
+
+        private int fogIll;
+        public int FogIll
+        {
+            get { return fogIll; }
+            set { fogIll = value; NotifyOfPropertyChange(() => FogIll); }
+        }
+
+        private bool isPenetrateFog;
+        public bool IsPenetrateFog
+        {
+            get { return isPenetrateFog; }
+            set { isPenetrateFog = value; NotifyOfPropertyChange(() => IsPenetrateFog); }
+        }
+
+        private int angle;
+        /// <summary>
+        /// Rotation the controller reports for the input.
+        /// </summary>
+        public int Angle
+        {
+            get { return angle; }
+            set { angle = value; NotifyOfPropertyChange(() => Angle); }
+        }
+
+        private bool isExpanded;
+        public bool IsExpanded
+        {
+            get { return isExpanded; }
+            set { isExpanded = value; NotifyOfPropertyChange(() => IsExpanded); }
+        }
+
+        private bool isSelected;
+        public bool IsSelected
+        {
+            get { return isSelected; }
+            set { isSelected = value; NotifyOfPropertyChange(() => IsSelected); }
+        }
+
+        private bool isEnabled = true;
+        public bool IsEnabled
+        {
+            get { return isEnabled; }
+            set { isEnabled = value; NotifyOfPropertyChange(() => IsEnabled); }
+        }
+
+        private bool isWork;
+        /// <summary>
+        /// Whether the input has a signal (or the mode is open).
+        /// </summary>
+        public bool IsWork
+        {
+            get { return isWork; }
+            set { isWork = value; NotifyOfPropertyChange(() => IsWork); }
+        }
+
+        private int subValid;
+        public int SubValid
+        {
+            get { return subValid; }
+            set { subValid = value; NotifyOfPropertyChange(() => SubValid); }
+        }
+
+        private List<int> subList = new List<int>();
+        /// <summary>
+        /// The channels that make up a 4K input.
+        /// </summary>
+        public List<int> SubList
+        {
+            get { return subList; }
+            set { subList = value; NotifyOfPropertyChange(() => SubList); }
+        }
+
+        private bool isIP4K;
+        public bool IsIP4K
+        {
+            get { return isIP4K; }
+            set { isIP4K = value; NotifyOfPropertyChange(() => IsIP4K); }
+        }
+
+        private bool isEndInputModelk;
+        public bool IsEndInputModelk
+        {
+            get { return isEndInputModelk; }
+            set { isEndInputModelk = value; NotifyOfPropertyChange(() => IsEndInputModelk); }
+        }
+
+        private bool isokAREA;
+        public bool IsokAREA
+        {
+            get { return isokAREA; }
+            set { isokAREA = value; NotifyOfPropertyChange(() => IsokAREA); }
+        }
+
+        private string colorString;
+        public string ColorString
+        {
+            get { return colorString; }
+            set { colorString = value; NotifyOfPropertyChange(() => ColorString); }
+        }
+
+        private Brush areaBrush;
+        public Brush AreaBrush
+        {
+            get { return areaBrush; }
+            set { areaBrush = value; NotifyOfPropertyChange(() => AreaBrush); }
+        }
+
+        private BaseSignalViewModel defaultSignal;
+        /// <summary>
+        /// The input an area card opens when it is chosen.
+        /// </summary>
+        public BaseSignalViewModel DefaultSignal
+        {
+            get { return defaultSignal; }
+            set { defaultSignal = value; NotifyOfPropertyChange(() => DefaultSignal); }
+        }
+
+        /// <summary>
+        /// The signal tree the node was made by.
+        /// </summary>
+        public object SignalTreeVM { get; set; }
+
+        /// <summary>
+        /// The tree item the node is shown in, and the drag started on it.
+        /// </summary>
+        public TreeViewItem Item { get; set; }
+        public DragDropHelper dragHelper { get; set; }
     }
 }

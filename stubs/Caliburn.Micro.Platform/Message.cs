@@ -11,7 +11,8 @@ namespace Caliburn.Micro
     /// <summary>
     /// Message.Attach="[Event Click]=[Action Save($source)]; …": each event of the element calls
     /// the named method on the nearest DataContext, up the tree from the element, that has it with
-    /// that many parameters. $source hands on the element; other text is handed on as it stands.
+    /// that many parameters. $source hands on the element, $eventArgs the event's arguments, $view the
+    /// view ViewModelBinder.Bind joined to that DataContext; other text is handed on as it stands.
     /// </summary>
     public static class Message
     {
@@ -52,7 +53,7 @@ namespace Caliburn.Micro
                     object target = (d as FrameworkElement)?.DataContext;
                     MethodInfo method = target?.GetType().GetMethods().FirstOrDefault(mi => mi.Name == MethodName && mi.GetParameters().Length == Parameters.Length);
                     if (method == null) continue;
-                    method.Invoke(target, Parameters.Select(p => p == "$source" ? Source : (object)p).ToArray());
+                    method.Invoke(target, Parameters.Select(p => p == "$source" ? Source : p == "$eventArgs" ? e : p == "$view" ? ViewModelBinder.GetView(target) : (object)p).ToArray());
                     return;
                 }
             }

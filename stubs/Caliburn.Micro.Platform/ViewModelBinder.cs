@@ -1,4 +1,5 @@
 // Stand-in for Caliburn.Micro's WPF ViewModelBinder (that half of Caliburn.Micro is not served; Caliburn.Micro.Core is).
+using System.Runtime.CompilerServices;
 using System.Windows;
 
 namespace Caliburn.Micro
@@ -8,6 +9,8 @@ namespace Caliburn.Micro
     /// </summary>
     public static class ViewModelBinder
     {
+        private static readonly ConditionalWeakTable<object, DependencyObject> views = new ConditionalWeakTable<object, DependencyObject>();
+
         /// <summary>
         /// Makes the view model the view's DataContext, so the view's bindings read it.
         /// </summary>
@@ -18,6 +21,16 @@ namespace Caliburn.Micro
             {
                 element.DataContext = viewModel;
             }
+            views.AddOrUpdate(viewModel, view);
+        }
+
+        /// <summary>
+        /// The view the view model was last bound to (Message.Attach's $view).
+        /// </summary>
+        public static DependencyObject GetView(object viewModel)
+        {
+            DependencyObject view;
+            return views.TryGetValue(viewModel, out view) ? view : null;
         }
     }
 }

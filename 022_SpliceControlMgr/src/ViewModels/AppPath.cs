@@ -1,4 +1,5 @@
 using PELRIMEX.IO;
+using DMS.Splice;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -119,6 +120,7 @@ namespace SpliceControlMgr.ViewModels
             // The header is a resource key built from the wall id, for example
             // "Lang_Splice_Menu_Wall2".
             this.Header = "Lang_Splice_Menu_Wall" + BelongID.ToString();
+            this.BelongID = BelongID;
             this.mediator = medi;
         }
         public override void MenuItem_Click(object view, System.Windows.RoutedEventArgs e)

@@ -2,6 +2,7 @@ using DMS.Splice;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;
+using SpliceControlMgr.General;
 
 namespace SpliceControlMgr.ViewModels
 {

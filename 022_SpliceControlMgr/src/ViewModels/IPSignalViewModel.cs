@@ -4,6 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
+using SpliceControlMgr.Models;
+using SpliceControlMgr.General;
 
 namespace SpliceControlMgr.ViewModels
 {

@@ -2,6 +2,7 @@ using DMS.Splice;
 using System;
 using System.Collections.ObjectModel;
 using DMS.Module;
+using SpliceControlMgr.General;
 
 
 namespace SpliceControlMgr.ViewModels

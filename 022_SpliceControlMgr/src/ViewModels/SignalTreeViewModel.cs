@@ -13,6 +13,7 @@ using SpliceControlMgr.Views.Signal;
 using System.Windows.Interop;
 using PELRIMEX.MVVMUtils.Controls;
 using SpliceControlMgr.Views;
+using SpliceControlMgr.Models;
 
 namespace SpliceControlMgr.ViewModels
 {

@@ -9,6 +9,8 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using SpliceControlMgr.Models;
+using SpliceControlMgr.General;
 
 namespace SpliceControlMgr.ViewModels
 {
@@ -1275,7 +1277,7 @@ namespace SpliceControlMgr.ViewModels
 
             // The full tree is sent with flag 1, while GetInputModel_Handle sends only mode
             // windows with flag 0. Both go out before the overlay and IP lists are rebuilt.
-            ModelSignal[] temMo = SQL_ToModel.SignalTree.GetModelSignal_Com(SignalVMList);
+            List<SignalInput> temMo = SQL_ToModel.SignalTree.GetModelSignal_Com(SignalVMList);
             mediator.TargetColleagueReceive(253755392, 263913509, new Object[] { temMo, 1 });
             mediator.TargetColleagueReceive(267386880, 263913497, this.SignalVMList);
 
@@ -1498,7 +1500,7 @@ namespace SpliceControlMgr.ViewModels
                 }
             }
 
-            ModelSignal[] temMo = SQL_ToModel.SignalTree.GetModelSignal(mmoo);
+            List<SignalInput> temMo = SQL_ToModel.SignalTree.GetModelSignal(mmoo);
             mediator.TargetColleagueReceive(253755392, 263913509, new Object[] { temMo, 0 });
             mediator.TargetColleagueReceive(267386880, 263913497, this.SignalVMList);
         }

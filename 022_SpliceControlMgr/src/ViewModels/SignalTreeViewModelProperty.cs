@@ -7,6 +7,8 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
+using SpliceControlMgr.Models;
+using SpliceControlMgr.General;
 
 namespace SpliceControlMgr.ViewModels
 {
@@ -166,7 +168,7 @@ namespace SpliceControlMgr.ViewModels
         }
         // The message goes out after the property-change notification, so bindings already hold
         // the new selection when listeners react.
-        this.mediator.SendMessage(263913473U, (object) param);
+        this.mediator.SendMessage(263913473, (object) param);
       }
     }
 

@@ -2,6 +2,8 @@ using DMS.Module;
 using DMS.Splice;
 using System;
 using System.Collections.ObjectModel;
+using SpliceControlMgr.Models;
+using SpliceControlMgr.General;
 
 namespace SpliceControlMgr.ViewModels
 {

@@ -179,6 +179,18 @@ namespace SpliceControlMgr.Views.Signal
             }
         }
 
+        /// <summary>
+        /// The item chosen in the tree becomes the view model's selected signal, which hands it
+        /// on to the pane.
+        /// </summary>
+        private void SignalTree_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+        {
+            if (this.DataContext is SignalTreeViewModel vm && e.NewValue is BaseSignalViewModel signal)
+            {
+                vm.SelectedSignalVM = signal;
+            }
+        }
+
         void MenuItem_Click(object view, RoutedEventArgs e)
         {
             BaseSignalMenuViewModel menu = ((MenuItem)view).DataContext as BaseSignalMenuViewModel;

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace SpliceControlMgr.Views.LeftSetting
+{
+    public partial class SignalAndroidSettingsView : UserControl
+    {
+        public SignalAndroidSettingsView()
+        {
+            InitializeComponent();
+        }
+    }
+}

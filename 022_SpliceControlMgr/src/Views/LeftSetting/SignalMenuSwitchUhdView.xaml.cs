@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace SpliceControlMgr.Views.LeftSetting
+{
+    public partial class SignalMenuSwitchUhdView : UserControl
+    {
+        public SignalMenuSwitchUhdView()
+        {
+            InitializeComponent();
+        }
+    }
+}
