@@ -10,6 +10,7 @@ namespace PELRIMEX.NLogger
         Info,
         INFO,
         Error,
+        INSERT,
         Operate_Log,
         Operational,
     }
