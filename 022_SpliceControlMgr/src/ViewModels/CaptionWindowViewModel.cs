@@ -226,7 +226,7 @@ namespace SpliceControlMgr.ViewModels
                                 // The returned number is used later both as a channel Index and,
                                 // minus one, as a position in BGChannelVMList. It stays 0 when no
                                 // channel carries the caption's name.
-                                TmpBGChannels = spliceVM.BGFunc.IsPicInChannle(TmpBgChnnel);
+                                TmpBGChannels = spliceVM.BGFunc.IsPicInChannle(TmpBgChnnel.PicVM);
                             }
 
 
@@ -542,7 +542,7 @@ namespace SpliceControlMgr.ViewModels
                             
                             BGChannelViewModel TmpBgChnnel = spliceVM.GetChannelByName(captionWindowVM.RollStrVM.RollName);
                             if (TmpBgChnnel!=null) {
-                                TmpBGChannels=spliceVM.BGFunc.IsPicInChannle(TmpBgChnnel);
+                                TmpBGChannels=spliceVM.BGFunc.IsPicInChannle(TmpBgChnnel.PicVM);
                             }
                            
 

@@ -80,7 +80,7 @@ namespace SpliceControlMgr.ViewModels
             }
             VM.InitBGChannel(VM,index);
             VM.SyncSeverPic();
-            VM.ReadCaptionStyle();
+            VM.ReadALLRollingStyle();
             VM.LoadBGWindowsInfo();
         }
 
