@@ -53,6 +53,18 @@ namespace PELRIMEX.VisualUtils
         }
 
         /// <summary>
+        /// Draws the element, laid out at the given size off screen, into a picture of that size.
+        /// </summary>
+        public static ImageSource TakeShot_Caption(FrameworkElement element, double width, double height)
+        {
+            element.Measure(new Size(width, height));
+            element.Arrange(new Rect(0, 0, width, height));
+            RenderTargetBitmap bitmap = new RenderTargetBitmap((int)Math.Ceiling(width), (int)Math.Ceiling(height), 96, 96, PixelFormats.Pbgra32);
+            bitmap.Render(element);
+            return bitmap;
+        }
+
+        /// <summary>
         /// Writes the picture to the file as PNG.
         /// </summary>
         public static void SaveImage(ImageSource image, string path)

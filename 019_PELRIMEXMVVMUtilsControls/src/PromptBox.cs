@@ -57,8 +57,8 @@ namespace PELRIMEX.MVVMUtils.Controls
         Information,
         // Other names the callers use.
         Stop = Error,
-        ERROR = Error,
         Exclamation = Warning,
+        ERROR = Error,
         SUCCESS = Information
     }
 
