@@ -1,7 +1,7 @@
 // Stand-in for the splice controller, a device: a small TCP server on 127.0.0.1 that speaks the
-// controller's "<word,field,...>" text protocol. It keeps the windows and scenes that the commands
-// set and answers the queries from them, and from its input boards, in the reply formats
-// DataTypeConverter parses.
+// controller's "<word,field,...>" text protocol. It keeps the windows and scenes, the walls'
+// backgrounds, the captions' styles and the string overlays that the commands set and answers the
+// queries from them, and from its input boards, in the reply formats DataTypeConverter parses.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -62,6 +62,27 @@ namespace Controller
             public Dictionary<int, string> Cameras = new Dictionary<int, string>();
         }
         readonly Dictionary<int, Decoder> decoders = new Dictionary<int, Decoder>();
+
+        /// <summary>
+        /// A wall's background as &lt;picinf&gt; reports it: on/off, lock, picture mode and the
+        /// picture windows "window,channel,hsize,vsize,x,y,width,height" by window.
+        /// </summary>
+        class Background
+        {
+            public int Enable, Lock, Mode = 3;
+            public SortedDictionary<int, int[]> Windows = new SortedDictionary<int, int[]>();
+        }
+        readonly Dictionary<int, Background> backgrounds = new Dictionary<int, Background>();
+
+        /// <summary>
+        /// Captions on/off by wall, the caption style (&lt;rollset&gt;'s fields after the channel)
+        /// by channel, and the string overlay's format (&lt;fontset&gt;'s fields after the channels)
+        /// and text (as &lt;fontsend&gt; carries it) by source and sub channel.
+        /// </summary>
+        readonly Dictionary<int, int> captionsOn = new Dictionary<int, int>();
+        readonly SortedDictionary<int, int[]> captionStyles = new SortedDictionary<int, int[]>();
+        readonly Dictionary<(int, int), int[]> overlayFormats = new Dictionary<(int, int), int[]>();
+        readonly Dictionary<(int, int), string> overlayTexts = new Dictionary<(int, int), string>();
         int heartbeats, connections, closed;
 
         public int Port { get; private set; }
@@ -266,6 +287,54 @@ namespace Controller
                     case "syncsc":
                         List<Window> scene;
                         return "<this scene num is:" + v[1] + "\r\n" + (scenes.TryGetValue((v[0], v[1]), out scene) ? Lines(scene) : "") + ">";
+                    case "picset":
+                        BackgroundOf(v[0]).Enable = v[1];
+                        break;
+                    case "piclock":
+                        BackgroundOf(v[0]).Lock = v[1];
+                        break;
+                    case "picmode":
+                        BackgroundOf(v[0]).Mode = v[1];
+                        break;
+                    case "picopen":
+                        BackgroundOf(v[0]).Windows[v[1]] = v.Skip(1).Take(8).ToArray();
+                        break;
+                    case "picshut":
+                        BackgroundOf(v[0]).Windows.Remove(v[1]);
+                        break;
+                    case "picreset":
+                        BackgroundOf(v[0]).Windows.Clear();
+                        break;
+                    case "picinf":
+                        Background bg = BackgroundOf(v[0]);
+                        return "<picinfack," + v[0] + "," + bg.Enable + "," + bg.Lock + "," + bg.Mode + "\r\n"
+                            + string.Concat(bg.Windows.Values.Select(w => string.Join(",", w) + "\r\n")) + ">";
+                    case "rollenset":
+                        captionsOn[v[0]] = v[1];
+                        break;
+                    case "rollinf":
+                        int on;
+                        return "<rollinfack," + v[0] + "," + (captionsOn.TryGetValue(v[0], out on) ? on : 0) + "\r\n>";
+                    case "rollset":
+                        captionStyles[v[0]] = v.Skip(1).Take(13).ToArray();
+                        break;
+                    case "getrollattr":
+                        return "<The valid rollattr is:\r\n"
+                            + string.Concat(captionStyles.Select(c => c.Key + "," + string.Join(",", c.Value) + "\r\n")) + ">";
+                    case "fontset":
+                        overlayFormats[(v[0], v[1])] = v.Skip(2).Take(13).ToArray();
+                        break;
+                    case "getfontattr":
+                        int[] format;
+                        return overlayFormats.TryGetValue((v[0], v[1]), out format)
+                            ? "<getfontattrack," + v[0] + "," + v[1] + "," + string.Join(",", format) + ">"
+                            : "<getfontattr refused>";
+                    case "fontsend":
+                        overlayTexts[(v[0], v[1])] = string.Join(",", f.Skip(4));
+                        break;
+                    case "getfontchar":
+                        string codes;
+                        return "<getfontcharack," + v[0] + "," + v[1] + "," + (overlayTexts.TryGetValue((v[0], v[1]), out codes) ? codes : "") + ">";
                     case "version":
                         return "[MainCmdServer:]\r\n" + string.Concat(boards.Select(b => b + "\r\n")) + "end>";
                     // No licence is held and none is granted: the query answers "not licensed"
@@ -286,6 +355,12 @@ namespace Controller
         {
             if (!programmes.ContainsKey(channel)) programmes[channel] = new SortedSet<int>();
             return programmes[channel];
+        }
+
+        Background BackgroundOf(int wall)
+        {
+            if (!backgrounds.ContainsKey(wall)) backgrounds[wall] = new Background();
+            return backgrounds[wall];
         }
 
         Decoder DecoderOf(int channel)

@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Controller;
+using DMS.Communicate;
+using DMS.Data;
+using DMS.DatabaseRW;
+using DMS.Models;
+using DMS.Module;
+using DMS_Datas;
+using DMS_Datas.Protocols;
+using DMS_Datas.ReturnInfos;
+using PELRIMEX.IO;
+using SpliceControlMgr;
+using SpliceControlMgr.NET;
+using SpliceControlMgr.ViewModels;
+using Xunit;
+
+namespace DMS.Tests
+{
+    /// <summary>
+    /// 022's backgrounds, captions and string overlay. The pane, its walls and the dialogs hold
+    /// WPF types, and Communicate and DataRW answer through WPF's dispatcher, so these tests build
+    /// the commands as the pane's background and caption functions build them and hand them to the
+    /// colleagues and operations they are addressed to (by the codes of BGMessageCodes), against
+    /// the controller stand-in and a temporary SpliceControlMgr.db; the rest is checked by reading.
+    /// </summary>
+    [Collection("Controller link")]
+    public class SpliceBackgroundTests
+    {
+        static SpliceBackgroundTests()
+        {
+            AppPath.AppDataPath = Path.Combine(Path.GetTempPath(), "dms-bg-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(AppPath.AppDataPath);
+            SpliceControlIO.getSQLiteConnection().Close();
+        }
+
+        static string[] Setting(SpliceController controller)
+        {
+            return new[] { "127.0.0.1", controller.Port.ToString(), "true" };
+        }
+
+        /// <summary>
+        /// What Communicate does with a message addressed to it (CollInfosID.SplicePaneCollInfoID
+        /// is its Mode): the background and caption group goes to BGSpliceWallOperation.
+        /// </summary>
+        static void ToCommunicate(int mode, object data)
+        {
+            Assert.Equal(252706816, CollInfosID.SplicePaneCollInfoID);
+            Assert.Equal(257949696, mode & 267386880);
+            new BGSpliceWallOperation(null).BGSpliceWallMethod(new MessagePump { Mode = mode, Data = data });
+        }
+
+        [Fact]
+        public void Background_opened_placed_locked_and_cleared_on_wall_1_comes_back_from_the_picture_query()
+        {
+            using (var controller = new SpliceController())
+            {
+                string[] setting = Setting(controller);
+                Assert.True(SendToServerService.SendConnect(setting));
+                try
+                {
+                    int wallIndex = 1, channel = 2;
+                    // BGOpen (CMDPicSet takes the wall's Index), DropCustomerSetBGMode (the mode,
+                    // then the window), PictureLock.
+                    ToCommunicate(MSG_Col_Splice.BGPicEnabled_Splice, new CMDPicSet(wallIndex, 1));
+                    ToCommunicate(MSG_Col_Splice.BGModeChange_Splice, new CMDPicMode(wallIndex - 1, (int)ShowMode.Clear, channel, 1920, 1080));
+                    ToCommunicate(MSG_Col_Splice.PIC_SendBGPicBar_Splice, new CMDPicOpen(wallIndex - 1, (int)ShowMode.Clear, channel, 1920, 1080, 1, 0, 0, 3840, 2160));
+                    ToCommunicate(MSG_Col_Splice.PicLock_Splice, new CMDPicLock(wallIndex - 1, (int)SwitchType.On));
+
+                    // LoadBGWindowsInfo's query, as the pane reads the wall back at the next edit.
+                    PicInfReturns wall = SendToServerService.SendBGInfo(new CMDPicInf(wallIndex - 1));
+                    Assert.Equal((1, 1, 3), (wall.nBgPicEn, wall.nBgLockEn, wall.nBgPicMode));
+                    BgWindowInfo window = Assert.Single(wall.lstBgWindowInfo);
+                    Assert.Equal((60000, 60001, 3840, 2160), (window.nWindow_ID, window.nSrc_Ch, window.nWin_width, window.nWin_height));
+
+                    // BGClear hands on the wall's Index, BGClose switches it off.
+                    ToCommunicate(MSG_Col_Splice.BGModeCls_Splice, wallIndex);
+                    ToCommunicate(MSG_Col_Splice.BGPicEnabled_Splice, new CMDPicSet(wallIndex, 0));
+                    wall = SendToServerService.SendBGInfo(new CMDPicInf(wallIndex - 1));
+                    Assert.Equal(0, wall.nBgPicEn);
+                    Assert.Empty(wall.lstBgWindowInfo);
+                }
+                finally
+                {
+                    SendToServerService.SendDisconnect(setting);
+                }
+            }
+        }
+
+        [Fact]
+        public void Captions_switched_on_and_styled_come_back_from_the_caption_queries()
+        {
+            using (var controller = new SpliceController())
+            {
+                string[] setting = Setting(controller);
+                Assert.True(SendToServerService.SendConnect(setting));
+                try
+                {
+                    // CaptionOpen on wall 1 (CMDRollenSet takes the wall's Index), then
+                    // SendRollingStyle for a caption of channel 3.
+                    ToCommunicate(257950277, new CMDRollenSet(1, 1));
+                    ToCommunicate((int)BGWallModes.RollStyleSet, new CMDSetRollingMarquee(3, 2, 0, 0, 0, 0, 8, 1, 255, 0, 0, 0, 0, 255));
+
+                    Assert.Equal(1, SendToServerService.SendRollInfo(new CMDRollInf(0)).nBgPicEn);
+                    QueryRollAttrAck style = Assert.Single(SendToServerService.QueryGetRollGetrollAttr(new CMDGetRollAttr()));
+                    Assert.Equal((3, 2, 8, 1, 255, 0, 0, 0, 0, 255), (style.nChannel_ID, style.nRollMode, style.nRollSpeed, style.nRollDirection,
+                        style.nFrontColor_R, style.nFrontColor_G, style.nFrontColor_B, style.nBackColor_R, style.nBackColor_G, style.nBackColor_B));
+
+                    // CaptionClose.
+                    ToCommunicate(257950277, new CMDRollenSet(1, 0));
+                    Assert.Equal(0, SendToServerService.SendRollInfo(new CMDRollInf(0)).nBgPicEn);
+                }
+                finally
+                {
+                    SendToServerService.SendDisconnect(setting);
+                }
+            }
+        }
+
+        [Fact]
+        public void A_caption_handed_on_to_be_kept_is_in_the_caption_list_at_the_next_start()
+        {
+            var caption = new RollText { MyTitle = "Kept " + Guid.NewGuid().ToString("N"), MyText = "Default Caption", FontSize = 200, FontFamily = "宋体", RollSpeed = 4, RollMode = 2 };
+
+            // SettingOneChannelStyle and UpdateCaptionListData hand the caption to DataRW, which
+            // passes the background group to BGSpliceWallDataRW.
+            Assert.Equal(253755392, CollInfosID.SettingPaneCollInfoID);
+            Assert.Equal((int)EM_MediatorColleague.CAPTION_CONTROLLER, CollInfosID.SettingPaneCollInfoID);
+            Assert.Equal((int)SP_MSG_KEY.SPLICE_PANE_GET_CAPTION_DATA, MSG_Col_Splice.UpdateCaptionDataForSending_Splice);
+            new BGSpliceWallDataRW().BGSpliceWallDataRW_Handle(new DataPump { Mode = MSG_Col_Splice.UpdateCaptionDataForSending_Splice, Data = caption });
+
+            RollText back = Assert.Single(SpliceControlIO.LoadCaptionList(), r => r.MyTitle == caption.MyTitle);
+            Assert.Equal((caption.MyText, 200, 4, 2), (back.MyText, back.FontSize, back.RollSpeed, back.RollMode));
+        }
+
+        /// <summary>
+        /// Stands where Communicate registers and takes the overlay dialog's messages as MediatorPater
+        /// routes them; it makes the calls SpliceWallOperation makes for them (SpliceWallMethod
+        /// itself names WPF types).
+        /// </summary>
+        class CommunicateStandIn : Colleague
+        {
+            public List<int> Modes = new List<int>();
+
+            public CommunicateStandIn() { Mode = 252706816; }
+
+            public override void ReceiveMessage(int mode, object data)
+            {
+                Modes.Add(mode);
+                if (mode == 260046913)
+                    SendToServerService.SendCMD(((CMDFontSet)data).GetProtocolString());
+                else if (mode == 260046904)
+                    SendToServerService.SendFontSend((CMDFontSend)data);
+            }
+        }
+
+        [Fact]
+        public void String_overlay_set_with_its_text_is_shown_from_the_controller_and_removed()
+        {
+            using (var controller = new SpliceController())
+            {
+                string[] setting = Setting(controller);
+                Assert.True(SendToServerService.SendConnect(setting));
+                try
+                {
+                    var mediator = new MediatorPater();
+                    var communicate = new CommunicateStandIn();
+                    mediator.Registor(communicate);
+
+                    // OsdDateSave on source 2, sub-channel 1: the format, then the text with its
+                    // pixels.
+                    string text = "叠加 OSD";
+                    mediator.SendMessage(260046913, new CMDFontSet(2, 1, 5, 5, 250, 60, 1, 0, 50, 255, 255, 255, 0, 0, 0));
+                    mediator.SendMessage(260046904, new CMDFontSend(4, 2, 1, text, new byte[0]));
+                    Assert.Equal(new[] { 260046913, 260046904 }, communicate.Modes);
+                    Assert.True(controller.WaitUntil(c => c.Frames.Any(f => f.StartsWith("<fontsend,2,1,"))));
+                    Assert.Contains("<fontsend,2,1,4," + DataTypeConverter.CharacterToDecString(text) + ">", controller.Frames);
+
+                    // The dialog opened again reads the format and the text back.
+                    QueryFontCharResturn shown = SendToServerService.QueryFontChar(new CMDGetFontChar(2, 1));
+                    Assert.Equal(text, shown.nFontChar);
+                    QueryFontAttrAck format = SendToServerService.QueryQueryFontAttrAck(new CMDGetFontAttrAck(2, 1));
+                    Assert.Equal((1, 250, 60, 255), (format.nMode, format.nHLength, format.nVLength, format.nFront_color_R));
+
+                    // Mode 0 is "no overlay".
+                    mediator.SendMessage(260046913, new CMDFontSet(2, 1, 5, 5, 250, 60, 0, 0, 50, 255, 255, 255, 0, 0, 0));
+                    Assert.Equal(0, SendToServerService.QueryQueryFontAttrAck(new CMDGetFontAttrAck(2, 1)).nMode);
+                }
+                finally
+                {
+                    SendToServerService.SendDisconnect(setting);
+                }
+            }
+        }
+    }
+}
