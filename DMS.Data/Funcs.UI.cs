@@ -14,5 +14,13 @@ namespace DMS.Data
             }
             return false;
         }
+
+        /// <summary>
+        /// True when the point lies in the rectangle (edges included).
+        /// </summary>
+        public static bool IntersectsRect(this System.Windows.Rect rect, System.Windows.Point point)
+        {
+            return rect.Contains(point);
+        }
     }
 }

@@ -5,6 +5,11 @@ namespace DMS.Splice
     /// </summary>
     public enum ECHOMODE
     {
-        ECHO
+        ECHO,
+        PVW,
+        PGM,
+        Preview,
+        predisplay,
+        CardMODE
     }
 }

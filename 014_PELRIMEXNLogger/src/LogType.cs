@@ -8,7 +8,12 @@ namespace PELRIMEX.NLogger
         Normal,
         NORMAL,
         Info,
+        INFO,
         Error,
+        User,
+        ADMIN,
+        INSERT,
+        Function,
         Operate_Log,
         Operational,
     }

@@ -91,5 +91,15 @@ namespace PELRIMEX.MVVMUtils.Controls
         {
             return PromptBox.Show(messageBoxText, owner, caption, button, image);
         }
+
+        public static PromptBoxResult Show(string messageBoxText, string caption, PromptBoxButton button, PromptBoxImage image)
+        {
+            return PromptBox.Show(messageBoxText, IntPtr.Zero, caption, button, image);
+        }
+
+        public static PromptBoxResult Show(string messageBoxText, string caption)
+        {
+            return PromptBox.Show(messageBoxText, IntPtr.Zero, caption, PromptBoxButton.OK, PromptBoxImage.None);
+        }
     }
 }

@@ -28,7 +28,11 @@ namespace PELRIMEX.MVVMUtils.Controls
         /// <summary>
         /// Yes,No buttons.
         /// </summary>
-        YesNo
+        YesNo,
+        // Other spellings the callers use.
+        Ok = OK,
+        OKCANCEL = OKCancel,
+        YESNO = YesNo
     }
     /// <summary>
     /// Image displayed on message box and it should be one of These.
@@ -58,6 +62,9 @@ namespace PELRIMEX.MVVMUtils.Controls
         // Other names the callers use.
         Stop = Error,
         ERROR = Error,
+        Exclamation = Warning,
+        WARNING = Warning,
+        QUESTION = Question,
         SUCCESS = Information
     }
 
@@ -85,7 +92,9 @@ namespace PELRIMEX.MVVMUtils.Controls
         /// <summary>
         /// No button is clicked.
         /// </summary>
-        No
+        No,
+        // Another spelling the callers use.
+        YES = Yes
     }
 
     /// <summary>

@@ -5,7 +5,6 @@ using System.Runtime;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using System.Windows.Media;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media.Animation;
 using PELRIMEX.MVVMUtils.Controls;

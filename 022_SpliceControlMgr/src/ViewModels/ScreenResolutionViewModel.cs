@@ -86,7 +86,7 @@ namespace SpliceControlMgr.ViewModels
         public void Res_OK_Click(object view, RoutedEventArgs e)
         {
             // Nothing is sent unless the user confirms with Yes.
-            if (MessageBox.Show((string)App.Current.TryFindResource("Lang_Splice_Resolution_Info"), (string)App.Current.TryFindResource("Lang_Splice_Global_Information"), MessageBoxButton.YesNo, MessageBoxImage.Question) != MessageBoxResult.Yes)
+            if (MessageBox.Show((string)Application.Current.TryFindResource("Lang_Splice_Resolution_Info"), (string)Application.Current.TryFindResource("Lang_Splice_Global_Information"), MessageBoxButton.YesNo, MessageBoxImage.Question) != MessageBoxResult.Yes)
             {
                 return;
             }
