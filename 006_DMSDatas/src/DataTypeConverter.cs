@@ -342,7 +342,7 @@ namespace DMS_Datas
 
         /// <summary>
         /// The &lt;outack&gt; frame, then for walls 0 to 3 a frame
-        /// &lt;ScreenWall n output mapping is:logic,physical,logic,physical,...&gt;\r\n as &lt;outmap&gt;.
+        /// &lt;ScreenWall n output mapping is:physical,logic,physical,logic,...&gt;\r\n as &lt;outmap&gt;.
         /// </summary>
         public static QueryOutMapList ToQueryOutAllList(string reply)
         {

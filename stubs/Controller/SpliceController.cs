@@ -1,6 +1,7 @@
 // Stand-in for the splice controller, a device: a small TCP server on 127.0.0.1 that speaks the
-// controller's "<word,field,...>" text protocol. It keeps the windows and scenes that the commands
-// set and answers the queries from them, and from its input boards, in the reply formats
+// controller's "<word,field,...>" text protocol. It keeps the windows, scenes, output map, timed
+// on/off groups and temperature limit that the commands set and answers the queries from them,
+// and from its input and output boards and temperature sensor, in the reply formats
 // DataTypeConverter parses.
 using System;
 using System.Collections.Generic;
@@ -56,6 +57,21 @@ namespace Controller
         /// The device's inputs as &lt;srcinf&gt; reports them: "id,type,subValid,enable,angle".
         /// </summary>
         readonly List<string> inputs = Enumerable.Range(1, 4).Select(i => i + ",HDMI,0,1,0").ToList();
+
+        /// <summary>
+        /// The device's output cards (board id from 1, card type) as &lt;outget&gt; reports them; &lt;outset&gt;
+        /// changes a card's type.
+        /// </summary>
+        readonly SortedDictionary<int, int> outputCards = new SortedDictionary<int, int> { { 1, 0 }, { 2, 0 } };
+        /// <summary>Per wall (from 0), the window (logic channel) each output channel shows, as &lt;outmap&gt; sets it.</summary>
+        readonly Dictionary<int, SortedDictionary<int, int>> outputMaps = new Dictionary<int, SortedDictionary<int, int>>();
+        /// <summary>The timed on/off groups of the device and of the screens: status, on hour, on minute, off hour, off minute.</summary>
+        readonly Dictionary<int, int[]> timings = new Dictionary<int, int[]>();
+        readonly Dictionary<int, int[]> screenTimings = new Dictionary<int, int[]>();
+        int temperLimit;
+
+        /// <summary>The device's temperature sensor, in degrees.</summary>
+        public int Temperature { get; set; } = 40;
 
         /// <summary>
         /// Listens on 127.0.0.1 at the given port; 0 takes a free one.
@@ -183,12 +199,49 @@ namespace Controller
                         break;
                     case "readsc":
                         return "<readscack" + string.Concat(scenes.Keys.Where(k => k.Item1 == v[0]).Select(k => "," + k.Item2)) + ">";
+                    case "temperset":
+                        temperLimit = v[0];
+                        break;
+                    case "readtemper":
+                        return "<readtemperack," + Temperature + "," + temperLimit + ">";
+                    case "timeonoff":
+                        timings[v[0]] = v.Skip(1).Take(5).ToArray();
+                        break;
+                    case "gettimeonoff":
+                        return Timing("<gettimeonoffack,", timings, v[0]);
+                    case "screenonf":
+                        screenTimings[v[0]] = v.Skip(1).Take(5).ToArray();
+                        break;
+                    case "getsrceenonf":
+                        return Timing("<getsrceenonfack,", screenTimings, v[0]);
+                    case "outset":
+                        if (outputCards.ContainsKey(v[0])) outputCards[v[0]] = v[1];
+                        break;
+                    case "outmap":
+                        if (!outputMaps.ContainsKey(v[0])) outputMaps[v[0]] = new SortedDictionary<int, int>();
+                        outputMaps[v[0]][v[2]] = v[1];
+                        break;
+                    case "outget":
+                        string cards = "<outack" + string.Concat(outputCards.Where(c => v[0] == 255 || c.Key == v[0]).Select(c => "," + c.Key + "," + c.Value)) + ">\r\n";
+                        if (v[0] != 255) return cards;
+                        return cards + string.Concat(Enumerable.Range(0, 4).Select(w => "<ScreenWall " + w + " output mapping is:"
+                            + string.Join(",", (outputMaps.ContainsKey(w) ? outputMaps[w] : new SortedDictionary<int, int>()).Select(m => m.Key + "," + m.Value)) + ">\r\n"));
                     case "syncsc":
                         List<Window> scene;
                         return "<this scene num is:" + v[1] + "\r\n" + (scenes.TryGetValue((v[0], v[1]), out scene) ? Lines(scene) : "") + ">";
                 }
                 return "<" + word + " cmd done>";
             }
+        }
+
+        /// <summary>
+        /// A timed on/off group as its set command gave it, then the week days its status bits 0
+        /// to 6 name.
+        /// </summary>
+        static string Timing(string head, Dictionary<int, int[]> groups, int group)
+        {
+            int[] t = groups.ContainsKey(group) ? groups[group] : new int[5];
+            return head + group + "," + string.Join(",", t) + string.Concat(Enumerable.Range(0, 7).Where(d => (t[0] & (1 << d)) != 0).Select(d => "," + d)) + ">";
         }
 
         List<Window> Wall(int wall)

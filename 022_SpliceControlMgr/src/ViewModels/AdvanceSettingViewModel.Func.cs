@@ -452,12 +452,14 @@ namespace SpliceControlMgr.ViewModels
                     ThreeTiming = ToTiming(TimeList[NIndex]);
                     break;
             }
+            // Counted once the group's new timing is in place.
+            ToWeekTimings();
         }
 
         public TimingTime ToTiming(TimeAttr res)
         {
-            // A null input yields a default timing and leaves the second values, WeekTimings and
-            // IsStartCount untouched.
+            // A null input yields a default timing and leaves the second values and IsStartCount
+            // untouched.
             if (res == null)
                 return new TimingTime();
 
@@ -484,7 +486,6 @@ namespace SpliceControlMgr.ViewModels
                     ThreeTimingSecond.OffSecond = ToSeconds(timing.OffHour, timing.OffMinute, 0);
                     break;
             }
-            ToWeekTimings();
 
             // IsStartCount is only ever set here, never cleared.
             if (timing.IsOpen)

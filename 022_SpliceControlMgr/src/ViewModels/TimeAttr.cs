@@ -1,6 +1,5 @@
 using Caliburn.Micro;
 using System.Collections.Generic;
-using System.Windows;
 
 namespace SpliceControlMgr.ViewModels
 {
@@ -17,11 +16,7 @@ namespace SpliceControlMgr.ViewModels
             Owner = owner;
             for (int index = 0; index < 7; index++)
             {
-                WeekList.Add(new Week()
-                {
-                    Index = index,
-                    Name = (string)Application.Current.TryFindResource("Lang_Splice_Menu_Week" + (index + 1))
-                });
+                WeekList.Add(new Week() { Index = index });
             }
         }
 

@@ -1,4 +1,5 @@
 using Caliburn.Micro;
+using System.Windows;
 
 namespace SpliceControlMgr.ViewModels
 {
@@ -9,7 +10,14 @@ namespace SpliceControlMgr.ViewModels
     public class Week : PropertyChangedBase
     {
         public int Index { get; set; }
-        public string Name { get; set; }
+
+        /// <summary>
+        /// The day's name in the current language (Lang_Splice_Menu_Week1 is Monday).
+        /// </summary>
+        public string Name
+        {
+            get { return (string)Application.Current.TryFindResource("Lang_Splice_Menu_Week" + (Index + 1)); }
+        }
 
         private bool isChecked;
         public bool IsChecked

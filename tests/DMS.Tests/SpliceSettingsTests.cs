@@ -1,0 +1,206 @@
+using System.Collections.Generic;
+using System.Linq;
+using Controller;
+using DMS.DatabaseRW;
+using DMS.Models;
+using DMS.Module;
+using DMS.Splice;
+using DMS_Datas.Protocols;
+using DMS_Datas.ReturnInfos;
+using PELRIMEX.IO;
+using SpliceControlMgr;
+using SpliceControlMgr.NET;
+using SpliceControlMgr.ViewModels;
+using Xunit;
+
+namespace DMS.Tests
+{
+    /// <summary>
+    /// 022's controller settings. Their dialogs' buttons take WPF event arguments and their
+    /// replies come through Communicate (WinForms' start path, WPF's dispatcher), so these tests
+    /// hand the dialogs' commands to the calls Communicate makes for them, against the stand-in,
+    /// and give the replies to the dialogs as the mediator does. The splice setting's resolution
+    /// list file, the screen control and the screens' own timed on/off are read by WPF-bound code
+    /// and are checked by reading.
+    /// </summary>
+    [Collection("Controller link")]
+    public class SpliceSettingsTests
+    {
+        static SpliceSettingsTests()
+        {
+            // One SpliceControlMgr.db for the process, made where SpliceIOTests makes it.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(SpliceIOTests).TypeHandle);
+        }
+
+        class TestMediator : Mediator { }
+
+        class Receiver : Colleague
+        {
+            public readonly List<(int, object)> Got = new List<(int, object)>();
+            public Receiver(IMediator mediator, int mode) : base(mediator) { Mode = mode; mediator.Registor(this); }
+            public override void ReceiveMessage(int mode, object data) { Got.Add((mode, data)); }
+        }
+
+        static string[] Setting(SpliceController controller)
+        {
+            return new[] { "127.0.0.1", controller.Port.ToString(), "true" };
+        }
+
+        [Fact]
+        public void Temperature_limit_set_on_the_controller_is_read_back_into_the_temperature_dialog()
+        {
+            var mediator = new TestMediator();
+            var communicate = new Receiver(mediator, 252706816);
+            var dialog = new TemperatureSetViewModel(mediator);
+            // Opening the dialog asks the controller for its temperature.
+            Assert.Equal(new[] { ((int)OperationType.SYSTEM_GETTEMPER, (object)null) }, communicate.Got);
+
+            using (var controller = new SpliceController { Temperature = 47 })
+            {
+                Assert.True(SendToServerService.SendConnect(Setting(controller)));
+                try
+                {
+                    // Set_Click's command for a limit of 65, then the read Communicate makes.
+                    SendToServerService.SendCMD(new CMDTemperSet(65).GetProtocolString());
+                    QueryReadTemper reply = SendToServerService.SendGetTemper(new CMDReadTemper());
+                    mediator.TargetColleagueReceive((int)ColleagueId.ID_Temper, (int)OperationType.SYSTEM_GETTEMPER, reply);
+                }
+                finally
+                {
+                    SendToServerService.SendDisconnect(Setting(controller));
+                }
+            }
+            Assert.Equal((47, 65), (dialog.Temperature, dialog.TemperatureLimit));
+
+            // A controller that gives no answer leaves the values shown.
+            mediator.TargetColleagueReceive((int)ColleagueId.ID_Temper, (int)OperationType.SYSTEM_GETTEMPER, null);
+            Assert.Equal((47, 65), (dialog.Temperature, dialog.TemperatureLimit));
+        }
+
+        [Fact]
+        public void Timed_on_off_group_set_with_its_weekdays_comes_back_into_the_advanced_settings_timings()
+        {
+            var setting = new AdvanceSettingViewModel(new TestMediator());
+            TimeAttr group = setting.TimeList[1];
+            group.Status = true;
+            group.On_hour = 7;
+            group.On_minute = 30;
+            group.Off_hour = 22;
+            group.WeekList[0].IsChecked = true;
+            group.WeekList[2].IsChecked = true;
+
+            var reading = new AdvanceSettingViewModel(new TestMediator());
+            using (var controller = new SpliceController())
+            {
+                Assert.True(SendToServerService.SendConnect(Setting(controller)));
+                try
+                {
+                    // SetTime_Click's command for the group, then ReadTime_Click's query as
+                    // Communicate sends it.
+                    SendToServerService.SendCMD(new CMDTimeOnOffSet(group.NIndex, setting.ToOnOffTimeStatus(group.Status, group.WeekList),
+                        group.On_hour, group.On_minute, group.Off_hour, group.Off_minute).GetProtocolString());
+                    QueryGetTimeOnOff reply = SendToServerService.SendGetTimeOnOff(new CMDGetTimeOnOff(1));
+                    reading.ReceiveMessage((int)AdvancedBtnModes.ReadOnOffTime, new object[] { (int)SpliceWallModes.GetTimeOnOff, reply });
+
+                    // The status carries the switch in bit 7 and Monday and Wednesday in bits 0 and 2.
+                    Assert.Contains("<timeonoff,1,133,7,30,22,0>", controller.Frames);
+                }
+                finally
+                {
+                    SendToServerService.SendDisconnect(Setting(controller));
+                }
+            }
+
+            TimeAttr back = reading.TimeList[1];
+            Assert.Equal((true, 7, 30, 22, 0), (back.Status, back.On_hour, back.On_minute, back.Off_hour, back.Off_minute));
+            Assert.Equal(new[] { 0, 2 }, back.WeekList.Where(w => w.IsChecked).Select(w => w.Index));
+            Assert.True(reading.TwoTiming.IsOpen);
+            Assert.True(reading.IsStartCount);
+            Assert.Equal(new[] { (0, 27000, 79200), (2, 27000, 79200) }, reading.WeekTimings.Select(t => (t.Week, t.OnSeconds, t.OffSeconds)));
+            // The other groups are off and give no timings.
+            Assert.False(reading.TimeList[0].Status);
+        }
+
+        [Fact]
+        public void Output_channel_dropped_on_a_screen_and_a_card_type_come_back_to_the_output_dialog()
+        {
+            var mediator = new MediatorPater();
+            var dialog = new Receiver(mediator, MsgMode.WND_SETTINGOUTMAP);
+            QueryOutMapList map;
+            using (var controller = new SpliceController())
+            {
+                Assert.True(SendToServerService.SendConnect(Setting(controller)));
+                try
+                {
+                    // A drop of channel 5 on screen 2 of wall 2, the card menu's W4 on card 2, and
+                    // the dialog's read of all cards.
+                    SendToServerService.SendCMD(new CMDOutputMap(2, 2 - 1, 5 - 1).GetProtocolString());
+                    SendToServerService.SendCMD(new CMDOutset(2, 3).GetProtocolString());
+                    map = SendToServerService.SendGetOutMapList(new CMDOutget(255));
+                }
+                finally
+                {
+                    SendToServerService.SendDisconnect(Setting(controller));
+                }
+            }
+            Assert.Equal(new[] { (1, 0), (2, 3) }, map.CardTypeList.Select(c => (c.nBoard_id, c.nTypeCard)));
+            Assert.Equal(new Dictionary<int, int> { { 4, 1 } }, map.OutMapList[1].Out_Map);
+            Assert.Empty(map.OutMapList[0].Out_Map);
+
+            // Communicate hands the reply on as { mode, reply }; the dialog takes it at its own mode.
+            mediator.SendMessage(252706816, new object[] { MsgMode.WND_OUTMAPLIST, map });
+            (int mode, object data) = Assert.Single(dialog.Got);
+            Assert.Equal(MsgMode.WND_GETOUTMAP, mode);
+            Assert.Same(map, ((object[])data)[1]);
+
+            // Storage answers the dialog's first request, for the controller type and the saved
+            // output windows, under the code the dialog asks with and at the dialog's mode.
+            Assert.Equal((int)ModeType.AckLoadSpliceBGWin, MsgMode.WND_CONTROLTPYE);
+            Assert.Equal((int)ModeType.AckLoadSpliceBGWin, MsgMode.WND_INIT_OUTCARDMODE);
+            Assert.Equal((int)ModeType.CreateInterSpliceBGWin, MsgMode.WND_SETTINGOUTMAP);
+        }
+
+        [Fact]
+        public void Confirmed_resolution_reaches_storage_as_a_resolution_of_its_wall_and_is_saved()
+        {
+            var mediator = new MediatorPater();
+            var storage = new Receiver(mediator, 253755392);
+            var chosen = new AttrResolution { UUID = "res-settings", WallUUID = "settings-wall", Index = 2, Width = 1366, Height = 768, Fps = 60, HFront = 48, VFront = 3,
+                Hs_width = 32, Vs_width = 5, HTotal = 1526, VTotal = 784, Hsync_pol = 1, Vsync_pol = 0 };
+
+            // The splice setting's Apply sends each wall's chosen resolution under ResolutionComfirm.
+            mediator.SendMessage((int)SpliceSetBtnModes.ResolutionComfirm, chosen);
+
+            (int mode, object data) = Assert.Single(storage.Got);
+            Assert.Equal((int)MODULE_MENU.SAVERESOLUTION, mode);
+            Resolution model = Assert.IsType<Resolution>(data);
+            // What DataRW does with SAVERESOLUTION.
+            SpliceControlIO.SaveResolution(model);
+
+            Resolution back = Assert.Single(SpliceControlIO.LoadResolutionList("settings-wall"));
+            Assert.Equal(("res-settings", 2, 1366, 768, 60), (back.uuid, back.idex, back.width, back.height, back.fps));
+            Assert.Equal((48, 3, 32, 5, 1526, 784, 1, 0), (back.hFront, back.vFront, back.hsWidth, back.vsWidth, back.hTotal, back.vTotal, back.hsync_pol, back.vsync_pol));
+        }
+
+        [Fact]
+        public void Matrix_vendor_saved_for_a_type_is_offered_to_that_matrix_and_a_matrix_without_one_stays_off()
+        {
+            // The vendor dialog's result as MatrixSettingAdd_Click saves it.
+            var vendor = new MatrixVenderViewModel { Name = "Vendor", Model = "M8", Type = "SDI", Code = "<IN>V<OUT>.", Input = 8, Output = 8, BaudRate = 9600 };
+            SpliceControlIO.SaveMatrixVender(vendor.ToModel());
+
+            var sdi = new MatrixBaseViewModel("sdi-matrix", "SDI", "SDI") { IsEnabled = true };
+            sdi.LoadVenderVMList();
+            MatrixVenderViewModel offered = Assert.Single(sdi.VenderVMList);
+            Assert.Same(offered, sdi.SelectedVender);
+            Assert.Equal((vendor.UUID, "M8", "<IN>V<OUT>.", 8, 9600), (offered.UUID, offered.Model, offered.Code, offered.Output, offered.BaudRate));
+            Assert.True(sdi.IsExistVender && sdi.IsEnabled);
+
+            // A matrix type with no vendor cannot be switched on.
+            var dvi = new MatrixBaseViewModel("dvi-matrix", "DVI", "DVI") { IsEnabled = true };
+            dvi.LoadVenderVMList();
+            Assert.False(dvi.IsExistVender);
+            Assert.False(dvi.IsEnabled);
+        }
+    }
+}
