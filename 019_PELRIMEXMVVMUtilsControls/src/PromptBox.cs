@@ -61,6 +61,7 @@ namespace PELRIMEX.MVVMUtils.Controls
         Information,
         // Other names the callers use.
         Stop = Error,
+        Exclamation = Warning,
         ERROR = Error,
         Exclamation = Warning,
         WARNING = Warning,

@@ -13,9 +13,8 @@ using DMS.Models;
 
 namespace SpliceControlMgr.ViewModels
 {
-    public class SplicePaneViewModelFunc : SplicePaneViewModelProperty
+    public partial class SplicePaneViewModelFunc : SplicePaneViewModelProperty
     {
-        public SplicePaneViewModel_BGFunc BGFunc;
         /// <summary>
         /// 背景窗口设置
         /// </summary>
