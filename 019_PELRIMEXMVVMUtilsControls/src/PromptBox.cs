@@ -63,7 +63,6 @@ namespace PELRIMEX.MVVMUtils.Controls
         Stop = Error,
         Exclamation = Warning,
         ERROR = Error,
-        Exclamation = Warning,
         WARNING = Warning,
         QUESTION = Question,
         SUCCESS = Information
