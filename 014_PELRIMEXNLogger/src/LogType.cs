@@ -10,7 +10,10 @@ namespace PELRIMEX.NLogger
         Info,
         INFO,
         Error,
+        User,
+        ADMIN,
         INSERT,
+        Function,
         Operate_Log,
         Operational,
     }
