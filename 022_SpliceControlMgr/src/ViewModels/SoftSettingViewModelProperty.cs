@@ -156,7 +156,7 @@ namespace SpliceControlMgr.ViewModels
             {
                 aREAColorStr = value;
                 NotifyOfPropertyChange(() => AREAColorStr);
-                MgrConfig.WriteXmlStringData("AREAColorStr", value);
+                MgrConfig.WriteXmlStringData("AREAColorStr", value ?? string.Empty);
             }
         }
 
