@@ -22,11 +22,34 @@ namespace PELRIMEX.VisualUtils
         }
 
         /// <summary>
-        /// Reads the whole image file at once, so the file is not held open afterwards.
+        /// Reads a picture file whole into memory, so the file stays free to be written again, and
+        /// reads it anew each time rather than from WPF's image cache.
         /// </summary>
         public static BitmapImage BitmapFromFileWithCache(string path)
         {
-            return BitmapFromUri(new Uri(Path.GetFullPath(path)));
+            var bitmap = new BitmapImage();
+            bitmap.BeginInit();
+            bitmap.UriSource = new Uri(path, UriKind.Absolute);
+            bitmap.CacheOption = BitmapCacheOption.OnLoad;
+            bitmap.CreateOptions = BitmapCreateOptions.IgnoreImageCache;
+            bitmap.EndInit();
+            return bitmap;
+        }
+
+        /// <summary>
+        /// A picture of the element at its own size, drawn through a brush, so the parts outside
+        /// its parent's bounds are in it too.
+        /// </summary>
+        public static ImageSource TakeShot(FrameworkElement element)
+        {
+            var visual = new DrawingVisual();
+            using (DrawingContext context = visual.RenderOpen())
+            {
+                context.DrawRectangle(new VisualBrush(element), null, new Rect(0, 0, element.ActualWidth, element.ActualHeight));
+            }
+            var bitmap = new RenderTargetBitmap((int)Math.Ceiling(element.ActualWidth), (int)Math.Ceiling(element.ActualHeight), 96, 96, PixelFormats.Pbgra32);
+            bitmap.Render(visual);
+            return bitmap;
         }
 
         /// <summary>
@@ -46,9 +69,9 @@ namespace PELRIMEX.VisualUtils
         /// </summary>
         public static void SaveImage(ImageSource image, string path)
         {
-            PngBitmapEncoder encoder = new PngBitmapEncoder();
+            var encoder = new PngBitmapEncoder();
             encoder.Frames.Add(BitmapFrame.Create((BitmapSource)image));
-            using (FileStream stream = new FileStream(path, FileMode.Create))
+            using (var stream = new FileStream(path, FileMode.Create))
             {
                 encoder.Save(stream);
             }
