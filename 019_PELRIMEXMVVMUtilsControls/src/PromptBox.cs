@@ -57,7 +57,9 @@ namespace PELRIMEX.MVVMUtils.Controls
         Information,
         // Other names the callers use.
         Stop = Error,
+        Exclamation = Warning,
         ERROR = Error,
+        Exclamation = Warning,
         SUCCESS = Information
     }
 
