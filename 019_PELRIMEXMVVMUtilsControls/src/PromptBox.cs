@@ -59,7 +59,6 @@ namespace PELRIMEX.MVVMUtils.Controls
         Stop = Error,
         Exclamation = Warning,
         ERROR = Error,
-        Exclamation = Warning,
         SUCCESS = Information
     }
 
