@@ -47,7 +47,7 @@ namespace SpliceControlMgr.ViewModels
             set { progID = value; NotifyOfPropertyChange(() => ProgID); }
         }
 
-        string progName = (string)App.Current.TryFindResource("Lang_Prog_Prog");
+        string progName = (string)System.Windows.Application.Current.TryFindResource("Lang_Prog_Prog");
         /// <summary>
         /// 节目名称
         /// </summary>
@@ -104,7 +104,7 @@ namespace SpliceControlMgr.ViewModels
 
             this.InitData();
 
-            this.ProgName = (string)App.Current.TryFindResource("Lang_Prog_Prog");
+            this.ProgName = (string)System.Windows.Application.Current.TryFindResource("Lang_Prog_Prog");
 
             if (_signal != null && _signal is IPSignalViewModel)
             {
