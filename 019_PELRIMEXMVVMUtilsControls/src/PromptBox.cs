@@ -28,7 +28,11 @@ namespace PELRIMEX.MVVMUtils.Controls
         /// <summary>
         /// Yes,No buttons.
         /// </summary>
-        YesNo
+        YesNo,
+        // Other spellings the callers use.
+        Ok = OK,
+        OKCANCEL = OKCancel,
+        YESNO = YesNo
     }
     /// <summary>
     /// Image displayed on message box and it should be one of These.
@@ -59,6 +63,8 @@ namespace PELRIMEX.MVVMUtils.Controls
         Stop = Error,
         Exclamation = Warning,
         ERROR = Error,
+        WARNING = Warning,
+        QUESTION = Question,
         SUCCESS = Information
     }
 
@@ -86,7 +92,9 @@ namespace PELRIMEX.MVVMUtils.Controls
         /// <summary>
         /// No button is clicked.
         /// </summary>
-        No
+        No,
+        // Another spelling the callers use.
+        YES = Yes
     }
 
     /// <summary>

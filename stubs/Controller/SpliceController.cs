@@ -1,7 +1,8 @@
 // Stand-in for the splice controller, a device: a small TCP server on 127.0.0.1 that speaks the
-// controller's "<word,field,...>" text protocol. It keeps the windows and scenes that the commands
-// set and answers the queries from them, and from its input boards, in the reply formats
-// DataTypeConverter parses.
+// controller's "<word,field,...>" text protocol. It keeps what the commands set (windows, scenes and
+// scene loops, the walls' backgrounds, the captions' styles, the string overlays, the output map,
+// timed on/off groups and the temperature limit) and answers the queries from that state, and from
+// its input and output boards and temperature sensor, in the reply formats DataTypeConverter parses.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -45,6 +46,10 @@ namespace Controller
         /// </summary>
         readonly Dictionary<int, List<Window>> preWalls = new Dictionary<int, List<Window>>();
         readonly Dictionary<(int, int), List<Window>> scenes = new Dictionary<(int, int), List<Window>>();
+        /// <summary>
+        /// Each wall's scene loop as &lt;loopstart&gt; set it: enable, dwell time, count, scenes.
+        /// </summary>
+        readonly Dictionary<int, int[]> loops = new Dictionary<int, int[]>();
         readonly List<string> frames = new List<string>();
         readonly List<TcpClient> clients = new List<TcpClient>();
 
@@ -68,6 +73,27 @@ namespace Controller
             public Dictionary<int, string> Cameras = new Dictionary<int, string>();
         }
         readonly Dictionary<int, Decoder> decoders = new Dictionary<int, Decoder>();
+
+        /// <summary>
+        /// A wall's background as &lt;picinf&gt; reports it: on/off, lock, picture mode and the
+        /// picture windows "window,channel,hsize,vsize,x,y,width,height" by window.
+        /// </summary>
+        class Background
+        {
+            public int Enable, Lock, Mode = 3;
+            public SortedDictionary<int, int[]> Windows = new SortedDictionary<int, int[]>();
+        }
+        readonly Dictionary<int, Background> backgrounds = new Dictionary<int, Background>();
+
+        /// <summary>
+        /// Captions on/off by wall, the caption style (&lt;rollset&gt;'s fields after the channel)
+        /// by channel, and the string overlay's format (&lt;fontset&gt;'s fields after the channels)
+        /// and text (as &lt;fontsend&gt; carries it) by source and sub channel.
+        /// </summary>
+        readonly Dictionary<int, int> captionsOn = new Dictionary<int, int>();
+        readonly SortedDictionary<int, int[]> captionStyles = new SortedDictionary<int, int[]>();
+        readonly Dictionary<(int, int), int[]> overlayFormats = new Dictionary<(int, int), int[]>();
+        readonly Dictionary<(int, int), string> overlayTexts = new Dictionary<(int, int), string>();
         int heartbeats, connections, closed;
 
         public int Port { get; private set; }
@@ -83,6 +109,21 @@ namespace Controller
         /// The device's inputs as &lt;srcinf&gt; reports them: "id,type,subValid,enable,angle".
         /// </summary>
         readonly List<string> inputs = Enumerable.Range(1, 4).Select(i => i + ",HDMI,0,1,0").ToList();
+
+        /// <summary>
+        /// The device's output cards (board id from 1, card type) as &lt;outget&gt; reports them; &lt;outset&gt;
+        /// changes a card's type.
+        /// </summary>
+        readonly SortedDictionary<int, int> outputCards = new SortedDictionary<int, int> { { 1, 0 }, { 2, 0 } };
+        /// <summary>Per wall (from 0), the window (logic channel) each output channel shows, as &lt;outmap&gt; sets it.</summary>
+        readonly Dictionary<int, SortedDictionary<int, int>> outputMaps = new Dictionary<int, SortedDictionary<int, int>>();
+        /// <summary>The timed on/off groups of the device and of the screens: status, on hour, on minute, off hour, off minute.</summary>
+        readonly Dictionary<int, int[]> timings = new Dictionary<int, int[]>();
+        readonly Dictionary<int, int[]> screenTimings = new Dictionary<int, int[]>();
+        int temperLimit;
+
+        /// <summary>The device's temperature sensor, in degrees.</summary>
+        public int Temperature { get; set; } = 40;
 
         /// <summary>
         /// The device's boards as &lt;version&gt; reports them: "type,mcu,leftFpga,rightFpga".
@@ -225,6 +266,41 @@ namespace Controller
                         break;
                     case "readsc":
                         return "<readscack" + string.Concat(scenes.Keys.Where(k => k.Item1 == v[0]).Select(k => "," + k.Item2)) + ">";
+                    case "loopstart":
+                        loops[v[0]] = new[] { 1 }.Concat(v.Skip(1)).ToArray();
+                        break;
+                    case "loopstop":
+                        if (loops.ContainsKey(v[0])) loops[v[0]][0] = 0;
+                        break;
+                    case "loopinf":
+                        return "<loopinfack," + v[0] + "," + string.Join(",", loops.TryGetValue(v[0], out int[] loop) ? loop : new[] { 0, 0, 0 }) + ">";
+                    case "temperset":
+                        temperLimit = v[0];
+                        break;
+                    case "readtemper":
+                        return "<readtemperack," + Temperature + "," + temperLimit + ">";
+                    case "timeonoff":
+                        timings[v[0]] = v.Skip(1).Take(5).ToArray();
+                        break;
+                    case "gettimeonoff":
+                        return Timing("<gettimeonoffack,", timings, v[0]);
+                    case "screenonf":
+                        screenTimings[v[0]] = v.Skip(1).Take(5).ToArray();
+                        break;
+                    case "getsrceenonf":
+                        return Timing("<getsrceenonfack,", screenTimings, v[0]);
+                    case "outset":
+                        if (outputCards.ContainsKey(v[0])) outputCards[v[0]] = v[1];
+                        break;
+                    case "outmap":
+                        if (!outputMaps.ContainsKey(v[0])) outputMaps[v[0]] = new SortedDictionary<int, int>();
+                        outputMaps[v[0]][v[2]] = v[1];
+                        break;
+                    case "outget":
+                        string cards = "<outack" + string.Concat(outputCards.Where(c => v[0] == 255 || c.Key == v[0]).Select(c => "," + c.Key + "," + c.Value)) + ">\r\n";
+                        if (v[0] != 255) return cards;
+                        return cards + string.Concat(Enumerable.Range(0, 4).Select(w => "<ScreenWall " + w + " output mapping is:"
+                            + string.Join(",", (outputMaps.ContainsKey(w) ? outputMaps[w] : new SortedDictionary<int, int>()).Select(m => m.Key + "," + m.Value)) + ">\r\n"));
                     case "vdnetsavepremode":
                         Programmes(v[0]).Add(v[1]);
                         break;
@@ -282,6 +358,54 @@ namespace Controller
                     case "syncsc":
                         List<Window> scene;
                         return "<this scene num is:" + v[1] + "\r\n" + (scenes.TryGetValue((v[0], v[1]), out scene) ? Lines(scene) : "") + ">";
+                    case "picset":
+                        BackgroundOf(v[0]).Enable = v[1];
+                        break;
+                    case "piclock":
+                        BackgroundOf(v[0]).Lock = v[1];
+                        break;
+                    case "picmode":
+                        BackgroundOf(v[0]).Mode = v[1];
+                        break;
+                    case "picopen":
+                        BackgroundOf(v[0]).Windows[v[1]] = v.Skip(1).Take(8).ToArray();
+                        break;
+                    case "picshut":
+                        BackgroundOf(v[0]).Windows.Remove(v[1]);
+                        break;
+                    case "picreset":
+                        BackgroundOf(v[0]).Windows.Clear();
+                        break;
+                    case "picinf":
+                        Background bg = BackgroundOf(v[0]);
+                        return "<picinfack," + v[0] + "," + bg.Enable + "," + bg.Lock + "," + bg.Mode + "\r\n"
+                            + string.Concat(bg.Windows.Values.Select(w => string.Join(",", w) + "\r\n")) + ">";
+                    case "rollenset":
+                        captionsOn[v[0]] = v[1];
+                        break;
+                    case "rollinf":
+                        int on;
+                        return "<rollinfack," + v[0] + "," + (captionsOn.TryGetValue(v[0], out on) ? on : 0) + "\r\n>";
+                    case "rollset":
+                        captionStyles[v[0]] = v.Skip(1).Take(13).ToArray();
+                        break;
+                    case "getrollattr":
+                        return "<The valid rollattr is:\r\n"
+                            + string.Concat(captionStyles.Select(c => c.Key + "," + string.Join(",", c.Value) + "\r\n")) + ">";
+                    case "fontset":
+                        overlayFormats[(v[0], v[1])] = v.Skip(2).Take(13).ToArray();
+                        break;
+                    case "getfontattr":
+                        int[] format;
+                        return overlayFormats.TryGetValue((v[0], v[1]), out format)
+                            ? "<getfontattrack," + v[0] + "," + v[1] + "," + string.Join(",", format) + ">"
+                            : "<getfontattr refused>";
+                    case "fontsend":
+                        overlayTexts[(v[0], v[1])] = string.Join(",", f.Skip(4));
+                        break;
+                    case "getfontchar":
+                        string codes;
+                        return "<getfontcharack," + v[0] + "," + v[1] + "," + (overlayTexts.TryGetValue((v[0], v[1]), out codes) ? codes : "") + ">";
                     case "version":
                         return "[MainCmdServer:]\r\n" + string.Concat(boards.Select(b => b + "\r\n")) + "end>";
                     // No licence is held and none is granted: the query answers "not licensed"
@@ -298,10 +422,26 @@ namespace Controller
             }
         }
 
+        /// <summary>
+        /// A timed on/off group as its set command gave it, then the week days its status bits 0
+        /// to 6 name.
+        /// </summary>
+        static string Timing(string head, Dictionary<int, int[]> groups, int group)
+        {
+            int[] t = groups.ContainsKey(group) ? groups[group] : new int[5];
+            return head + group + "," + string.Join(",", t) + string.Concat(Enumerable.Range(0, 7).Where(d => (t[0] & (1 << d)) != 0).Select(d => "," + d)) + ">";
+        }
+
         SortedSet<int> Programmes(int channel)
         {
             if (!programmes.ContainsKey(channel)) programmes[channel] = new SortedSet<int>();
             return programmes[channel];
+        }
+
+        Background BackgroundOf(int wall)
+        {
+            if (!backgrounds.ContainsKey(wall)) backgrounds[wall] = new Background();
+            return backgrounds[wall];
         }
 
         Decoder DecoderOf(int channel)

@@ -1,16 +1,10 @@
-using DMS.Splice;
-
 namespace SpliceControlMgr.ViewModels
 {
     /// <summary>
-    /// An overlay window of the picture kind (WindowType.OverlayWindowPic), as the plugin registers
-    /// it among the window kinds.
+    /// An overlay window showing a picture, the kind the wall's window table makes for
+    /// WindowType.OverlayWindowPic.
     /// </summary>
     public class OverlayWindowPicViewModel : OverlayWindowViewModel
     {
-        public OverlayWindowPicViewModel()
-        {
-            WndType = WindowType.OverlayPic;
-        }
     }
 }
