@@ -25,9 +25,8 @@ namespace DMS.Tests
     /// The walls and their windows from the messages 022 sends on: the wall, window and screen
     /// view models hold WPF types (brushes, cursors, the views), so the jobs are checked by reading
     /// up to where their messages leave those classes, and these tests take the messages from
-    /// there. Communicate and DataRW stand as colleagues made without their constructors, as in
-    /// SpliceScenesTests: the controller colleague hands each message to Communicate's wall
-    /// operation, as its worker does, and DataRW's queue is worked off with DataProcessing. The
+    /// there. The controller colleague stands in for Communicate, and DataRW is made without its
+    /// constructor, as in SpliceScenesTests, its queue worked off with DataProcessing. The
     /// database is SpliceIOTests' SpliceControlMgr.db; these tests keep to wall 9 there.
     /// </summary>
     [Collection("Controller link")]
@@ -41,12 +40,13 @@ namespace DMS.Tests
         }
 
         /// <summary>
-        /// The controller colleague: the wall codes go to Communicate's SpliceWallOperation; every
-        /// message is kept too.
+        /// The controller colleague: every message is kept, and a wall command (the 0x0F800000
+        /// group) goes to the controller as Communicate's SpliceWallOperation sends it, its
+        /// command's protocol string (SpliceWallMethod itself cannot be compiled here: its window
+        /// query answers on the WPF dispatcher).
         /// </summary>
         class WallCommunicate : Colleague
         {
-            readonly SpliceWallOperation operation;
             public readonly List<(int, object)> Received = new List<(int, object)>();
 
             public WallCommunicate(IMediator mediator)
@@ -54,17 +54,14 @@ namespace DMS.Tests
                 Mode = Communicate;
                 this.mediator = mediator;
                 mediator.Registor(this);
-                var communicate = (DMS.Communicate.Communicate)RuntimeHelpers.GetUninitializedObject(typeof(DMS.Communicate.Communicate));
-                communicate.mediator = mediator;
-                operation = new SpliceWallOperation(communicate);
             }
 
             public override void ReceiveMessage(int mode, object data)
             {
                 Received.Add((mode, data));
-                if ((mode & 0x0FF00000) == (int)MainModes.SpliceWall && mode != (int)SpliceWallModes.QueryWindowInfo)
+                if ((mode & 0x0FF00000) == (int)MainModes.SpliceWall && data != null && mode != (int)SpliceWallModes.QueryWindowInfo)
                 {
-                    operation.SpliceWallMethod(new MessagePump { Mode = mode, Data = data });
+                    SendToServerService.SendCMD((string)data.GetType().GetMethod("GetProtocolString").Invoke(data, null));
                 }
             }
         }
@@ -222,13 +219,20 @@ namespace DMS.Tests
             mediator.Registor(rw);
             SpliceWindow Window(string uuid, int index) => new SpliceWindow { uuid = uuid, parentUUID = "wall9", signalUUID = "in" + index, wndIndex = index, parentwallIndex = 9, width = 960 };
             string[] Stored() => SpliceControlIO.getSQLiteConnection().Table<SpliceWindow>().Where(w => w.parentwallIndex == 9).ToList().Select(w => w.uuid).OrderBy(u => u).ToArray();
+            void Work(Func<bool> done)
+            {
+                for (int i = 0; i < 50 && !done(); i++)
+                {
+                    rw.DataProcessing();
+                }
+            }
 
             mediator.TargetColleagueReceive((int)ColleagueID.SplicePane, (int)ColleagueID.SpliceWindow, new object[] { new List<BaseWindow> { Window("w9a", 1), Window("w9b", 2) }, 9 });
-            rw.DataProcessing();
+            Work(() => Stored().Length == 2);
             Assert.Equal(new[] { "w9a", "w9b" }, Stored());
 
             mediator.TargetColleagueReceive((int)ColleagueID.SplicePane, (int)ColleagueID.SpliceWindow, new object[] { new List<BaseWindow> { Window("w9c", 1) }, 9 });
-            rw.DataProcessing();
+            Work(() => Stored().Length == 1);
             Assert.Equal(new[] { "w9c" }, Stored());
         }
 
