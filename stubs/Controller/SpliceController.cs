@@ -1,7 +1,7 @@
 // Stand-in for the splice controller, a device: a small TCP server on 127.0.0.1 that speaks the
-// controller's "<word,field,...>" text protocol. It keeps the windows and scenes that the commands
-// set and answers the queries from them, and from its input boards, in the reply formats
-// DataTypeConverter parses.
+// controller's "<word,field,...>" text protocol. It keeps the windows, scenes and input settings
+// that the commands set and answers the queries from them, and from its input boards, in the reply
+// formats DataTypeConverter parses.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -62,6 +62,19 @@ namespace Controller
             public Dictionary<int, string> Cameras = new Dictionary<int, string>();
         }
         readonly Dictionary<int, Decoder> decoders = new Dictionary<int, Decoder>();
+
+        /// <summary>
+        /// The inputs' settings: the modes cut from each input (&lt;new_subsrc&gt;'s fields, by
+        /// input and mode number), the angle, the fog settings (&lt;fogillset&gt;'s seven values),
+        /// the picture settings (&lt;wrinput&gt;'s contrast, brightness, frequency, phase and
+        /// active area), and the channel each UHD board shows.
+        /// </summary>
+        readonly SortedDictionary<(int, int), string> modes = new SortedDictionary<(int, int), string>();
+        readonly Dictionary<int, int> angles = new Dictionary<int, int>();
+        readonly Dictionary<int, int[]> fogs = new Dictionary<int, int[]>();
+        readonly Dictionary<int, int[]> pictures = new Dictionary<int, int[]>();
+        readonly Dictionary<int, int> uhdChannels = new Dictionary<int, int>();
+        static readonly int[] DefaultPicture = { 50, 50, 0, 0, 0, 0, 1920, 1080 };
         int heartbeats, connections, closed;
 
         public int Port { get; private set; }
@@ -195,6 +208,47 @@ namespace Controller
                         break;
                     case "srcinf":
                         return "<The vaild Input is:\r\n" + string.Concat(inputs.Select(i => i + "\r\n")) + ">";
+                    case "new_subsrc":
+                        modes[(v[0], v[1])] = string.Join(",", f.Skip(1));
+                        break;
+                    case "delete_subsrc":
+                        modes.Remove((v[0], v[1]));
+                        break;
+                    case "sync_subsrc":
+                        return "<sync_subsrcack\r\n" + string.Concat(modes.Values.Select(m => m + "\r\n")) + ">";
+                    case "setang":
+                        angles[v[0]] = v[1];
+                        for (int i = 0; i < inputs.Count; i++)
+                        {
+                            string[] input = inputs[i].Split(',');
+                            if (input[0] == v[0].ToString()) inputs[i] = string.Join(",", input.Take(4)) + "," + v[1];
+                        }
+                        break;
+                    case "getang":
+                        return "<getangack," + v[0] + "," + (angles.ContainsKey(v[0]) ? angles[v[0]] : 0) + ">";
+                    case "fogillset":
+                        fogs[v[0]] = v.Skip(1).Take(7).ToArray();
+                        break;
+                    case "fogillres":
+                        fogs.Remove(v[0]);
+                        break;
+                    case "fogillget":
+                        return "<fogillgetack," + v[0] + "," + string.Join(",", fogs.ContainsKey(v[0]) ? fogs[v[0]] : new int[7]) + ">";
+                    case "wrinput":
+                        pictures[v[0]] = v.Skip(1).Take(8).ToArray();
+                        break;
+                    case "resinput":
+                        pictures.Remove(v[0]);
+                        break;
+                    case "rdinput":
+                        return "<rdinputack," + v[0] + "," + string.Join(",", Picture(v[0])) + ">";
+                    case "getres":
+                        return "<getresack," + v[0] + "," + Picture(v[0])[6] + "," + Picture(v[0])[7] + ">";
+                    case "uhdswitch":
+                        uhdChannels[v[0]] = v[1];
+                        break;
+                    case "uhdget":
+                        return "<uhdgetack," + v[0] + "," + (uhdChannels.ContainsKey(v[0]) ? uhdChannels[v[0]] : 1) + ">";
                     case "winf":
                         return "<the valid window:\r\n" + Lines(Wall(v[0])) + ">";
                     case "save":
@@ -280,6 +334,11 @@ namespace Controller
                 }
                 return "<" + word + " cmd done>";
             }
+        }
+
+        int[] Picture(int channel)
+        {
+            return pictures.ContainsKey(channel) ? pictures[channel] : DefaultPicture;
         }
 
         SortedSet<int> Programmes(int channel)

@@ -42,6 +42,7 @@ namespace SpliceControlMgr.ViewModels
                 ContextMenu.Add(new SignalMenuAngleEdit(mediator));
             }
             ContextMenu.Add(new SignalMenuModifyRemark(mediator));
+            ContextMenu.Add(new SignalMenuAndroidSet(mediator));
             //增加子页面
             if (_IsSoftEnableView)
             {

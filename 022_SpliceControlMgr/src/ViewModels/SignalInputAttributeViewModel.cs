@@ -118,8 +118,6 @@ namespace SpliceControlMgr.ViewModels
             
             string signalTip = (string)Application.Current.TryFindResource("Lang_Splice_Signal_Tip");
             string information = (string)Application.Current.TryFindResource("Lang_Splice_Global_Information");
-            // Height is passed before Width; keep this order in step with the CMDChangeInputParas
-            // parameters.
             CMDChangeInputParas cMD23 = new CMDChangeInputParas(SelectedSignal.Index,
                                                                 SelectedSignal.Video.Contrast,
                                                                 SelectedSignal.Video.Brightness,
@@ -127,8 +125,8 @@ namespace SpliceControlMgr.ViewModels
                                                                 SelectedSignal.Video.Phase,
                                                                 SelectedSignal.Size.AlongX,
                                                                 SelectedSignal.Size.AlongY,
-                                                                SelectedSignal.Size.Height,
-                                                                SelectedSignal.Size.Width);
+                                                                SelectedSignal.Size.Width,
+                                                                SelectedSignal.Size.Height);
             SendMessage(263913477, cMD23);
             // Shown once SendMessage returns; no controller reply is checked first.
             MsgBox.Show(signalTip, Hwnd.TmpHandle, information, PromptBoxButton.OK, PromptBoxImage.Information);
