@@ -11,7 +11,6 @@ using DMS_Datas.Protocols;
 using DMS_Datas.ReturnInfos;
 using PELRIMEX.IO;
 using SpliceControlMgr;
-using SpliceControlMgr.Models;
 using SpliceControlMgr.NET;
 using SpliceControlMgr.SQL_ToModel;
 using SpliceControlMgr.ViewModels;

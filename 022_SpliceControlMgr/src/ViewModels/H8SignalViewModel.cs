@@ -5,7 +5,6 @@ using System;
 using SpliceControlMgr.Views.LeftSetting;
 using Caliburn.Micro;
 using System.Windows;
-using SpliceControlMgr.Models;
 using SpliceControlMgr.General;
 
 namespace SpliceControlMgr.ViewModels

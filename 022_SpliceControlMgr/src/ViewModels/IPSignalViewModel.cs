@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
-using SpliceControlMgr.Models;
 using SpliceControlMgr.General;
 
 namespace SpliceControlMgr.ViewModels

@@ -13,7 +13,6 @@ using SpliceControlMgr.Views.Signal;
 using System.Windows.Interop;
 using PELRIMEX.MVVMUtils.Controls;
 using SpliceControlMgr.Views;
-using SpliceControlMgr.Models;
 
 namespace SpliceControlMgr.ViewModels
 {

@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using SpliceControlMgr.Models;
 using SpliceControlMgr.General;
 
 namespace SpliceControlMgr.ViewModels

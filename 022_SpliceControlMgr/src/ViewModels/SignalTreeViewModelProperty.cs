@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
-using SpliceControlMgr.Models;
 using SpliceControlMgr.General;
 
 namespace SpliceControlMgr.ViewModels

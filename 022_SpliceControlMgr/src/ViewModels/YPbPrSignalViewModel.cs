@@ -2,7 +2,6 @@ using DMS.Module;
 using DMS.Splice;
 using System;
 using System.Collections.ObjectModel;
-using SpliceControlMgr.Models;
 using SpliceControlMgr.General;
 
 namespace SpliceControlMgr.ViewModels
