@@ -3,6 +3,7 @@ using DMS.Interface;
 using DMS.Models;
 using DMS.Module;
 using DMS.Splice;
+using SpliceControlMgr.General;
 using DMS_Datas;
 using DMS_Datas.Protocols;
 using DMS_Datas.ReturnInfos;

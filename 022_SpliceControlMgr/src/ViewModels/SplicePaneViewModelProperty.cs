@@ -254,6 +254,11 @@ namespace SpliceControlMgr.ViewModels
         public static bool CreateRollIsEnabled { get; set; }
 
         /// <summary>
+        /// True while the walls are locked (Splice_Menu_Lock).
+        /// </summary>
+        public bool WindowsLockEnable { get; set; }
+
+        /// <summary>
         /// Which module the pane shows: the walls (main), the background or caption editor, or
         /// the screen control.
         /// </summary>
@@ -350,6 +355,10 @@ namespace SpliceControlMgr.ViewModels
         public bool IsRestarted { get; set; }
         public bool IsUsed_PVW_Channel { get; set; }
         public bool IsWndCreating { get; set; }
+        /// <summary>
+        /// The windows whose signals play back on the echo card.
+        /// </summary>
+        public List<BaseWindowViewModel> EchoList = new List<BaseWindowViewModel>();
         #endregion
             #region 窗口
         /// <summary>
