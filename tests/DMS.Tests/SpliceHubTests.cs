@@ -1,0 +1,139 @@
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using Controller;
+using DMS.Models;
+using DMS.Module;
+using SpliceControlMgr;
+using SpliceControlMgr.NET;
+using Xunit;
+
+namespace DMS.Tests
+{
+    /// <summary>
+    /// 022's hub: the mediator (MediatorPater) that joins the pane, the menu bar, the left modules,
+    /// the status bar, the database and the controller, and the communication setting's link.
+    /// The pane, the menu bar and the plugin's export hold WPF types (the pane's timers and wait
+    /// window, the menu buttons' images), so they are checked by reading; these tests register
+    /// stand-in colleagues under the modes the program's colleagues register under.
+    /// </summary>
+    [Collection("Controller link")]
+    public class SpliceHubTests
+    {
+        class Receiver : Colleague
+        {
+            private readonly string name;
+            private readonly List<(string, int, object)> log;
+
+            public Receiver(IMediator mediator, MainModes mode, List<(string, int, object)> log) : base(mediator)
+            {
+                Mode = (int)mode;
+                name = mode.ToString();
+                this.log = log;
+                mediator.Registor(this);
+            }
+
+            public override void ReceiveMessage(int mode, object data)
+            {
+                log.Add((name, mode, data));
+            }
+        }
+
+        [Fact]
+        public void Menu_buttons_scene_settings_and_the_soft_setting_reach_the_colleagues_their_modes_name()
+        {
+            var log = new List<(string, int, object)>();
+            var mediator = new MediatorPater();
+            new Receiver(mediator, MainModes.SplicePane, log);
+            new Receiver(mediator, MainModes.Scene, log);
+            new Receiver(mediator, MainModes.MenuBar, log);
+
+            // A menu button sends its mode and its state; the pane takes it unchanged.
+            mediator.SendMessage((int)MenuBarModes.MenuConnection, true);
+            // A menu tab left with nothing to tell (low byte 0, no data) goes nowhere.
+            mediator.SendMessage((int)MainModes.MenuBar | 0x1000, null);
+            // Deleting a scene: the scene module first, then the pane.
+            mediator.SendMessage((int)SceneSettingModes.DeleteScene, 3);
+            // The soft setting reaches the pane under the menu setting's code.
+            object[] soft = { true, false, true, false, true, false, true };
+            mediator.SendMessage((int)SplicePaneModes.SoftSet, soft);
+
+            Assert.Equal(new (string, int, object)[]
+            {
+                ("SplicePane", (int)MenuBarModes.MenuConnection, true),
+                ("Scene", (int)SceneSettingModes.DeleteScene, 3),
+                ("SplicePane", (int)SceneSettingModes.DeleteScene, 3),
+                ("SplicePane", (int)MenuSettingModes.SoftSetting, soft),
+            }, log);
+        }
+
+        [Fact]
+        public void The_walls_the_pane_sends_are_held_until_the_signal_tree_asks_for_them_once()
+        {
+            var log = new List<(string, int, object)>();
+            var mediator = new MediatorPater();
+            new Receiver(mediator, MainModes.SignalTree, log);
+            new Receiver(mediator, MainModes.SplicePane, log);
+
+            int[] walls = { 1, 2, 3, 4 };
+            mediator.SendMessage((int)SplicePaneModes.SendWallInedx, walls);
+            Assert.Empty(log);
+
+            mediator.SendMessage((int)SignalTreeModes.GetWallID, null);
+            mediator.SendMessage((int)SignalTreeModes.GetWallID, null);
+
+            Assert.Equal(new (string, int, object)[]
+            {
+                ("SignalTree", (int)SignalTreeModes.GetWallID, walls),
+                ("SignalTree", (int)SignalTreeModes.GetWallID, null),
+            }, log);
+        }
+
+        [Fact]
+        public void Communication_setting_confirmed_is_converted_and_links_to_the_controller_until_disconnect()
+        {
+            using (var controller = new SpliceController())
+            {
+                // CommunicationSettingViewModel.OK's array: COM, baud rate, address, port, first
+                // port, network flag, the setting's id; the database gets it converted.
+                string[] confirmed = { "COM1", "9600", "127.0.0.1", controller.Port.ToString(), "5000", "true", "8cce78c2-3c5b-45e2-9316-24f7f4e739dc" };
+                Communication comm = SpliceControlMgr.SQL_ToModel.MenuBar.CommunicationTomodel(confirmed);
+                Assert.Equal(("127.0.0.1", controller.Port, true, 9600, 5000), (comm.ipAddress, comm.port, comm.isSocket, comm.baudRate, comm.portStart));
+
+                // The pane's link (CommParametersSet) as the connect and disconnect take it.
+                string[] link = { comm.ipAddress, comm.port.ToString(), comm.isSocket ? "true" : "false", string.Empty, "false" };
+                Assert.True(SendToServerService.SendConnect(link));
+                Assert.True(SendToServerService.SendDisconnect(link));
+
+                Assert.True(controller.WaitUntil(c => c.Closed == 1));
+                Assert.Equal(1, controller.Connections);
+            }
+        }
+
+        [Fact]
+        public void A_controller_that_does_not_answer_is_reported_to_the_pane_as_a_failed_connect()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+
+            bool connected = SendToServerService.SendConnect(new[] { "127.0.0.1", port.ToString(), "true", string.Empty, "false" });
+
+            // Communicate hands the result back as {mode, result}; the pane gets it under the
+            // menu's connect code with bit 28 set, the disconnect's always as true.
+            var log = new List<(string, int, object)>();
+            var mediator = new MediatorPater();
+            new Receiver(mediator, MainModes.SplicePane, log);
+            mediator.SendMessage((int)MainModes.Communication, new object[] { (int)MenuBarModes.MenuConnection, connected });
+            mediator.SendMessage((int)MainModes.Communication, new object[] { (int)MenuBarModes.MenuDisConnection, false });
+
+            Assert.False(connected);
+            Assert.Equal(new (string, int, object)[]
+            {
+                ("SplicePane", (int)MenuBarModes.MenuConnection | (int)Others.H100, false),
+                ("SplicePane", (int)MenuBarModes.MenuDisConnection | (int)Others.H100, true),
+            }, log);
+        }
+    }
+}
