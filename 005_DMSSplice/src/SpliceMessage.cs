@@ -16,7 +16,7 @@ namespace DMS.Splice
         Scene_DeleteAll = (int)SceneSettingModes.DeleteAll,
         Scene_PollAddScene = (int)SceneModes.ScenePoll,
         Data_Base = (int)MainModes.DataRW,
-        ProjectSignal_Delete = (int)SignalTreeModes.Delete,
+        ProjectSignal_Delete = (int)SignalTreeModes.DeleteSignalModel,
         ProjectSignal_SelectRefresh = (int)SignalTreeModes.Selection
     }
 }
