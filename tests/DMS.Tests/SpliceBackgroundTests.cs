@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using Controller;
 using DMS.Communicate;
-using DMS.Data;
 using DMS.DatabaseRW;
 using DMS.Models;
 using DMS.Module;
@@ -31,8 +30,8 @@ namespace DMS.Tests
     {
         static SpliceBackgroundTests()
         {
-            AppPath.AppDataPath = Path.Combine(Path.GetTempPath(), "dms-bg-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(AppPath.AppDataPath);
+            DMS.Data.AppPath.AppDataPath = Path.Combine(Path.GetTempPath(), "dms-bg-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(DMS.Data.AppPath.AppDataPath);
             SpliceControlIO.getSQLiteConnection().Close();
         }
 
