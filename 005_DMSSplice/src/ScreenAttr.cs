@@ -34,6 +34,16 @@ namespace DMS.Splice
         public int ScreenHeight { get; set; }
         public bool IsHorizontalSplice { get; set; }
         public ScreenSide Revise { get; set; } = new ScreenSide();
+        /// <summary>
+        /// The output timing the wall's screens run at.
+        /// </summary>
+        public AttrResolution ResAttr { get; set; }
+        /// <summary>
+        /// The column widths and row heights of a placed layout (SpliceMode 252), as &lt;wallmod&gt;
+        /// sends them.
+        /// </summary>
+        public List<int> ListColValue { get; set; } = new List<int>();
+        public List<int> ListRowValue { get; set; } = new List<int>();
     }
 
     /// <summary>
