@@ -35,9 +35,9 @@ namespace DMS.Splice
         public bool IsHorizontalSplice { get; set; }
         public ScreenSide Revise { get; set; } = new ScreenSide();
         /// <summary>
-        /// The output timing the wall's screens run at.
+        /// The output timing of the wall's screens.
         /// </summary>
-        public AttrResolution ResAttr { get; set; }
+        public AttrResolution ResAttr { get; set; } = new AttrResolution();
         /// <summary>
         /// The column widths and row heights of a placed layout (SpliceMode 252), as &lt;wallmod&gt;
         /// sends them.
