@@ -32,11 +32,5 @@ namespace DMS.Splice
 
         private bool isOpen;
         public bool IsOpen { get { return isOpen; } set { isOpen = value; NotifyOfPropertyChange(() => IsOpen); } }
-
-        /// <summary>
-        /// The user's note on the screen (the output management's screen remarks).
-        /// </summary>
-        private string remark;
-        public string Remark { get { return remark; } set { remark = value; NotifyOfPropertyChange(() => Remark); } }
     }
 }
