@@ -15,9 +15,12 @@ namespace SpliceControlMgr.ViewModels
             this.Mode = (int)MainModes.SplicePane;
             OwnerVM = this;
             InitMenuBarFunc(this);
+            DevRemark = GetDevRemarkIni(DevRemark.FILENAME);
             if (isRegister)
             {
                 mediator.Registor(this);
+                // The walls, windows and scenes come from the database (SPLICEPANE_READY).
+                mediator.SendMessage((int)DataRWModes.SplicePaneData, null);
             }
         }
 
