@@ -38,6 +38,12 @@ namespace DMS.Splice
         /// The output timing of the wall's screens.
         /// </summary>
         public AttrResolution ResAttr { get; set; } = new AttrResolution();
+        /// <summary>
+        /// The column widths and row heights of a placed layout (SpliceMode 252), as &lt;wallmod&gt;
+        /// sends them.
+        /// </summary>
+        public List<int> ListColValue { get; set; } = new List<int>();
+        public List<int> ListRowValue { get; set; } = new List<int>();
     }
 
     /// <summary>
