@@ -46,6 +46,22 @@ namespace Controller
         /// taking (&lt;take-pre&gt;) keeps the present layout instead.
         /// </summary>
         readonly Dictionary<int, List<Window>> preWalls = new Dictionary<int, List<Window>>();
+
+        /// <summary>
+        /// A wall's configuration, read back by &lt;wallinf&gt;: screens across and down, screen
+        /// size and the four gaps (&lt;wallmod&gt;), the output timing (&lt;sset&gt;), enabled
+        /// (&lt;wallen&gt;), and the panels placed one by one (&lt;layout&gt;: output, wall, left,
+        /// top, width, height), which make its mode 252. A wall starts as 2 x 2 screens of
+        /// 1920 x 1080 at 60 Hz, enabled.
+        /// </summary>
+        class WallSetting
+        {
+            public int[] Mod = { 2, 2, 1920, 1080, 0, 0, 0, 0 };
+            public int[] Timing = { 88, 4, 1920, 1080, 2200, 1125, 44, 5, 1, 1, 60 };
+            public int Enable = 1, Mode;
+            public List<int[]> Panels = new List<int[]>();
+        }
+        readonly Dictionary<int, WallSetting> wallSettings = new Dictionary<int, WallSetting>();
         readonly Dictionary<(int, int), List<Window>> scenes = new Dictionary<(int, int), List<Window>>();
         /// <summary>
         /// Each wall's scene loop as &lt;loopstart&gt; set it: enable, dwell time, count, scenes.
@@ -254,6 +270,27 @@ namespace Controller
                     case "reset":
                         Wall(v[0]).Clear();
                         break;
+                    case "wallmod":
+                        Setting(v[0]).Mod = v.Skip(1).Take(8).ToArray();
+                        break;
+                    case "sset":
+                        Setting(v[0]).Timing = v.Skip(1).Take(11).ToArray();
+                        break;
+                    case "wallen":
+                        Setting(v[0]).Enable = v[1];
+                        break;
+                    case "layout":
+                        foreach (int[] panel in Enumerable.Range(0, v[0]).Select(i => v.Skip(1 + i * 6).Take(6).ToArray()))
+                        {
+                            Setting(panel[1]).Panels.RemoveAll(p => p[0] == panel[0]);
+                            Setting(panel[1]).Panels.Add(panel);
+                            Setting(panel[1]).Mode = 252;
+                        }
+                        break;
+                    case "wallinf":
+                        WallSetting setting = Setting(v[0]);
+                        return "<wallinfack," + string.Join(",", setting.Mod.Concat(setting.Timing).Concat(new[] { setting.Enable, setting.Mode })) + "\r\n"
+                            + string.Concat(setting.Panels.Select(p => string.Join(",", p) + "\r\n")) + ">";
                     case "enter-pre":
                         if (v[1] == 1) preWalls[v[0]] = Wall(v[0]).Select(w => w.Copy()).ToList();
                         else if (preWalls.Remove(v[0], out List<Window> kept)) walls[v[0]] = kept;
@@ -508,6 +545,12 @@ namespace Controller
         {
             if (!decoders.ContainsKey(channel)) decoders[channel] = new Decoder();
             return decoders[channel];
+        }
+
+        WallSetting Setting(int wall)
+        {
+            if (!wallSettings.ContainsKey(wall)) wallSettings[wall] = new WallSetting();
+            return wallSettings[wall];
         }
 
         List<Window> Wall(int wall)

@@ -266,6 +266,32 @@ namespace DMS.Tests
             Assert.Equal(5, communicate.Received[2].Item2);
         }
 
+        // On connect Communicate reads each wall (SynWall, <wallinf> from wall 0) before its
+        // windows, and the pane builds its walls from the answers (SplicePaneViewModelFunc: screens
+        // across and down, screen size, enabled). A wall set on the controller comes back so.
+        [Fact]
+        public void A_wall_set_on_the_controller_comes_back_from_the_wall_query_read_on_connect()
+        {
+            using (var controller = new SpliceController())
+            {
+                string[] setting = Connect(controller);
+                try
+                {
+                    SendToServerService.SendCMD(new CMDWallMod(2, 3, 2, 1280, 720, 0, 0, 0, 0).GetProtocolString());
+                    SendToServerService.SendCMD(new CMDEnableWall(2, 0).GetProtocolString());
+
+                    QueryWallInfoReturns wall = SendToServerService.SendGetWallInfo(new CMDQueryWallInfo(1));
+
+                    Assert.Equal((3, 2, 1280, 720, 0), (wall.hNum, wall.vNum, wall.panelWidth, wall.panelHeight, wall.screenEnable));
+                    Assert.Equal(1, SendToServerService.SendGetWallInfo(new CMDQueryWallInfo(0)).screenEnable);
+                }
+                finally
+                {
+                    SendToServerService.SendDisconnect(setting);
+                }
+            }
+        }
+
         // A window command sent after the link to the controller is closed does not reach it: the
         // controller keeps its windows.
         [Fact]
