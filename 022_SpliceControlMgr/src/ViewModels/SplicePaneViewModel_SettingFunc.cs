@@ -44,11 +44,11 @@ namespace SpliceControlMgr.ViewModels
         }
 
         /// <summary>
-        /// 连接控制器
+        /// 连接控制器: from the menu or the status bar, under the code Communicate links on.
         /// </summary>
         public void Connect(int mode, object data)
         {
-            VM.mediator.TargetColleagueReceive(SendSocketTarget, mode, CommunicationParameters());
+            VM.mediator.TargetColleagueReceive(SendSocketTarget, (int)MenuBarModes.MenuConnection, CommunicationParameters());
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace SpliceControlMgr.ViewModels
         /// </summary>
         public void Disconnect(int mode, object data)
         {
-            VM.mediator.TargetColleagueReceive(SendSocketTarget, mode, CommunicationParameters());
+            VM.mediator.TargetColleagueReceive(SendSocketTarget, (int)MenuBarModes.MenuDisConnection, CommunicationParameters());
         }
 
         /// <summary>

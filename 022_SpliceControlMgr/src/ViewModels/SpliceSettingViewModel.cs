@@ -120,7 +120,7 @@ namespace SpliceControlMgr.ViewModels
                     SendMessage((int)SpliceSetBtnModes.ResolutionComfirm, screen.SelectedRes);
                 }
             }
-            SendMessage((int)SpliceSetBtnModes.SpliceApply, ResScreenVMList);
+            SendMessage((int)SpliceSetBtnModes.SpliceComfirm, ResScreenVMList);
         }
 
         public void OK_Click(object view, RoutedEventArgs e)
