@@ -5,7 +5,6 @@ using System;
 using SpliceControlMgr.Views.LeftSetting;
 using Caliburn.Micro;
 using System.Windows;
-using SpliceControlMgr.Models;
 using SpliceControlMgr.General;
 
 namespace SpliceControlMgr.ViewModels
@@ -42,6 +41,7 @@ namespace SpliceControlMgr.ViewModels
                 ContextMenu.Add(new SignalMenuAngleEdit(mediator));
             }
             ContextMenu.Add(new SignalMenuModifyRemark(mediator));
+            ContextMenu.Add(new SignalMenuAndroidSet(mediator));
             //增加子页面
             if (_IsSoftEnableView)
             {
