@@ -30,9 +30,7 @@ namespace DMS.Tests
     {
         static SpliceBackgroundTests()
         {
-            DMS.Data.AppPath.AppDataPath = Path.Combine(Path.GetTempPath(), "dms-bg-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(DMS.Data.AppPath.AppDataPath);
-            SpliceControlIO.getSQLiteConnection().Close();
+            SpliceDataFolder.Use();
         }
 
         static string[] Setting(SpliceController controller)

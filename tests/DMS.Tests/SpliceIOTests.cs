@@ -13,13 +13,26 @@ namespace DMS.Tests
 {
     // All of these share one SpliceControlMgr.db in a temporary folder: SpliceControlIO fixes its
     // path and creates the tables the first time it is used.
-    public class SpliceIOTests
+    public static class SpliceDataFolder
     {
-        static SpliceIOTests()
+        static SpliceDataFolder()
         {
             AppPath.AppDataPath = Path.Combine(Path.GetTempPath(), "dms-io-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(AppPath.AppDataPath);
             SpliceControlIO.getSQLiteConnection().Close();
+        }
+
+        /// <summary>
+        /// Every test class that reaches SpliceControlMgr.db calls this first.
+        /// </summary>
+        public static void Use() { }
+    }
+
+    public class SpliceIOTests
+    {
+        static SpliceIOTests()
+        {
+            SpliceDataFolder.Use();
         }
 
         static SplicePane Pane(int walls)

@@ -32,11 +32,7 @@ namespace DMS.Tests
     {
         static SpliceSignalsTests()
         {
-            if (DMS.Data.AppPath.AppDataPath == null)
-            {
-                DMS.Data.AppPath.AppDataPath = Path.Combine(Path.GetTempPath(), "dms-signals-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-                Directory.CreateDirectory(DMS.Data.AppPath.AppDataPath);
-            }
+            SpliceDataFolder.Use();
         }
 
         /// <summary>
