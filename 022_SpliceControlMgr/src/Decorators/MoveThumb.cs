@@ -9,8 +9,8 @@ namespace SpliceControlMgr.Decorators
     /// <summary>
     /// Move handle covering a window on the wall; its DataContext is the window's view model. A
     /// drag moves the window (an area window inside its card, a caption along its wall); on
-    /// release it snaps to the screens, its edges are worked out again and the move is sent,
-    /// as ResizeThumb does for a resize.
+    /// release a window snaps to the screens, its edges are worked out again and the move is
+    /// sent, as ResizeThumb does for a resize; a caption is only moved.
     /// </summary>
     public class MoveThumb : Thumb
     {
@@ -66,16 +66,17 @@ namespace SpliceControlMgr.Decorators
             {
                 return;
             }
+            if (dataItem.IsCaptainWnd)
+            {
+                return;
+            }
             if (dataItem.IsAREAWnd)
             {
                 dataItem.SendMediationCmd((int)WindowCommonCommand.CauPartWndOccupyChannelByAreaWnd);
             }
             else
             {
-                if (!dataItem.IsCaptainWnd)
-                {
-                    dataItem.Window_AbsorbMove(moveLeft, moveTop, dataItem, dataItem.ParentWall.ParentVM);
-                }
+                dataItem.Window_AbsorbMove(moveLeft, moveTop, dataItem, dataItem.ParentWall.ParentVM);
                 dataItem.CaluEdgeOffset(true, dataItem.ParentWall.ParentVM);
                 dataItem.GetNotEdgeSize(dataItem, dataItem.ParentWall.ParentVM);
                 dataItem.SendMediationCmd((int)WindowCommonCommand.SendTopWnd);
