@@ -224,6 +224,7 @@ namespace DMS.SocketToController
         {
             // Returns null on any failure or null socket. Otherwise it returns the shared
             // response, which is empty when bread is false or nothing arrived.
+            string reply;
             try
             {
                 // The whole send–wait–read sequence runs under one lock, so replies cannot be
@@ -280,6 +281,8 @@ namespace DMS.SocketToController
                             return null;
                         }
                     }
+                    // Taken under the lock, before another Send clears the shared response.
+                    reply = response;
                 }
 
                 Thread.Sleep(1);
@@ -311,8 +314,8 @@ namespace DMS.SocketToController
 
             // Log title holds the reply length, for example "Received: 12" for a 12-character
             // reply.
-            Logger.Instance.AddLog(string.Format("Received: "+response.Length.ToString()), response, LogType.Info, Params.UserName, "SpliceControl");
-            return response;
+            Logger.Instance.AddLog(string.Format("Received: "+reply.Length.ToString()), reply, LogType.Info, Params.UserName, "SpliceControl");
+            return reply;
         }
 
         /// <summary>

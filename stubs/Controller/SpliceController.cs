@@ -205,6 +205,7 @@ namespace Controller
                         {
                             string reply = Handle(frame.ToString());
                             frame = null;
+                            if (reply == null) continue;
                             byte[] bytes = Encoding.ASCII.GetBytes(reply);
                             stream.Write(bytes, 0, bytes.Length);
                         }
@@ -455,9 +456,11 @@ namespace Controller
                         return overlayFormats.TryGetValue((v[0], v[1]), out format)
                             ? "<getfontattrack," + v[0] + "," + v[1] + "," + string.Join(",", format) + ">"
                             : "<getfontattr refused>";
+                    // The text goes ahead of its pixels and is not answered: the program reads
+                    // no reply to it.
                     case "fontsend":
                         overlayTexts[(v[0], v[1])] = string.Join(",", f.Skip(4));
-                        break;
+                        return null;
                     case "getfontchar":
                         string codes;
                         return "<getfontcharack," + v[0] + "," + v[1] + "," + (overlayTexts.TryGetValue((v[0], v[1]), out codes) ? codes : "") + ">";

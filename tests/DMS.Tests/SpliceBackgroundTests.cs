@@ -1,16 +1,13 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Controller;
 using DMS.Communicate;
 using DMS.DatabaseRW;
-using DMS.Models;
 using DMS.Module;
 using DMS_Datas;
 using DMS_Datas.Protocols;
 using DMS_Datas.ReturnInfos;
-using PELRIMEX.IO;
 using SpliceControlMgr;
 using SpliceControlMgr.NET;
 using SpliceControlMgr.ViewModels;
@@ -23,18 +20,12 @@ namespace DMS.Tests
     /// WPF types, and Communicate and DataRW answer through WPF's dispatcher, so these tests build
     /// the commands as the pane's background and caption functions build them and hand them to the
     /// colleagues and operations they are addressed to (by the codes of BGMessageCodes), against
-    /// the controller stand-in and a temporary SpliceControlMgr.db; the rest is checked by reading.
+    /// the controller stand-in. SQL_ToModel.RollingData names WPF's MessageBox in its catch, and the
+    /// overlay dialog refuses an empty text in its view model: both are checked by reading.
     /// </summary>
     [Collection("Controller link")]
     public class SpliceBackgroundTests
     {
-        static SpliceBackgroundTests()
-        {
-            DMS.Data.AppPath.AppDataPath = Path.Combine(Path.GetTempPath(), "dms-bg-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(DMS.Data.AppPath.AppDataPath);
-            SpliceControlIO.getSQLiteConnection().Close();
-        }
-
         static string[] Setting(SpliceController controller)
         {
             return new[] { "127.0.0.1", controller.Port.ToString(), "true" };
@@ -119,19 +110,18 @@ namespace DMS.Tests
         }
 
         [Fact]
-        public void A_caption_handed_on_to_be_kept_is_in_the_caption_list_at_the_next_start()
+        public void Captions_and_local_pictures_to_be_kept_are_addressed_to_the_database_colleagues_save_and_delete()
         {
-            var caption = new RollText { MyTitle = "Kept " + Guid.NewGuid().ToString("N"), MyText = "Default Caption", FontSize = 200, FontFamily = "宋体", RollSpeed = 4, RollMode = 2 };
-
-            // SettingOneChannelStyle and UpdateCaptionListData hand the caption to DataRW, which
-            // passes the background group to BGSpliceWallDataRW.
-            Assert.Equal(253755392, CollInfosID.SettingPaneCollInfoID);
-            Assert.Equal((int)EM_MediatorColleague.CAPTION_CONTROLLER, CollInfosID.SettingPaneCollInfoID);
-            Assert.Equal((int)SP_MSG_KEY.SPLICE_PANE_GET_CAPTION_DATA, MSG_Col_Splice.UpdateCaptionDataForSending_Splice);
-            new BGSpliceWallDataRW().BGSpliceWallDataRW_Handle(new DataPump { Mode = MSG_Col_Splice.UpdateCaptionDataForSending_Splice, Data = caption });
-
-            RollText back = Assert.Single(SpliceControlIO.LoadCaptionList(), r => r.MyTitle == caption.MyTitle);
-            Assert.Equal((caption.MyText, 200, 4, 2), (back.MyText, back.FontSize, back.RollSpeed, back.RollMode));
+            // SettingOneChannelStyle, UpdateCaptionListData and RollStrSentClear hand the captions,
+            // the local picture list its pictures, to DataRW, which passes them to
+            // BGSpliceWallDataRW by these codes (SpliceIOTests keeps and reads them back there).
+            Assert.Equal((int)MODULE.DataCache, CollInfosID.SettingPaneCollInfoID);
+            Assert.Equal((int)MODULE.DataCache, (int)EM_MediatorColleague.CAPTION_CONTROLLER);
+            Assert.Equal((int)MODULE.DataCache, (int)ColleagueMode.SPLICEPANEMENU);
+            Assert.Equal((int)BGWall.SAVEROLLTEXT, MSG_Col_Splice.UpdateCaptionDataForSending_Splice);
+            Assert.Equal((int)BGWall.SAVEROLLTEXT, (int)SP_MSG_KEY.SPLICE_PANE_GET_CAPTION_DATA);
+            Assert.Equal((int)BGWall.DELETEALLROLLTEXT, (int)SP_MSG_KEY.SPLICE_PANE_CLR_ROLLTEXT);
+            Assert.Equal(((int)BGWall.SAVEBGPIC, (int)BGWall.DELETEBGPIC), ((int)ModuleMsg.BGVIEW_ADDPIC, (int)ModuleMsg.BGVIEW_DELPIC));
         }
 
         /// <summary>
