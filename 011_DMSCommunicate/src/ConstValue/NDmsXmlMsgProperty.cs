@@ -26,8 +26,8 @@ namespace ConstValue
         public const int I_MODE_MSG_SPLICEWALL_DATA_NEW = (int)BGWallModes.RollUpload;
         public const int I_MODE_MSG_SPLICEWALL_ROLLINFO = (int)BGWallModes.ReadRollInf;
         public const int I_MODE_MSG_ROLL_SETROLLSTYLE = (int)BGWallModes.RollStyleSet;
-        public const int GetRollAttr = (int)BGWallModes.RollStyleRead;
-        public const int GetRollGetrollAttr = (int)BGWallModes.QueryRollAttrAck;
+        public const int GetRollAttr = (int)BGWallModes.QueryRollAttrAck;
+        public const int GetRollGetrollAttr = (int)BGWallModes.RollStyleRead;
         public const int I_MODE_MSG_ROLL_cleanWin = (int)BGWallModes.RollReset;
         public const int I_MODE_MSG_ROLL_OPENWINDOW = (int)BGWallModes.RollOpenWindows;
         public const int I_MODE_MSG_SHADOWBLOCKPROPERTY = (int)BGWallModes.BitChange;

@@ -69,7 +69,7 @@ namespace SpliceControlMgr.ViewModels
         NandInfoCallback = (int)BGWallModes.PicSync,
         BGPicInfoCallback = (int)BGWallModes.ReadPicInf,
         BGRollInfoCallback = (int)BGWallModes.ReadRollInf,
-        RollTextBatchCallBack = (int)BGWallModes.RollStyleRead,
+        RollTextBatchCallBack = (int)BGWallModes.QueryRollAttrAck,
         SetRollDirection = (int)BGWallModes.RollDirection,
         SetRollMode = (int)BGWallModes.RollMode,
         SetRollSpeed = (int)BGWallModes.RollSpeed,

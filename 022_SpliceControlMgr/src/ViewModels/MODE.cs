@@ -21,11 +21,11 @@ namespace SpliceControlMgr.ViewModels
         public const int SPLICECONTROL_MODULE_SPLICESCENE_DELECTALLSCENE = (int)SceneSettingModes.DeleteAll;
         public const int SPLICECONTROL_MODULE_SPLICESCENE_SENDSCENETOPANEL = (int)SceneModes.Scene_Click_Picture;
         public const int SPLICE_SCENE_SETSCENEBACKGROUND = (int)SceneSettingModes.SceneSelete;
+        public const int SPLICECONTROL_MODULE_SCREENSHOT_BUT_TOOLTIP = (int)SplicePaneModes.OpenContextualToolTip;
         /// <summary>
         /// Codes DataCenter has no action for count on from the scene base + 0x100.
         /// </summary>
         public const int SPLICECONTROL_MODULE_SPLICESCENE_BNTSYNCSCENE = (int)MainModes.Scene + 0x100;
-        public const int SPLICECONTROL_MODULE_SCREENSHOT_BUT_TOOLTIP = (int)MainModes.Scene + 0x101;
         public const int SPLICE_SCENE_SETSCENECELLBACKGROUND = (int)MainModes.Scene + 0x102;
     }
 }

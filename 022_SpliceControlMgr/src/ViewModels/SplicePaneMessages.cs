@@ -164,8 +164,8 @@ namespace SpliceControlMgr.ViewModels
         public const int COMMUNION_READ_BG_PHOTO_INF = (int)BGWallModes.PicSync;
         public const int COMMUNION_READ_BG_PHOTO = (int)BGWallModes.ReadPicInf;
         public const int SPLICE_COMMUNION_READ_ROLL_WINDOW = (int)BGWallModes.ReadRollInf;
-        public const int COMMUNION_READSET_STYLE_READ_DATA = (int)BGWallModes.QueryRollAttrAck;
-        public const int COMMUNION_SERVERDRIVE_RECIVE_SELECT_STYLE = (int)BGWallModes.RollStyleRead;
+        public const int COMMUNION_READSET_STYLE_READ_DATA = (int)BGWallModes.RollStyleRead;
+        public const int COMMUNION_SERVERDRIVE_RECIVE_SELECT_STYLE = (int)BGWallModes.QueryRollAttrAck;
     }
 
     /// <summary>
