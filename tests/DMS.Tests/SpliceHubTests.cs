@@ -90,6 +90,45 @@ namespace DMS.Tests
         }
 
         [Fact]
+        public void The_batch_caption_style_reply_reaches_the_pane_under_the_code_its_handler_takes()
+        {
+            var log = new List<(string, int, object)>();
+            var mediator = new MediatorPater();
+            new Receiver(mediator, MainModes.Communication, log);
+            new Receiver(mediator, MainModes.SplicePane, log);
+
+            // ReadALLRollingStyle's query goes straight to Communicate, which takes it as the
+            // batch query (a CMDGetRollAttr, answered with a list).
+            var query = new DMS_Datas.Protocols.CMDGetRollAttr();
+            mediator.TargetColleagueReceive(SpliceControlMgr.ViewModels.ColleagueDef.SPLICE_COLLEAGUE, SpliceControlMgr.ViewModels.DecalSplicePane.COMMUNION_SERVERDRIVE_RECIVE_SELECT_STYLE, query);
+            // Communicate's answer as BackToData sends it: {mode, {mode, list}}.
+            object[] reply = { ConstValue.NDmsXmlMsgProperty.GetRollAttr, new List<DMS_Datas.ReturnInfos.QueryRollAttrAck> { new DMS_Datas.ReturnInfos.QueryRollAttrAck() } };
+            mediator.SendMessage((int)MainModes.Communication, new object[] { ConstValue.NDmsXmlMsgProperty.GetRollAttr, reply });
+
+            Assert.Equal(new (string, int, object)[]
+            {
+                ("Communication", ConstValue.NDmsXmlMsgProperty.GetRollAttr, query),
+                ("SplicePane", (int)SpliceControlMgr.ViewModels.EM_Function.RollTextBatchCallBack, reply),
+            }, log);
+        }
+
+        [Fact]
+        public void The_contextual_tool_tip_switch_reaches_the_scene_module_under_the_code_it_takes()
+        {
+            var log = new List<(string, int, object)>();
+            var mediator = new MediatorPater();
+            new Receiver(mediator, MainModes.Scene, log);
+
+            // The pane's soft setting (SplicePaneViewModelFunc.SoftSet) tells the scene module.
+            mediator.TargetColleagueReceive(SpliceControlMgr.ViewModels.Collea.工具牌类, SpliceControlMgr.ViewModels.Colleas.软面工具牌, false);
+
+            Assert.Equal(new (string, int, object)[]
+            {
+                ("Scene", SpliceControlMgr.ViewModels.MODE.SPLICECONTROL_MODULE_SCREENSHOT_BUT_TOOLTIP, false),
+            }, log);
+        }
+
+        [Fact]
         public void Communication_setting_confirmed_is_converted_and_links_to_the_controller_until_disconnect()
         {
             using (var controller = new SpliceController())
