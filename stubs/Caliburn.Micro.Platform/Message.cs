@@ -66,7 +66,10 @@ namespace Caliburn.Micro
                     object target = (d as FrameworkElement)?.DataContext;
                     MethodInfo method = target?.GetType().GetMethods().FirstOrDefault(mi => mi.Name == MethodName && mi.GetParameters().Length == Parameters.Length);
                     if (method == null) continue;
-                    method.Invoke(target, Parameters.Select(p => p == "$source" ? Source : p == "$eventArgs" ? e : p == "$view" ? View(d, target) : (object)p).ToArray());
+                    object[] values = Parameters.Select(p => p == "$source" ? Source : p == "$eventArgs" ? e : p == "$view" ? View(d, target) : (object)p).ToArray();
+                    // As Caliburn's MessageBinder: a value the parameter's type cannot take is handed on as that type's default.
+                    ParameterInfo[] infos = method.GetParameters();
+                    method.Invoke(target, values.Select((v, i) => infos[i].ParameterType.IsInstanceOfType(v) ? v : null).ToArray());
                     return;
                 }
             }

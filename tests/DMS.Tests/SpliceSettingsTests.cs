@@ -202,5 +202,30 @@ namespace DMS.Tests
             Assert.False(dvi.IsExistVender);
             Assert.False(dvi.IsEnabled);
         }
+
+        class AdvanceSetting : AdvanceSettingViewModel
+        {
+            public AdvanceSetting(IMediator mediator) : base(mediator) { }
+            // What UserControl_Unloaded (WPF's arguments) keeps when the dialog closes.
+            public void Close() { ShowSignalEnabled(null); }
+        }
+
+        [Fact]
+        public void Inputs_switched_in_the_advanced_setting_are_kept_for_the_signal_tree()
+        {
+            // The advanced setting shows the signal tree's own cards (SettingFunc.AdvancedSetting).
+            var card = new BaseSignalViewModel { Type = "Card", Level = 1, Index = 3, Name = "Card-3" };
+            card.Children.Add(new BaseSignalViewModel { Type = "HDMI", Level = 2, Index = 31, IsEnabled = true });
+            card.Children.Add(new BaseSignalViewModel { Type = "HDMI", Level = 2, Index = 32, IsEnabled = true });
+            var setting = new AdvanceSetting(new TestMediator());
+            setting.SignalEnabledVMList = new System.Collections.ObjectModel.ObservableCollection<BaseSignalViewModel> { card };
+
+            card.Children[0].IsEnabled = false;
+            setting.Close();
+
+            // The tree's SignalEnabledSetting reads them back on the next connect.
+            Assert.False(MgrConfig.GetSignalEnabled(31));
+            Assert.True(MgrConfig.GetSignalEnabled(32));
+        }
     }
 }

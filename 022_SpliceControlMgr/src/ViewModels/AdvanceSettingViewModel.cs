@@ -28,6 +28,7 @@ namespace SpliceControlMgr.ViewModels
 
         public void UserControl_Unloaded(object sender, RoutedEventArgs e)
         {
+            ShowSignalEnabled(sender);
             mediator.UnRegistor(this);
         }
 

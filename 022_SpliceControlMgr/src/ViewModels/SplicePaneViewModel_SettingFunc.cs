@@ -126,6 +126,8 @@ namespace SpliceControlMgr.ViewModels
         {
             TimeSettingONOFF view = new TimeSettingONOFF();
             AdvanceSettingViewModel viewModel = new AdvanceSettingViewModel(VM.mediator);
+            // The inputs and their echo (SignalEnabledView, SignalEchoEnabledView) are the signal tree's own.
+            viewModel.SignalEnabledVMList = VM.SignalVMList;
             ShowDialog(viewModel, view, "Lang_Splice_Controller_Advanced");
         }
 
