@@ -1,8 +1,8 @@
 // Stand-in for the splice controller, a device: a small TCP server on 127.0.0.1 that speaks the
 // controller's "<word,field,...>" text protocol. It keeps what the commands set (windows, scenes and
-// scene loops, the walls' backgrounds, the captions' styles, the string overlays, the output map,
-// timed on/off groups, the temperature limit, and the inputs' modes, angles, fog, picture and UHD
-// settings) and answers the queries from that state, and from its input and output boards and
+// scene loops, the walls' backgrounds, the uploaded pictures, the captions' styles, the string
+// overlays, the output map, timed on/off groups, the temperature limit, and the inputs' modes,
+// angles, fog, picture and UHD settings) and answers the queries from that state, and from its input and output boards and
 // temperature sensor, in the reply formats DataTypeConverter parses.
 using System;
 using System.Collections.Generic;
@@ -124,6 +124,20 @@ namespace Controller
         readonly SortedDictionary<int, int[]> captionStyles = new SortedDictionary<int, int[]>();
         readonly Dictionary<(int, int), int[]> overlayFormats = new Dictionary<(int, int), int[]>();
         readonly Dictionary<(int, int), string> overlayTexts = new Dictionary<(int, int), string>();
+        /// <summary>
+        /// The pictures and captions kept in flash: each block group's data as it followed its
+        /// &lt;bitsend&gt;, and by picture number what &lt;bitsave&gt; recorded (type, number, width,
+        /// height, valid width, group count and groups), the matrix channel &lt;bitchange&gt; links
+        /// it to and its name's character codes, which &lt;nandinf&gt; reports.
+        /// </summary>
+        class StoredPicture
+        {
+            public int[] Head;
+            public int MatrixChannel;
+            public string Name;
+        }
+        readonly Dictionary<int, byte[]> blockGroups = new Dictionary<int, byte[]>();
+        readonly SortedDictionary<int, StoredPicture> storedPictures = new SortedDictionary<int, StoredPicture>();
         int heartbeats, connections, closed;
 
         public int Port { get; private set; }
@@ -134,6 +148,9 @@ namespace Controller
         /// <summary>Links that the client has closed.</summary>
         public int Closed { get { lock (state) return closed; } }
         public List<string> Frames { get { lock (state) return frames.ToList(); } }
+
+        /// <summary>The data a block group holds, as the last upload to it carried it.</summary>
+        public byte[] BlockGroup(int group) { lock (state) return blockGroups.TryGetValue(group, out byte[] data) ? data : null; }
 
         /// <summary>
         /// The device's inputs as &lt;srcinf&gt; reports them: "id,type,subValid,enable,angle".
@@ -207,6 +224,10 @@ namespace Controller
             NetworkStream stream = client.GetStream();
             StringBuilder frame = null;
             byte[] buffer = new byte[4096];
+            // After a <bitsend> its data bytes follow as they are, into the group it names; the
+            // controller answers when all have arrived.
+            int upload = 0, group = 0;
+            System.IO.MemoryStream block = null;
             try
             {
                 int n;
@@ -215,12 +236,31 @@ namespace Controller
                     for (int i = 0; i < n; i++)
                     {
                         char c = (char)buffer[i];
-                        if (c == '<') frame = new StringBuilder();
+                        if (upload > 0)
+                        {
+                            int take = Math.Min(upload, n - i);
+                            block.Write(buffer, i, take);
+                            i += take - 1;
+                            upload -= take;
+                            if (upload > 0) continue;
+                            lock (state) { blockGroups[group] = block.ToArray(); Monitor.PulseAll(state); }
+                            byte[] ok = Encoding.ASCII.GetBytes("<bitsend NET_OK>");
+                            stream.Write(ok, 0, ok.Length);
+                        }
+                        else if (c == '<') frame = new StringBuilder();
                         else if (frame == null && buffer[i] == 0x55) lock (state) { heartbeats++; Monitor.PulseAll(state); }
                         else if (c == '>' && frame != null)
                         {
-                            string reply = Handle(frame.ToString());
+                            string text = frame.ToString();
+                            string reply = Handle(text);
                             frame = null;
+                            if (text.StartsWith("bitsend,"))
+                            {
+                                string[] f = text.Split(',');
+                                group = int.Parse(f[3]);
+                                upload = int.Parse(f[7]) * 65536 + int.Parse(f[8]);
+                                block = new System.IO.MemoryStream();
+                            }
                             if (reply == null) continue;
                             byte[] bytes = Encoding.ASCII.GetBytes(reply);
                             stream.Write(bytes, 0, bytes.Length);
@@ -501,6 +541,25 @@ namespace Controller
                     case "getfontchar":
                         string codes;
                         return "<getfontcharack," + v[0] + "," + v[1] + "," + (overlayTexts.TryGetValue((v[0], v[1]), out codes) ? codes : "") + ">";
+                    // <bitsave,type,num,width,height,count,groups...,subBlocks,pages,addresses,
+                    // 20 name codes,valid width>
+                    case "bitsave":
+                        int count = v[4];
+                        storedPictures[v[1]] = new StoredPicture
+                        {
+                            Head = new[] { v[0], v[1], v[2], v[3], v[8 + count + 20], count }.Concat(v.Skip(5).Take(count)).ToArray(),
+                            Name = string.Join(",", f.Skip(9 + count).Take(20))
+                        };
+                        break;
+                    case "bitchange":
+                        if (storedPictures.ContainsKey(v[1])) storedPictures[v[1]].MatrixChannel = v[2];
+                        break;
+                    case "bitdel":
+                        storedPictures.Remove(v[0]);
+                        foreach (int g in v.Skip(4).Take(v[3])) blockGroups.Remove(g);
+                        break;
+                    case "nandinf":
+                        return "<nandinfack\r\n" + string.Concat(storedPictures.Values.Select(p => string.Join(",", p.Head) + "," + p.MatrixChannel + "," + p.Name + "\r\n")) + ">";
                     case "version":
                         return "[MainCmdServer:]\r\n" + string.Concat(boards.Select(b => b + "\r\n")) + "end>";
                     // No licence is held and none is granted: the query answers "not licensed"

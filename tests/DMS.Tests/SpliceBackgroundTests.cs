@@ -5,6 +5,7 @@ using Controller;
 using DMS.Communicate;
 using DMS.DatabaseRW;
 using DMS.Module;
+using DMS.SocketToController;
 using DMS_Datas;
 using DMS_Datas.Protocols;
 using DMS_Datas.ReturnInfos;
@@ -71,6 +72,48 @@ namespace DMS.Tests
                     wall = SendToServerService.SendBGInfo(new CMDPicInf(wallIndex - 1));
                     Assert.Equal(0, wall.nBgPicEn);
                     Assert.Empty(wall.lstBgWindowInfo);
+                }
+                finally
+                {
+                    SendToServerService.SendDisconnect(setting);
+                }
+            }
+        }
+
+        [Fact]
+        public void Picture_uploaded_is_kept_by_the_controller_and_comes_back_from_the_picture_list_query()
+        {
+            using (var controller = new SpliceController())
+            {
+                string[] setting = Setting(controller);
+                Assert.True(SendToServerService.SendConnect(setting));
+                try
+                {
+                    // UploadLocalPic for a 4 x 2 picture, the first on the controller: number 1,
+                    // one block group (the first free, 1), its pixels at 3 bytes each. The
+                    // communication colleague hands it to SendSendBit_With_ProcessData, whose log
+                    // (NetPrintLog) stands on WinForms: its steps for a single field, as it makes them.
+                    byte[] pixels = Enumerable.Range(0, 4 * 2 * 3).Select(i => (byte)(i == 5 ? '<' : i == 6 ? 0x55 : i * 11)).ToArray();
+                    List<int> groups = new List<int> { 1 };
+                    string field = Assert.Single(new CMDBitSend(1, 1, groups, 0, 0, 0, pixels.Length, pixels).GetProtocolString());
+                    var syncSocket = new MyCommandSender.CMDSender("127.0.0.1", controller.Port, true);
+                    Assert.Contains("<bitsend cmd done>", syncSocket.SendCommand(field, true));
+                    syncSocket.SendCommand(pixels, 0, pixels.Length);
+                    string received = null;
+                    for (int poll = 0; poll < 100 && (received == null || received.IndexOf("<bitsend NET_OK>") < 0); poll++)
+                        received = SocketController.AsyncSocketReceiveTimeOut();
+                    Assert.Contains("<bitsend NET_OK>", received);
+                    Assert.Equal(pixels, controller.BlockGroup(1));
+                    Assert.Contains("<bitsave cmd done>", SendToServerService.SendSaveBitInfo(1, 1, "背景1", 4, 2, 1, groups, pixels.Length, 2));
+
+                    // The picture list (SeverBGPicViewModel's, through PicFunc.NandInfoCallback).
+                    NandInfoReturns picture = Assert.Single(SendToServerService.SendNandInfo());
+                    Assert.Equal((1, 1, "背景1", 4, 2, 2), (picture.nBitType, picture.nBitNum, picture.strBitName, picture.nWidth, picture.nHeight, picture.nValidHWidth));
+                    Assert.Equal(new List<int> { 1 }, picture.lstBlockGroupNum);
+
+                    // DeleteSeverPic.
+                    ToCommunicate((int)BGWallModes.BGDeleteSeverPic, new CMDBitDel(1, 4, 2, 1, new List<int> { 1 }));
+                    Assert.Empty(SendToServerService.SendNandInfo());
                 }
                 finally
                 {
