@@ -21,12 +21,13 @@ namespace SpliceControlMgr.ViewModels
     public class SplicePaneViewModelProperty : BaseScreenWallPaneViewModel
     {
         /// <summary>
-        /// The controller's background window numbers, channel numbers and caption window numbers
-        /// are the pane's own: the open commands send Index and the channel's Index unshifted.
+        /// What the controller's background window numbers, caption window numbers and channel
+        /// numbers are past the pane's own: CMDPicOpen sends window Index + 59999, CMDRollOpen
+        /// 65000 + Index - 1, and both the channel's Index + 59999.
         /// </summary>
-        public const int BGWnd = 0;
-        public const int BGWinoffNum = 0;
-        public const int BGChannelOff = 0;
+        public const int BGWnd = 59999;
+        public const int BGWinoffNum = 64999;
+        public const int BGChannelOff = 59999;
 
         /// <summary>
         /// The UUIDs of the four walls a controller holds, wall 1 first.
