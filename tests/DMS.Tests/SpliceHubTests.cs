@@ -1,11 +1,15 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 using Controller;
 using DMS.Models;
 using DMS.Module;
+using DMS_Datas.ReturnInfos;
 using SpliceControlMgr;
 using SpliceControlMgr.NET;
+using SpliceControlMgr.ViewModels;
 using Xunit;
 
 namespace DMS.Tests
@@ -134,6 +138,84 @@ namespace DMS.Tests
                 ("SplicePane", (int)MenuBarModes.MenuConnection | (int)Others.H100, false),
                 ("SplicePane", (int)MenuBarModes.MenuDisConnection | (int)Others.H100, true),
             }, log);
+        }
+        /// <summary>
+        /// Stands where Communicate registers and does what its connect and disconnect cases do, as
+        /// far as no WPF type is touched: the link, then the walls through Communicate's own sync
+        /// call and the inputs' query (Communicate hands the replies on through WPF's dispatcher),
+        /// then the result back to the mediator as BackToData sends it.
+        /// </summary>
+        class LinkCommunicate : Colleague
+        {
+            readonly DMS.Communicate.Communicate communicate = (DMS.Communicate.Communicate)RuntimeHelpers.GetUninitializedObject(typeof(DMS.Communicate.Communicate));
+            public List<QueryWallInfoReturns> Walls = new List<QueryWallInfoReturns>();
+            public QuerySrcInfoReturns Inputs;
+
+            public LinkCommunicate(IMediator mediator)
+            {
+                Mode = (int)MainModes.Communication;
+                this.mediator = mediator;
+                mediator.Registor(this);
+            }
+
+            public override void ReceiveMessage(int mode, object data)
+            {
+                bool result;
+                if (mode == (int)MenuBarModes.MenuConnection)
+                {
+                    result = SendToServerService.SendConnect(data);
+                    if (result)
+                    {
+                        Inputs = SendToServerService.SendGetSrcInfo();
+                        for (int i = 0; i < 4; i++)
+                            Walls.Add(communicate.SynAllSplice_Click(i, false, true));
+                    }
+                }
+                else
+                    result = SendToServerService.SendDisconnect(data);
+                mediator.SendMessage(Mode, new object[] { mode, result });
+            }
+        }
+
+        [Fact]
+        public void The_status_bar_light_connects_the_pane_which_reads_the_walls_and_inputs_and_then_disconnects()
+        {
+            using (var controller = new SpliceController())
+            {
+                var log = new List<(string, int, object)>();
+                var mediator = new MediatorPater();
+                var communicate = new LinkCommunicate(mediator);
+                new Receiver(mediator, MainModes.MenuBar, log);
+                // The pane's constructor starts its timers and reads its files (WPF and WinForms);
+                // it is registered as it registers itself, with the link the setting gave it.
+                var pane = (SplicePaneViewModel)RuntimeHelpers.GetUninitializedObject(typeof(SplicePaneViewModel));
+                pane.mediator = mediator;
+                pane.Mode = (int)MainModes.SplicePane;
+                pane.SettingFunc = new SplicePaneViewModel_SettingFunc(pane);
+                pane.Address = "127.0.0.1";
+                pane.Port = controller.Port;
+                pane.CommType = CommType.Network;
+                mediator.Registor(pane);
+                var statusBar = new StatusBarViewModel(mediator, pane);
+
+                statusBar.Connection_Click();
+
+                Assert.True(pane.IsConnection);
+                Assert.Equal(4, communicate.Walls.Count(w => w != null));
+                Assert.Equal(4, communicate.Inputs.lstInputChannel.Count());
+                Assert.Equal(new[] { "<srcinf>", "<wallinf,0>", "<wallinf,1>", "<wallinf,2>", "<wallinf,3>" },
+                    controller.Frames.Where(f => f.StartsWith("<srcinf") || f.StartsWith("<wallinf")));
+
+                statusBar.Connection_Click();
+
+                Assert.False(pane.IsConnection);
+                Assert.True(controller.WaitUntil(c => c.Closed == 1));
+                Assert.Equal(new (string, int, object)[]
+                {
+                    ("MenuBar", (int)MenuBarModes.MenuConnection, true),
+                    ("MenuBar", (int)MenuBarModes.MenuDisConnection, true),
+                }, log);
+            }
         }
     }
 }

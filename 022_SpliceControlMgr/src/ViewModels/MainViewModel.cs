@@ -14,6 +14,8 @@ namespace SpliceControlMgr.ViewModels
     {
         public MainViewModel()
         {
+            // The name checks count GB2312 bytes, a code page .NET serves only from this provider.
+            System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
             Mpater = new MediatorPater();
             if (communicate == null)
             {

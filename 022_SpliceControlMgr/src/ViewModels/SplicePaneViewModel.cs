@@ -31,6 +31,13 @@ namespace SpliceControlMgr.ViewModels
 
         public override void ReceiveMessage(int mode, object data)
         {
+            // The controller's connect and disconnect results come under the menu's link codes
+            // with bit 28 set (MediatorPater), apart from the menu's own connect and disconnect.
+            if ((mode & (int)Others.H100) != 0)
+            {
+                Connection_Handle(mode & (int)Others.AllFF, data);
+                return;
+            }
             // The module bits pick the handler, as MediatorPater routes them.
             switch (mode & (int)Others.H3FF)
             {
@@ -67,6 +74,20 @@ namespace SpliceControlMgr.ViewModels
                 case (int)MainModes.OutSpliceWall:
                     OutSpliceWall_Handel(mode, data);
                     break;
+            }
+        }
+
+        /// <summary>
+        /// The link as Communicate reports it (its walls, windows and inputs already read and sent
+        /// on): the status bar shows IsConnection, and the menu bar enables or disables the
+        /// buttons that need the controller.
+        /// </summary>
+        private void Connection_Handle(int mode, object data)
+        {
+            IsConnection = mode == (int)MenuBarModes.MenuConnection && (bool)data;
+            if (IsConnection || mode == (int)MenuBarModes.MenuDisConnection)
+            {
+                mediator.TargetColleagueReceive((int)MainModes.MenuBar, mode, data);
             }
         }
     }
