@@ -106,8 +106,11 @@ namespace DMS.DatabaseRW
     {
         READCOMMUNICATION = (int)CommBtnModes.ReadCommunication,
         SaveCommunicationSettingClick = (int)MODULE.MenuSetting + 0x100,
-        SaveSpliceSettingClick,
-        SETHEARTBEAT = SaveSpliceSettingClick + 2,
+        /// <summary>
+        /// The pane with its walls as the splice setting applied them (MediatorPater's ScreenWallColleague).
+        /// </summary>
+        SaveSpliceSettingClick = (int)SpliceSetBtnModes.SpliceApply,
+        SETHEARTBEAT = SaveCommunicationSettingClick + 3,
         /// <summary>
         /// The splice setting's confirmed resolution, which the mediator hands on as a Resolution.
         /// </summary>

@@ -174,6 +174,28 @@ namespace DMS.Tests
             }
         }
 
+        // The scene module's Edit (SpliceScenesViewModelFunc.Edit, a scene that exists) hands the
+        // renamed scene straight to the database colleague under SaveScene (263847938); the
+        // stored scene keeps its place and windows under the new name and remark.
+        [Fact]
+        public void An_edited_scene_is_kept_under_its_new_name()
+        {
+            var mediator = new MediatorPater();
+            DataRW rw = NewDataRW(mediator);
+            SpliceControlIO.SaveSpliceContextual(Scene(4));
+            SpliceContextual edited = Scene(4);
+            edited.name = "Lobby";
+            edited.remark = "Lobby";
+            edited.spliceWindows.Clear();
+
+            mediator.TargetColleagueReceive(253755392, 263847938, edited);
+            Work(rw, () => SpliceControlIO.LoadSpliceContextualByIndex(WallUUID, 4).FirstOrDefault()?.name == "Lobby");
+
+            SpliceContextual back = Assert.Single(SpliceControlIO.LoadSpliceContextualByIndex(WallUUID, 4));
+            Assert.Equal(("Lobby", "Lobby"), (back.name, back.remark));
+            SpliceControlIO.DeleteSpliceContetual(Wall);
+        }
+
         // The sync dialog drops the wall's stored scenes before it reads them back from the
         // controller (SceneSynViewModel.Syn_Click: MSG_MAIN_CLEAR_SCENE with the wall's Index).
         [Fact]

@@ -236,6 +236,41 @@ namespace DMS.Tests
             Assert.Equal(new[] { "w9c" }, Stored());
         }
 
+        // The splice setting's Apply rebuilds the walls (SpliceParametersSave) and hands the pane
+        // to storage through MediatorPater's ScreenWallColleague under 245637380 (SpliceApply);
+        // DataRW saves it, and the walls' screens across and down and their resolution come back
+        // from the database at the next start (READSPLICEPANE's LoadAllSpliceControl).
+        [Fact]
+        public void A_wall_applied_in_the_splice_setting_is_saved_and_comes_back_at_the_next_start()
+        {
+            var mediator = new MediatorPater();
+            var rw = (DataRW)RuntimeHelpers.GetUninitializedObject(typeof(DataRW));
+            var queue = new List<DataPump>();
+            typeof(DataRW).GetField("lsdataPump", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(rw, queue);
+            typeof(DataRW).GetField("RWLock", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(rw, new object());
+            rw.Mode = (int)MainModes.DataRW;
+            rw.mediator = mediator;
+            mediator.Registor(rw);
+            var pane = new SplicePane { uuid = "pane", name = "Splice", type = "PGM" };
+            for (int i = 1; i <= 4; i++)
+            {
+                var wall = new ScreenWall { uuid = "applied" + i, parentUUID = pane.uuid, idex = i, isEnabled = true, DpiWidth = 1280 * i, DpiHeight = 720 };
+                wall.spliceWall = new SpliceWall { uuid = "appliedWall" + i, parentUUID = wall.uuid, id = i, screenColumn = i + 1, screenRow = i };
+                pane.screenWalls.Add(wall);
+            }
+
+            mediator.TargetColleagueReceive((int)MainModes.DataRW, 245637380, pane);
+            for (int i = 0; i < 50 && queue.Count == 0; i++)
+            {
+                System.Threading.Thread.Sleep(20);
+            }
+            rw.DataProcessing();
+
+            SplicePane back = Assert.Single(SpliceControlIO.LoadAllSpliceControl());
+            Assert.Equal(new[] { (2, 1, 1280, 720), (3, 2, 2560, 720), (4, 3, 3840, 720), (5, 4, 5120, 720) },
+                back.screenWalls.Select(w => (w.spliceWall.screenColumn, w.spliceWall.screenRow, w.DpiWidth, w.DpiHeight)));
+        }
+
         // A user other than Admin edits only the walls his actions name (SplicePane_.WallSet,
         // codes 60 to 63 for walls 1 to 4, from any of his plugin's action lists).
         [Fact]
