@@ -105,12 +105,16 @@ namespace DMS.DatabaseRW
     public enum MODULE_MENU
     {
         READCOMMUNICATION = (int)CommBtnModes.ReadCommunication,
-        SaveCommunicationSettingClick = (int)MODULE.MenuSetting + 0x100,
+        /// <summary>
+        /// The confirmed communication setting (MediatorPater's MenuSettingColleague hands storage the
+        /// converted record under this code).
+        /// </summary>
+        SaveCommunicationSettingClick = (int)CommBtnModes.Confirm,
         /// <summary>
         /// The pane with its walls as the splice setting applied them (MediatorPater's ScreenWallColleague).
         /// </summary>
         SaveSpliceSettingClick = (int)SpliceSetBtnModes.SpliceApply,
-        SETHEARTBEAT = SaveCommunicationSettingClick + 3,
+        SETHEARTBEAT = (int)MODULE.MenuSetting + 0x103,
         /// <summary>
         /// The splice setting's confirmed resolution, which the mediator hands on as a Resolution.
         /// </summary>

@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using Controller;
+using DMS.DatabaseRW;
 using DMS.Models;
 using DMS.Module;
 using DMS_Datas.ReturnInfos;
@@ -140,7 +142,24 @@ namespace DMS.Tests
                 // CommunicationSettingViewModel.OK's array: COM, baud rate, address, port, first
                 // port, network flag, the setting's id; the database gets it converted.
                 string[] confirmed = { "COM1", "9600", "127.0.0.1", controller.Port.ToString(), "5000", "true", "8cce78c2-3c5b-45e2-9316-24f7f4e739dc" };
-                Communication comm = SpliceControlMgr.SQL_ToModel.MenuBar.CommunicationTomodel(confirmed);
+                // OK sends it under the confirm code; MediatorPater hands storage the converted record.
+                SpliceDataFolder.Use();
+                var mediator = new MediatorPater();
+                var rw = (DataRW)RuntimeHelpers.GetUninitializedObject(typeof(DataRW));
+                var queue = new List<DataPump>();
+                typeof(DataRW).GetField("lsdataPump", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(rw, queue);
+                typeof(DataRW).GetField("RWLock", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(rw, new object());
+                rw.Mode = (int)MainModes.DataRW;
+                rw.mediator = mediator;
+                mediator.Registor(rw);
+                mediator.SendMessage((int)CommBtnModes.Confirm, confirmed);
+                // DataRW queues what it receives from a thread-pool task.
+                for (int i = 0; i < 50 && queue.Count == 0; i++)
+                {
+                    System.Threading.Thread.Sleep(20);
+                }
+                rw.DataProcessing();
+                Communication comm = PELRIMEX.IO.SpliceControlIO.LoadCommnication(confirmed[6]);
                 Assert.Equal(("127.0.0.1", controller.Port, true, 9600, 5000), (comm.ipAddress, comm.port, comm.isSocket, comm.baudRate, comm.portStart));
 
                 // The pane's link (CommParametersSet) as the connect and disconnect take it.
