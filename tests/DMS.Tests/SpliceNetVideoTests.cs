@@ -1,11 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Controller;
 using DMS.Communicate;
+using DMS.Models;
 using DMS.Module;
 using DMS.Splice;
 using DMS_Datas.Constants;
 using DMS_Datas.Protocols;
+using PELRIMEX.IO;
 using SpliceControlMgr;
 using SpliceControlMgr.NET;
 using SpliceControlMgr.ViewModels;
@@ -24,6 +27,11 @@ namespace DMS.Tests
     [Collection("Controller link")]
     public class SpliceNetVideoTests
     {
+        static SpliceNetVideoTests()
+        {
+            SpliceDataFolder.Use();
+        }
+
         /// <summary>
         /// Stands where Communicate stands (MainModes.Communication): a decoder setting goes to
         /// VideoDecodeOperation as Communicate's queue hands it on; a query is sent as that
@@ -155,6 +163,43 @@ namespace DMS.Tests
                 SendToServerService.SendCMD(new CMDVdNetMdSet(5, 1, 0).GetProtocolString());
                 Send(dialog, MsgMenuNetDecodeFlag.MSG_IDM_VDNETMD_GET, 5);
                 Assert.Equal(Enumerable.Range(1, 16).Select(i => i.ToString()), dialog.NetDecodingVdNetChinf.CbxRoutSource);
+            });
+        }
+            [Fact]
+        public void The_devices_the_device_manager_saves_are_what_the_module_loads_and_their_ids_are_kept()
+        {
+            // DeviceManagerMgr's SaveSignalList (its ToModel: Name into Remark, Remark into Node):
+            // the root, a folder, and a camera in the folder.
+            SpliceControlIO.SaveNetVideoDecodingIP(new NetDecoding { uuid = "nv-root", puuid = "", Remark = "Devices", Level = 1, Idex = 1 });
+            SpliceControlIO.SaveNetVideoDecodingIP(new NetDecoding { uuid = "nv-cam", puuid = "nv-dir", Ipaddr = "10.0.0.9", Ipport = 554, User = "admin", Remark = "Gate", Node = "north", CountCH = 4, StartCH = 2, IsLine = true, Level = 3, Idex = 3 });
+            SpliceControlIO.SaveNetVideoDecodingIP(new NetDecoding { uuid = "nv-dir", puuid = "nv-root", Remark = "Yard", Level = 2, Idex = 2 });
+
+            // DataRW's ReadNetDecodingList, which the module asks for on load and on DeviceChanage.
+            List<NetDecoding> read = SpliceControlIO.LoadNetVideoDecodingIP(string.Empty).Where(d => d.uuid.StartsWith("nv-")).ToList();
+            Assert.Equal(new[] { "nv-root", "nv-dir", "nv-cam" }, read.Select(d => d.uuid));
+            NetDecoding cam = read[2];
+            Assert.Equal(("nv-dir", "10.0.0.9", 554, "Gate", 4, 2, true, 3), (cam.puuid, cam.Ipaddr, cam.Ipport, cam.Remark, cam.CountCH, cam.StartCH, cam.IsLine, cam.Level));
+
+            // The module numbers the camera and DataRW's UpdateNetDecodingIPCID keeps the number.
+            Assert.True(SpliceGeneralIO.UpdateNetDecodingIPCID(1, "nv-cam"));
+            Assert.Equal(1, Assert.Single(SpliceControlIO.LoadNetVideoDecodingIP("nv-cam")).ipc_id);
+        }
+
+        [Fact]
+        public void A_programme_made_from_an_IP_window_is_sent_to_the_controller_with_its_poll_time()
+        {
+            WithController(controller =>
+            {
+                // IPWindowViewModel.SavePlan_Click for IP signal 5 with one window, programme 2
+                // (ProgID 1) and the third poll time (GetPollTime: 15), as Communicate hands them
+                // to VideoProgOperation.
+                var programmes = new VideoProgOperation(null);
+                programmes.VideoProgMethod(new MessagePump { Mode = 264044547, Data = new CMDVdNetSavePreMode(5, 1 + 1, 1) });
+                programmes.VideoProgMethod(new MessagePump { Mode = 264044550, Data = new CMDVdNetPollTimeSet(5, (2 + 1) * 5) });
+
+                // Both are sent without waiting for the controller's answer.
+                System.Threading.SpinWait.SpinUntil(() => controller.Frames.Count == 2, 2000);
+                Assert.Equal(new[] { "<vdnetsavepremode,5,2>", "<vdnetpolltimeset,5,15>" }, controller.Frames);
             });
         }
     }

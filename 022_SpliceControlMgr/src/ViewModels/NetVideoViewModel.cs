@@ -116,6 +116,8 @@ namespace SpliceControlMgr.ViewModels
             {
                 IP_Card.Clear();
             }
+            // A reload (DeviceChanage) lists the devices again, not after the earlier ones.
+            IPVideoList.Clear();
 
             SpliceControlMgr.General.RWCFG.InitIPCSignalBrush();
             //搜索出根节点
