@@ -189,6 +189,7 @@ namespace SpliceControlMgr.ViewModels
             IsLEDHeightLimit = MgrConfig.GetXmlData("IsLEDHeightLimit");
             IsWndIsTop = MgrConfig.GetXmlData("WndIsTop");
             IsHeartBeat = MgrConfig.GetXmlData("HeartBeat");
+            IsCheckPower = MgrConfig.GetXmlData("CheckPower");
             OpenMenuToolTip = MgrConfig.GetXmlData("MenuTip");
             OpenContextualToolTip = MgrConfig.GetXmlData("ContextualTip");
             IsShowBG = MgrConfig.GetXmlData("IsShowBG");
