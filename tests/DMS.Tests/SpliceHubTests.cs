@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
@@ -145,20 +144,9 @@ namespace DMS.Tests
                 // OK sends it under the confirm code; MediatorPater hands storage the converted record.
                 SpliceDataFolder.Use();
                 var mediator = new MediatorPater();
-                var rw = (DataRW)RuntimeHelpers.GetUninitializedObject(typeof(DataRW));
-                var queue = new List<DataPump>();
-                typeof(DataRW).GetField("lsdataPump", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(rw, queue);
-                typeof(DataRW).GetField("RWLock", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(rw, new object());
-                rw.Mode = (int)MainModes.DataRW;
-                rw.mediator = mediator;
-                mediator.Registor(rw);
+                DataRW rw = SpliceScenesTests.NewDataRW(mediator);
                 mediator.SendMessage((int)CommBtnModes.Confirm, confirmed);
-                // DataRW queues what it receives from a thread-pool task.
-                for (int i = 0; i < 50 && queue.Count == 0; i++)
-                {
-                    System.Threading.Thread.Sleep(20);
-                }
-                rw.DataProcessing();
+                SpliceScenesTests.Work(rw, () => PELRIMEX.IO.SpliceControlIO.LoadCommnication(confirmed[6]) != null);
                 Communication comm = PELRIMEX.IO.SpliceControlIO.LoadCommnication(confirmed[6]);
                 Assert.Equal(("127.0.0.1", controller.Port, true, 9600, 5000), (comm.ipAddress, comm.port, comm.isSocket, comm.baudRate, comm.portStart));
 

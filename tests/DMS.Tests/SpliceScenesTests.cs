@@ -71,7 +71,7 @@ namespace DMS.Tests
         /// The database colleague, registered as its constructor registers it; Work takes its queue
         /// off as its worker thread would.
         /// </summary>
-        static DataRW NewDataRW(IMediator mediator)
+        internal static DataRW NewDataRW(IMediator mediator)
         {
             var rw = (DataRW)RuntimeHelpers.GetUninitializedObject(typeof(DataRW));
             typeof(DataRW).GetField("lsdataPump", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(rw, new List<DataPump>());
@@ -82,11 +82,15 @@ namespace DMS.Tests
             return rw;
         }
 
-        static void Work(DataRW rw, Func<bool> done)
+        /// <summary>
+        /// Runs DataRW's queue until done holds; DataRW queues what it receives from thread-pool tasks.
+        /// </summary>
+        internal static void Work(DataRW rw, Func<bool> done)
         {
             for (int i = 0; i < 50 && !done(); i++)
             {
                 rw.DataProcessing();
+                if (!done()) System.Threading.Thread.Sleep(20);
             }
         }
 
