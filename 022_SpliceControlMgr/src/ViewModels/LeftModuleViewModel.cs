@@ -68,7 +68,8 @@ namespace SpliceControlMgr.ViewModels
             foreach(BaseModuleViewModel basevm in AllModuleVMList)
             {
                 basevm.IsChecked = true;
-                // Default order is the list position: signal tree 0, scenes 1, network video 2.
+                // Default order is the list position: signal tree 0, scenes 1, network video 2,
+                // programmes 3.
                 basevm.NIndex = AllModuleVMList.IndexOf(basevm);
             }
         }
@@ -86,7 +87,7 @@ namespace SpliceControlMgr.ViewModels
         }
 
         /// <summary>
-        /// Rebuilds all three modules each call, so handlers and instances from an earlier call are
+        /// Rebuilds all four modules each call, so handlers and instances from an earlier call are
         /// replaced.
         /// </summary>
         public void InitLeftModules(bool load = false)
@@ -103,10 +104,15 @@ namespace SpliceControlMgr.ViewModels
 
             moduleNetVideoVM = new NetVideoViewModel(mediator);
             moduleNetVideoVM.ModuleItemClicked += new ModuleItemClickHandler(stvm_ModuleItemClicked);
+            // The programme module: the colleague the signal tree's IP list, the programme dialog
+            // and the programme menus address (WinViewMode.Splice_VideoProg).
+            VideoProgrammeViewModel moduleProgVM = new VideoProgrammeViewModel(mediator);
+            moduleProgVM.ModuleItemClicked += new ModuleItemClickHandler(stvm_ModuleItemClicked);
 
             AllModuleVMList.Add(stvm);
             AllModuleVMList.Add(stvm_Modules);
             AllModuleVMList.Add(moduleNetVideoVM);
+            AllModuleVMList.Add(moduleProgVM);
 
 
             // Stored rows are matched to modules by UUID; rows with an unknown UUID are skipped,
