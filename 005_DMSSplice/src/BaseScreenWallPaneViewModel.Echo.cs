@@ -36,13 +36,6 @@ namespace DMS.Splice
         }
 
         /// <summary>
-        /// Puts a signal on the preview list.
-        /// </summary>
-        public virtual void Add_SG_TO_PVW(BaseSignalViewModel signal)
-        {
-        }
-
-        /// <summary>
         /// Takes a signal off the preview list.
         /// </summary>
         public virtual void Delete_SG_FROM_DISPLAY_LIST(PVWDISPLAY display)
