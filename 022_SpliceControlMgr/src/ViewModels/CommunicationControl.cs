@@ -1,12 +1,11 @@
 namespace DMS.Comm.Model
 {
     /// <summary>
-    /// The screen control port's open and close, the first value of the port command
+    /// The screen control port's open, the first value of the port command
     /// (CMDScreenComm) the communication setting sends.
     /// </summary>
     public enum CommunicationControl
     {
-        Open,
-        Close
+        Open
     }
 }
