@@ -2,13 +2,10 @@ using DMS.Models;
 using DMS.Module;
 using DMS.Splice;
 using DMS_Datas.Protocols;
-using DMS_Datas.ReturnInfos;
-using PELRIMEX.IO;
 using SpliceControlMgr.Views.Others;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Linq;
 using System.Windows.Threading;
 
 namespace SpliceControlMgr.ViewModels
