@@ -262,10 +262,17 @@ namespace SpliceControlMgr.ViewModels
         #region 拼接数据
 
         /// <summary>
-        /// 上次选择的屏: SelectScreenNum, kept while it names one of the four walls.
+        /// 上次选择的屏: the wall SaveDateToInif kept in the remark file, while it names one of the
+        /// four walls.
         /// </summary>
         protected void ReadLastScreenNum()
         {
+            string path = System.Windows.Forms.Application.StartupPath + DevRemark.FILENAME;
+            int num;
+            if (System.IO.File.Exists(path) && int.TryParse(new IniFile(path).IniReadValue(DevRemark.SETTINGS, "SelectScreenNum"), out num))
+            {
+                SelectScreenNum = num;
+            }
             if (SelectScreenNum < 0 || SelectScreenNum > 3)
             {
                 SelectScreenNum = 0;
