@@ -262,8 +262,7 @@ namespace SpliceControlMgr.ViewModels
         #region 拼接数据
 
         /// <summary>
-        /// 上次选择的屏: the wall SaveDateToInif kept in the remark file, while it names one of the
-        /// four walls.
+        /// 上次选择的屏: the wall SaveDateToInif kept in the remark file.
         /// </summary>
         protected void ReadLastScreenNum()
         {
@@ -272,10 +271,6 @@ namespace SpliceControlMgr.ViewModels
             if (System.IO.File.Exists(path) && int.TryParse(new IniFile(path).IniReadValue(DevRemark.SETTINGS, "SelectScreenNum"), out num))
             {
                 SelectScreenNum = num;
-            }
-            if (SelectScreenNum < 0 || SelectScreenNum > 3)
-            {
-                SelectScreenNum = 0;
             }
         }
 
