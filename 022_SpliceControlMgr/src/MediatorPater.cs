@@ -1,3 +1,5 @@
+using System;
+using DMS.Interface;
 using DMS.Module;
 using ToModels = SpliceControlMgr.ToModels;
 using SQL_ToModel = SpliceControlMgr.SQL_ToModel;

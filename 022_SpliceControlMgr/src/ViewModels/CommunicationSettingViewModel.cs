@@ -10,6 +10,7 @@ using PELRIMEX.MVVMUtils.Controls;
 using DMS.DatabaseRW;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
+using DMS.Limits;
 using App = System.Windows.Application;
 using PELRIMEX.NLogger;
 using SpliceControlMgr.Views.Setting;

@@ -33,8 +33,8 @@ namespace SpliceControlMgr.ViewModels
             {
                 ContextMenu.Add(new StringOverlay(mediator));
             }
-            // Adding a child and modifying the remark are always present. The other entries are
-            // optional.
+            // Adding a child, modifying the remark and the Android settings are always present. The
+            // other entries are optional.
             ContextMenu.Add(new SignalMenuAddChild(mediator));
             if (_IsSignalAngle)
             {

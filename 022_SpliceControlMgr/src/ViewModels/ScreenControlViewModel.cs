@@ -317,7 +317,7 @@ namespace SpliceControlMgr.ViewModels
             else if (ScreenControlViewModelProperty.iProtocolType == 2 || ScreenControlViewModelProperty.iProtocolType == 3)
             {
                 // Modes 2 and 3 conflict only while the controller is connected, and not when it
-                // is reached over the network (through a UART server).
+                // is reached through a UART server.
                 if (VM.IsConnection)
                 {
                     if (VM.CommType != CommType.Network)
