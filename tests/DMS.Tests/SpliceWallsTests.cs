@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using Controller;
 using DMS.Communicate;
@@ -211,28 +210,16 @@ namespace DMS.Tests
         public void Windows_read_from_the_controller_replace_the_wall_s_stored_windows()
         {
             var mediator = new MediatorPater();
-            var rw = (DataRW)RuntimeHelpers.GetUninitializedObject(typeof(DataRW));
-            typeof(DataRW).GetField("lsdataPump", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(rw, new List<DataPump>());
-            typeof(DataRW).GetField("RWLock", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(rw, new object());
-            rw.Mode = (int)MainModes.DataRW;
-            rw.mediator = mediator;
-            mediator.Registor(rw);
+            DataRW rw = SpliceScenesTests.NewDataRW(mediator);
             SpliceWindow Window(string uuid, int index) => new SpliceWindow { uuid = uuid, parentUUID = "wall9", signalUUID = "in" + index, wndIndex = index, parentwallIndex = 9, width = 960 };
             string[] Stored() => SpliceControlIO.getSQLiteConnection().Table<SpliceWindow>().Where(w => w.parentwallIndex == 9).ToList().Select(w => w.uuid).OrderBy(u => u).ToArray();
-            void Work(Func<bool> done)
-            {
-                for (int i = 0; i < 50 && !done(); i++)
-                {
-                    rw.DataProcessing();
-                }
-            }
 
             mediator.TargetColleagueReceive((int)ColleagueID.SplicePane, (int)ColleagueID.SpliceWindow, new object[] { new List<BaseWindow> { Window("w9a", 1), Window("w9b", 2) }, 9 });
-            Work(() => Stored().Length == 2);
+            SpliceScenesTests.Work(rw, () => Stored().Length == 2);
             Assert.Equal(new[] { "w9a", "w9b" }, Stored());
 
             mediator.TargetColleagueReceive((int)ColleagueID.SplicePane, (int)ColleagueID.SpliceWindow, new object[] { new List<BaseWindow> { Window("w9c", 1) }, 9 });
-            Work(() => Stored().Length == 1);
+            SpliceScenesTests.Work(rw, () => Stored().Length == 1);
             Assert.Equal(new[] { "w9c" }, Stored());
         }
 
@@ -244,13 +231,7 @@ namespace DMS.Tests
         public void A_wall_applied_in_the_splice_setting_is_saved_and_comes_back_at_the_next_start()
         {
             var mediator = new MediatorPater();
-            var rw = (DataRW)RuntimeHelpers.GetUninitializedObject(typeof(DataRW));
-            var queue = new List<DataPump>();
-            typeof(DataRW).GetField("lsdataPump", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(rw, queue);
-            typeof(DataRW).GetField("RWLock", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(rw, new object());
-            rw.Mode = (int)MainModes.DataRW;
-            rw.mediator = mediator;
-            mediator.Registor(rw);
+            DataRW rw = SpliceScenesTests.NewDataRW(mediator);
             var pane = new SplicePane { uuid = "pane", name = "Splice", type = "PGM" };
             for (int i = 1; i <= 4; i++)
             {
@@ -260,11 +241,7 @@ namespace DMS.Tests
             }
 
             mediator.TargetColleagueReceive((int)MainModes.DataRW, 245637380, pane);
-            for (int i = 0; i < 50 && queue.Count == 0; i++)
-            {
-                System.Threading.Thread.Sleep(20);
-            }
-            rw.DataProcessing();
+            SpliceScenesTests.Work(rw, () => SpliceControlIO.LoadAllSpliceControl().Any(p => p.screenWalls.Any(w => w.uuid == "applied1")));
 
             SplicePane back = Assert.Single(SpliceControlIO.LoadAllSpliceControl());
             Assert.Equal(new[] { (2, 1, 1280, 720), (3, 2, 2560, 720), (4, 3, 3840, 720), (5, 4, 5120, 720) },
