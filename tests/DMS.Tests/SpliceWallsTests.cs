@@ -241,7 +241,7 @@ namespace DMS.Tests
             }
 
             mediator.TargetColleagueReceive((int)MainModes.DataRW, 245637380, pane);
-            SpliceScenesTests.Work(rw, () => SpliceControlIO.LoadAllSpliceControl().Any(p => p.screenWalls.Any(w => w.uuid == "applied1")));
+            SpliceScenesTests.Work(rw, () => SpliceControlIO.LoadAllSpliceControl()?.Any(p => p.screenWalls.Any(w => w.uuid == "applied1")) == true);
 
             SplicePane back = Assert.Single(SpliceControlIO.LoadAllSpliceControl());
             Assert.Equal(new[] { (2, 1, 1280, 720), (3, 2, 2560, 720), (4, 3, 3840, 720), (5, 4, 5120, 720) },
