@@ -1,9 +1,12 @@
 // Stand-in for the splice controller, a device: a small TCP server on 127.0.0.1 that speaks the
-// controller's "<word,field,...>" text protocol. It keeps what the commands set (windows, scenes and
-// scene loops, the walls' backgrounds, the uploaded pictures, the captions' styles, the string
-// overlays, the output map, timed on/off groups, the temperature limit, and the inputs' modes,
-// angles, fog, picture and UHD settings) and answers the queries from that state, and from its input and output boards and
-// temperature sensor, in the reply formats DataTypeConverter parses.
+// controller's "<word,field,...>" text protocol. It keeps what the commands set (windows and their
+// levels, the layouts <creat> lays out, scenes and scene loops, the walls' backgrounds, background
+// colours and caption windows, the uploaded pictures, the captions' styles, the string overlays,
+// the output map and the outputs' white balance, timed on/off groups, the temperature limit, the
+// inputs' modes, angles, fog, picture and UHD settings, and the IP decoders' settings and
+// programmes) and answers the queries from that state, and from its input and output boards and
+// temperature sensor, in the reply formats DataTypeConverter parses. The commands the program
+// sends without reading a reply get none, so no answer is left on the link for a later query.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -71,12 +74,15 @@ namespace Controller
         readonly List<TcpClient> clients = new List<TcpClient>();
 
         /// <summary>
-        /// The programmes (preset numbers) saved for each IP source channel, the poll time set
-        /// for it, and the presets polled while its poll runs (&lt;vdnetprestart&gt;'s bits).
+        /// The programmes saved for each IP source channel, by number, each the decoder's display
+        /// mode and cameras as &lt;vdnetsavepremode&gt; found them; the programme the decoder shows
+        /// (&lt;vdnetpreopen&gt;), the poll time set for the channel and the channels whose poll
+        /// runs (from &lt;vdnetprestart&gt; to &lt;vdnetprestop&gt;).
         /// </summary>
-        readonly Dictionary<int, SortedSet<int>> programmes = new Dictionary<int, SortedSet<int>>();
+        readonly Dictionary<int, SortedDictionary<int, Decoder>> programmes = new Dictionary<int, SortedDictionary<int, Decoder>>();
+        readonly Dictionary<int, int> shownProgrammes = new Dictionary<int, int>();
         readonly Dictionary<int, int> pollTimes = new Dictionary<int, int>();
-        readonly Dictionary<int, int> polling = new Dictionary<int, int>();
+        readonly HashSet<int> polling = new HashSet<int>();
 
         /// <summary>
         /// A network decoder's settings, by its source channel: pictures, output resolution,
@@ -88,6 +94,16 @@ namespace Controller
             public int Count = 4, Resolution, Mode, Rout = 1;
             public int[] Margins = new int[4];
             public Dictionary<int, string> Cameras = new Dictionary<int, string>();
+
+            /// <summary>
+            /// The display mode, the routes holding a camera as bits (route 1 in bit 0) and the
+            /// sixteen routes' camera ids, as a programme row and &lt;vdnetpreopenack&gt; give them.
+            /// &lt;vdnetipcon&gt; connects a camera by its address and names no id, so each is 0.
+            /// </summary>
+            public string Row()
+            {
+                return Mode + "," + Cameras.Keys.Where(r => r >= 1 && r <= 16).Sum(r => 1 << (r - 1)) + string.Concat(Enumerable.Repeat(",0", 16));
+            }
         }
         readonly Dictionary<int, Decoder> decoders = new Dictionary<int, Decoder>();
 
@@ -117,13 +133,20 @@ namespace Controller
 
         /// <summary>
         /// Captions on/off by wall, the caption style (&lt;rollset&gt;'s fields after the channel)
-        /// by channel, and the string overlay's format (&lt;fontset&gt;'s fields after the channels)
-        /// and text (as &lt;fontsend&gt; carries it) by source and sub channel.
+        /// by channel, and the string overlay's format (&lt;fontset&gt;'s fields after the channels),
+        /// text (as &lt;fontsend&gt; carries it) and pixels by source and sub channel.
         /// </summary>
         readonly Dictionary<int, int> captionsOn = new Dictionary<int, int>();
+        /// <summary>
+        /// The caption windows of each wall by window, as &lt;rollinf&gt; lists them:
+        /// "window,channel,hsize,vsize,x,y,width,height", from &lt;rollopen&gt;'s window, channel,
+        /// width, height, x and y (a caption fills its window, so its size is the window's).
+        /// </summary>
+        readonly Dictionary<int, SortedDictionary<int, int[]>> captionWindows = new Dictionary<int, SortedDictionary<int, int[]>>();
         readonly SortedDictionary<int, int[]> captionStyles = new SortedDictionary<int, int[]>();
         readonly Dictionary<(int, int), int[]> overlayFormats = new Dictionary<(int, int), int[]>();
         readonly Dictionary<(int, int), string> overlayTexts = new Dictionary<(int, int), string>();
+        readonly Dictionary<(int, int), byte[]> overlayPixels = new Dictionary<(int, int), byte[]>();
         /// <summary>
         /// The pictures and captions kept in flash: each block group's data as it followed its
         /// &lt;bitsend&gt;, and by picture number what &lt;bitsave&gt; recorded (type, number, width,
@@ -152,6 +175,9 @@ namespace Controller
         /// <summary>The data a block group holds, as the last upload to it carried it.</summary>
         public byte[] BlockGroup(int group) { lock (state) return blockGroups.TryGetValue(group, out byte[] data) ? data : null; }
 
+        /// <summary>The string overlay's pixels on a source and sub channel, as the last &lt;fontsend&gt; carried them.</summary>
+        public byte[] OverlayPixels(int source, int sub) { lock (state) return overlayPixels.TryGetValue((source, sub), out byte[] data) ? data : null; }
+
         /// <summary>
         /// The device's inputs as &lt;srcinf&gt; reports them: "id,type,subValid,enable,angle".
         /// </summary>
@@ -168,6 +194,28 @@ namespace Controller
         readonly Dictionary<int, int[]> timings = new Dictionary<int, int[]>();
         readonly Dictionary<int, int[]> screenTimings = new Dictionary<int, int[]>();
         int temperLimit;
+        /// <summary>
+        /// The outputs' white balance (red, green, blue) by output channel, each 128 until
+        /// &lt;whitebalance&gt; sets it (the middle, where the white balance dialog's reset puts it),
+        /// and the background colours by wall or area (&lt;backgdset&gt;), black until set.
+        /// </summary>
+        readonly Dictionary<int, int[]> whiteBalances = new Dictionary<int, int[]>();
+        readonly Dictionary<int, int[]> backgroundColours = new Dictionary<int, int[]>();
+
+        /// <summary>
+        /// What the program sends without reading a reply (SendCMD(…, false): the decoders'
+        /// settings and programme commands, the echo card's settings; the screen commands relayed
+        /// as &lt;dataflow&gt;; the overlay text ahead of its pixels): these get no answer, which
+        /// would be left on the link for the next query to read. &lt;viewset&gt; is also sent read,
+        /// by PVWOperation, which drops the answer, so it goes unanswered too.
+        /// </summary>
+        static readonly HashSet<string> Unanswered = new HashSet<string>
+        {
+            "vdnetsavepremode", "vdnetdeletepremode", "vdnetdelallpremode", "vdnetpolltimeset", "vdnetprestart", "vdnetprestop",
+            "vdnetrest", "vdnetfrcst", "vdnetres", "vdnetipcon", "vdnetipcoff", "vdnetmdset", "vdnetmdsave", "vdnetrdset",
+            "vdnetrtset", "vdnetmgset", "vdnetmgsave", "vdnetipcalloff",
+            "viewset", "echochswitch", "echopixel", "echoswitch", "pvwswitch", "echopvw", "dataflow", "fontsend"
+        };
 
         /// <summary>The device's temperature sensor, in degrees.</summary>
         public int Temperature { get; set; } = 40;
@@ -221,15 +269,19 @@ namespace Controller
 
         void Serve(TcpClient client)
         {
-            NetworkStream stream = client.GetStream();
             StringBuilder frame = null;
             byte[] buffer = new byte[4096];
             // After a <bitsend> its data bytes follow as they are, into the group it names; the
-            // controller answers when all have arrived.
+            // controller answers when all have arrived. After a <fontsend> the overlay's pixels
+            // follow, as many bytes as it names, and are kept for its source and sub channel
+            // without an answer.
             int upload = 0, group = 0;
+            bool pixels = false;
+            (int, int) overlay = (0, 0);
             System.IO.MemoryStream block = null;
             try
             {
+                NetworkStream stream = client.GetStream();
                 int n;
                 while ((n = stream.Read(buffer, 0, buffer.Length)) > 0)
                 {
@@ -243,7 +295,13 @@ namespace Controller
                             i += take - 1;
                             upload -= take;
                             if (upload > 0) continue;
-                            lock (state) { blockGroups[group] = block.ToArray(); Monitor.PulseAll(state); }
+                            lock (state)
+                            {
+                                if (pixels) overlayPixels[overlay] = block.ToArray();
+                                else blockGroups[group] = block.ToArray();
+                                Monitor.PulseAll(state);
+                            }
+                            if (pixels) continue;
                             byte[] ok = Encoding.ASCII.GetBytes("<bitsend NET_OK>");
                             stream.Write(ok, 0, ok.Length);
                         }
@@ -254,11 +312,13 @@ namespace Controller
                             string text = frame.ToString();
                             string reply = Handle(text);
                             frame = null;
-                            if (text.StartsWith("bitsend,"))
+                            if (text.StartsWith("bitsend,") || text.StartsWith("fontsend,"))
                             {
                                 string[] f = text.Split(',');
-                                group = int.Parse(f[3]);
-                                upload = int.Parse(f[7]) * 65536 + int.Parse(f[8]);
+                                pixels = f[0] == "fontsend";
+                                if (pixels) overlay = (int.Parse(f[1]), int.Parse(f[2]));
+                                else group = int.Parse(f[3]);
+                                upload = pixels ? int.Parse(f[3]) : int.Parse(f[7]) * 65536 + int.Parse(f[8]);
                                 block = new System.IO.MemoryStream();
                             }
                             if (reply == null) continue;
@@ -276,7 +336,8 @@ namespace Controller
         string Handle(string text)
         {
             string[] f = text.Split(',');
-            string word = f[0];
+            // CMDOutputBackgdset's word carries a space: "<backgdset ,wall,r,g,b>".
+            string word = f[0].Trim();
             int[] v = f.Skip(1).Select(s => int.TryParse(s, out int x) ? x : 0).ToArray();
             lock (state)
             {
@@ -286,8 +347,10 @@ namespace Controller
                 {
                     case "heart":
                         return "<OK>";
+                    // A window opens on top; the levels count from 0 at the bottom.
                     case "open":
                         Wall(v[0]).RemoveAll(w => w.Id == v[1]);
+                        Restack(Wall(v[0]).OrderBy(w => w.Level).ToList());
                         Wall(v[0]).Add(new Window { Id = v[1], Level = Wall(v[0]).Count, Source = v.Skip(2).Take(5).ToArray(), Rect = v.Skip(7).Take(4).ToArray() });
                         break;
                     case "move":
@@ -301,12 +364,37 @@ namespace Controller
                         foreach (Window w in Wall(v[0]).Where(w => w.Id == v[1]))
                             w.Source = v.Skip(2).Take(5).ToArray();
                         break;
+                    // The place comes as the pane's Zindex, from 1 at the bottom (a window's level
+                    // reads back into the pane as level + 1): the window takes that place and the
+                    // others close up around it.
                     case "movz":
-                        foreach (Window w in Wall(v[0]).Where(w => w.Id == v[1]))
-                            w.Level = v[2];
+                        Window moved = Wall(v[0]).Find(w => w.Id == v[1]);
+                        if (moved == null) break;
+                        List<Window> stack = Wall(v[0]).Where(w => w != moved).OrderBy(w => w.Level).ToList();
+                        stack.Insert(Math.Max(0, Math.Min(v[2] - 1, stack.Count)), moved);
+                        Restack(stack);
                         break;
                     case "shut":
                         Wall(v[0]).RemoveAll(w => w.Id == v[1]);
+                        Restack(Wall(v[0]).OrderBy(w => w.Level).ToList());
+                        break;
+                    // The contextual layouts: one window a screen (mode 0) or four (mode 1, the
+                    // quarters left to right, top to bottom), screen by screen along the rows of
+                    // the wall, showing the inputs in turn; they take the wall's place.
+                    case "creat":
+                        int[] mod = Setting(v[0]).Mod;
+                        int split = v[1] == 1 ? 2 : 1;
+                        List<Window> layout = new List<Window>();
+                        for (int screen = 0; screen < mod[0] * mod[1]; screen++)
+                            for (int quarter = 0; quarter < split * split; quarter++)
+                                layout.Add(new Window
+                                {
+                                    Id = layout.Count,
+                                    Level = layout.Count,
+                                    Source = new[] { int.Parse(inputs[layout.Count % inputs.Count].Split(',')[0]), 0, 0, 0, 0 },
+                                    Rect = new[] { screen % mod[0] * mod[2] + quarter % split * mod[2] / split, screen / mod[0] * mod[3] + quarter / split * mod[3] / split, mod[2] / split, mod[3] / split }
+                                });
+                        walls[v[0]] = layout;
                         break;
                     case "reset":
                         Wall(v[0]).Clear();
@@ -435,7 +523,7 @@ namespace Controller
                         return cards + string.Concat(Enumerable.Range(0, 4).Select(w => "<ScreenWall " + w + " output mapping is:"
                             + string.Join(",", (outputMaps.ContainsKey(w) ? outputMaps[w] : new SortedDictionary<int, int>()).Select(m => m.Key + "," + m.Value)) + ">\r\n"));
                     case "vdnetsavepremode":
-                        Programmes(v[0]).Add(v[1]);
+                        Programmes(v[0])[v[1]] = new Decoder { Mode = DecoderOf(v[0]).Mode, Cameras = new Dictionary<int, string>(DecoderOf(v[0]).Cameras) };
                         break;
                     case "vdnetdeletepremode":
                         Programmes(v[0]).Remove(v[1]);
@@ -447,14 +535,23 @@ namespace Controller
                         pollTimes[v[0]] = v[1];
                         break;
                     case "vdnetprestart":
-                        polling[v[0]] = v[1];
+                        pollTimes[v[0]] = v[1];
+                        polling.Add(v[0]);
                         break;
                     case "vdnetprestop":
                         polling.Remove(v[0]);
                         break;
+                    // A row a programme: number, whether the decoder shows it, then its Row().
                     case "vdnetgetpremode":
-                        return "<vdnetgetpremodeack," + v[0] + "," + (polling.ContainsKey(v[0]) ? 1 : 0) + "\r\n"
-                            + string.Concat(Programmes(v[0]).Select(id => id + ",1,0,0" + string.Concat(Enumerable.Repeat(",0", 16)) + "\r\n")) + ">";
+                        return "<vdnetgetpremodeack," + v[0] + "," + (polling.Contains(v[0]) ? 1 : 0) + "\r\n"
+                            + string.Concat(Programmes(v[0]).Select(p => p.Key + "," + (shownProgrammes.TryGetValue(v[0], out int shown) && shown == p.Key ? 1 : 0) + "," + p.Value.Row() + "\r\n")) + ">";
+                    // The decoder takes the programme's mode and cameras.
+                    case "vdnetpreopen":
+                        if (!Programmes(v[0]).TryGetValue(v[1], out Decoder programme)) return "<vdnetpreopen refused>";
+                        DecoderOf(v[0]).Mode = programme.Mode;
+                        DecoderOf(v[0]).Cameras = new Dictionary<int, string>(programme.Cameras);
+                        shownProgrammes[v[0]] = v[1];
+                        return "<vdnetpreopenack," + v[0] + "," + v[1] + "," + programme.Row() + ">";
                     case "vdnetrdset":
                         DecoderOf(v[0]).Count = v[1];
                         break;
@@ -518,7 +615,28 @@ namespace Controller
                         break;
                     case "rollinf":
                         int on;
-                        return "<rollinfack," + v[0] + "," + (captionsOn.TryGetValue(v[0], out on) ? on : 0) + "\r\n>";
+                        return "<rollinfack," + v[0] + "," + (captionsOn.TryGetValue(v[0], out on) ? on : 0) + "\r\n"
+                            + string.Concat(CaptionWindows(v[0]).Values.Select(w => string.Join(",", w) + "\r\n")) + ">";
+                    // <rollopen,wall,window,channel,width,height,x,y>
+                    case "rollopen":
+                        CaptionWindows(v[0])[v[1]] = new[] { v[1], v[2], v[3], v[4], v[5], v[6], v[3], v[4] };
+                        break;
+                    case "rollshut":
+                        CaptionWindows(v[0]).Remove(v[1]);
+                        break;
+                    case "rollreset":
+                        CaptionWindows(v[0]).Clear();
+                        break;
+                    case "whitebalance":
+                        whiteBalances[v[0]] = v.Skip(1).Take(3).ToArray();
+                        break;
+                    case "getwhitebalance":
+                        return "<getwhitebalanceack," + v[0] + "," + string.Join(",", whiteBalances.TryGetValue(v[0], out int[] balance) ? balance : new[] { 128, 128, 128 }) + ">";
+                    case "backgdset":
+                        backgroundColours[v[0]] = v.Skip(1).Take(3).ToArray();
+                        break;
+                    case "getbackgdpara":
+                        return "<getbackgdparaack," + v[0] + "," + string.Join(",", backgroundColours.TryGetValue(v[0], out int[] colour) ? colour : new int[3]) + ">";
                     case "rollset":
                         captionStyles[v[0]] = v.Skip(1).Take(13).ToArray();
                         break;
@@ -533,11 +651,10 @@ namespace Controller
                         return overlayFormats.TryGetValue((v[0], v[1]), out format)
                             ? "<getfontattrack," + v[0] + "," + v[1] + "," + string.Join(",", format) + ">"
                             : "<getfontattr refused>";
-                    // The text goes ahead of its pixels and is not answered: the program reads
-                    // no reply to it.
+                    // The text goes ahead of its pixels (see Serve).
                     case "fontsend":
                         overlayTexts[(v[0], v[1])] = string.Join(",", f.Skip(4));
-                        return null;
+                        break;
                     case "getfontchar":
                         string codes;
                         return "<getfontcharack," + v[0] + "," + v[1] + "," + (overlayTexts.TryGetValue((v[0], v[1]), out codes) ? codes : "") + ">";
@@ -572,7 +689,7 @@ namespace Controller
                     case "lergbsetting":
                         return "<" + word + " refused>";
                 }
-                return "<" + word + " cmd done>";
+                return Unanswered.Contains(word) ? null : "<" + word + " cmd done>";
             }
         }
 
@@ -591,10 +708,22 @@ namespace Controller
             return head + group + "," + string.Join(",", t) + string.Concat(Enumerable.Range(0, 7).Where(d => (t[0] & (1 << d)) != 0).Select(d => "," + d)) + ">";
         }
 
-        SortedSet<int> Programmes(int channel)
+        SortedDictionary<int, Decoder> Programmes(int channel)
         {
-            if (!programmes.ContainsKey(channel)) programmes[channel] = new SortedSet<int>();
+            if (!programmes.ContainsKey(channel)) programmes[channel] = new SortedDictionary<int, Decoder>();
             return programmes[channel];
+        }
+
+        SortedDictionary<int, int[]> CaptionWindows(int wall)
+        {
+            if (!captionWindows.ContainsKey(wall)) captionWindows[wall] = new SortedDictionary<int, int[]>();
+            return captionWindows[wall];
+        }
+
+        /// <summary>Numbers the levels of a wall's windows 0, 1, … in the order given.</summary>
+        static void Restack(List<Window> stack)
+        {
+            for (int i = 0; i < stack.Count; i++) stack[i].Level = i;
         }
 
         Background BackgroundOf(int wall)

@@ -153,6 +153,38 @@ namespace DMS.Tests
         }
 
         [Fact]
+        public void Caption_windows_opened_on_wall_2_are_listed_by_the_caption_query_until_closed_or_cleared()
+        {
+            using (var controller = new SpliceController())
+            {
+                string[] setting = Setting(controller);
+                Assert.True(SendToServerService.SendConnect(setting));
+                try
+                {
+                    // SpliceBGWallViewModel opens captions 1 and 2 of channels 3 and 4 on wall 2
+                    // (its Index; the window's place and size, the height its caption image's), and
+                    // closes caption 1 (RemoveRollWnd: the wall counted from 0).
+                    ToCommunicate((int)BGWallModes.RollOpenWindows, new CMDRollOpen(2, 3, 1, 0, 100, 1920, 64));
+                    ToCommunicate((int)BGWallModes.RollOpenWindows, new CMDRollOpen(2, 4, 2, 1920, 900, 960, 48));
+                    ToCommunicate((int)BGWallModes.CloseRollWnd, new CMDCloseCaptionWind(2 - 1, 1));
+
+                    // RollInfoCallback takes the window as Index + 64999 and the channel + 59999.
+                    BgWindowInfo caption = Assert.Single(SendToServerService.SendRollInfo(new CMDRollInf(1)).lstBgWindowInfo);
+                    Assert.Equal((65001, 60003, 1920, 900, 960, 48), (caption.nWindow_ID, caption.nSrc_Ch, caption.nWin_x0, caption.nWin_y0, caption.nWin_width, caption.nWin_height));
+                    Assert.Empty(SendToServerService.SendRollInfo(new CMDRollInf(0)).lstBgWindowInfo);
+
+                    // The wall's caption windows cleared (the wall's Index).
+                    ToCommunicate((int)BGWallModes.RollReset, 2);
+                    Assert.Empty(SendToServerService.SendRollInfo(new CMDRollInf(1)).lstBgWindowInfo);
+                }
+                finally
+                {
+                    SendToServerService.SendDisconnect(setting);
+                }
+            }
+        }
+
+        [Fact]
         public void Captions_and_local_pictures_to_be_kept_are_addressed_to_the_database_colleagues_save_and_delete()
         {
             // SettingOneChannelStyle, UpdateCaptionListData and RollStrSentClear hand the captions,
@@ -202,12 +234,14 @@ namespace DMS.Tests
                     mediator.Registor(communicate);
 
                     // OsdDateSave on source 2, sub-channel 1: the format, then the text with its
-                    // pixels.
+                    // pixels (DVM.NewPixels packs eight a byte, so any byte value comes).
                     string text = "叠加 OSD";
+                    byte[] pixels = { (byte)'<', 0x55, (byte)'>', 0 };
                     mediator.SendMessage(260046913, new CMDFontSet(2, 1, 5, 5, 250, 60, 1, 0, 50, 255, 255, 255, 0, 0, 0));
-                    mediator.SendMessage(260046904, new CMDFontSend(4, 2, 1, text, new byte[0]));
+                    mediator.SendMessage(260046904, new CMDFontSend(pixels.Length, 2, 1, text, pixels));
                     Assert.Equal(new[] { 260046913, 260046904 }, communicate.Modes);
-                    Assert.True(controller.WaitUntil(c => c.Frames.Any(f => f.StartsWith("<fontsend,2,1,"))));
+                    Assert.True(controller.WaitUntil(c => c.OverlayPixels(2, 1) != null));
+                    Assert.Equal(pixels, controller.OverlayPixels(2, 1));
                     Assert.Contains("<fontsend,2,1,4," + DataTypeConverter.CharacterToDecString(text) + ">", controller.Frames);
 
                     // The dialog opened again reads the format and the text back.
