@@ -6,6 +6,7 @@ using DMS.Communicate;
 using DMS.Models;
 using DMS.Module;
 using DMS.Splice;
+using DMS_Datas;
 using DMS_Datas.Constants;
 using DMS_Datas.Protocols;
 using PELRIMEX.IO;
@@ -200,6 +201,51 @@ namespace DMS.Tests
                 // Both are sent without waiting for the controller's answer.
                 System.Threading.SpinWait.SpinUntil(() => controller.Frames.Count == 2, 2000);
                 Assert.Equal(new[] { "<vdnetsavepremode,5,2>", "<vdnetpolltimeset,5,15>" }, controller.Frames);
+            });
+        }
+
+        [Fact]
+        public void Programmes_keep_the_decoder_s_mode_and_cameras_and_the_link_stays_in_step_over_the_unanswered_commands()
+        {
+            WithController(controller =>
+            {
+                // As Communicate hands them on: IP signal 5 shows route 2's camera in mode 1
+                // (ShowIPVideoMode) and is saved as programme 1; hung up and in mode 0 as programme
+                // 2; programme 3 is made and removed; the decoding dialog's settings; the poll starts.
+                var programmes = new VideoProgOperation(null);
+                var decoder = new VideoDecodeOperation(null);
+                void Prog(OperationType code, object data) => programmes.VideoProgMethod(new MessagePump { Mode = (int)code, Data = data });
+                void Decode(OperationType code, object data) => decoder.VideoDecodeMethod(new MessagePump { Mode = (int)code, Data = data });
+                Decode(OperationType.INTERINTERNET_VD_NETMODE_SETTING, new CMDVdNetMdSet(5, 1, 2));
+                Decode(OperationType.INTERINTERNET_VD_IP_SETMODE, new CMDVdnetIpcon(5, 2, "10.0.0.7", 554, "admin", "pw"));
+                Prog(OperationType.INTERINTERNET_VD_PREVIEW_SAVE, new CMDVdNetSavePreMode(5, 1, 1));
+                Decode(OperationType.INTERINTERNET_VD_IPSTR_SETTING, new CMDVdNetIpcOff(5, 2));
+                Decode(OperationType.INTERINTERNET_VD_NETMODE_SETTING, new CMDVdNetMdSet(5, 0, 1));
+                Prog(OperationType.INTERINTERNET_VD_PREVIEW_SAVE, new CMDVdNetSavePreMode(5, 2, 0));
+                Prog(OperationType.INTERINTERNET_VD_PREVIEW_SAVE, new CMDVdNetSavePreMode(5, 3, 0));
+                Prog(OperationType.INTERINTERNET_VD_PREVIEW_DELETE, new CMDVdNetDeletePreMode(5, 3));
+                Decode(OperationType.INTERINTERNET_VD_ADVATTR_SETTING, new CMDVdNetRdSet(5, 16));
+                Decode(OperationType.INTERINTERNET_VD_OUTSOLU_SETTING, new CMDVdNetRtSet(5, 3));
+                Decode(OperationType.INTERINTERNET_VD_SETWIN_SETTING, new CMDVdNetMgSet(5, 8, 9, 10, 11));
+                Decode(OperationType.INTERINTERNET_VD_SETWIN_SAVE, 5);
+                Prog(OperationType.INTERINTERNET_VD_PREVIEW_SET, new CMDVdNetPollTimeSet(5, 15));
+                Prog(OperationType.INTERINTERNET_VD_PREVIEW_START, new CMDVdNetPreStart(5, 15));
+
+                // The programme module's read (VideoProgOperation's VdNetGetPreMode) gets its own
+                // answer: the polling channel's programmes as they were saved.
+                string reply = SendToServerService.SendCMD(new CMDVdNetGetPreMode(5).GetProtocolString(), true);
+                Assert.StartsWith("<vdnetgetpremodeack,5,1\r\n", reply);
+                var rows = (CMDVdNetSyncAllPreMode[])DataTypeConverter.ToCMDVdNetPreMode(reply)[1];
+                Assert.Equal(new[] { (1, 1, 1), (2, 0, 0) }, rows.Select(r => (r.PreviewdID, r.OutputMode, r.StatusBit[1])));
+
+                // A programme dropped on a wall (VdNetPreOpen) gives the decoder its mode and camera back.
+                var shown = SendToServerService.SendVdNetPreOpenMsg(new CMDVdNetPreOpen(5, 1));
+                Assert.Equal((1, 1, 1), (shown.nPreviewId, shown.nOutputMode, shown.nStates[1]));
+                Assert.Equal(1, SendToServerService.SendVdNetmdGet(5).nMode);
+                Assert.Equal(16, SendToServerService.SendVdNetRdGet(5).nCount);
+
+                Prog(OperationType.INTERINTERNET_VD_PREVIEW_STOP, new CMDVdNetPreStop(5));
+                Assert.StartsWith("<vdnetgetpremodeack,5,0\r\n1,1,", SendToServerService.SendCMD(new CMDVdNetGetPreMode(5).GetProtocolString(), true));
             });
         }
     }

@@ -255,7 +255,9 @@ namespace DMS.Tests
         }
 
         // The 1x1 and 1x4 layouts end in SpliceWallViewModel.Command_Save_And_Send's create
-        // command for the wall (0 for one window a screen, 1 for four).
+        // command for the wall (0 for one window a screen, 1 for four); the controller lays them
+        // over the wall's screens (2 x 2 of 1920 x 1080 until set) with its inputs in turn, as the
+        // window query (WndSync) reads them back.
         [Fact]
         public void The_one_by_one_and_one_by_four_layouts_reach_the_controller_as_create_commands()
         {
@@ -269,6 +271,14 @@ namespace DMS.Tests
                     communicate.ReceiveMessage(0xFBA0001, new CMDCreateScene(1, 0x1));
 
                     Assert.Equal(new[] { "<creat,0,0>", "<creat,1,1>" }, controller.Frames.Where(f => f.StartsWith("<creat")));
+
+                    var one = SendToServerService.SendGetWindowInfo(new CMDQueryWindowInfo(0)).lstQueryWindowInfoReturn;
+                    Assert.Equal(new[] { (0, 1, 0, 0, 1920), (1, 2, 1920, 0, 1920), (2, 3, 0, 1080, 1920), (3, 4, 1920, 1080, 1920) },
+                        one.Select(w => (w.nId, w.nSrc_Ch, w.nWin_X0, w.nWin_Y0, w.nWin_width)));
+                    var four = SendToServerService.SendGetWindowInfo(new CMDQueryWindowInfo(1)).lstQueryWindowInfoReturn;
+                    Assert.Equal(16, four.Count);
+                    Assert.Equal(new[] { (4, 1, 1920, 0, 960), (7, 4, 2880, 540, 960) },
+                        four.Where(w => w.nId == 4 || w.nId == 7).Select(w => (w.nId, w.nSrc_Ch, w.nWin_X0, w.nWin_Y0, w.nWin_width)));
                 }
                 finally
                 {

@@ -160,6 +160,39 @@ namespace DMS.Tests
             Assert.Equal((int)ModeType.CreateInterSpliceBGWin, MsgMode.WND_SETTINGOUTMAP);
         }
 
+        // The output dialog sets output 3's white balance and wall 2's background (CMDOutputBackgdset,
+        // the wall counted from 0) and reads both when it opens; the area background dialog
+        // (BGSetViewModel) sets area input 5's colour as its index + 100, through MediatorPater's
+        // SetAREABG, and reads it with PublicAREABGRead when it loads.
+        [Fact]
+        public void White_balance_and_background_colours_set_come_back_to_the_dialogs_that_read_them()
+        {
+            var mediator = new MediatorPater();
+            var communicate = new Receiver(mediator, 252706816);
+            using (var controller = new SpliceController())
+            {
+                Assert.True(SendToServerService.SendConnect(Setting(controller)));
+                try
+                {
+                    SendToServerService.SendCMD(new CMDOutputWhitebalance(3, 120, 130, 140).GetProtocolString());
+                    SendToServerService.SendCMD(new CMDOutputBackgdset(2 - 1, 10, 20, 30).GetProtocolString());
+                    mediator.SendMessage(267386948, new object[] { 5 + 100, (byte)40, (byte)50, (byte)60 });
+                    SendToServerService.SendCMD(((PublicAREABGSet)Assert.Single(communicate.Got).Item2).GetProtocolString(), true);
+
+                    QueryWhiteBalanceReturns balance = SendToServerService.SendGetOutWhitebalance(new CMDOutputWhitebalanceGet(3));
+                    QueryWhiteBalanceReturns wall = SendToServerService.SendGetOutBackgdset(new CMDOutputBackgdparaGet(2 - 1));
+                    QueryWhiteBalanceReturns area = DMS_Datas.DataTypeConverter.ToQueryBackgdparaReturns(SendToServerService.SendCMD(new PublicAREABGRead(5).GetProtocolString(), true));
+                    Assert.Equal(new[] { (120, 130, 140), (10, 20, 30), (40, 50, 60) }, new[] { balance, wall, area }.Select(c => (c.nR, c.nG, c.nB)));
+                    // An output never balanced stands at the middle, as the dialog's reset puts it.
+                    Assert.Equal(128, SendToServerService.SendGetOutWhitebalance(new CMDOutputWhitebalanceGet(4)).nG);
+                }
+                finally
+                {
+                    SendToServerService.SendDisconnect(Setting(controller));
+                }
+            }
+        }
+
         [Fact]
         public void Confirmed_resolution_reaches_storage_as_a_resolution_of_its_wall_and_is_saved()
         {

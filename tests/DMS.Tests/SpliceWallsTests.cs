@@ -172,6 +172,33 @@ namespace DMS.Tests
             }
         }
 
+        // The window menu's Bottom gives the window Zindex 1 and Top the wall's window count
+        // (BaseWallViewModel), and ToChangeWinZOrder sends that Zindex as it is, the wall and the
+        // window counted from 0; WndSync reads a window's level back as its Zindex - 1.
+        [Fact]
+        public void Windows_sent_to_the_bottom_and_the_top_come_back_in_that_order_on_levels_of_their_own()
+        {
+            using (var controller = new SpliceController())
+            {
+                string[] setting = Connect(controller);
+                try
+                {
+                    Open(4, 1, 0);
+                    Open(4, 2, 960);
+                    Open(4, 3, 0);
+                    SendToServerService.SendCMD(new CMDChangeWinZOrder(4, 3, 1).GetProtocolString());
+                    SendToServerService.SendCMD(new CMDChangeWinZOrder(4, 1, 3).GetProtocolString());
+
+                    var windows = SendToServerService.SendGetWindowInfo(new CMDQueryWindowInfo(4)).lstQueryWindowInfoReturn;
+                    Assert.Equal(new[] { (3, 1), (2, 2), (1, 3) }, windows.OrderBy(w => w.nLevelNum).Select(w => (w.nId, w.nLevelNum + 1)));
+                }
+                finally
+                {
+                    SendToServerService.SendDisconnect(setting);
+                }
+            }
+        }
+
         // Splice_Menu_WndSync (AdvancedSyncWindows) sends the selected wall's place in the list;
         // the mediator hands the controller colleague the window query of that wall (ToModels
         // ToQueryWindowInfo), which gives the controller's windows back.
