@@ -15,6 +15,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
+using WindowViewModel = DMS.Splice.WindowViewModelProperty;
 
 namespace SpliceControlMgr.ViewModels
 {
