@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Controller;
 using DMS.DatabaseRW;
@@ -201,6 +203,23 @@ namespace DMS.Tests
             dvi.LoadVenderVMList();
             Assert.False(dvi.IsExistVender);
             Assert.False(dvi.IsEnabled);
+        }
+
+        // The screen control (Communicate's CtrlSpliceWallOperation, on WinForms' start path and
+        // kernel32's profile calls) reads DaldarioScreenProtocol.ini beside DIMS-Client: ScreenRow
+        // with int.Parse before any command, on Communicate's worker, then the protocol type and
+        // each screen command from the section Firm names. Read here with DMS_Datas' own INI reader.
+        [Fact]
+        public void Screen_protocol_file_beside_DIMS_Client_gives_the_screen_control_its_rows_type_and_commands()
+        {
+            string bin = Path.GetRelativePath(Path.Combine(AppContext.BaseDirectory, "..", "..", ".."), AppContext.BaseDirectory);
+            string ini = Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "..", "002_DMSMain", bin, "DaldarioScreenProtocol.ini");
+            Func<string, string, string> read = (section, key) => new ReadWriteIniFile().GetPrivateProfileString(section, key, null, ini);
+
+            int.Parse(read("ProtocolSettings", "ScreenRow").Trim());
+            Assert.Equal(1, int.Parse(read("ProtocolSettings", "ProtocolType").Trim()));
+            string firm = read("ProtocolSettings", "Firm").Trim();
+            Assert.All(new[] { "Open", "Close" }, key => Assert.NotNull(read(firm, key)));
         }
 
         class AdvanceSetting : AdvanceSettingViewModel
