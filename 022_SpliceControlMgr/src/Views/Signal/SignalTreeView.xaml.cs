@@ -155,6 +155,15 @@ namespace SpliceControlMgr.Views.Signal
             
         }
 
+        /// <summary>
+        /// A right-click selects the node first: the menu items act on the tree's selected item.
+        /// </summary>
+        void TreeViewItem_MouseRightButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            ((TreeViewItem)sender).IsSelected = true;
+            e.Handled = true;
+        }
+
         private void Item_ContextMenuOpening(object sender, ContextMenuEventArgs e)
         {
             // The add-preview entry is removed from the node's menu list only when no echo card is
