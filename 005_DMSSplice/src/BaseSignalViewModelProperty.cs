@@ -189,7 +189,11 @@ namespace DMS.Splice
             set { fogIll = value; NotifyOfPropertyChange(() => FogIll); }
         }
 
-        private bool isPenetrateFog;
+        private bool isPenetrateFog = true;
+        /// <summary>
+        /// Whether an input's menu offers the fog setting. No soft setting switches it (as
+        /// IsSignalAngle does the angle item), so every input that can have it offers it.
+        /// </summary>
         public bool IsPenetrateFog
         {
             get { return isPenetrateFog; }
