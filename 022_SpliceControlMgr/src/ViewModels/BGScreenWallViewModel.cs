@@ -50,7 +50,8 @@ namespace SpliceControlMgr.ViewModels
 
         /// <summary>
         /// Takes screen's name, layout, size and scale, as wall number index, and builds its
-        /// background wall on that layout.
+        /// background wall on that layout, registered with the pane's mediator under the wall's
+        /// number (the captions' edits and text reach it there).
         /// </summary>
         public void CopyForm(ScreenWallViewModel screen, int index)
         {
@@ -65,7 +66,7 @@ namespace SpliceControlMgr.ViewModels
             IsEdgeEnable = screen.IsEdgeEnable;
             Width = screen.Width;
             Height = screen.Height;
-            SpliceWallVM.ParentVM = this;
+            SpliceWallVM = new SpliceBGWallViewModel(screen.ParentVM, index);
             SpliceWallVM.OwnerVM = SpliceWallVM;
             SpliceWallVM.Index = index;
             SpliceWallVM.mediator = screen.mediator;

@@ -5,17 +5,18 @@ namespace SpliceControlMgr.ViewModels
     /// <summary>
     /// The colleague modes and language keys the background wall names. Commands for the
     /// controller go to the controller link (Communicate, 0x0F100000); the background wall
-    /// registers under BG_Wall_Id plus its index; captions and the caption tool panel are
-    /// addressed under the background and roll wall bases.
+    /// registers under BG_Wall_Id plus its wall's number, 0x0F601246 + n, where the captions
+    /// address it (RollVM_Id + Wall_Id + n); the caption tool bar goes to the menu bar
+    /// (RollShow_Id) under RollVM_Id, the code the menu bar takes it under.
     /// </summary>
     public static class SplayConstants
     {
         public static class AllId
         {
-            public const int BG_Wall_Id = (int)BGWallModes.SpliceBGWall;
-            public const int Wall_Id = (int)MainModes.BGSpliceWall;
-            public const int RollVM_Id = (int)MainModes.RollSpliceWall;
-            public const int RollShow_Id = (int)BGWallModes.BGScreenWall;
+            public const int RollVM_Id = (int)BGWallModes.SpliceBGWall;
+            public const int Wall_Id = 0x1000;
+            public const int BG_Wall_Id = RollVM_Id + Wall_Id;
+            public const int RollShow_Id = (int)MainModes.MenuBar;
         }
 
         public static class InnerMode
@@ -66,7 +67,8 @@ namespace SpliceControlMgr.ViewModels
 
     /// <summary>
     /// The mode a caption window sends, plus its wall's number, when its size changed its number
-    /// of windows; the 0x0F600000 group reaches the background wall.
+    /// of windows. MediatorPater hands the whole 0x0F600000 group to colleague 257950278 under
+    /// 257950294, without the wall's number; no background wall registers there.
     /// </summary>
     public enum CaptainControlCommonCommand
     {

@@ -380,6 +380,11 @@ namespace SpliceControlMgr.ViewModels
             // With no walls the background list keeps its old contents; otherwise only enabled
             // walls are copied, and the first copy becomes the selection.
             if (ScreenWallVMList.Count == 0) return;
+            // The dropped background walls leave the mediator; CopyForm registers their copies.
+            foreach (BGScreenWallViewModel bgVM in BGScreenWallVMList)
+            {
+                mediator.UnRegistor(bgVM.SpliceWallVM);
+            }
             BGScreenWallVMList.Clear();
             foreach (ScreenWallViewModel vm in ScreenWallVMList)
             {

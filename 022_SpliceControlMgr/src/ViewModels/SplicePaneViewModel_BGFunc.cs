@@ -66,6 +66,10 @@ namespace SpliceControlMgr.ViewModels
             VM.UpdateBGScreenWallVMList();
             if (VM.BGScreenWallVMList != null && VM.BGScreenWallVMList.Count > 0)
             {
+                foreach (BGScreenWallViewModel bgVM in VM.BGScreenWallVMList)
+                {
+                    VM.mediator.UnRegistor(bgVM.SpliceWallVM);
+                }
                 VM.BGScreenWallVMList.Clear();
             }
             SetBGMode((int)ShowMode.Clear);
