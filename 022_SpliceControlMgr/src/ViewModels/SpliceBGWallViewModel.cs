@@ -1579,8 +1579,9 @@ namespace SpliceControlMgr.ViewModels
                 SelectedCaptionVM = wvm;
 
                 // The tool panel is updated, then the caption's wall, then the caption image is
-                // resynchronised, in that order.
-                spvm.mediator.TargetColleagueReceive(SplayConstants.AllId.RollShow_Id, Mode, toolShowEditVM);
+                // resynchronised, in that order. The menu bar takes the tool panel under RollVM_Id,
+                // as RollDelete hands it on, not under this wall's Mode.
+                spvm.mediator.TargetColleagueReceive(SplayConstants.AllId.RollShow_Id, SplayConstants.AllId.RollVM_Id, toolShowEditVM);
 
                 int wallReceiveID = (SplayConstants.AllId.Wall_Id + wvm.SpliceBGWallVM.ParentVM.ParentVM.SelectedBGScreenWall.SpliceWallVM.Index);
                 spvm.mediator.TargetColleagueReceive(SplayConstants.AllId.Wall_Id + this.ParentVM.ParentVM.SelectedBGScreenWall.Index, SplayConstants.AllId.RollVM_Id + wallReceiveID, toolShowEditVM);

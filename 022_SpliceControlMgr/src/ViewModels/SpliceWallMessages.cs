@@ -94,12 +94,13 @@ namespace SpliceControlMgr.ViewModels
     }
 
     /// <summary>
-    /// The background wall's receivers: the controller link and the pane.
+    /// The background wall's receivers: the controller link, and the pane's menu bar, which
+    /// shows the caption tool bar ChangeToolCaption hands on (under BackSourceState).
     /// </summary>
     public enum MessageModuleID
     {
         SpliceWall = (int)MainModes.Communication,
-        SplicePane = (int)MainModes.SplicePane
+        SplicePane = (int)MainModes.MenuBar
     }
 
     public enum MessageSpliceToSend

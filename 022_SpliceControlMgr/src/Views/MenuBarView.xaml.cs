@@ -6,8 +6,9 @@ using System.Windows.Controls;
 namespace SpliceControlMgr.Views
 {
     /// <summary>
-    /// The menu bar: a tab per top menu, its groups of buttons. A tab change and a button click go
-    /// to the menu bar's view model, which sends their modes to the pane.
+    /// The menu bar: a tab per top menu, its groups of buttons and the tools handed to it (the
+    /// caption tool bar). A tab change and a button click go to the menu bar's view model, which
+    /// sends their modes to the pane.
     /// </summary>
     public partial class MenuBarView : UserControl
     {
