@@ -118,6 +118,42 @@ namespace DMS.Tests
         }
 
         [Fact]
+        public void Caption_edits_and_text_reach_their_background_wall_and_the_caption_tool_bar_reaches_the_menu_bar()
+        {
+            var log = new List<(string, int, object)>();
+            var mediator = new MediatorPater();
+            // BGScreenWallViewModel.CopyForm registers each wall's SpliceBGWallViewModel under
+            // BG_Wall_Id plus the wall's number; walls 1 and 2 here.
+            var wall1 = (MainModes)(SplayConstants.AllId.BG_Wall_Id + 1);
+            var wall2 = (MainModes)(SplayConstants.AllId.BG_Wall_Id + 2);
+            new Receiver(mediator, wall1, log);
+            new Receiver(mediator, wall2, log);
+            new Receiver(mediator, MainModes.MenuBar, log);
+            object caption = new object(), tool = new object();
+
+            // A caption of wall 2 edited (CaptionWindowViewModel) and renamed with its channel's
+            // picture (SplicePaneViewModel_Func.ChangeRollText), by their literal codes.
+            mediator.TargetColleagueReceive(0x0F601246 + 2, 0x0F600257, caption);
+            mediator.TargetColleagueReceive(257954374 + 2, 257950295, caption);
+            // ShowRollText draws the caption's text on the selected wall.
+            mediator.TargetColleagueReceive(SplayConstants.AllId.RollVM_Id + (SplayConstants.AllId.Wall_Id + 2), ProtocolConstants.Mode.Bg_Edit_Title_Sync, caption);
+            // SettingWindowRollAttr and RollDelete hand the tool bar on; ChangeToolCaption
+            // hands on a disabled one.
+            mediator.TargetColleagueReceive(SplayConstants.AllId.RollShow_Id, SplayConstants.AllId.RollVM_Id, tool);
+            mediator.TargetColleagueReceive((int)MessageModuleID.SplicePane, (int)MessageEquipCtrlToSplicePane.BackSourceState, tool);
+
+            Assert.Equal(new (string, int, object)[]
+            {
+                (wall2.ToString(), ProtocolConstants.Mode.Bg_Edit_Title_Change, caption),
+                (wall2.ToString(), ProtocolConstants.Mode.Bg_Edit_Title_Change, caption),
+                (wall2.ToString(), ProtocolConstants.Mode.Bg_Edit_Title_Sync, caption),
+                // MenuBarViewModel.SplicehToolCaption takes the tool bar under 257950278.
+                ("MenuBar", 257950278, tool),
+                ("MenuBar", 257950278, tool),
+            }, log);
+        }
+
+        [Fact]
         public void The_contextual_tool_tip_switch_reaches_the_scene_module_under_the_code_it_takes()
         {
             var log = new List<(string, int, object)>();
