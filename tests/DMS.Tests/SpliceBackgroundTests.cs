@@ -80,6 +80,18 @@ namespace DMS.Tests
             }
         }
 
+        /// <summary>
+        /// Stands where the local picture dialog (BGModulePicLoadViewModel) registers.
+        /// </summary>
+        class PictureDialogStandIn : Colleague
+        {
+            public readonly List<(int, object)> Got = new List<(int, object)>();
+
+            public PictureDialogStandIn() { Mode = (int)EColleagueType.BACKGROUNDPIC; }
+
+            public override void ReceiveMessage(int mode, object data) { Got.Add((mode, data)); }
+        }
+
         [Fact]
         public void Picture_uploaded_is_kept_by_the_controller_and_comes_back_from_the_picture_list_query()
         {
@@ -107,13 +119,53 @@ namespace DMS.Tests
                     Assert.Contains("<bitsave cmd done>", SendToServerService.SendSaveBitInfo(1, 1, "背景1", 4, 2, 1, groups, pixels.Length, 2));
 
                     // The picture list (SeverBGPicViewModel's, through PicFunc.NandInfoCallback).
-                    NandInfoReturns picture = Assert.Single(SendToServerService.SendNandInfo());
+                    List<NandInfoReturns> list = SendToServerService.SendNandInfo();
+                    NandInfoReturns picture = Assert.Single(list);
                     Assert.Equal((1, 1, "背景1", 4, 2, 2), (picture.nBitType, picture.nBitNum, picture.strBitName, picture.nWidth, picture.nHeight, picture.nValidHWidth));
                     Assert.Equal(new List<int> { 1 }, picture.lstBlockGroupNum);
+                    // Communicate hands it back (BackToData) and MediatorPater gives it to the
+                    // picture dialog under the mode and in the place its ReceiveMessage reads.
+                    var mediator = new MediatorPater();
+                    var dialog = new PictureDialogStandIn();
+                    mediator.Registor(dialog);
+                    int upload = (int)EMediatorProcedure.PICTURELISTEXPORTPACK;
+                    mediator.SendMessage(CollInfosID.SplicePaneCollInfoID, new object[] { upload, new object[] { upload, list } });
+                    var (mode, data) = Assert.Single(dialog.Got);
+                    Assert.Equal(upload, mode);
+                    Assert.Same(list, ((object[])data)[1]);
 
                     // DeleteSeverPic.
                     ToCommunicate((int)BGWallModes.BGDeleteSeverPic, new CMDBitDel(1, 4, 2, 1, new List<int> { 1 }));
                     Assert.Empty(SendToServerService.SendNandInfo());
+                }
+                finally
+                {
+                    SendToServerService.SendDisconnect(setting);
+                }
+            }
+        }
+
+        [Fact]
+        public void Picture_put_on_channel_2_and_opened_on_wall_2_comes_back_from_wall_2s_picture_query()
+        {
+            using (var controller = new SpliceController())
+            {
+                string[] setting = Setting(controller);
+                Assert.True(SendToServerService.SendConnect(setting));
+                try
+                {
+                    // A picture kept by the controller (number 1), as an upload leaves it.
+                    SendToServerService.SendSaveBitInfo(1, 1, "背景1", 4, 2, 1, new List<int> { 1 }, 24, 2);
+                    // The channel list's picture box on channel 2 (BGChannelViewModel.PicVM:
+                    // the source kind, the picture, the channel), then PictureFull on the second
+                    // tab (SetBGMode: the wall's Index - 1, mode 3, the channel, the picture's size).
+                    ToCommunicate(MSG_Col_Splice.PicBitSend_Splice, new[] { (int)ChannelSourceEnum.Pic, 1, 2 });
+                    ToCommunicate(MSG_Col_Splice.PIC_SendBGPicBar_Splice, new CMDPicOpen(2 - 1, 3, 2, 4, 2, 1, 0, 0, 3840, 2160));
+
+                    Assert.Contains("<bitchange,1,1,2>", controller.Frames);
+                    BgWindowInfo window = Assert.Single(SendToServerService.SendBGInfo(new CMDPicInf(1)).lstBgWindowInfo);
+                    Assert.Equal((60001, 3840, 2160), (window.nSrc_Ch, window.nWin_width, window.nWin_height));
+                    Assert.Empty(SendToServerService.SendBGInfo(new CMDPicInf(0)).lstBgWindowInfo);
                 }
                 finally
                 {
