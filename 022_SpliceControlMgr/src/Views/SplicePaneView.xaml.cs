@@ -6,8 +6,8 @@ namespace SpliceControlMgr.Views
 {
     /// <summary>
     /// The splice pane: the walls as tabs (the screen control over the selected wall while the
-    /// pane controls screens), or the background and caption editor with its wall. The walls are
-    /// fitted to the pane whenever it changes size.
+    /// pane controls screens), or the background and caption editor with its walls as tabs. The
+    /// walls are fitted to the pane whenever it changes size.
     /// </summary>
     public partial class SplicePaneView : UserControl
     {
