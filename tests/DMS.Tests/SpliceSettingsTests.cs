@@ -88,6 +88,10 @@ namespace DMS.Tests
             group.Off_hour = 22;
             group.WeekList[0].IsChecked = true;
             group.WeekList[2].IsChecked = true;
+            // A group switched off with Tuesday ticked: status 2.
+            TimeAttr off = setting.TimeList[2];
+            off.On_hour = 8;
+            off.WeekList[1].IsChecked = true;
 
             var reading = new AdvanceSettingViewModel(new TestMediator());
             using (var controller = new SpliceController())
@@ -95,15 +99,19 @@ namespace DMS.Tests
                 Assert.True(SendToServerService.SendConnect(Setting(controller)));
                 try
                 {
-                    // SetTime_Click's command for the group, then ReadTime_Click's query as
+                    // SetTime_Click's command for each group, then ReadTime_Click's query as
                     // Communicate sends it.
-                    SendToServerService.SendCMD(new CMDTimeOnOffSet(group.NIndex, setting.ToOnOffTimeStatus(group.Status, group.WeekList),
-                        group.On_hour, group.On_minute, group.Off_hour, group.Off_minute).GetProtocolString());
-                    QueryGetTimeOnOff reply = SendToServerService.SendGetTimeOnOff(new CMDGetTimeOnOff(1));
-                    reading.ReceiveMessage((int)AdvancedBtnModes.ReadOnOffTime, new object[] { (int)SpliceWallModes.GetTimeOnOff, reply });
+                    foreach (TimeAttr time in new[] { group, off })
+                    {
+                        SendToServerService.SendCMD(new CMDTimeOnOffSet(time.NIndex, setting.ToOnOffTimeStatus(time.Status, time.WeekList),
+                            time.On_hour, time.On_minute, time.Off_hour, time.Off_minute).GetProtocolString());
+                        QueryGetTimeOnOff reply = SendToServerService.SendGetTimeOnOff(new CMDGetTimeOnOff(time.NIndex));
+                        reading.ReceiveMessage((int)AdvancedBtnModes.ReadOnOffTime, new object[] { (int)SpliceWallModes.GetTimeOnOff, reply });
+                    }
 
                     // The status carries the switch in bit 7 and Monday and Wednesday in bits 0 and 2.
                     Assert.Contains("<timeonoff,1,133,7,30,22,0>", controller.Frames);
+                    Assert.Contains("<timeonoff,2,2,8,0,0,0>", controller.Frames);
                 }
                 finally
                 {
@@ -117,8 +125,10 @@ namespace DMS.Tests
             Assert.True(reading.TwoTiming.IsOpen);
             Assert.True(reading.IsStartCount);
             Assert.Equal(new[] { (0, 27000, 79200), (2, 27000, 79200) }, reading.WeekTimings.Select(t => (t.Week, t.OnSeconds, t.OffSeconds)));
-            // The other groups are off and give no timings.
+            // The other groups are off and give no timings, the one with Tuesday ticked too.
             Assert.False(reading.TimeList[0].Status);
+            Assert.False(reading.TimeList[2].Status);
+            Assert.Equal(new[] { 1 }, reading.TimeList[2].WeekList.Where(w => w.IsChecked).Select(w => w.Index));
         }
 
         [Fact]

@@ -58,7 +58,8 @@ namespace SpliceControlMgr.ViewModels
             {
                 if (time.NIndex == datas.nGroup)
                 {
-                    time.Status = Convert.ToBoolean(datas.nStatus);
+                    // The switch is bit 7 of the status, the weekdays its low bits (ToOnOffTimeStatus).
+                    time.Status = ((datas.nStatus >> 7) & 1) == 1;
                     time.On_hour = datas.nOpenTimeHour;
                     time.On_minute = datas.nOpenTimeMinute;
                     time.Off_hour = datas.nCloseTimeHour;
