@@ -396,7 +396,7 @@ namespace SpliceControlMgr.ViewModels
             HelpControlVersionView controlVersionView = new HelpControlVersionView();
             ControlVersionViewModel controlVersionViewM = new ControlVersionViewModel(VM.mediator);
             ViewModelBinder.Bind(controlVersionViewM, controlVersionView, null);
-            InputDialog dialog = Dialog.NewDialog((string)System.Windows.Application.Current.TryFindResource("Lang_Splice_Set_Editionmsg")
+            InputDialog dialog = InputDFunc.NewDialog((string)System.Windows.Application.Current.TryFindResource("Lang_Splice_Set_Editionmsg")
                 , null, controlVersionView);
             dialog.IsShowBtns = false;
             // Assigning the owner handle keeps the modal dialog above the main window.
@@ -430,7 +430,7 @@ namespace SpliceControlMgr.ViewModels
             ControlAuthorizationView controlAuthorizationView = new ControlAuthorizationView();
             ControlAuthorizationViewModel controlAuthorizationViewM = new ControlAuthorizationViewModel(VM.mediator, VM);
             ViewModelBinder.Bind(controlAuthorizationViewM, controlAuthorizationView, null);
-            InputDialog dialog = Dialog.NewDialog((string)System.Windows.Application.Current.TryFindResource("Lang_Splice_Set_LicInfo")
+            InputDialog dialog = InputDFunc.NewDialog((string)System.Windows.Application.Current.TryFindResource("Lang_Splice_Set_LicInfo")
                 , null, controlAuthorizationView);
             dialog.IsShowBtns = false;
             WindowInteropHelper windowInteropHelper = new WindowInteropHelper(dialog) { Owner = Hwnd.TmpHandle };
@@ -458,7 +458,7 @@ namespace SpliceControlMgr.ViewModels
             ControlOperationLogView controlOperationLogView = new ControlOperationLogView();
             ControlOperationLogViewModel controlOperationLogViewM = new ControlOperationLogViewModel(VM.mediator, VM);
             ViewModelBinder.Bind(controlOperationLogViewM, controlOperationLogView, null);
-            InputDialog dialog = Dialog.NewDialog((string)System.Windows.Application.Current.TryFindResource("Lang_Splice_Set_LogInfo")
+            InputDialog dialog = InputDFunc.NewDialog((string)System.Windows.Application.Current.TryFindResource("Lang_Splice_Set_LogInfo")
                 , null, controlOperationLogView);
             dialog.IsShowBtns = false;
             WindowInteropHelper windowInteropHelper = new WindowInteropHelper(dialog) { Owner = Hwnd.TmpHandle };
