@@ -16,6 +16,9 @@ namespace SpliceControlMgr.ViewModels
             OwnerVM = this;
             InitMenuBarFunc(this);
             DevRemark = GetDevRemarkIni(DevRemark.FILENAME);
+            // At the first start GetDevRemarkIni only makes the file: read it once it is made.
+            if (DevRemark.InputRremarkGroup == null)
+                DevRemark = GetDevRemarkIni(DevRemark.FILENAME);
             if (isRegister)
             {
                 mediator.Registor(this);
