@@ -28,16 +28,18 @@ namespace SpliceControlMgr.ViewModels
         }
 
         /// <summary>
-        /// The pane's link as the connect and disconnect commands take it: address, port (the baud
-        /// rate on a serial port), "true" for the network, slot 3 unread, "true" for the heartbeat.
+        /// The pane's link as the connect and disconnect commands take it: the address and port of a
+        /// network link or the serial port and its baud rate (as the communication setting and the
+        /// saved setting fill them), "true" for the network, slot 3 unread, "true" for the heartbeat.
         /// </summary>
         private string[] CommunicationParameters()
         {
+            bool network = VM.CommType == CommType.Network;
             return new string[]
             {
-                VM.Address,
-                VM.Port.ToString(),
-                VM.CommType == CommType.Network ? "true" : "false",
+                network ? VM.IpAddress : VM.Com,
+                (network ? VM.IpPort : VM.BaudRate).ToString(),
+                network ? "true" : "false",
                 string.Empty,
                 VM.IsHeartBeat ? "true" : "false"
             };
