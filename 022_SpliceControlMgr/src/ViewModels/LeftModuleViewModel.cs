@@ -142,9 +142,7 @@ namespace SpliceControlMgr.ViewModels
             }else if (load)
             {
                 InitModuleVMSetting();
-                // Both names then refer to the same list, so a later clear of one clears the
-                // other.
-                ModuleVMList = AllModuleVMList;
+                ModuleVMList = new System.Collections.ObjectModel.ObservableCollection<BaseModuleViewModel>(AllModuleVMList);
                 SaveModulesToSQL();
             }
         }
