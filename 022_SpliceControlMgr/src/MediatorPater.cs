@@ -621,6 +621,9 @@ namespace SpliceControlMgr
                         TargetColleagueReceive(252706816, mode, ToModels.SpliceWall.ToStandByWake(data));
                         break;
                     }
+                // The captions' (rolling) switch goes to the pane, as the link light does.
+                case 4:
+                    { TargetColleagueReceive(267386880, mode, data); break; }
                 case 6:
                     { TargetColleagueReceive(252706816, mode, data); break; }
                 case 7:

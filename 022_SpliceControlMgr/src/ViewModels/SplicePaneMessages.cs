@@ -79,7 +79,8 @@ namespace SpliceControlMgr.ViewModels
         /// Matched on the low 16 bits (StatusBar_Handle).
         /// </summary>
         WND_CHANGED = (int)StatusBarModes.WndSizeChanged & 0xFFFF,
-        CONNECT_CHANGED = (int)StatusBarModes.Connection & 0xFFFF
+        CONNECT_CHANGED = (int)StatusBarModes.Connection & 0xFFFF,
+        ROLLING = (int)StatusBarModes.Rolling & 0xFFFF
     }
 
     public enum TagSettingPane

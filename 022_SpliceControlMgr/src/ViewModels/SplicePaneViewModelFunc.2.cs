@@ -281,6 +281,11 @@ namespace SpliceControlMgr.ViewModels
                         SettingFunc.Disconnect((int)TagSettingPane.DISCONNECT, data);
                     }
                     break;
+                case (int)TagStatusBarDisVM.ROLLING:
+                    // data is the status bar's caption switch: the walls show or hide their
+                    // captions as the soft setting's switch makes them (SoftSet).
+                    SoftSet(mode, new object[] { IsWndOverspread, WndIsTop, IsHeartBeat, OpenMenuToolTip, OpenContextualToolTip, IsShowBG, data });
+                    break;
             }
         }
 

@@ -5,8 +5,8 @@ namespace SpliceControlMgr.ViewModels
     /// <summary>
     /// The status bar, the mediator's colleague under MainModes.StatusBar: it shows the link to
     /// the controller (the pane's connection and the link settings as the communication setting
-    /// confirms them), and its buttons ask the pane to connect or disconnect, and the controller
-    /// to sleep or to roll.
+    /// confirms them or the saved setting gives them), and its buttons ask the pane to connect or
+    /// disconnect and to show or hide the walls' captions, and the controller to sleep.
     /// </summary>
     public class StatusBarViewModel : Colleague
     {
@@ -58,13 +58,9 @@ namespace SpliceControlMgr.ViewModels
             switch (mode)
             {
                 case (int)CommBtnModes.Confirm:
-                    // The link settings: COM, baud rate, address, port, first port, "true" for a
-                    // network link.
-                    string[] datas = data as string[];
-                    if (datas != null)
-                    {
-                        LinkText = datas[5] == "true" ? datas[2] + ":" + datas[3] : datas[0] + " " + datas[1];
-                    }
+                    // The communication setting (MediatorPater tells the pane first) or the saved
+                    // setting at start (SetCommunication): the pane holds the link either way.
+                    LinkText = SplicePaneVM.CommType == CommType.Network ? SplicePaneVM.IpAddress + ":" + SplicePaneVM.IpPort : SplicePaneVM.Com + " " + SplicePaneVM.BaudRate;
                     break;
             }
         }
@@ -79,12 +75,13 @@ namespace SpliceControlMgr.ViewModels
 
         public void Sleep_Click()
         {
-            SendMessage((int)StatusBarModes.Sleep, 1);
+            // 0 puts the controller to sleep (1 wakes it), as the pane's SleepSpliceControlSet sends.
+            SendMessage((int)StatusBarModes.Sleep, 0);
         }
 
         public void Rolling_Click()
         {
-            SendMessage((int)StatusBarModes.Rolling, true);
+            SendMessage((int)StatusBarModes.Rolling, !SplicePaneVM.IsShowRoll);
         }
     }
 }
