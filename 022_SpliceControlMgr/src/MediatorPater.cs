@@ -715,11 +715,14 @@ namespace SpliceControlMgr
                 case 257950305:
                     { TargetColleagueReceive(267386880, mode, MsgBody); break; }
 
+                // The screen port's open, close and protocol replies go to the screen control and
+                // to the communication setting, each under its own code.
                 case 258998369:
+                    { TargetColleagueReceive(258998272, mode, MsgBody); TargetColleagueReceive(245633792, 245633801, MsgBody); break; }
                 case 258998370:
-                    { TargetColleagueReceive(258998272, mode, MsgBody); break; }
+                    { TargetColleagueReceive(258998272, mode, MsgBody); TargetColleagueReceive(245633792, 245633808, MsgBody); break; }
                 case 258998388:
-                    { TargetColleagueReceive(258998272, mode, MsgBody); break; }
+                    { TargetColleagueReceive(258998272, mode, MsgBody); TargetColleagueReceive(245633792, 245633810, MsgBody); break; }
 
                 // Reply modes are mapped to the receiver's own codes. For example, 260046869
                 // becomes 245637633.
