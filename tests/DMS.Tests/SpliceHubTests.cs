@@ -150,8 +150,17 @@ namespace DMS.Tests
                 Communication comm = PELRIMEX.IO.SpliceControlIO.LoadCommnication(confirmed[6]);
                 Assert.Equal(("127.0.0.1", controller.Port, true, 9600, 5000), (comm.ipAddress, comm.port, comm.isSocket, comm.baudRate, comm.portStart));
 
-                // The pane's link (CommParametersSet) as the connect and disconnect take it.
-                string[] link = { comm.ipAddress, comm.port.ToString(), comm.isSocket ? "true" : "false", string.Empty, "false" };
+                // At the next start DataRW's ReadCommunication hands the record to the pane
+                // (SetCommunication), which tells the status bar; the status bar's light then
+                // hands Communicate the pane's link.
+                var log = new List<(string, int, object)>();
+                new Receiver(mediator, MainModes.Communication, log);
+                var pane = NewPane(mediator);
+                var statusBar = new StatusBarViewModel(mediator, pane);
+                mediator.SendMessage((int)CommBtnModes.ReadCommunication, comm);
+                statusBar.Connection_Click();
+                Assert.Equal("127.0.0.1:" + controller.Port, statusBar.LinkText);
+                var link = (string[])log.Single(m => m.Item2 == (int)MenuBarModes.MenuConnection).Item3;
                 Assert.True(SendToServerService.SendConnect(link));
                 Assert.True(SendToServerService.SendDisconnect(link));
 
@@ -185,6 +194,20 @@ namespace DMS.Tests
                 ("SplicePane", (int)MenuBarModes.MenuDisConnection | (int)Others.H100, true),
             }, log);
         }
+        /// <summary>
+        /// The pane as it registers itself; its constructor starts its timers and reads its files
+        /// (WPF and WinForms).
+        /// </summary>
+        static SplicePaneViewModel NewPane(MediatorPater mediator)
+        {
+            var pane = (SplicePaneViewModel)RuntimeHelpers.GetUninitializedObject(typeof(SplicePaneViewModel));
+            pane.mediator = mediator;
+            pane.Mode = (int)MainModes.SplicePane;
+            pane.SettingFunc = new SplicePaneViewModel_SettingFunc(pane);
+            mediator.Registor(pane);
+            return pane;
+        }
+
         /// <summary>
         /// Stands where Communicate registers and does what its connect and disconnect cases do, as
         /// far as no WPF type is touched: the link, then the walls through Communicate's own sync
@@ -232,16 +255,11 @@ namespace DMS.Tests
                 var mediator = new MediatorPater();
                 var communicate = new LinkCommunicate(mediator);
                 new Receiver(mediator, MainModes.MenuBar, log);
-                // The pane's constructor starts its timers and reads its files (WPF and WinForms);
-                // it is registered as it registers itself, with the link the setting gave it.
-                var pane = (SplicePaneViewModel)RuntimeHelpers.GetUninitializedObject(typeof(SplicePaneViewModel));
-                pane.mediator = mediator;
-                pane.Mode = (int)MainModes.SplicePane;
-                pane.SettingFunc = new SplicePaneViewModel_SettingFunc(pane);
-                pane.Address = "127.0.0.1";
-                pane.Port = controller.Port;
+                // The pane with the link the setting gave it.
+                var pane = NewPane(mediator);
+                pane.IpAddress = "127.0.0.1";
+                pane.IpPort = controller.Port;
                 pane.CommType = CommType.Network;
-                mediator.Registor(pane);
                 var statusBar = new StatusBarViewModel(mediator, pane);
 
                 statusBar.Connection_Click();
@@ -262,6 +280,59 @@ namespace DMS.Tests
                     ("MenuBar", (int)MenuBarModes.MenuDisConnection, true),
                 }, log);
             }
+        }
+
+        [Fact]
+        public void The_status_bar_puts_the_controller_to_sleep_and_switches_the_walls_captions()
+        {
+            using (var controller = new SpliceController())
+            {
+                var log = new List<(string, int, object)>();
+                var mediator = new MediatorPater();
+                new Receiver(mediator, MainModes.Communication, log);
+                new Receiver(mediator, MainModes.SplicePane, log);
+                // The pane's soft setting (SoftSet, which the pane hands the switch to) touches WPF.
+                var pane = (SplicePaneViewModel)RuntimeHelpers.GetUninitializedObject(typeof(SplicePaneViewModel));
+                var statusBar = new StatusBarViewModel(mediator, pane);
+
+                statusBar.Sleep_Click();
+                // The captions' switch: shown while hidden.
+                statusBar.Rolling_Click();
+
+                Assert.Equal(("SplicePane", (int)StatusBarModes.Rolling, (object)true), log[1]);
+                // Communicate's worker hands the command to its StatusBarOperation.
+                Assert.True(SendToServerService.SendConnect(new[] { "127.0.0.1", controller.Port.ToString(), "true" }));
+                var communicate = (DMS.Communicate.Communicate)RuntimeHelpers.GetUninitializedObject(typeof(DMS.Communicate.Communicate));
+                new DMS.Communicate.StatusBarOperation(communicate).StatusBarMethod(new DMS.Communicate.MessagePump { Mode = log[0].Item2, Data = log[0].Item3 });
+                SendToServerService.SendDisconnect(new[] { "127.0.0.1", controller.Port.ToString(), "true" });
+                Assert.Contains("<standbywake,0>", controller.Frames);
+            }
+        }
+
+        [Fact]
+        public void The_screen_port_replies_reach_the_screen_control_and_the_communication_setting_under_their_codes()
+        {
+            var log = new List<(string, int, object)>();
+            var mediator = new MediatorPater();
+            new Receiver(mediator, MainModes.CtrlSpliceWall, log);
+            new Receiver(mediator, (MainModes)ColleagueModel.Communicaterr, log);
+            string[] port = { "1", "9600", "COM3" };
+
+            // CtrlSpliceWallOperation's answers as BackToData sends them: {mode, body}.
+            mediator.SendMessage((int)MainModes.Communication, new object[] { DMS.Communicate.VIEWDEFINE.CTRL_GETINTER, true });
+            mediator.SendMessage((int)MainModes.Communication, new object[] { DMS.Communicate.VIEWDEFINE.CTRL_GETCLOSE, true });
+            mediator.SendMessage((int)MainModes.Communication, new object[] { DMS.Communicate.VIEWDEFINE.ADJUSTMENT_GET_COM_PORT, port });
+
+            string setting = ((MainModes)ColleagueModel.Communicaterr).ToString();
+            Assert.Equal(new (string, int, object)[]
+            {
+                ("CtrlSpliceWall", DMS.Communicate.VIEWDEFINE.CTRL_GETINTER, true),
+                (setting, (int)ColleagueModel.SpliceCtrlOpenSuccess, true),
+                ("CtrlSpliceWall", DMS.Communicate.VIEWDEFINE.CTRL_GETCLOSE, true),
+                (setting, (int)ColleagueModel.ScreenCOMSessionTriggerGettingCommportinfoData, true),
+                ("CtrlSpliceWall", DMS.Communicate.VIEWDEFINE.ADJUSTMENT_GET_COM_PORT, port),
+                (setting, (int)ColleagueModel.CommunivationSettingsUartRadioUpdate, port),
+            }, log);
         }
     }
 }
