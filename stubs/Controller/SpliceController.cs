@@ -668,8 +668,10 @@ namespace Controller
                             Name = string.Join(",", f.Skip(9 + count).Take(20))
                         };
                         break;
+                    // <bitchange,kind,number,channel>: a picture (kind 1) shows on the display
+                    // channel, which the controller numbers from 60000 as <picopen> does.
                     case "bitchange":
-                        if (storedPictures.ContainsKey(v[1])) storedPictures[v[1]].MatrixChannel = v[2];
+                        if (v[0] == 1 && storedPictures.ContainsKey(v[1])) storedPictures[v[1]].MatrixChannel = v[2] + 59999;
                         break;
                     case "bitdel":
                         storedPictures.Remove(v[0]);

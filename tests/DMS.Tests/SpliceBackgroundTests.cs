@@ -162,7 +162,8 @@ namespace DMS.Tests
                     ToCommunicate(MSG_Col_Splice.PicBitSend_Splice, new[] { (int)ChannelSourceEnum.Pic, 1, 2 });
                     ToCommunicate(MSG_Col_Splice.PIC_SendBGPicBar_Splice, new CMDPicOpen(2 - 1, 3, 2, 4, 2, 1, 0, 0, 3840, 2160));
 
-                    Assert.Contains("<bitchange,1,1,2>", controller.Frames);
+                    // The picture list links it back to channel 2 as PicFunc reads it (60001 - 59999).
+                    Assert.Equal(60001, Assert.Single(SendToServerService.SendNandInfo()).nMatrixChannel);
                     BgWindowInfo window = Assert.Single(SendToServerService.SendBGInfo(new CMDPicInf(1)).lstBgWindowInfo);
                     Assert.Equal((60001, 3840, 2160), (window.nSrc_Ch, window.nWin_width, window.nWin_height));
                     Assert.Empty(SendToServerService.SendBGInfo(new CMDPicInf(0)).lstBgWindowInfo);
