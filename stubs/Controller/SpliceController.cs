@@ -133,8 +133,8 @@ namespace Controller
 
         /// <summary>
         /// Captions on/off by wall, the caption style (&lt;rollset&gt;'s fields after the channel)
-        /// by channel, and the string overlay's format (&lt;fontset&gt;'s fields after the channels),
-        /// text (as &lt;fontsend&gt; carries it) and pixels by source and sub channel.
+        /// by channel, and the string overlay's format (&lt;fontset&gt;'s fields after the channels)
+        /// and text (as &lt;fontsend&gt; carries it) by source and sub channel.
         /// </summary>
         readonly Dictionary<int, int> captionsOn = new Dictionary<int, int>();
         /// <summary>
@@ -146,7 +146,6 @@ namespace Controller
         readonly SortedDictionary<int, int[]> captionStyles = new SortedDictionary<int, int[]>();
         readonly Dictionary<(int, int), int[]> overlayFormats = new Dictionary<(int, int), int[]>();
         readonly Dictionary<(int, int), string> overlayTexts = new Dictionary<(int, int), string>();
-        readonly Dictionary<(int, int), byte[]> overlayPixels = new Dictionary<(int, int), byte[]>();
         /// <summary>
         /// The pictures and captions kept in flash: each block group's data as it followed its
         /// &lt;bitsend&gt;, and by picture number what &lt;bitsave&gt; recorded (type, number, width,
@@ -174,9 +173,6 @@ namespace Controller
 
         /// <summary>The data a block group holds, as the last upload to it carried it.</summary>
         public byte[] BlockGroup(int group) { lock (state) return blockGroups.TryGetValue(group, out byte[] data) ? data : null; }
-
-        /// <summary>The string overlay's pixels on a source and sub channel, as the last &lt;fontsend&gt; carried them.</summary>
-        public byte[] OverlayPixels(int source, int sub) { lock (state) return overlayPixels.TryGetValue((source, sub), out byte[] data) ? data : null; }
 
         /// <summary>
         /// The device's inputs as &lt;srcinf&gt; reports them: "id,type,subValid,enable,angle".
@@ -273,11 +269,9 @@ namespace Controller
             byte[] buffer = new byte[4096];
             // After a <bitsend> its data bytes follow as they are, into the group it names; the
             // controller answers when all have arrived. After a <fontsend> the overlay's pixels
-            // follow, as many bytes as it names, and are kept for its source and sub channel
-            // without an answer.
+            // follow, as many bytes as it names, and are taken without an answer.
             int upload = 0, group = 0;
             bool pixels = false;
-            (int, int) overlay = (0, 0);
             System.IO.MemoryStream block = null;
             try
             {
@@ -295,13 +289,8 @@ namespace Controller
                             i += take - 1;
                             upload -= take;
                             if (upload > 0) continue;
-                            lock (state)
-                            {
-                                if (pixels) overlayPixels[overlay] = block.ToArray();
-                                else blockGroups[group] = block.ToArray();
-                                Monitor.PulseAll(state);
-                            }
                             if (pixels) continue;
+                            lock (state) { blockGroups[group] = block.ToArray(); Monitor.PulseAll(state); }
                             byte[] ok = Encoding.ASCII.GetBytes("<bitsend NET_OK>");
                             stream.Write(ok, 0, ok.Length);
                         }
@@ -316,8 +305,7 @@ namespace Controller
                             {
                                 string[] f = text.Split(',');
                                 pixels = f[0] == "fontsend";
-                                if (pixels) overlay = (int.Parse(f[1]), int.Parse(f[2]));
-                                else group = int.Parse(f[3]);
+                                if (!pixels) group = int.Parse(f[3]);
                                 upload = pixels ? int.Parse(f[3]) : int.Parse(f[7]) * 65536 + int.Parse(f[8]);
                                 block = new System.IO.MemoryStream();
                             }

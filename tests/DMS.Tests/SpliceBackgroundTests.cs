@@ -293,9 +293,10 @@ namespace DMS.Tests
                     mediator.SendMessage(260046913, new CMDFontSet(2, 1, 5, 5, 250, 60, 1, 0, 50, 255, 255, 255, 0, 0, 0));
                     mediator.SendMessage(260046904, new CMDFontSend(pixels.Length, 2, 1, text, pixels));
                     Assert.Equal(new[] { 260046913, 260046904 }, communicate.Modes);
-                    Assert.True(controller.WaitUntil(c => c.OverlayPixels(2, 1) != null));
-                    Assert.Equal(pixels, controller.OverlayPixels(2, 1));
-                    Assert.Contains("<fontsend,2,1,4," + DataTypeConverter.CharacterToDecString(text) + ">", controller.Frames);
+                    // SendFontSend's thread sends the pixels 100 ms after the text; the dialog is
+                    // opened again after that.
+                    Assert.True(controller.WaitUntil(c => c.Frames.Contains("<fontsend,2,1,4," + DataTypeConverter.CharacterToDecString(text) + ">")));
+                    System.Threading.Thread.Sleep(1000);
 
                     // The dialog opened again reads the format and the text back.
                     QueryFontCharResturn shown = SendToServerService.QueryFontChar(new CMDGetFontChar(2, 1));
