@@ -113,6 +113,8 @@ namespace DMS.Tests
                 Send(dialog, MsgMenuNetDecodeFlag.MSG_IDM_VDNETMG_SET, new CMDVdNetMgSet(5, 8, 9, 10, 11));
                 Send(dialog, MsgMenuNetDecodeFlag.MSG_IDM_VDNETMG_APPLY, 5);
 
+                // Sent without waiting for an answer: the frames arrive a little later.
+                Assert.True(controller.WaitUntil(c => c.Frames.Count == 4));
                 Assert.Equal(new[] { "<vdnetrdset,5,16>", "<vdnetrtset,5,3>", "<vdnetmgset,5,8,9,10,11>", "<vdnetmgsave,5>" }, controller.Frames);
 
                 OptNetDecodingDisplayMargin margin = dialog.NetDecodingDisplayMargin;
