@@ -245,7 +245,7 @@ namespace UserManagerMgr.ViewModels {
                     // action.
                     group.Name = group.Children[0].Group;
                 }
-                parent.Name = parent.Children[0].Group;
+                parent.Name = parent.Children[0].Name;
             }
             return parents;
         }

@@ -127,6 +127,7 @@ namespace DMS.Tests
             again.Read();
             plug = again.PlugList.First(p => p.Name == "FactoryTest_Name");
             Assert.True(plug.IsUsed);
+            Assert.Equal(new[] { "Lang_Menu", "Lang_Wall_Set", "Lang_Scene_Set" }, plug.FuncsList.Select(g => g.Name));
             Assert.Equal(new[] { false, true, true }, plug.FuncsList.Select(g => g.FuncsList[0].Used));
             Assert.Equal(new[] { "Lang_Wall", "Lang_Scene" }, Chosen("FactoryTestMgr"));
         }

@@ -78,6 +78,7 @@ namespace DMS.Tests
             Assert.All(dialog.PluginVMList, p => Assert.False(p.IsUsed));
             var users = dialog.PluginVMList.Single(p => p.Plug == 170);
             users.IsUsed = true;
+            Assert.Equal("Lang_User", users.Children.Single().Name);
             users.Children.Single().Children.Single().Children.Single(a => a.Name == "Lang_User_Del").Used = true;
             // As BtnEnter_Click saves it.
             ExportFunc.EditUserActions(dialog.Uuid, dialog.Role, dialog.Codes());

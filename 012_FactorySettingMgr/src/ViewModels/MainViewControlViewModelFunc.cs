@@ -217,7 +217,7 @@ namespace FactorySettingMgr.ViewModels
                     mpf.Name = mpf.FuncsList[0].Group ;
                 }
                 //为母级设定名称
-                pf.Name = pf.FuncsList[0].Group ;
+                pf.Name = pf.FuncsList[0].Name ;
             }
             return funcsGroup;
         }
