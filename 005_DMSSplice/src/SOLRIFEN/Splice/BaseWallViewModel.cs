@@ -170,7 +170,7 @@ namespace DMS.Splice
             }
         }
 
-        private WallUI uiattr;
+        private WallUI uiattr = new WallUI() { Background = Brushes.Transparent, LineBrush = Brushes.Gray, LineWidth = 1 };
         public WallUI UIAttr
         {
             get { return uiattr; }
