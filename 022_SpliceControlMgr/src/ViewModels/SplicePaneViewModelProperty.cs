@@ -222,7 +222,12 @@ namespace SpliceControlMgr.ViewModels
         /// <summary>
         /// True while the background pictures are edited, false while the captions are.
         /// </summary>
-        public bool IsBgmap { get; set; }
+        private bool isBgmap;
+        public bool IsBgmap
+        {
+            get { return isBgmap; }
+            set { isBgmap = value; NotifyOfPropertyChange(() => IsBgmap); }
+        }
 
         private bool isShowBG;
         public bool IsShowBG
