@@ -32,6 +32,7 @@ namespace SpliceControlMgr.ViewModels
             VM = vm;
             ScreenView = view;
             InitWallScreen(this);
+            GetComList(this);
         }
 
         /// <summary>
