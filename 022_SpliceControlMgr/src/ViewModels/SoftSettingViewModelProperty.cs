@@ -25,7 +25,7 @@ namespace SpliceControlMgr.ViewModels
         private bool screenCtrlType01;
         private bool isAutoIPMode;
         private bool isAdvSoftSet;
-        private Brush borderBG;
+        private Brush borderBG = Brushes.SlateGray;
 
         public SplicePaneViewModel Pa
         {
