@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using DMS.Splice;
 using SpliceControlMgr.ViewModels;
 
@@ -51,6 +52,15 @@ namespace SpliceControlMgr.Views.NetVideo
             {
                 ViewModel.SelectedProgNode = e.NewValue as ProgNodeViewMode;
             }
+        }
+
+        /// <summary>
+        /// A right-click selects the node first: the menu items act on SelectedProgNode.
+        /// </summary>
+        private void TreeViewItem_MouseRightButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            ((TreeViewItem)sender).SetCurrentValue(TreeViewItem.IsSelectedProperty, true);
+            e.Handled = true;
         }
 
         private void MenuItem_Click(object view, RoutedEventArgs e)

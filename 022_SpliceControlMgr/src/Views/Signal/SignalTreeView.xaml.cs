@@ -160,7 +160,7 @@ namespace SpliceControlMgr.Views.Signal
         /// </summary>
         void TreeViewItem_MouseRightButtonDown(object sender, MouseButtonEventArgs e)
         {
-            ((TreeViewItem)sender).IsSelected = true;
+            ((TreeViewItem)sender).SetCurrentValue(TreeViewItem.IsSelectedProperty, true);
             e.Handled = true;
         }
 
