@@ -66,9 +66,10 @@ namespace SpliceControlMgr.ViewModels
             {
                 if (data != null && data is object[])
                 {
-                    // Stores {parent signal, new signal} until the save acknowledgement arrives;
-                    // AddProgSignalIsOK uses it then.
+                    // {new programme, its IP signal}, sent by SavePlan_Click with the save, which
+                    // the controller does not answer: the programme joins the tree now.
                     objArray = (object[])data;
+                    AddProgSignalIsOK();
                 }
                 return;
             }
@@ -129,8 +130,8 @@ namespace SpliceControlMgr.ViewModels
             if (objArray == null) return;
             if (objArray.Length == 2)
             {
-                // Slot 0 is the parent signal and slot 1 is the new preset; the receiver names
-                // them the other way round.
+                // Slot 0 is the new preset and slot 1 its IP signal, as the receiver names them;
+                // the names here are the other way round.
                 IPSignalViewModel fatherSignal = (IPSignalViewModel)objArray[0];
                 IPSignalViewModel curSignal = (IPSignalViewModel)objArray[1];
                 if (fatherSignal != null && curSignal != null)
