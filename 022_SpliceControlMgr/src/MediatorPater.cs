@@ -71,10 +71,16 @@ namespace SpliceControlMgr
                     { StatusBarColleague(mode, data); break; }
                 case 258998272:
                     { CtrlSpliceWallColleague(mode, data); break; }
-                // This group is not forwarded with its own `mode`. The target is always 257950278
-                // with mode 257950294, whatever the low bits were.
+                // This group is not forwarded with its own `mode`: it goes to 257950278 with mode
+                // 257950294, whatever the low bits were, except a caption's resize (ResizeThumb),
+                // 257950295 plus its wall's number n, which goes to that background wall
+                // (257954374 + n) under 257950296, where it redraws the caption.
                 case 257949696:
-                    { TargetColleagueReceive(257950278, 257950294, data); break; }
+                    {
+                        if (mode > 257950295) TargetColleagueReceive(257954374 + mode - 257950295, 257950296, data);
+                        else TargetColleagueReceive(257950278, 257950294, data);
+                        break;
+                    }
                 case 256901120:
                     { OutSpliceWallColleague(mode, data); break; }
                 // 267386880 is both the mask and this case value, so only modes with all of bits

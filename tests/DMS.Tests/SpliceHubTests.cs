@@ -154,6 +154,31 @@ namespace DMS.Tests
         }
 
         [Fact]
+        public void A_caption_s_resize_redraws_it_on_its_own_background_wall_and_the_rest_of_its_group_keeps_its_route()
+        {
+            var log = new List<(string, int, object)>();
+            var mediator = new MediatorPater();
+            var wall1 = (MainModes)(SplayConstants.AllId.BG_Wall_Id + 1);
+            var wall2 = (MainModes)(SplayConstants.AllId.BG_Wall_Id + 2);
+            var rollVM = (MainModes)SplayConstants.AllId.RollVM_Id;
+            new Receiver(mediator, wall1, log);
+            new Receiver(mediator, wall2, log);
+            new Receiver(mediator, rollVM, log);
+            object caption = new object(), other = new object();
+
+            // ResizeThumb: a caption of wall 2 resized so that its number of windows changed.
+            mediator.SendMessage((int)CaptainControlCommonCommand.ChangeWndNumberAfterCaptainWndChange + 2, caption);
+            // Any other mode of the group goes where it went, under ResetCaptionText.
+            mediator.SendMessage((int)BGWallModes.Open, other);
+
+            Assert.Equal(new (string, int, object)[]
+            {
+                (wall2.ToString(), ProtocolConstants.Mode.Bg_Edit_Title_Sync, caption),
+                (rollVM.ToString(), (int)BGWallModes.ResetCaptionText, other),
+            }, log);
+        }
+
+        [Fact]
         public void The_contextual_tool_tip_switch_reaches_the_scene_module_under_the_code_it_takes()
         {
             var log = new List<(string, int, object)>();

@@ -67,8 +67,8 @@ namespace SpliceControlMgr.ViewModels
 
     /// <summary>
     /// The mode a caption window sends, plus its wall's number, when its size changed its number
-    /// of windows. MediatorPater hands the whole 0x0F600000 group to colleague 257950278 under
-    /// 257950294, without the wall's number; no background wall registers there.
+    /// of windows. MediatorPater hands it to that wall's background wall (BG_Wall_Id + n) under
+    /// Bg_Edit_Title_Sync, which redraws the caption.
     /// </summary>
     public enum CaptainControlCommonCommand
     {

@@ -1585,7 +1585,7 @@ namespace SpliceControlMgr.ViewModels
 
                 int wallReceiveID = (SplayConstants.AllId.Wall_Id + wvm.SpliceBGWallVM.ParentVM.ParentVM.SelectedBGScreenWall.SpliceWallVM.Index);
                 spvm.mediator.TargetColleagueReceive(SplayConstants.AllId.Wall_Id + this.ParentVM.ParentVM.SelectedBGScreenWall.Index, SplayConstants.AllId.RollVM_Id + wallReceiveID, toolShowEditVM);
-                spvm.mediator.TargetColleagueReceive(SplayConstants.AllId.Wall_Id + this.ParentVM.ParentVM.SelectedBGScreenWall.Index, ProtocolConstants.Mode.Bg_Edit_Title_Sync, wvm);
+                spvm.mediator.TargetColleagueReceive(SplayConstants.AllId.BG_Wall_Id + this.ParentVM.ParentVM.SelectedBGScreenWall.Index, ProtocolConstants.Mode.Bg_Edit_Title_Sync, wvm);
             }
         }
 
