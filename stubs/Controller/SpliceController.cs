@@ -175,9 +175,12 @@ namespace Controller
         public byte[] BlockGroup(int group) { lock (state) return blockGroups.TryGetValue(group, out byte[] data) ? data : null; }
 
         /// <summary>
-        /// The device's inputs as &lt;srcinf&gt; reports them: "id,type,subValid,enable,angle".
+        /// The device's inputs as &lt;srcinf&gt; reports them: "id,type,subValid,enable,angle", four
+        /// to a card: four HDMI inputs on card 1, a network decoder (IP) on channel 6 of card 2 (the
+        /// signal tree places IP inputs on even channels only) and an overlay input (AREA) on
+        /// card 3, whose windows are kept under wall 100 + its channel.
         /// </summary>
-        readonly List<string> inputs = Enumerable.Range(1, 4).Select(i => i + ",HDMI,0,1,0").ToList();
+        readonly List<string> inputs = Enumerable.Range(1, 4).Select(i => i + ",HDMI,0,1,0").Concat(new[] { "6,IP,0,1,0", "9,AREA,0,1,0" }).ToList();
 
         /// <summary>
         /// The device's output cards (board id from 1, card type) as &lt;outget&gt; reports them; &lt;outset&gt;

@@ -302,7 +302,7 @@ namespace DMS.Tests
 
                 Assert.True(pane.IsConnection);
                 Assert.Equal(4, communicate.Walls.Count(w => w != null));
-                Assert.Equal(4, communicate.Inputs.lstInputChannel.Count());
+                Assert.Equal(new[] { "HDMI", "HDMI", "HDMI", "HDMI", "IP", "AREA" }, communicate.Inputs.lstInputChannel.Select(i => i.strType));
                 Assert.Equal(new[] { "<srcinf>", "<wallinf,0>", "<wallinf,1>", "<wallinf,2>", "<wallinf,3>" },
                     controller.Frames.Where(f => f.StartsWith("<srcinf") || f.StartsWith("<wallinf")));
 

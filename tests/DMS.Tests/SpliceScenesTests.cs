@@ -256,8 +256,8 @@ namespace DMS.Tests
 
         // The 1x1 and 1x4 layouts end in SpliceWallViewModel.Command_Save_And_Send's create
         // command for the wall (0 for one window a screen, 1 for four); the controller lays them
-        // over the wall's screens (2 x 2 of 1920 x 1080 until set) with its inputs in turn, as the
-        // window query (WndSync) reads them back.
+        // over the wall's screens (2 x 2 of 1920 x 1080 until set) with its six inputs in turn
+        // (1 to 4, 6, 9), as the window query (WndSync) reads them back.
         [Fact]
         public void The_one_by_one_and_one_by_four_layouts_reach_the_controller_as_create_commands()
         {
@@ -277,7 +277,7 @@ namespace DMS.Tests
                         one.Select(w => (w.nId, w.nSrc_Ch, w.nWin_X0, w.nWin_Y0, w.nWin_width)));
                     var four = SendToServerService.SendGetWindowInfo(new CMDQueryWindowInfo(1)).lstQueryWindowInfoReturn;
                     Assert.Equal(16, four.Count);
-                    Assert.Equal(new[] { (4, 1, 1920, 0, 960), (7, 4, 2880, 540, 960) },
+                    Assert.Equal(new[] { (4, 6, 1920, 0, 960), (7, 2, 2880, 540, 960) },
                         four.Where(w => w.nId == 4 || w.nId == 7).Select(w => (w.nId, w.nSrc_Ch, w.nWin_X0, w.nWin_Y0, w.nWin_width)));
                 }
                 finally
