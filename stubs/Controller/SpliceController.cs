@@ -3,8 +3,9 @@
 // levels, the layouts <creat> lays out, scenes and scene loops, the walls' backgrounds, background
 // colours and caption windows, the uploaded pictures, the captions' styles, the string overlays,
 // the output map and the outputs' white balance, timed on/off groups, the temperature limit, the
-// inputs' modes, angles, fog, picture and UHD settings, and the IP decoders' settings and
-// programmes) and answers the queries from that state, and from its input and output boards and
+// inputs' modes, angles, fog, picture and UHD settings, the IP decoders' settings and programmes,
+// the overlay mode and the overlay input's windows) and answers the queries from that state, and
+// from its model, its inputs (HDMI, an IP decoder and an overlay input), output boards and
 // temperature sensor, in the reply formats DataTypeConverter parses. The commands the program
 // sends without reading a reply get none, so no answer is left on the link for a later query.
 using System;
@@ -102,8 +103,15 @@ namespace Controller
             /// </summary>
             public string Row()
             {
-                return Mode + "," + Cameras.Keys.Where(r => r >= 1 && r <= 16).Sum(r => 1 << (r - 1)) + string.Concat(Enumerable.Repeat(",0", 16));
+                return Mode + "," + States() + Ids;
             }
+
+            public int States()
+            {
+                return Cameras.Keys.Where(r => r >= 1 && r <= 16).Sum(r => 1 << (r - 1));
+            }
+
+            public static readonly string Ids = string.Concat(Enumerable.Repeat(",0", 16));
         }
         readonly Dictionary<int, Decoder> decoders = new Dictionary<int, Decoder>();
 
@@ -181,6 +189,16 @@ namespace Controller
         /// card 3, whose windows are kept under wall 100 + its channel.
         /// </summary>
         readonly List<string> inputs = Enumerable.Range(1, 4).Select(i => i + ",HDMI,0,1,0").Concat(new[] { "6,IP,0,1,0", "9,AREA,0,1,0" }).ToList();
+
+        /// <summary>
+        /// The device's model as &lt;typeask&gt; reports it: type 1 (a four-wall model in the
+        /// program's list), four picture and four caption layers, mode 0; and the network decoders'
+        /// software version.
+        /// </summary>
+        static readonly int[] ControlType = { 1, 4, 4, 0 };
+        const string DecoderVersion = "1.00";
+        /// <summary>The overlay mode of the last &lt;areatype,mode,r,g,b&gt;; 1 (off) until set.</summary>
+        int overlayMode = 1;
 
         /// <summary>
         /// The device's output cards (board id from 1, card type) as &lt;outget&gt; reports them; &lt;outset&gt;
@@ -466,13 +484,28 @@ namespace Controller
                         return "<uhdgetack," + v[0] + "," + (uhdChannels.ContainsKey(v[0]) ? uhdChannels[v[0]] : 1) + ">";
                     case "winf":
                         return "<the valid window:\r\n" + Lines(Wall(v[0])) + ">";
+                    // A scene keeps the windows of the overlay inputs the wall shows, under their
+                    // walls 100 + channel, and a call puts them back.
                     case "save":
                         scenes[(v[0], v[1])] = Wall(v[0]).Select(w => w.Copy()).ToList();
+                        foreach (int area in Areas(v[0])) scenes[(area, v[1])] = Wall(area).Select(w => w.Copy()).ToList();
                         break;
                     case "call":
                         if (scenes.ContainsKey((v[0], v[1])))
                             walls[v[0]] = scenes[(v[0], v[1])].Select(w => w.Copy()).ToList();
+                        foreach (int area in Areas(v[0]).Where(a => scenes.ContainsKey((a, v[1]))))
+                            walls[area] = scenes[(area, v[1])].Select(w => w.Copy()).ToList();
                         break;
+                    // <areainf,100+area,scene>: the overlay input's windows, as they are (scene 0)
+                    // or as the scene kept them.
+                    case "areainf":
+                        List<Window> areaWindows = v[1] == 0 ? Wall(v[0]) : scenes.GetValueOrDefault((v[0], v[1]), new List<Window>());
+                        return "<areainfack," + v[0] + "," + v[1] + "\r\n" + Lines(areaWindows) + ">";
+                    case "areatype":
+                        overlayMode = v[0];
+                        break;
+                    case "areatypeinf":
+                        return "<areatypeinfack," + overlayMode + ">";
                     case "delete":
                         scenes.Remove((v[0], v[1]));
                         break;
@@ -570,6 +603,15 @@ namespace Controller
                     case "vdnetipcoff":
                         DecoderOf(v[0]).Cameras.Remove(v[1]);
                         break;
+                    case "vdnetgetsoftver":
+                        return Inputs("IP").Contains(v[0]) ? "<vdnetgetsoftverack," + v[0] + "," + DecoderVersion + ">" : "<vdnetgetsoftver refused>";
+                    // With a channel, its decoder's states; without, each IP input's states, page
+                    // (the display mode) and window (the route), and its cameras' ids.
+                    case "vdnetstateinf":
+                        if (f.Length > 1) return "<vdnetstateinfack," + v[0] + "," + DecoderOf(v[0]).States() + ">";
+                        return "<the ipc decode state:\r\n" + string.Concat(Inputs("IP").Select(c => c + "," + DecoderOf(c).States() + "," + DecoderOf(c).Mode + "," + DecoderOf(c).Rout + "\r\n")) + ">";
+                    case "vdnetipcmatrix":
+                        return "<the ipc matrix:\r\n" + string.Concat(Inputs("IP").Select(c => c + Decoder.Ids + "\r\n")) + ">";
                     case "vdnetchinf":
                         // State 0 is a connected route, as the decoder reports it.
                         string camera;
@@ -670,6 +712,8 @@ namespace Controller
                         break;
                     case "nandinf":
                         return "<nandinfack\r\n" + string.Concat(storedPictures.Values.Select(p => string.Join(",", p.Head) + "," + p.MatrixChannel + "," + p.Name + "\r\n")) + ">";
+                    case "typeask":
+                        return "<typeaskack," + string.Join(",", ControlType) + ">";
                     case "version":
                         return "[MainCmdServer:]\r\n" + string.Concat(boards.Select(b => b + "\r\n")) + "end>";
                     // No licence is held and none is granted: the query answers "not licensed"
@@ -699,6 +743,18 @@ namespace Controller
         {
             int[] t = groups.ContainsKey(group) ? groups[group] : new int[5];
             return head + group + "," + string.Join(",", t) + string.Concat(Enumerable.Range(0, 7).Where(d => (t[0] & (1 << d)) != 0).Select(d => "," + d)) + ">";
+        }
+
+        /// <summary>The channels of the inputs of a type.</summary>
+        IEnumerable<int> Inputs(string type)
+        {
+            return inputs.Select(i => i.Split(',')).Where(i => i[1] == type).Select(i => int.Parse(i[0]));
+        }
+
+        /// <summary>The walls (100 + channel) of the overlay inputs a wall's windows show.</summary>
+        List<int> Areas(int wall)
+        {
+            return Wall(wall).Select(w => w.Source[0]).Intersect(Inputs("AREA")).Select(c => 100 + c).ToList();
         }
 
         SortedDictionary<int, Decoder> Programmes(int channel)
