@@ -57,6 +57,7 @@ namespace DMS.Tests
                     case (int)VideoDecodeModes.VdNetMgGet: reply = SendToServerService.SendVdNetMgGet((int)data); break;
                     case (int)VideoDecodeModes.VdNetMdGet: reply = SendToServerService.SendVdNetmdGet((int)data); break;
                     case (int)VideoDecodeModes.VdNetChinf: reply = SendToServerService.SendVdNetChinf((CMDVdNetChinf)data); break;
+                    case (int)VideoDecodeModes.VdNetGetSoftVer: reply = SendToServerService.SendVdNetGetSoftVer(new CMDVdNetGetSoftVer((int)data)); break;
                     default:
                         new VideoDecodeOperation(null).VideoDecodeMethod(new MessagePump { Mode = mode, Data = data });
                         return;
@@ -66,14 +67,14 @@ namespace DMS.Tests
         }
 
         /// <summary>
-        /// The decoding dialog of IP signal 5, as SignalMenuNetpropertySet opens it, on the pane's
-        /// mediator with the controller link behind it.
+        /// The decoding dialog of an IP signal (5 unless named), as SignalMenuNetpropertySet opens
+        /// it, on the pane's mediator with the controller link behind it.
         /// </summary>
-        static NetworkDecodingViewModel Dialog()
+        static NetworkDecodingViewModel Dialog(int signal = 5)
         {
             var mediator = new MediatorPater();
             new DecoderLink(mediator);
-            return new NetworkDecodingViewModel(new BaseSignalViewModel { Index = 5, mediator = mediator });
+            return new NetworkDecodingViewModel(new BaseSignalViewModel { Index = signal, mediator = mediator });
         }
 
         /// <summary>
@@ -147,6 +148,43 @@ namespace DMS.Tests
 
                 Assert.Equal("<vdnetchinf,5,6>", controller.Frames.Last());
                 Assert.Equal((0, "10.0.0.7"), (channel.State, channel.IP));
+            });
+        }
+
+        // The version button (NetVerRead_Click) asks for the decoder's version at the signal's
+        // channel, the controller's IP input 6.
+        [Fact]
+        public void The_decoding_dialog_s_version_button_shows_the_decoder_s_version()
+        {
+            WithController(controller =>
+            {
+                NetworkDecodingViewModel dialog = Dialog(6);
+                dialog.mediator.TargetColleagueReceive((int)MainModes.Communication, (int)VideoDecodeModes.VdNetGetSoftVer, 6);
+                Assert.Equal("1.00", dialog.ShowNetVersion);
+            });
+        }
+
+        // An IP window on a wall, and what the window sync (SpliceWallOperation's window query,
+        // WndSync) reads with it: the IP input's decoder state as the decoder settings left it
+        // (the camera's route, the display mode as its page, the route as its window) and its
+        // cameras' ids, which no command names (0).
+        [Fact]
+        public void An_IP_window_syncs_with_its_decoder_s_states_page_window_and_cameras()
+        {
+            WithController(controller =>
+            {
+                var decoder = new VideoDecodeOperation(null);
+                decoder.VideoDecodeMethod(new MessagePump { Mode = (int)OperationType.INTERINTERNET_VD_NETMODE_SETTING, Data = new CMDVdNetMdSet(6, 1, 2) });
+                decoder.VideoDecodeMethod(new MessagePump { Mode = (int)OperationType.INTERINTERNET_VD_IP_SETMODE, Data = new CMDVdnetIpcon(6, 2, "10.0.0.7", 554, "admin", "pw") });
+                SendToServerService.SendCMD(new CMDOpenWindow(0, 0, 6, 0, 0, 0, 0, 0, 0, 1920, 1080).GetProtocolString());
+
+                Assert.Equal(6, SendToServerService.SendGetWindowInfo(new CMDQueryWindowInfo(0)).lstQueryWindowInfoReturn.Single().nSrc_Ch);
+                var state = SendToServerService.SendQueryIPSrcInfAck(new CMDQueryIPVideoStatus()).LsIPSrcInf.Single();
+                Assert.Equal((6, 1, 2), (state.Src_Ch, state.Page, state.SignalWinID));
+                Assert.Equal(new[] { 0, 1, 0 }, state.States.Take(3));
+                var cameras = SendToServerService.SendQueryIPCMatrixAckMsg(new CMDQueryVdNetIpcMatrix()).LsIPCMatrix.Single();
+                Assert.Equal(6, cameras.Src_Ch);
+                Assert.Equal(new int[16], cameras.IPC_ID);
             });
         }
 
