@@ -175,7 +175,7 @@ namespace DMS.Tests
             {
                 var decoder = new VideoDecodeOperation(null);
                 decoder.VideoDecodeMethod(new MessagePump { Mode = (int)OperationType.INTERINTERNET_VD_NETMODE_SETTING, Data = new CMDVdNetMdSet(6, 1, 2) });
-                decoder.VideoDecodeMethod(new MessagePump { Mode = (int)OperationType.INTERINTERNET_VD_IP_SETMODE, Data = new CMDVdnetIpcon(6, 2, "10.0.0.7", 554, "admin", "pw") });
+                decoder.VideoDecodeMethod(new MessagePump { Mode = (int)OperationType.INTERINTERNET_VD_IP_SETMODE, Data = new CMDVdnetIpcon(6, 2, "127.0.0.1", 554, "admin", "pw") });
                 SendToServerService.SendCMD(new CMDOpenWindow(0, 0, 6, 0, 0, 0, 0, 0, 0, 1920, 1080).GetProtocolString());
 
                 Assert.Equal(6, SendToServerService.SendGetWindowInfo(new CMDQueryWindowInfo(0)).lstQueryWindowInfoReturn.Single().nSrc_Ch);
