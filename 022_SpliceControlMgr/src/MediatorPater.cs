@@ -156,8 +156,9 @@ namespace SpliceControlMgr
                 case 267386950: { TargetColleagueReceive(267386880, mode, data); break; }
                 // Rewritten to 245646082 before it is sent back to the pane colleague.
                 case 267386953: { TargetColleagueReceive(267386880, 245646082, data); break; }
-                // The pane colleague is told first, then the status bar.
-                case 267386960: { TargetColleagueReceive(267386880, mode, data); TargetColleagueReceive(265289728, mode, data); break; }
+                // The pane colleague is told first, then the status bar, then the menu bar, which
+                // reads the picture and caption counts the pane has just kept.
+                case 267386960: { TargetColleagueReceive(267386880, mode, data); TargetColleagueReceive(265289728, mode, data); TargetColleagueReceive(262144000, mode, data); break; }
                 case 267386968: { TargetColleagueReceive(252706816, mode, data); break; }
                 case 267386977: { TargetColleagueReceive(267386880, mode, data); break; }
                 case 267386978: { TargetColleagueReceive(267386880, mode, data); break; }

@@ -7,6 +7,7 @@ using Controller;
 using DMS.DatabaseRW;
 using DMS.Models;
 using DMS.Module;
+using DMS_Datas.Protocols;
 using DMS_Datas.ReturnInfos;
 using SpliceControlMgr;
 using SpliceControlMgr.NET;
@@ -340,6 +341,31 @@ namespace DMS.Tests
                     ("MenuBar", (int)MenuBarModes.MenuConnection, true),
                     ("MenuBar", (int)MenuBarModes.MenuDisConnection, true),
                 }, log);
+            }
+        }
+
+        // The connect's model query (Communicate.SyncControlInfo sends the answer on): the pane
+        // keeps the controller's picture and caption counts (GetMSPTypeMode), and the menu bar,
+        // told after it, reads them there to add its Background and Captions menus.
+        [Fact]
+        public void The_controller_s_picture_and_caption_counts_reach_the_pane_and_then_the_menu_bar()
+        {
+            using (var controller = new SpliceController())
+            {
+                string[] setting = { "127.0.0.1", controller.Port.ToString(), "true" };
+                Assert.True(SendToServerService.SendConnect(setting));
+                QueryControlInfo model = SendToServerService.SendReadControlInfo(new CMDTypeAsk());
+                SendToServerService.SendDisconnect(setting);
+                var log = new List<(string, int, object)>();
+                var mediator = new MediatorPater();
+                new Receiver(mediator, MainModes.MenuBar, log);
+                new Receiver(mediator, MainModes.StatusBar, log);
+                new Receiver(mediator, MainModes.SplicePane, log);
+
+                mediator.SendMessage((int)SplicePaneModes.ReadControlType, model);
+
+                Assert.Equal((4, 4), (model.nConPic, model.nConTxt));
+                Assert.Equal(new[] { "SplicePane", "StatusBar", "MenuBar" }, log.Select(l => l.Item1));
             }
         }
 

@@ -92,7 +92,9 @@ namespace SpliceControlMgr.ViewModels
                     TrancpOPSet(data);
                     break;
                 case 267386960:
-                    //语言更新
+                    // The controller's picture and caption counts: the Background and Captions menus
+                    SetModluePicEnable(VM.PanelMspType.NPic);
+                    SetModlueTxtEnable(VM.PanelMspType.NTxt);
                     break;
             }
             if ((mode & 0XFFF) > 0)//这是正常的画面菜单设置事件
