@@ -148,6 +148,8 @@ namespace SpliceControlMgr.ViewModels
             else
             {
                 ProgVM.BaseSignalToSignal(tmpSignal);
+                // BaseSignalToSignal takes the signal tree's parent: the node stays under its IP node.
+                ProgVM.Parent = IP_Node_VM;
             }
         }
         public void UpdateProgNodeInfo(int nIdex, ProgNodeViewMode IP_Node_VM, BaseSignalViewModel tmpSignal)
