@@ -1,5 +1,5 @@
 // Stand-in for the splice controller, a device: run it and point the program's communication
-// setting (network, 127.0.0.1 and the port printed) at it.
+// setting (network, 127.0.0.1 and the port printed, or a search from this machine's card) at it.
 using System;
 
 namespace Controller

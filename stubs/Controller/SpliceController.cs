@@ -8,10 +8,14 @@
 // from its model, its inputs (HDMI, an IP decoder and an overlay input), output boards and
 // temperature sensor, in the reply formats DataTypeConverter parses. The commands the program
 // sends without reading a reply get none, so no answer is left on the link for a later query.
+// It also listens where the communication setting searches for controllers, on the protocol's UDP
+// group 239.114.114.116:26214: a <netinf> gets its network settings, sent to the asker's address
+// at port 26214, and a <netset> naming its MAC changes them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -42,6 +46,21 @@ namespace Controller
         }
 
         readonly TcpListener listener;
+        /// <summary>
+        /// The socket on the search group (bound to the group's address, with address reuse, so
+        /// the program's receiver can hold port 26214 on its card's address and several stand-ins
+        /// can listen side by side; Windows binds no group address, so there it binds any).
+        /// </summary>
+        readonly Socket search;
+        static readonly IPAddress SearchGroup = IPAddress.Parse("239.114.114.116");
+        const int SearchPort = 26214;
+        /// <summary>
+        /// The device's network settings in &lt;netset&gt;'s order: address, MAC, mask, gateway,
+        /// each by byte, and port. They start as the address and port of its TCP listener, a MAC
+        /// 02-00-00-00 then the port's two bytes (stand-ins side by side differ), mask 255.0.0.0
+        /// and gateway 127.0.0.254; a &lt;netset&gt; changes them, not the listener.
+        /// </summary>
+        int[] network;
         readonly object state = new object();
         readonly Dictionary<int, List<Window>> walls = new Dictionary<int, List<Window>>();
         /// <summary>
@@ -224,13 +243,14 @@ namespace Controller
         /// settings and programme commands, the echo card's settings; the screen commands relayed
         /// as &lt;dataflow&gt;; the overlay text ahead of its pixels): these get no answer, which
         /// would be left on the link for the next query to read. &lt;viewset&gt; is also sent read,
-        /// by PVWOperation, which drops the answer, so it goes unanswered too.
+        /// by PVWOperation, which drops the answer, so it goes unanswered too, as does the search
+        /// group's &lt;netset&gt;, whose answer nothing reads.
         /// </summary>
         static readonly HashSet<string> Unanswered = new HashSet<string>
         {
             "vdnetsavepremode", "vdnetdeletepremode", "vdnetdelallpremode", "vdnetpolltimeset", "vdnetprestart", "vdnetprestop",
             "vdnetrest", "vdnetfrcst", "vdnetres", "vdnetipcon", "vdnetipcoff", "vdnetmdset", "vdnetmdsave", "vdnetrdset",
-            "vdnetrtset", "vdnetmgset", "vdnetmgsave", "vdnetipcalloff",
+            "vdnetrtset", "vdnetmgset", "vdnetmgsave", "vdnetipcalloff", "netset",
             "viewset", "echochswitch", "echopixel", "echoswitch", "pvwswitch", "echopvw", "dataflow", "fontsend"
         };
 
@@ -250,7 +270,15 @@ namespace Controller
             listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            network = new[] { 127, 0, 0, 1, 2, 0, 0, 0, Port >> 8, Port & 255, 255, 0, 0, 0, 127, 0, 0, 254, Port };
             new Thread(Accept) { IsBackground = true }.Start();
+            // The group is joined on each card that is up and carries multicast and IPv4.
+            search = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+            search.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+            search.Bind(new IPEndPoint(OperatingSystem.IsWindows() ? IPAddress.Any : SearchGroup, SearchPort));
+            foreach (NetworkInterface card in NetworkInterface.GetAllNetworkInterfaces().Where(n => n.OperationalStatus == OperationalStatus.Up && n.SupportsMulticast && n.Supports(NetworkInterfaceComponent.IPv4)))
+                search.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.AddMembership, new MulticastOption(SearchGroup, card.GetIPProperties().GetIPv4Properties().Index));
+            new Thread(Search) { IsBackground = true }.Start();
         }
 
         /// <summary>
@@ -342,6 +370,27 @@ namespace Controller
             lock (state) { closed++; Monitor.PulseAll(state); }
         }
 
+        /// <summary>
+        /// Takes the frames sent to the search group; an answer goes to the asker's address at
+        /// port 26214, where the program's receiver is.
+        /// </summary>
+        void Search()
+        {
+            byte[] buffer = new byte[1500];
+            try
+            {
+                while (true)
+                {
+                    EndPoint from = new IPEndPoint(IPAddress.Any, 0);
+                    string text = Encoding.UTF8.GetString(buffer, 0, search.ReceiveFrom(buffer, ref from)).Trim();
+                    if (!text.StartsWith("<") || !text.EndsWith(">")) continue;
+                    string reply = Handle(text.Substring(1, text.Length - 2));
+                    if (reply != null) search.SendTo(Encoding.UTF8.GetBytes(reply), new IPEndPoint(((IPEndPoint)from).Address, SearchPort));
+                }
+            }
+            catch (Exception) { }
+        }
+
         string Handle(string text)
         {
             string[] f = text.Split(',');
@@ -356,6 +405,14 @@ namespace Controller
                 {
                     case "heart":
                         return "<OK>";
+                    case "netinf":
+                        return "<netinfack\r\nIP:" + string.Join(".", network.Take(4)) + "\r\nMASK:" + string.Join(".", network.Skip(10).Take(4))
+                            + "\r\nGATE:" + string.Join(".", network.Skip(14).Take(4)) + "\r\nMAC:" + string.Join("-", network.Skip(4).Take(6).Select(b => b.ToString("x2")))
+                            + "\r\nPORT:" + network[18] + "\r\n>";
+                    // <netset,old MAC,address,MAC,mask,gateway,port>: taken when the old MAC is its own.
+                    case "netset":
+                        if (v.Take(6).SequenceEqual(network.Skip(4).Take(6))) network = v.Skip(6).Take(19).ToArray();
+                        break;
                     // A window opens on top; the levels count from 0 at the bottom.
                     case "open":
                         Wall(v[0]).RemoveAll(w => w.Id == v[1]);
@@ -603,6 +660,9 @@ namespace Controller
                     case "vdnetipcoff":
                         DecoderOf(v[0]).Cameras.Remove(v[1]);
                         break;
+                    case "vdnetipcalloff":
+                        DecoderOf(v[0]).Cameras.Clear();
+                        break;
                     case "vdnetgetsoftver":
                         return Inputs("IP").Contains(v[0]) ? "<vdnetgetsoftverack," + v[0] + "," + DecoderVersion + ">" : "<vdnetgetsoftver refused>";
                     // With a channel, its decoder's states; without, each IP input's states, page
@@ -807,6 +867,7 @@ namespace Controller
         public void Dispose()
         {
             listener.Stop();
+            search.Close();
             lock (state) clients.ForEach(c => c.Close());
         }
     }

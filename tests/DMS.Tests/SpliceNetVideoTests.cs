@@ -188,6 +188,25 @@ namespace DMS.Tests
             });
         }
 
+        // The IP window's clear (ClearWindowsIPVideo_Click) sends its signal's channel, which
+        // Communicate hands to VideoDecodeOperation.
+        [Fact]
+        public void The_IP_window_s_clear_hangs_up_all_its_decoder_s_cameras()
+        {
+            WithController(controller =>
+            {
+                var decoder = new VideoDecodeOperation(null);
+                void Decode(OperationType code, object data) => decoder.VideoDecodeMethod(new MessagePump { Mode = (int)code, Data = data });
+                Decode(OperationType.INTERINTERNET_VD_IP_SETMODE, new CMDVdnetIpcon(6, 1, "127.0.0.1", 554, "admin", "pw"));
+                Decode(OperationType.INTERINTERNET_VD_IP_SETMODE, new CMDVdnetIpcon(6, 2, "127.0.0.1", 554, "admin", "pw"));
+                Decode(OperationType.INTERINTERNET_VD_IPCONN_CONTRAL, 6);
+
+                Assert.Equal(new int[16], SendToServerService.SendQueryIPSrcInfAck(new CMDQueryIPVideoStatus()).LsIPSrcInf.Single().States);
+                var route = SendToServerService.SendVdNetChinf(new CMDVdNetChinf(6, 2));
+                Assert.Equal((1, "0.0.0.0"), (route.nState, route.IP));
+            });
+        }
+
         [Fact]
         public void A_picture_count_or_a_route_the_dialog_does_not_know_leaves_it_as_it_was()
         {

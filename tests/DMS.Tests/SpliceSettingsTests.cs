@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
 using Controller;
 using DMS.DatabaseRW;
 using DMS.Models;
@@ -288,6 +290,83 @@ namespace DMS.Tests
             // The tree's SignalEnabledSetting reads them back on the next connect.
             Assert.False(MgrConfig.GetSignalEnabled(31));
             Assert.True(MgrConfig.GetSignalEnabled(32));
+        }
+
+        // The communication setting's search (FindDrivers_Click) and address change
+        // (SelectNetDriverOperation) go out through SendTogetControlNet from the card
+        // GetEffectiveIPAddress offers: up, ethernet or wireless, IPv4, the last named eth or wlan,
+        // else the first.
+        static string Card()
+        {
+            var cards = NetworkInterface.GetAllNetworkInterfaces().Where(n => n.OperationalStatus == OperationalStatus.Up
+                    && new[] { "ethernet", "wireless" }.Any(t => n.NetworkInterfaceType.ToString().ToLowerInvariant().Contains(t)))
+                .SelectMany(n => n.GetIPProperties().UnicastAddresses.Where(a => a.Address.AddressFamily == AddressFamily.InterNetwork)
+                    .Select(a => (Name: n.Name.ToLowerInvariant(), Address: a.Address.ToString()))).ToList();
+            return cards.LastOrDefault(c => c.Name.Contains("eth") || c.Name.Contains("wlan")).Address ?? cards[0].Address;
+        }
+
+        /// <summary>
+        /// SendData leaves its socket, on a random port of 26314-27212, open: the earlier ones are
+        /// collected first, so that a send can't draw a port one of them still holds.
+        /// </summary>
+        static SendTogetControlNet Sender(string frame)
+        {
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            var send = new SendTogetControlNet { PortIP = Card() };
+            send.SetSendString(frame);
+            return send;
+        }
+
+        /// <summary>The controllers a search finds, once 150 ms pass without an answer.</summary>
+        static List<SearchDriverReturns> Search()
+        {
+            var found = new System.Threading.Tasks.TaskCompletionSource<List<SearchDriverReturns>>();
+            SendTogetControlNet send = Sender("<netinf>");
+            send.IpdriversChanged += drivers => found.SetResult(drivers);
+            send.SendTogetNet();
+            Assert.True(found.Task.Wait(5000));
+            return found.Task.Result;
+        }
+
+        // getNetcmd's frame: the old MAC, then the address, MAC, mask and gateway, each by byte, and the first port.
+        static void NetSet(string oldMac, string ip, string mac, string mask, string gateway, int port)
+        {
+            string Bytes(string text, int radix) => string.Concat(text.Split('.', '-', ':').Select(b => Convert.ToInt32(b, radix) + ","));
+            Sender("<netset," + Bytes(oldMac, 16) + Bytes(ip, 10) + Bytes(mac, 16) + Bytes(mask, 10) + Bytes(gateway, 10) + port + ">").SendData();
+        }
+
+        [Fact]
+        public void The_communication_setting_s_search_finds_the_controller_at_its_address_and_port()
+        {
+            using (var controller = new SpliceController())
+            {
+                SearchDriverReturns found = Search().Single(d => d.port.Contains(controller.Port));
+                Assert.Equal(("127.0.0.1", 1), (found.ip, found.port.Count));
+                // Choosing it fills address and port, and Connect reaches the controller.
+                string[] setting = { found.ip, found.port[0].ToString(), "true" };
+                Assert.True(SendToServerService.SendConnect(setting));
+                SendToServerService.SendDisconnect(setting);
+            }
+        }
+
+        // The change names the controller by the MAC its search gave, and gives it a MAC of
+        // RandomCreatMAC's form. A change naming another MAC, sent after it, is not taken.
+        [Fact]
+        public void An_address_change_naming_the_controller_s_MAC_is_what_the_next_search_finds_and_one_naming_another_is_not()
+        {
+            using (var controller = new SpliceController())
+            {
+                string mac = "80-1a-2b-3c-4d-5e", other = "80-01-02-03-04-05";
+                SearchDriverReturns found = Search().Single(d => d.port.Contains(controller.Port));
+                NetSet(found.mac, "127.0.0.2", mac, "255.255.255.0", "127.0.0.1", 5100);
+                NetSet(other, "127.0.0.3", other, "255.255.0.0", "127.0.0.1", 5200);
+
+                List<SearchDriverReturns> drivers = Search();
+                Assert.DoesNotContain(drivers, d => d.mac == found.mac || d.mac == other);
+                SearchDriverReturns changed = drivers.Single(d => d.mac == mac);
+                Assert.Equal(("127.0.0.2", "255.255.255.0", "127.0.0.1", 5100), (changed.ip, changed.subnet, changed.gateway, changed.port.Single()));
+            }
         }
     }
 }
