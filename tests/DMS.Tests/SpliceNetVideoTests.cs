@@ -188,10 +188,13 @@ namespace DMS.Tests
             });
         }
 
-        // The IP window's clear (ClearWindowsIPVideo_Click) sends its signal's channel, which
-        // Communicate hands to VideoDecodeOperation.
+        // The IP window's menu (its handlers take WPF's RoutedEventArgs, so the test sends what
+        // they send as Communicate hands it on): its search (SearchWindowsIPVideo_Click, the
+        // channel's decoder states, which SplicepaneWall reads) shows the routes holding a camera,
+        // and its clear (ClearWindowsIPVideo_Click, the channel, to VideoDecodeOperation) hangs
+        // them all up.
         [Fact]
-        public void The_IP_window_s_clear_hangs_up_all_its_decoder_s_cameras()
+        public void The_IP_window_s_search_shows_its_decoder_s_cameras_and_its_clear_hangs_them_all_up()
         {
             WithController(controller =>
             {
@@ -199,9 +202,12 @@ namespace DMS.Tests
                 void Decode(OperationType code, object data) => decoder.VideoDecodeMethod(new MessagePump { Mode = (int)code, Data = data });
                 Decode(OperationType.INTERINTERNET_VD_IP_SETMODE, new CMDVdnetIpcon(6, 1, "127.0.0.1", 554, "admin", "pw"));
                 Decode(OperationType.INTERINTERNET_VD_IP_SETMODE, new CMDVdnetIpcon(6, 2, "127.0.0.1", 554, "admin", "pw"));
+                string bmp = string.Empty;
+                Assert.Equal(new[] { 1, 1, 0 }, SendToServerService.SendVdNetStateAck(6, ref bmp).States.Take(3));
+
                 Decode(OperationType.INTERINTERNET_VD_IPCONN_CONTRAL, 6);
 
-                Assert.Equal(new int[16], SendToServerService.SendQueryIPSrcInfAck(new CMDQueryIPVideoStatus()).LsIPSrcInf.Single().States);
+                Assert.Equal(new int[16], SendToServerService.SendVdNetStateAck(6, ref bmp).States);
                 var route = SendToServerService.SendVdNetChinf(new CMDVdNetChinf(6, 2));
                 Assert.Equal((1, "0.0.0.0"), (route.nState, route.IP));
             });

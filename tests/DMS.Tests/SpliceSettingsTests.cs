@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using Controller;
 using DMS.DatabaseRW;
 using DMS.Models;
@@ -309,31 +311,42 @@ namespace DMS.Tests
         /// SendData leaves its socket, on a random port of 26314-27212, open: the earlier ones are
         /// collected first, so that a send can't draw a port one of them still holds.
         /// </summary>
-        static SendTogetControlNet Sender(string frame)
+        static void CollectSenders()
         {
             GC.Collect();
             GC.WaitForPendingFinalizers();
-            var send = new SendTogetControlNet { PortIP = Card() };
-            send.SetSendString(frame);
-            return send;
         }
 
         /// <summary>The controllers a search finds, once 150 ms pass without an answer.</summary>
         static List<SearchDriverReturns> Search()
         {
             var found = new System.Threading.Tasks.TaskCompletionSource<List<SearchDriverReturns>>();
-            SendTogetControlNet send = Sender("<netinf>");
+            CollectSenders();
+            var send = new SendTogetControlNet { PortIP = Card() };
+            send.SetSendString("<netinf>");
             send.IpdriversChanged += drivers => found.SetResult(drivers);
             send.SendTogetNet();
             Assert.True(found.Task.Wait(5000));
             return found.Task.Result;
         }
 
-        // getNetcmd's frame: the old MAC, then the address, MAC, mask and gateway, each by byte, and the first port.
+        /// <summary>
+        /// The address change as the setting sends it: the edited controller, chosen on this
+        /// machine's card, with modifying switched on (EditIsModify_Click), through its
+        /// SelectNetDriverOperation, which Apply and a double-click call (their handlers and the
+        /// setting's constructor need WPF).
+        /// </summary>
         static void NetSet(string oldMac, string ip, string mac, string mask, string gateway, int port)
         {
-            string Bytes(string text, int radix) => string.Concat(text.Split('.', '-', ':').Select(b => Convert.ToInt32(b, radix) + ","));
-            Sender("<netset," + Bytes(oldMac, 16) + Bytes(ip, 10) + Bytes(mac, 16) + Bytes(mask, 10) + Bytes(gateway, 10) + port + ">").SendData();
+            CollectSenders();
+            var setting = (CommunicationSettingViewModel)RuntimeHelpers.GetUninitializedObject(typeof(CommunicationSettingViewModel));
+            setting.NetworkPortValue = "card[" + Card() + "]";
+            var driver = new NetDriver(setting) { OldMac = oldMac, Ip = ip, Mac = mac, Subnet = mask, Gateway = gateway };
+            driver.PortList.Add(port);
+            setting.SelectNetDriver = driver;
+            const BindingFlags own = BindingFlags.NonPublic | BindingFlags.Instance;
+            typeof(CommunicationSettingViewModel).GetField("IsDoubleModify", own).SetValue(setting, true);
+            typeof(CommunicationSettingViewModel).GetMethod("SelectNetDriverOperation", own).Invoke(setting, null);
         }
 
         [Fact]
@@ -350,8 +363,9 @@ namespace DMS.Tests
             }
         }
 
-        // The change names the controller by the MAC its search gave, and gives it a MAC of
-        // RandomCreatMAC's form. A change naming another MAC, sent after it, is not taken.
+        // The change names the controller by the MAC its search gave, gives it a MAC of
+        // RandomCreatMAC's form and keeps port 5100, one of the setting's four. A change naming
+        // another MAC, sent after it, is not taken.
         [Fact]
         public void An_address_change_naming_the_controller_s_MAC_is_what_the_next_search_finds_and_one_naming_another_is_not()
         {

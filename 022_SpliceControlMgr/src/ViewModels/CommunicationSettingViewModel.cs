@@ -420,7 +420,7 @@ namespace SpliceControlMgr.ViewModels
                     {
                         for (int i = 0; i < TempNetDriver.PortList.Count; i++)
                         {
-                            if (TempNetDriver.PortList[i] != 5000 || TempNetDriver.PortList[i] != 5100 || TempNetDriver.PortList[i] != 5200 || TempNetDriver.PortList[i] != 5300)
+                            if (TempNetDriver.PortList[i] != 5000 && TempNetDriver.PortList[i] != 5100 && TempNetDriver.PortList[i] != 5200 && TempNetDriver.PortList[i] != 5300)
                             {
                                 TempNetDriver.PortList[i] = 5000 + i * 100;
                             }
