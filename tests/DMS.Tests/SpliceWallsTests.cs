@@ -135,6 +135,36 @@ namespace DMS.Tests
             }
         }
 
+        // The overlay window's menu in frame mode (its handlers hold WPF types, so the test sends
+        // what they send): the four-window layout (Foursegmentation_Click) and the clear
+        // (ClearOverlayWindows_click) both reset the overlay input's windows, <reset,100+channel,0>,
+        // on the controller colleague. The layout's division from its first new window (Area_Devide)
+        // takes a window view model, whose WPF fields cannot load here.
+        [Fact]
+        public void The_overlay_window_s_four_windows_and_clear_reset_its_input_s_windows()
+        {
+            using (var controller = new SpliceController())
+            {
+                string[] setting = Connect(controller);
+                try
+                {
+                    var mediator = new MediatorPater();
+                    new WallCommunicate(mediator);
+                    SendToServerService.SendCMD(new PublicAreaOpenWindow(9, 0, 2, 0, 0, 0, 0, 192, 108, 960, 540).GetProtocolString());
+                    Assert.Single(Windows(109));
+
+                    mediator.TargetColleagueReceive(Communicate, 0x0F800060, new CMDResetOverlayWindow(109, 0));
+
+                    Assert.Contains("<reset,109,0>", controller.Frames);
+                    Assert.Empty(Windows(109));
+                }
+                finally
+                {
+                    SendToServerService.SendDisconnect(setting);
+                }
+            }
+        }
+
         // The pre-set group as SpliceWallViewModel sends it through the mediator (SendMediationCmd):
         // Into (EnterPreStatus(true)), Repeal (CancelPreStatus), Apply (TakePreStatus) and Out
         // (EnterPreStatus(false)), the wall counted from 0. The controller puts the wall back to
