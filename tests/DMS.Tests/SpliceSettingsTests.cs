@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net.NetworkInformation;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Controller;
@@ -294,17 +292,17 @@ namespace DMS.Tests
             Assert.True(MgrConfig.GetSignalEnabled(32));
         }
 
-        // The communication setting's search (FindDrivers_Click) and address change
-        // (SelectNetDriverOperation) go out through SendTogetControlNet from the card
-        // GetEffectiveIPAddress offers: up, ethernet or wireless, IPv4, the last named eth or wlan,
-        // else the first.
-        static string Card()
+        /// <summary>
+        /// The communication setting, without its constructor (it needs WPF), on the card its own
+        /// GetEffectiveIPAddress chooses: its search (FindDrivers_Click) and address change
+        /// (SelectNetDriverOperation) go out through SendTogetControlNet from that card.
+        /// </summary>
+        static CommunicationSettingViewModel Setting()
         {
-            var cards = NetworkInterface.GetAllNetworkInterfaces().Where(n => n.OperationalStatus == OperationalStatus.Up
-                    && new[] { "ethernet", "wireless" }.Any(t => n.NetworkInterfaceType.ToString().ToLowerInvariant().Contains(t)))
-                .SelectMany(n => n.GetIPProperties().UnicastAddresses.Where(a => a.Address.AddressFamily == AddressFamily.InterNetwork)
-                    .Select(a => (Name: n.Name.ToLowerInvariant(), Address: a.Address.ToString()))).ToList();
-            return cards.LastOrDefault(c => c.Name.Contains("eth") || c.Name.Contains("wlan")).Address ?? cards[0].Address;
+            var setting = (CommunicationSettingViewModel)RuntimeHelpers.GetUninitializedObject(typeof(CommunicationSettingViewModel));
+            setting.NetworkPortList = new System.Collections.ObjectModel.ObservableCollection<string>();
+            setting.GetEffectiveIPAddress();
+            return setting;
         }
 
         /// <summary>
@@ -322,7 +320,7 @@ namespace DMS.Tests
         {
             var found = new System.Threading.Tasks.TaskCompletionSource<List<SearchDriverReturns>>();
             CollectSenders();
-            var send = new SendTogetControlNet { PortIP = Card() };
+            var send = new SendTogetControlNet { PortIP = CommunicationSettingViewModel.BetweenArr(Setting().NetworkPortValue, "[", "]") };
             send.SetSendString("<netinf>");
             send.IpdriversChanged += drivers => found.SetResult(drivers);
             send.SendTogetNet();
@@ -331,16 +329,14 @@ namespace DMS.Tests
         }
 
         /// <summary>
-        /// The address change as the setting sends it: the edited controller, chosen on this
-        /// machine's card, with modifying switched on (EditIsModify_Click), through its
-        /// SelectNetDriverOperation, which Apply and a double-click call (their handlers and the
-        /// setting's constructor need WPF).
+        /// The address change as the setting sends it: the edited controller, with modifying
+        /// switched on (EditIsModify_Click), through its SelectNetDriverOperation, which Apply and
+        /// a double-click call (their handlers take WPF's event arguments).
         /// </summary>
         static void NetSet(string oldMac, string ip, string mac, string mask, string gateway, int port)
         {
             CollectSenders();
-            var setting = (CommunicationSettingViewModel)RuntimeHelpers.GetUninitializedObject(typeof(CommunicationSettingViewModel));
-            setting.NetworkPortValue = "card[" + Card() + "]";
+            CommunicationSettingViewModel setting = Setting();
             var driver = new NetDriver(setting) { OldMac = oldMac, Ip = ip, Mac = mac, Subnet = mask, Gateway = gateway };
             driver.PortList.Add(port);
             setting.SelectNetDriver = driver;
