@@ -106,6 +106,10 @@ namespace DeviceManagerMgr.ViewModels
         public void SendDevicesToPlug_Click(object view)
         {
             Hwnd.SetWindowHwndSource(view);
+            if (MainViewModelProperty.VM.RunningPlug == null)
+            {
+                return;
+            }
             // The type name is read but never used.
             string a = MainViewModelProperty.VM.RunningPlug.GetType().ToString();
             // Looked up by name through reflection, so a plug-in with no public DeviceChanage
@@ -396,7 +400,7 @@ namespace DeviceManagerMgr.ViewModels
                     // index4 is set only for level-4 entries, so zero marks a level-3 removal.
                     if (item.index4 >= 1)
                     {
-                        SignalVMList[item.index1 - 1].Children[item.index2 - 1].Children[item.index3 - 1].Children.Remove(item.sig);
+                        item.sig.ParentVM.Children.Remove(item.sig);
                         if (item.sig.IsLine)
                         {
                             // Counts never go below zero, even if the tally already disagrees with
