@@ -103,6 +103,8 @@ namespace DeviceManagerMgr.ViewModels
         /// </summary>
         protected void Begion()
         {
+            try
+            {
             // Counts the devices before the first checked and visible one. If m reaches Count,
             // nothing is selected. With 5 devices and none selected, m ends at 5.
             int m = 0;
@@ -207,7 +209,7 @@ namespace DeviceManagerMgr.ViewModels
                             // is rewritten to channel 102 with Profile_2. Both markers must be
                             // present before the rewrite. For example,
                             // ".../Channels/103/Profile_3" becomes ".../Channels/102/Profile_2".
-                            if (DeviceVMList[i].Firm.ToUpper().Contains("HIKVISION") && SubRTSP.Contains("Channels/103") && SubRTSP.Contains("Profile_3"))
+                            if (DeviceVMList[i].Firm.ToUpper().Contains("HIKVISION") && SubRTSP != null && SubRTSP.Contains("Channels/103") && SubRTSP.Contains("Profile_3"))
                             {
                                 string TmpSubRTSP = SubRTSP.Replace("Channels/103", "Channels/102");
                                 SubRTSP=TmpSubRTSP.Replace("Profile_3", "Profile_2");
@@ -319,6 +321,9 @@ namespace DeviceManagerMgr.ViewModels
                     continue;
                 }
             }
+            }
+            finally
+            {
             Application.Current.Dispatcher.Invoke(new Action(
             delegate
             {
@@ -326,6 +331,7 @@ namespace DeviceManagerMgr.ViewModels
             }
             ));
             IsEnable = true;
+            }
         }
         public void GroupDevice_Click(object view)
         {
