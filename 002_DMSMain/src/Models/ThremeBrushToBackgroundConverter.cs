@@ -58,10 +58,10 @@ namespace DMSMain.Models
             Color color;
             if (type == 1)
             {
-                // When the sum goes past FFFFFF the text gets seven digits, and the conversion
-                // throws; Convert then catches it and returns transparent.
-                color = (Color)ColorConverter.ConvertFromString("#19" + (Int32.Parse(RGB, System.Globalization.NumberStyles.AllowHexSpecifier)
-                    + Int32.Parse("D16419", System.Globalization.NumberStyles.AllowHexSpecifier)).ToString("X6"));
+                // When the sum goes past FFFFFF it wraps within 24 bits, so the text keeps six
+                // digits.
+                color = (Color)ColorConverter.ConvertFromString("#19" + ((Int32.Parse(RGB, System.Globalization.NumberStyles.AllowHexSpecifier)
+                    + Int32.Parse("D16419", System.Globalization.NumberStyles.AllowHexSpecifier)) & 0xFFFFFF).ToString("X6"));
             }
             else
             {
