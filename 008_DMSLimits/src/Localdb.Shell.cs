@@ -20,8 +20,8 @@ namespace DMS.Limits
 
         /// <summary>
         /// The first user of a fresh install: the administrator "Admin" (role 0, password
-        /// "admin", the remote login's defaults) is made when missing, and gets the plugins and
-        /// actions of the factory's latest export at each start.
+        /// "admin", typed into the login, which prefills only the user name) is made when missing,
+        /// and gets the plugins and actions of the factory's latest export at each start.
         /// </summary>
         public static void AddDefaultAdmin()
         {

@@ -19,7 +19,7 @@ namespace DMSMain.ViewModels.LoginViewModels
 
         private string user = "Admin";
 
-        private string password = "admin";
+        private string password = string.Empty;
 
         /// <summary>
         /// Starts at 0; nothing in this class sets it.
