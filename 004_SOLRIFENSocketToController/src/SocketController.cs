@@ -199,11 +199,11 @@ namespace DMS.SocketToController
                     }
                     catch (Exception)
                     {
-                        // A failed send marks the link down for the reconnect loop and ends the
-                        // heartbeat for good. No new heartbeat thread is started.
+                        // A failed send marks the link down for the reconnect loop. The heartbeat
+                        // keeps looping and resumes once the link is restored.
                         isConnected = false;
 
-                        break;
+                        continue;
                     }
                 }
             }

@@ -60,6 +60,33 @@ namespace DMS.Tests
             }
         }
 
+        // A heartbeat that fails on a dropped link goes on once the reconnect loop restores it.
+        [Fact]
+        public void Heartbeats_go_on_after_the_link_is_dropped_and_restored()
+        {
+            // The reconnect loops of earlier links end within a second of their disconnect; after
+            // that only this link's loop reconnects.
+            System.Threading.Thread.Sleep(1100);
+            using (var controller = new SpliceController())
+            {
+                string[] setting = Setting(new Communication { ipAddress = "127.0.0.1", port = controller.Port, isSocket = true });
+
+                Assert.True(SendToServerService.SendConnect(setting));
+                try
+                {
+                    Assert.True(controller.WaitUntil(c => c.Heartbeats == 1));
+                    ((Socket)typeof(DMS.SocketToController.SocketController).GetField("socketClinet", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Close();
+
+                    Assert.True(controller.WaitUntil(c => c.Connections == 2, 20000));
+                    Assert.True(controller.WaitUntil(c => c.Heartbeats >= 2, 5000));
+                }
+                finally
+                {
+                    Assert.True(SendToServerService.SendDisconnect(setting));
+                }
+            }
+        }
+
         [Fact]
         public void Connect_to_a_port_nobody_listens_on_gives_false()
         {
