@@ -499,10 +499,10 @@ namespace DMS.Splice
 
         public bool Intersect(Rect rt1, Rect rt2)
         {
-            // This returns false when rt1 is shifted past rt2 on one axis with both of its edges
-            // on the same side. In every other case it returns true.
-            if (rt1.Left > rt2.Left && rt1.Right > rt2.Right || rt1.Left < rt2.Left && rt1.Right < rt2.Right ||
-                rt1.Top < rt2.Top && rt1.Bottom < rt2.Bottom || rt1.Top > rt2.Top && rt1.Bottom > rt2.Bottom)
+            // This returns false when rt1 lies wholly on one side of rt2 on either axis; rectangles
+            // that only share an edge do not intersect. In every other case it returns true.
+            if (rt1.Left >= rt2.Right || rt1.Right <= rt2.Left ||
+                rt1.Top >= rt2.Bottom || rt1.Bottom <= rt2.Top)
             {
                 return false;
             }
