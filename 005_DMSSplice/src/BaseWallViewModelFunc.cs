@@ -363,9 +363,8 @@ namespace DMS.Splice
 
         /// <summary>
         /// Derives border lines from the custom rectangles. A new vertical line is emitted only
-        /// when a screen's left differs from the previous entry's left, and a horizontal line only
-        /// when top differs, so the result depends on list order. The -1 start value makes the
-        /// first screen always emit both lines.
+        /// for a left value not seen before, and a horizontal line only for a top value not seen
+        /// before, so each distinct edge gives one line. The first screen always emits both lines.
         /// </summary>
         private void DrawPhysScreenLine(BaseScreenWallViewModel swvm, BaseWallViewModel wall)
         {
@@ -375,15 +374,18 @@ namespace DMS.Splice
                 
                 int lastLeftX = -1;
                 int lastTopY = -1;
+                List<int> seenLeftX = new List<int>();
+                List<int> seenTopY = new List<int>();
                 int newColumn = 0;
                 int newRow = 0;
                 for (int i = 0; i < attr.ListResScreen.Count; i++)
                 {
                     if(i<attr.ListResScreen.Count )
                     {
-                        if (lastLeftX != attr.ListResScreen[i].left)
+                        if (!seenLeftX.Contains(attr.ListResScreen[i].left))
                         {
                             lastLeftX = attr.ListResScreen[i].left;
+                            seenLeftX.Add(lastLeftX);
                             newColumn++;
                             LineViewModel line = new LineViewModel(wall);
                             line.X1 = attr.ListResScreen[i].left;
@@ -402,10 +404,11 @@ namespace DMS.Splice
                     }
                     if (i < attr.ListResScreen.Count)
                     {
-                        if (lastTopY != attr.ListResScreen[i].top)
+                        if (!seenTopY.Contains(attr.ListResScreen[i].top))
                         {
 
                             lastTopY = attr.ListResScreen[i].top;
+                            seenTopY.Add(lastTopY);
                             newRow++;
                             LineViewModel line = new LineViewModel(wall);
                             line.X1 = 0;
@@ -640,8 +643,8 @@ namespace DMS.Splice
                         {
                             // In custom mode Index is the ListResScreen position where the line
                             // was created, and that entry's left takes the place of
-                            // Index*DpiWidth.
-                            line.Left = LSide + attr.ListResScreen[line.Index].left + (line.Index - 1) * (LSide + RSide);
+                            // Index*DpiWidth. The number of distinct lefts before it gives the column.
+                            line.Left = LSide + attr.ListResScreen[line.Index].left + (attr.ListResScreen.Where(s => s.left < attr.ListResScreen[line.Index].left).Select(s => s.left).Distinct().Count() - 1) * (LSide + RSide);
                         }
                         line.Right = line.Left + LRSide;
                         line.OriginalX1 = line.OriginalX2 = line.Left + LRSide / 2;
@@ -674,7 +677,7 @@ namespace DMS.Splice
                         }
                         else if (swvm.SpliceAttr.SpliceMode == 252 || swvm.SpliceAttr.SpliceMode == 253)
                         {
-                            line.Left = TSide + attr.ListResScreen[line.Index ].top + (line.Index - 1) * (TSide + BSide);
+                            line.Left = TSide + attr.ListResScreen[line.Index ].top + (attr.ListResScreen.Where(s => s.top < attr.ListResScreen[line.Index].top).Select(s => s.top).Distinct().Count() - 1) * (TSide + BSide);
                         }
                         line.Right = line.Left + TRSide;
                         line.OriginalY1 = line.OriginalY2 = line.Left + TRSide / 2;
