@@ -477,6 +477,7 @@ namespace DMS.Splice
         public virtual void Lock_Click(object view, RoutedEventArgs e)
         {
             PELRIMEX.NLogger.Logger.Instance.AddLog(System.Windows.Application.Current.TryFindResource("Lang_Splice_Set_WndLock") as string, null, PELRIMEX.NLogger.LogType.Operate_Log, Interface.Params.UserName, "SpliceControl_Name");
+            bool wasRLock = IsRLock;
             IsEnabled = !IsEnabled;
             if (IsEnabled == false)
             {
@@ -506,7 +507,7 @@ namespace DMS.Splice
             }
             if (IsAREA)
             {
-                if (IsRLock)
+                if (wasRLock)
                 {
                     foreach (Overlay_Signal os in ParentWall.ParentVM.ParentVM.OverlaySignals)
                     {
