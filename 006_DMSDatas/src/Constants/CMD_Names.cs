@@ -209,7 +209,7 @@ namespace DMS_Datas.Constants
         /// <summary>
         /// 底图
         /// </summary>
-        public const string OutputChannel_Backgdset = "backgdset ";
+        public const string OutputChannel_Backgdset = "backgdset";
 
         /// <summary>
         /// "getbackgdpara" is also the value of CMD_Area_BG. Output and partition background reads
