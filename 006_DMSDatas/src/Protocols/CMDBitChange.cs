@@ -24,6 +24,10 @@ namespace DMS_Datas.Protocols
             nBitType = BitType;
             nBitNum = BitNum;
             nMatrixChannel= MatrixChannel;
+            _hasValues = true;
+            _bitType = BitType;
+            _bitNum = BitNum;
+            _matrixChannel = MatrixChannel;
         }
 
         /// <summary>
@@ -34,11 +38,16 @@ namespace DMS_Datas.Protocols
         {
             // Produces text of the form <bitchange,type,num,channel>.
             string res = "<bitchange," +
-                nBitType.ToString() + "," + 
-                nBitNum.ToString() + "," +
-                nMatrixChannel.ToString() +">";
+                (_hasValues ? _bitType : nBitType).ToString() + "," + 
+                (_hasValues ? _bitNum : nBitNum).ToString() + "," +
+                (_hasValues ? _matrixChannel : nMatrixChannel).ToString() +">";
             return res;
         }
+
+        private readonly bool _hasValues;
+        private readonly int _bitType;
+        private readonly int _bitNum;
+        private readonly int _matrixChannel;
 
         /// <summary>
         /// 图片格式类型（输入 <bitload,0,0,xxx.bmp,X,Y/W,H> 指令后响应区显示的文件类型），为 0 时由底层自动判断类型
