@@ -44,6 +44,9 @@ namespace DMS.Tests
             var cmd = new CMDBitSend(1, 0, new List<int> { 3, 4 }, 0, 0, 0, 6291456 + 5000, new byte[6291456 + 5000]);
 
             Assert.Equal(new[] { "<bitsend,1,2,3,48,64,2048,96,0>", "<bitsend,1,2,4,1,3,904,0,5000>" }, cmd.GetProtocolString());
+            // Data of exactly two groups ends in a full group.
+            var whole = new CMDBitSend(1, 0, new List<int> { 3, 4 }, 0, 0, 0, 2 * 6291456, new byte[2 * 6291456]);
+            Assert.Equal(new[] { "<bitsend,1,2,3,48,64,2048,96,0>", "<bitsend,1,2,4,48,64,2048,96,0>" }, whole.GetProtocolString());
         }
 
         [Fact]

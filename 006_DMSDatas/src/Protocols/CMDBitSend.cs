@@ -82,7 +82,7 @@ namespace DMS_Datas.Protocols
             else
             {
                 //小于的时候，直接发送剩余的数据，等大的时候，实际的长度数据为一个独立块数据长度
-                if (index < lstBlockGroup.Count)
+                if (index < lstBlockGroup.Count || nByteLength % blockByteLength == 0)
                     return blockByteLength;
                 else
                     return nByteLength % blockByteLength;
@@ -123,7 +123,7 @@ namespace DMS_Datas.Protocols
                 nAddrCount = ((nByteLength % blockGroupByteLength) % blockByteLength) % pageByteLength;
             }
             //不是最后一个的时候赋正常数据
-            if (index != lstBlockGroup.Count && lstBlockGroup.Count != 1)
+            if ((index != lstBlockGroup.Count && lstBlockGroup.Count != 1) || (nByteLength > 0 && nByteLength % blockGroupByteLength == 0))
             {
                 nPageCount = 64;
                 nSubBlockCount = 48;
@@ -157,8 +157,10 @@ namespace DMS_Datas.Protocols
                 //计算长度
                 if (i == lstBlockGroupNum.Count - 1)
                 {
-                    // The last group copies only the remainder of the data length.
+                    // The last group copies the remainder of the data length, or a full group when the length divides evenly.
                     temp = byteData.Length % (BlockGroup.BlockCount * Block.PageCount * Block.PageSize);
+                    if (temp == 0 && byteData.Length >= (i + 1) * (BlockGroup.BlockCount * Block.PageCount * Block.PageSize))
+                        temp = BlockGroup.BlockCount * Block.PageCount * Block.PageSize;
                 }
                 // Group i starts at i*6291456 in the source data.
                 Buffer.BlockCopy(byteData, i * (BlockGroup.BlockCount * Block.PageCount * Block.PageSize), block.Data, 0, temp);

@@ -1240,9 +1240,9 @@ namespace SpliceControlMgr.NET
                                      // The last field carries only the remainder. For example,
                                      // 14000000 bytes over three fields leaves 14000000 − 12582912
                                      // = 1417088 bytes here.
-                                     returnstr = syncSocket.SendCommand(data, n * 2048 * 64 * 48, data.Length % (2048 * 64 * 48));
+                                     returnstr = syncSocket.SendCommand(data, n * 2048 * 64 * 48, data.Length - n * (2048 * 64 * 48));
                                      NetPrintLog.PrintLogText("发送数据,完成");
-                                     bool bl = SocketReceiveData((uint)(data.Length % (2048 * 64 * 48)), ref dataHasBeenUploaded, ref totalDataHasBeenUploaded);
+                                     bool bl = SocketReceiveData((uint)(data.Length - n * (2048 * 64 * 48)), ref dataHasBeenUploaded, ref totalDataHasBeenUploaded);
                                      if (bl == true)
                                      {
                                          blsenddata = true;                                         
