@@ -85,6 +85,6 @@ namespace DMS_Datas.Protocols
         /// <summary>
         /// 垂直方向图片个数
         /// </summary>
-        public static int nVCount { get; set; }
+        public int nVCount { get; set; }
     }
 }
