@@ -69,6 +69,9 @@ namespace DMS_Datas.Protocols
             get; set;
         }
 
+        private bool bOwnArea;
+        private int nOwnWall_ID, nOwnStaticEnable, nOwnHstart, nOwnVstart, nOwnHsize, nOwnVsize;
+
         public CMDSetStaticMarquee()
         {
 
@@ -85,6 +88,14 @@ namespace DMS_Datas.Protocols
             nStaticHsize = StaticHsize;
             nStaticVsize = StaticVsize;
 
+            bOwnArea = true;
+            nOwnWall_ID = Wall_ID;
+            nOwnStaticEnable = StaticEnable;
+            nOwnHstart = StaticHstart;
+            nOwnVstart = StaticVstart;
+            nOwnHsize = StaticHsize;
+            nOwnVsize = StaticVsize;
+
             nFrontColor_R = FrontColor_R;
             nFrontColor_G = FrontColor_G;
             nFrontColor_B = FrontColor_B;
@@ -99,7 +110,13 @@ namespace DMS_Datas.Protocols
             // The order is nWall_ID, nStaticEnable, H start, V start, H size, V size, front R,G,B,
             // then back R,G,B. Wall 1, enable 1, area 0,0,1920,64, white on black gives
             // "<staticset,1,1,0,0,1920,64,255,255,255,0,0,0>".
-            return "<staticset," + nWall_ID.ToString() + "," + nStaticEnable.ToString() + "," + nStaticHstart.ToString() + "," + nStaticVstart.ToString() + "," + nStaticHsize.ToString() + "," + nStaticVsize.ToString() +
+            int wall = bOwnArea ? nOwnWall_ID : nWall_ID;
+            int enable = bOwnArea ? nOwnStaticEnable : nStaticEnable;
+            int hstart = bOwnArea ? nOwnHstart : nStaticHstart;
+            int vstart = bOwnArea ? nOwnVstart : nStaticVstart;
+            int hsize = bOwnArea ? nOwnHsize : nStaticHsize;
+            int vsize = bOwnArea ? nOwnVsize : nStaticVsize;
+            return "<staticset," + wall.ToString() + "," + enable.ToString() + "," + hstart.ToString() + "," + vstart.ToString() + "," + hsize.ToString() + "," + vsize.ToString() +
                 "," + nFrontColor_R.ToString() + "," + nFrontColor_G.ToString() + "," + nFrontColor_B.ToString() +
                 "," + nBackColor_R.ToString() + "," + nBackColor_G.ToString() + "," + nBackColor_B.ToString() + ">";
         }
