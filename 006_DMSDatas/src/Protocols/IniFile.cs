@@ -82,7 +82,7 @@ namespace DMS_Datas.Protocols
             // Trailing zeros are trimmed before splitting, so no empty names are added.
             byte[] b = new byte[25500];
             int len = GetPrivateProfileString(section, null, "", b, b.Length, this.path);
-            string allkeys = Encoding.ASCII.GetString(b).Trim('\0');
+            string allkeys = (CodePagesEncodingProvider.Instance.GetEncoding(0) ?? Encoding.Default).GetString(b).Trim('\0');
             // An empty or missing section still gives one "" entry, because splitting an empty
             // string gives a single empty element.
             string[] sp = allkeys.Split('\0');
