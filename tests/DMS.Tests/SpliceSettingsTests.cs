@@ -265,6 +265,13 @@ namespace DMS.Tests
             Assert.Equal(1, int.Parse(read("ProtocolSettings", "ProtocolType").Trim()));
             string firm = read("ProtocolSettings", "Firm").Trim();
             Assert.All(new[] { "Open", "Close" }, key => Assert.NotNull(read(firm, key)));
+
+            // The file saved again with "\n" line ends reads the same.
+            string lf = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            File.WriteAllText(lf, File.ReadAllText(ini).Replace("\r\n", "\n"));
+            ini = lf;
+            Assert.Equal(1, int.Parse(read("ProtocolSettings", "ProtocolType").Trim()));
+            File.Delete(lf);
         }
 
         class AdvanceSetting : AdvanceSettingViewModel

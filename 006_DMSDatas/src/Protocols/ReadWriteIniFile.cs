@@ -20,9 +20,9 @@ namespace DMS_Datas.Protocols
                 string AllIniText1 = AllIniStream.ReadToEnd();
 
                 AllIniStream.Close();
-                // Splitting on '\r' keeps the '\n' at the start of each following line; the Trim
-                // and TrimStart calls below remove it.
-                AllIniText = AllIniText1.Split('\r');
+                // Splitting on both '\r' and '\n' handles either line ending; the empty entries
+                // this leaves between "\r\n" pairs match nothing below.
+                AllIniText = AllIniText1.Split('\r', '\n');
             }
             catch
             {
