@@ -90,6 +90,7 @@ namespace DMS.Models
         /// <summary>
         /// 唯一ID
         /// </summary>
+        [PrimaryKey]
         public new string uuid { get; set; }
 
         /// <summary>
