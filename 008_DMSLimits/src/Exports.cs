@@ -511,7 +511,7 @@ namespace DMS.Limits
             }
             else
             {
-                byte[] data = Encoding.Default.GetBytes(content);
+                byte[] data = Encoding.UTF8.GetBytes(content);
                 return data;
             }
         }
