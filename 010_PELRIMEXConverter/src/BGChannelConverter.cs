@@ -23,7 +23,7 @@ namespace PELRIMEX.Converter
                     bool isStart = (bool)values[1];
 
                     // The third value and the parameter are read but do not affect the result.
-                    if (values[2] != null && values.Length == 3)
+                    if (values.Length == 3 && values[2] != null)
                     {
                         string str = values[2].ToString();
 
