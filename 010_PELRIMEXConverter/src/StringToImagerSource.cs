@@ -48,6 +48,7 @@ namespace PELRIMEX.Converter
             }
             catch
             {
+                return null;
             }
             return bitmap;
         }
