@@ -631,13 +631,15 @@ namespace DMS.Communicate
                     break;
                 case MODEDEFINE.FACTORY_FACTORY:
                     {
-                        // tempCMD is overwritten twice, so only "Factory" is sent. The sleeps only
-                        // delay the caller by about 160 ms.
+                        // "Quit" and "Factory2" are sent here, 80 ms apart, and "Factory" is sent
+                        // at the end of the method.
                         if (!nType)
                         {
                             tempCMD = file.IniReadValue(Firm, "Quit").Trim();
+                            if (tempCMD != "") SendCMDToController(tempCMD);
                             System.Threading.Thread.Sleep(80);
                             tempCMD = file.IniReadValue(Firm, "Factory2").Trim();
+                            if (tempCMD != "") SendCMDToController(tempCMD);
                             System.Threading.Thread.Sleep(80);
                             tempCMD = file.IniReadValue(Firm, "Factory").Trim();
                         }
@@ -807,9 +809,8 @@ namespace DMS.Communicate
 
             int iIDIndex = strHexString.IndexOf("<ID>");
 
-            // The placeholder is removed before parsing, so byte idleng is overwritten rather than
-            // inserted.
-            byte[] by = Converts.HexStringToByteArray(strHexString.Replace("<ID>", ""));
+            // The placeholder is parsed as a 00 byte, which is then set to the ID at index idleng.
+            byte[] by = Converts.HexStringToByteArray(strHexString.Replace("<ID>", "00"));
             // An odd offset would split a byte's hex digits, so such templates are rejected.
             if (iIDIndex % 2 != 0)
                 return null;//防止出现卡10、卡0现象。
