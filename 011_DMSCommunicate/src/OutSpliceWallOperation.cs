@@ -117,8 +117,6 @@ namespace DMS.Communicate
                             }
                             else if (lengend == 0)
                             {
-                                string _txt = _List[_List.Count - 1];
-                                subLogic.Add(_txt);
                                 SendSetOutMapMessage(_Id, subLogic);
                             }
                         }
