@@ -220,7 +220,7 @@ namespace DMS.Communicate
                         {
                             myCommunicate.HeartOperation = new Heart_();
                             myCommunicate.HeartOperation.strComm = (string[])msg.Data;
-                            myCommunicate.HeartOperation.IsHeart = myCommunicate.HeartOperation.strComm[4] == "true" ? true : false;
+                            myCommunicate.HeartOperation.IsHeart = myCommunicate.HeartOperation.strComm[4].ToLower() == "true" ? true : false;
                             myCommunicate.HeartOperation.IsHeart_Sleep = myCommunicate.HeartOperation.IsHeart;
                         }
                         else
