@@ -155,13 +155,16 @@ namespace MyCommandSender
         /// <returns></returns>
         public bool DisConnect()
         {
+            bool ok;
             if (isSocket)
-                IsConnected = SocketController.DisConnect();
+                ok = SocketController.DisConnect();
             else
-                IsConnected = SerialPortController.Disconnect(ADDRESS);
-            // Returns whatever the disconnect call reports, and that same value becomes the shared
-            // "connected" flag.
-            return IsConnected;
+                ok = SerialPortController.Disconnect(ADDRESS);
+            // Returns whatever the disconnect call reports; on success the shared "connected"
+            // flag is cleared.
+            if (ok)
+                IsConnected = false;
+            return ok;
         }
 
         /// <summary>
