@@ -1269,6 +1269,7 @@ namespace SpliceControlMgr.NET
                      if (returnstr == null)
                      {                        
                          ExportProgressStatus.iUploadPictureFinish = 4;
+                         ExportProgressStatus.IsSendDataOK = false;
                          AsynSocket.MyAutoEvent.Set();
                          break;
                      }
@@ -1281,6 +1282,7 @@ namespace SpliceControlMgr.NET
                      else
                      {
                          ExportProgressStatus.iUploadPictureFinish = 2;
+                         ExportProgressStatus.IsSendDataOK = false;
                          AsynSocket.MyAutoEvent.Set();
                          break;
                      }
@@ -1310,7 +1312,7 @@ namespace SpliceControlMgr.NET
 
                         // Style entries 1 to 4 are sent as 0. Only entries 0 and 5 to 12 are used.
                         string strCMDRoll = SetRollStyle( bitNum, CaptionStyle[0], 0, 0, 0, 0, CaptionStyle[5], CaptionStyle[6], CaptionStyle[7], CaptionStyle[8], CaptionStyle[9], CaptionStyle[10], CaptionStyle[11], CaptionStyle[12] );
-                             if (strCMDRoll.Contains("<rollset cmd done>"))
+                             if (strCMDRoll != null && strCMDRoll.Contains("<rollset cmd done>"))
                              {
                                  NetPrintLog.PrintLogText("<rollset cmd done>");
                              }
