@@ -61,12 +61,13 @@ namespace PELRIMEX.NLogger
                     LogMsg msg;
                     // Walks backwards so that RemoveAt does not shift the indexes still to be
                     // visited, which writes the batch newest first.
+                    lock (logList)
                     for (int i = count - 1; i >= 0; i--)
                     {
                         msg = logList[i];
                         logList.RemoveAt(i);
                         builder.Append(string.Format("\r\n>>User: {0}       >>Time: {1}\r\n>>Plugin: {2}\r\n>>Type: {3}\r\n>>Action: {4}\r\n",
-                            msg.User, DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss"), msg.Plug, msg.Type, msg.Action));
+                            msg.User, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), msg.Plug, msg.Type, msg.Action));
                     }
                     AddNewLogtxt(builder.ToString());
                 }
@@ -174,7 +175,7 @@ namespace PELRIMEX.NLogger
                     break;
                 case LogSaveTime.Year:
                     if (namenum == 0)
-                        max = 180;
+                        max = 365;
                     else if (namenum == 1)
                         max = 52;
                     else if (namenum == 2)
@@ -208,7 +209,9 @@ namespace PELRIMEX.NLogger
                         foreach (string file in files)
                         {
                             DateTime creattime = File.GetCreationTime(file);
-                            // Two files with the same creation time would make Add throw.
+                            // Files with the same creation time are given distinct keys a tick apart.
+                            while (dict.ContainsKey(creattime))
+                                creattime = creattime.AddTicks(1);
                             dict.Add(creattime, file);
                         }
                         Dictionary<DateTime, string> outfiles = dict.OrderBy(o => o.Key).ToDictionary(o => o.Key, p => p.Value);
@@ -231,7 +234,8 @@ namespace PELRIMEX.NLogger
         /// </summary>
         public void AddLog(LogMsg log)
         {
-            logList.Add(log);
+            lock (logList)
+                logList.Add(log);
         }
     }
 }
