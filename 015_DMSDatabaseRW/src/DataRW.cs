@@ -26,7 +26,7 @@ namespace DMS.DatabaseRW
         private object RWLock = new object();
         /// <summary>
         /// Static cache of camera cards shared by every instance; refreshed from the database when
-        /// empty or when bIPVideoCardIsUpdate is set.
+        /// empty, when another source or wall is requested, or when bIPVideoCardIsUpdate is set.
         /// </summary>
         static List<IPVideoCard> IPCSList = new List<IPVideoCard>();
         /// <summary>
@@ -34,6 +34,8 @@ namespace DMS.DatabaseRW
         /// the cache.
         /// </summary>
         static bool bIPVideoCardIsUpdate = false;
+        static int? iCachedSrcID;
+        static int? iCachedWallID;
         public DataRW(IMediator mediator)
             : base()
         {
@@ -59,8 +61,8 @@ namespace DMS.DatabaseRW
             ThreadAddData(_Data);
         }
         /// <summary>
-        /// Adds the request from a thread-pool task, so two requests sent back to back are not
-        /// guaranteed to be queued in the order they were sent.
+        /// Adds the request from a thread-pool task and waits for it, so two requests sent back to
+        /// back are queued in the order they were sent.
         /// </summary>
         private void ThreadAddData(DataPump data)
         {
@@ -74,7 +76,7 @@ namespace DMS.DatabaseRW
                             lsdataPump.Add(data);
                         }
                     }
-                );
+                ).Wait();
         }
         /// <summary>
         /// Takes one request per call from the head of the queue; when the queue is empty it sleeps
@@ -421,11 +423,13 @@ namespace DMS.DatabaseRW
                     int iWallID = (int)resArray[1];
                     int iWinID = (int)resArray[2];
                     object data1 = (object)resArray[3];
-                    // Reload on first use, after the cache was emptied, or after a card was
-                    // changed.
-                    if (IPCSList == null || (IPCSList != null && IPCSList.Count == 0) || bIPVideoCardIsUpdate)//第一次从数据库读取
+                    // Reload on first use, after the cache was emptied, when another source or
+                    // wall is requested, or after a card was changed.
+                    if (IPCSList == null || (IPCSList != null && IPCSList.Count == 0) || bIPVideoCardIsUpdate || iCachedSrcID != iSrcID || iCachedWallID != iWallID)//第一次从数据库读取
                     {
                         IPCSList = SpliceControlIO.ReadIPVideoCard(iSrcID, iWallID);
+                        iCachedSrcID = iSrcID;
+                        iCachedWallID = iWallID;
                         bIPVideoCardIsUpdate = false;
                     }
                     if (IPCSList != null)
