@@ -227,13 +227,14 @@ namespace PELRIMEX.IO
                                         {
                                             screenWallItem.spliceWall = spliceWallQuery.First();
 
-                                            // SpliceWindow rows are read as BaseWindow, the type
-                                            // that spliceWindows holds; SaveSpliceControl later
-                                            // casts each entry back to SpliceWindow.
-                                            var spliceWindowQuery = db.Query<BaseWindow>("select * from SpliceWindow where parentUUID = ?", screenWallItem.spliceWall.uuid);
+                                            // SpliceWindow rows are read as SpliceWindow and stored
+                                            // as BaseWindow, the type that spliceWindows holds;
+                                            // SaveSpliceControl later casts each entry back to
+                                            // SpliceWindow.
+                                            var spliceWindowQuery = db.Query<SpliceWindow>("select * from SpliceWindow where parentUUID = ?", screenWallItem.spliceWall.uuid);
                                             if (spliceWindowQuery.Count() > 0)
                                             {
-                                                screenWallItem.spliceWall.spliceWindows = spliceWindowQuery.ToList();
+                                                screenWallItem.spliceWall.spliceWindows = spliceWindowQuery.Cast<BaseWindow>().ToList();
                                             }
                                             // Screen positions are matched on the wall's integer
                                             // id, not on a uuid like the other children.

@@ -78,6 +78,11 @@ namespace DMS.Tests
             Assert.Equal(new[] { ("pos1", 1), ("pos2", 2), ("pos3", 3), ("pos4", 4) }, back.screenWalls.Select(w => Assert.Single(w.spliceWall.listResScreen)).Select(p => (p.uuid, p.ouputIndex)));
             Assert.Equal(new[] { ("in1", 1), ("in2", 2) }, SpliceControlIO.LoadControlInputSignalFromParent("card").Select(s => (s.uuid, s.id)));
             Assert.Equal(1, SpliceControlIO.LoadControlInputSignalFromUUID(back.screenWalls[0].spliceWall.spliceWindows[0].signalUUID).id);
+
+            // The pane loaded back is saved again as it is.
+            back.name = "again";
+            SpliceControlIO.SaveSpliceControl(back);
+            Assert.Equal("again", Assert.Single(SpliceControlIO.LoadAllSpliceControl()).name);
         }
 
         // ADD_SCENE and INSERT_SAVE_DELETE; the scenes come back with the pane.
