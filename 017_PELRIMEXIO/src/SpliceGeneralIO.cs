@@ -432,11 +432,11 @@ namespace PELRIMEX.IO
                 return false;
             }
             bool bReal = false;
-            // Every text value is quoted and escaped by SqlText; both the RTSP and SubRTSP columns
-            // get ip4.SubRTSP, and ip4.RTSP is not written.
+            // Every text value is quoted and escaped by SqlText; the RTSP column gets ip4.RTSP and
+            // the SubRTSP column gets ip4.SubRTSP.
             string strSQL = ("  UPDATE NetDecoding SET Ip_Net ='" + SqlText(ip4.Ipaddr) + "',Port_Net  =" + ip4.Ipport.ToString() + ",UserName_Net  ='" +
                 SqlText(ip4.User) + "', Password_Net  ='" + SqlText(ip4.Password) + "' ,Brand  ='" + SqlText(ip4.Firm) + "',Model  ='" + SqlText(ip4.Model) + "' ,  Alias  ='" + SqlText(ip4.Remark) +
-                "' ,RTSP  ='" + SqlText(ip4.SubRTSP) + "' ,SubRTSP  ='" + SqlText(ip4.SubRTSP) + "' WHERE uuid = '" + SqlText(ip4.uuid) + "' ");
+                "' ,RTSP  ='" + SqlText(ip4.RTSP) + "' ,SubRTSP  ='" + SqlText(ip4.SubRTSP) + "' WHERE uuid = '" + SqlText(ip4.uuid) + "' ");
             int nRet = sQLiteDBHelper.ExecuteNonQuery(strSQL);
             if (nRet > 0)
             {
@@ -468,13 +468,13 @@ namespace PELRIMEX.IO
                     if (ret.Read())
                     {
                         rollText.MyTitle = ret["MyTitle"].ToString();
-                        // The reader indexer returns DBNull and not null for SQL NULL, so these
-                        // checks do not skip empty columns; Convert.ToInt32 on DBNull throws.
+                        // The reader indexer returns DBNull for SQL NULL: a text column then reads
+                        // as empty text, and a number column is skipped and keeps its default.
                         if (ret["MyText"] != null)
                         {
                             rollText.MyText = ret["MyText"].ToString();
                         }
-                        if (ret["FontSize"] != null)
+                        if (ret["FontSize"] != DBNull.Value)
                         {
                             rollText.FontSize = Convert.ToInt32(ret["FontSize"]);
                         }
@@ -482,39 +482,39 @@ namespace PELRIMEX.IO
                         {
                             rollText.FontFamily = ret["FontFamily"].ToString();
                         }
-                        if (ret["FrontColor"] != null)
+                        if (ret["FrontColor"] != DBNull.Value)
                         {
                             rollText.FrontColor = Convert.ToInt32(ret["FrontColor"]);
                         }
-                        if (ret["RollMode"] != null)
+                        if (ret["RollMode"] != DBNull.Value)
                         {
                             rollText.RollMode = Convert.ToInt32(ret["RollMode"]);
                         }
-                        if (ret["RollSpeed"] != null)
+                        if (ret["RollSpeed"] != DBNull.Value)
                         {
                             rollText.RollSpeed = Convert.ToInt32(ret["RollSpeed"]);
                         }
-                        if (ret["RollDirection"] != null)
+                        if (ret["RollDirection"] != DBNull.Value)
                         {
                             rollText.RollDirection = Convert.ToInt32(ret["RollDirection"]);
                         }
-                        if (ret["Hstart"] != null)
+                        if (ret["Hstart"] != DBNull.Value)
                         {
                             rollText.Hstart = Convert.ToInt32(ret["Hstart"]);
                         }
-                        if (ret["Vstart"] != null)
+                        if (ret["Vstart"] != DBNull.Value)
                         {
                             rollText.Vstart = Convert.ToInt32(ret["Vstart"]);
                         }
-                        if (ret["Hsize"] != null)
+                        if (ret["Hsize"] != DBNull.Value)
                         {
                             rollText.Hsize = Convert.ToInt32(ret["Hsize"]);
                         }
-                        if (ret["Vsize"] != null)
+                        if (ret["Vsize"] != DBNull.Value)
                         {
                             rollText.Vsize = Convert.ToInt32(ret["Vsize"]);
                         }
-                        if (ret["BackColor"] != null)
+                        if (ret["BackColor"] != DBNull.Value)
                         {
                             rollText.BackColor = Convert.ToInt32(ret["BackColor"]);
                         }
