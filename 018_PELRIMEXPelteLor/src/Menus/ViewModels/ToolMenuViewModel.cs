@@ -175,6 +175,7 @@ namespace PELRIMEX.PelteLor.Menus.ViewModels
         {
             if (ConnectDisEnabledList == null || ConnectDisEnabledList.Count == 0)
             {
+                ResetAllMenuButtonsEnabled(true);
                 return;
             }
 

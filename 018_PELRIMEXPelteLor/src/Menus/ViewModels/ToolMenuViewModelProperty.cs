@@ -73,7 +73,7 @@ namespace PELRIMEX.PelteLor.Menus.ViewModels
         }
 
         /// <summary>
-        /// Also Mode values; when null or empty, SetMenuButtonsConnect changes nothing.
+        /// Also Mode values; when null or empty, SetMenuButtonsConnect enables every button.
         /// </summary>
         public List<int> ConnectDisEnabledList
         {
