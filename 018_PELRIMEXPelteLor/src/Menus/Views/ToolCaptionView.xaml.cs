@@ -29,8 +29,8 @@ namespace PELRIMEX.PelteLor.Menus.Views
             this.InitSelected();
         }
         /// <summary>
-        /// Marks exactly the item in each list whose Index equals the current view-model value and
-        /// clears the rest; if none matches, that list shows no selection.
+        /// Marks exactly the item in each list whose Index (for speeds, the speed it sets) equals the
+        /// current view-model value and clears the rest; if none matches, that list shows no selection.
         /// </summary>
         public void InitSelected()
         {
@@ -62,7 +62,7 @@ namespace PELRIMEX.PelteLor.Menus.Views
 
             foreach (RollBase item in vm.RollSpeeds)
             {
-                if (item.Index == vm.RollSpeed)
+                if ((item.Index == 0 ? 0 : (item.Index >= 1 && item.Index <= 5 ? item.Index * 2 : 3)) == vm.RollSpeed)
                 {
                     item.IsSelected = true;
                 }
