@@ -11,9 +11,15 @@ namespace PELRIMEX.MVVMUtils.Controls
     /// </summary>
     public partial class IPAdressBox : UserControl
     {
+        private bool updatingFromAddress;
+
         public IPAdressBox()
         {
             this.InitializeComponent();
+
+            this.updatingFromAddress = true;
+            this.ParseIP(this.IpAdress);
+            this.updatingFromAddress = false;
 
             // Pasting bubbles as an attached event, so pastes into any of the four cells arrive
             // here.
@@ -207,7 +213,9 @@ namespace PELRIMEX.MVVMUtils.Controls
             switch (e.Property.Name)
             {
                 case "IpAdress":
+                    self.updatingFromAddress = true;
                     self.ParseIP((string)e.NewValue);
+                    self.updatingFromAddress = false;
                     break;
                 case "CellValue1":
                 case "CellValue2":
@@ -228,7 +236,10 @@ namespace PELRIMEX.MVVMUtils.Controls
                     }
                     // A null cell joins as empty text, so editing only cell 1 to "1" gives "1...",
                     // which re-parses into four parts.
-                    self.IpAdress = self.CellValue1 + "." + self.CellValue2 + "." + self.CellValue3 + "." + self.CellValue4;
+                    if (!self.updatingFromAddress)
+                    {
+                        self.SetCurrentValue(IpAdressProperty, self.CellValue1 + "." + self.CellValue2 + "." + self.CellValue3 + "." + self.CellValue4);
+                    }
                     break;
             }           
         }
