@@ -118,7 +118,8 @@ namespace PELRIMEX.MVVMUtils.Controls
         /// <param name="e">The <see cref="System.Windows.RoutedEventArgs" /> instance containing the event data.</param>
         void ListViewEx_Loaded(object sender, RoutedEventArgs e)
         {
-            // The menu is built from the columns present when the control loads.
+            // The menu is built from the columns present when the control first loads.
+            if (_columns.Count > 0) return;
             SetColumnContextMenu();
         }
 
@@ -158,7 +159,7 @@ namespace PELRIMEX.MVVMUtils.Controls
                     // whose header is the same object as this item's header.
                     foreach (GridViewColumnEx original in _columns)
                     {
-                        if ((int)original.Column.Width > 0 && original.Column.Header != null &&
+                        if ((double.IsNaN(original.Column.Width) || (int)original.Column.Width > 0) && original.Column.Header != null &&
                             original.Column.Header.ToString() != "")
                             ++index2;
                         if (original.Column.Header == header)
@@ -180,7 +181,7 @@ namespace PELRIMEX.MVVMUtils.Controls
                     else
                         columnEx1.Column.Width = 0;
                 };
-                mi.IsChecked = columnEx.initialWidth > 0;
+                mi.IsChecked = double.IsNaN(columnEx.initialWidth) || columnEx.initialWidth > 0;
                 contextMenu.Items.Add(mi);
             }
             MouseRightButtonDown += (s, e) =>
@@ -196,7 +197,7 @@ namespace PELRIMEX.MVVMUtils.Controls
                 // have changed outside the menu.
                 foreach (GridViewColumnEx columnEx in _columns)
                 {
-                    if ((int)columnEx.Column.Width > 0)
+                    if (double.IsNaN(columnEx.Column.Width) || (int)columnEx.Column.Width > 0)
                     {
                         foreach (MenuItem menuItem in contextMenu.Items)
                         {
