@@ -255,6 +255,8 @@ namespace PELRIMEX.MVVMUtils.Controls
         }
         private bool _isEndUp;
         private bool _isEndDown;
+        private int _upRun;
+        private int _downRun;
 
         /// <summary>
         /// With no field focused yet, the hour field is the default target.
@@ -270,11 +272,12 @@ namespace PELRIMEX.MVVMUtils.Controls
             // Cleared before the worker starts, so the flag set by an earlier release does not end
             // the new run at once.
             _isEndUp = false;
+            int run = ++_upRun;
             // Steps once straight away, then every 200 ms while the button stays pressed. Mouse up
             // or leaving the button sets _isEndUp and ends the loop.
             System.Threading.Thread t = new System.Threading.Thread(() =>
             {
-                while (!_isEndUp)
+                while (!_isEndUp && run == _upRun)
                 {
                     // TimeUp touches controls, so it runs on the UI thread. Invoke blocks the
                     // worker until the step is done.
@@ -302,9 +305,10 @@ namespace PELRIMEX.MVVMUtils.Controls
                 _focusedTextBox.SelectAll();
             }
             _isEndDown = false;
+            int run = ++_downRun;
             System.Threading.Thread t = new System.Threading.Thread(() =>
             {
-                while (!_isEndDown)
+                while (!_isEndDown && run == _downRun)
                 {
                     this.Dispatcher.Invoke(new Action(() =>
                     {
