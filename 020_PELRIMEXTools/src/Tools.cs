@@ -105,6 +105,21 @@ namespace PELRIMEX.Tools
             {
                 bytesNum = Convert.ToInt64(Convert.ToDouble(sizeString.Substring(0, sizeString.Length-2)) * 1024 * 1024 * 1024 + 0.000001);
             }
+            // Try Terabytes
+            if (sizeString.Contains('T'))
+            {
+                bytesNum = Convert.ToInt64(Convert.ToDouble(sizeString.Substring(0, sizeString.Length-2)) * 1024 * 1024 * 1024 * 1024 + 0.000001);
+            }
+            // Try Petabytes
+            if (sizeString.Contains('P'))
+            {
+                bytesNum = Convert.ToInt64(Convert.ToDouble(sizeString.Substring(0, sizeString.Length-2)) * 1024 * 1024 * 1024 * 1024 * 1024 + 0.000001);
+            }
+            // Try Exabytes
+            if (sizeString.Contains('E'))
+            {
+                bytesNum = Convert.ToInt64(Convert.ToDouble(sizeString.Substring(0, sizeString.Length-2)) * 1024 * 1024 * 1024 * 1024 * 1024 * 1024 + 0.000001);
+            }
             return bytesNum;
         }
 
@@ -184,7 +199,7 @@ namespace PELRIMEX.Tools
             foreach (PropertyInfo itemOut in tOut.GetType().GetProperties())
             {
                 var itemIn = tInType.GetProperty(itemOut.Name);
-                if (itemIn != null)
+                if (itemIn != null && itemOut.CanWrite)
                 {
                     itemOut.SetValue(tOut, itemIn.GetValue(tIn, null), null);
                 }
