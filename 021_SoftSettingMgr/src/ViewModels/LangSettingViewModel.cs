@@ -43,7 +43,7 @@ namespace SoftSettingMgr.ViewModels
         private DMS.Lang.LangAttr GetLangTitle(string key)
         {
             // Case-insensitive match on the key; returns null when no entry exists, which
-            // SettingLangList then dereferences.
+            // SettingLangList then checks for.
             return DMS.Lang.Lang.Langs.Find(attr => attr.Name.ToLower() == key.ToLower());
         }
 
@@ -147,6 +147,10 @@ namespace SoftSettingMgr.ViewModels
             // currently saved language.
             string key = MgrConfig.ReadLanguage();
             DMS.Lang.LangAttr langTitle = this.GetLangTitle(key);
+            if (langTitle == null)
+            {
+                return;
+            }
             foreach (Lang lang2 in base.Langs)
             {
                 DMS.Lang.Attr match = langTitle.Attrs.Find(delegate (DMS.Lang.Attr attr) {
