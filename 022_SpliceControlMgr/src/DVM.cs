@@ -40,8 +40,8 @@ namespace SpliceControlMgr
             int lenth = width * height * 8 / 7;                 // 一字符高度/14的byte
             if (isInvert)
             {
-                lenth = width * height * 8 / 7;
-                if ((width * height * 8) % 7 != 0)
+                lenth = width * height / 7;
+                if ((width * height) % 7 != 0)
                 {
                     lenth++;
                 }
@@ -49,7 +49,7 @@ namespace SpliceControlMgr
             else
             {
                 // With isInvert the buffer holds 7 pixels per output byte, otherwise 8, rounded
-                // up. For 512x64 = 32768 pixels that gives 37450 bytes with isInvert and 4096
+                // up. For 512x64 = 32768 pixels that gives 4682 bytes with isInvert and 4096
                 // bytes without.
                 lenth = width * height / 8;
                 if ((width * height) % 8 != 0)
@@ -96,7 +96,7 @@ namespace SpliceControlMgr
                 // OnLoad reads the whole file at EndInit, so the file is not held open after
                 // loading.
                 img.CacheOption = BitmapCacheOption.OnLoad;
-                img.UriSource = new Uri(strImagePath, UriKind.Relative);
+                img.UriSource = new Uri(strImagePath, UriKind.Absolute);
                 img.EndInit();
             }
             catch (Exception)
@@ -135,7 +135,7 @@ namespace SpliceControlMgr
                 // padded on its low bits.
                 for (int i = 0; i < width * height; i += 7)
                 {
-                    byte b = 0x01;
+                    byte b = 0x00;
                     byte b1 = (byte)(bytes[i] << 6);
                     byte b2;
                     if (i + 1 < width * height)
@@ -1045,7 +1045,7 @@ namespace SpliceControlMgr
                 img.CacheOption = BitmapCacheOption.OnLoad;
                 if (strPicPath != null)
                 {
-                    img.UriSource = new Uri(strPicPath, UriKind.Relative);
+                    img.UriSource = new Uri(strPicPath, UriKind.RelativeOrAbsolute);
                     img.EndInit();
                     // lsBulidArray is instance state, so it is emptied here to stop rows from an
                     // earlier call being sent again.
