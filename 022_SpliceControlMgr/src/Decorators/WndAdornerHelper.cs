@@ -18,18 +18,18 @@ namespace SpliceControlMgr.Decorators
                 if (o is Control && n.NewValue is Visual)
                 {
                     var c = o as Control;
-                    // The layer is looked up on Loaded because it may not exist earlier; each
-                    // Loaded adds another pair of focus handlers.
+                    // The layer is looked up on Loaded because it may not exist earlier; the
+                    // focus handlers added on Loaded are removed again on Unloaded.
                     c.Loaded += (s1, e1) =>
                     {
                         var layer = AdornerLayer.GetAdornerLayer((Visual)(n.NewValue));
                         if (layer != null)
                         {
-                            c.GotFocus += (s, e) =>
+                            RoutedEventHandler got = (s, e) =>
                             {
                                 layer.Add(new FocusWndAdorner(c));
                             };
-                            c.LostFocus += (s, e) =>
+                            RoutedEventHandler lost = (s, e) =>
                             {
                                 Adorner[] adorners = layer.GetAdorners(c);
                                 if (adorners != null)
@@ -42,6 +42,16 @@ namespace SpliceControlMgr.Decorators
                                     }
                                 }
                             };
+                            c.GotFocus += got;
+                            c.LostFocus += lost;
+                            RoutedEventHandler unloaded = null;
+                            unloaded = (s2, e2) =>
+                            {
+                                c.GotFocus -= got;
+                                c.LostFocus -= lost;
+                                c.Unloaded -= unloaded;
+                            };
+                            c.Unloaded += unloaded;
                         }
                     };
                 }
