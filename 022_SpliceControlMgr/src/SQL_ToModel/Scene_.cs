@@ -334,7 +334,7 @@ namespace SpliceControlMgr.SQL_ToModel
                     case "AREA":
                         mType = WindowType.AREA;
                         break;
-                    case "K4":
+                    case "4K":
                         mType = WindowType.K4;
                         break;
                     case "IP":
@@ -432,8 +432,7 @@ namespace SpliceControlMgr.SQL_ToModel
                 {
                     var mmm = SignalTree.ToVeiwModel(windowSignalInput);
                     // Only the types listed here are rebuilt. A loaded signal of any other type,
-                    // such as AREA or Android, leaves the overlay window with no signal, and the
-                    // UUID assignment after the switch then reads a null signal.
+                    // such as AREA or Android, gives the overlay window a default SDI signal.
                     switch (mmm.Type)
                     {
                         case "VGA":
@@ -514,6 +513,9 @@ namespace SpliceControlMgr.SQL_ToModel
                             IPModeSignalViewModel ipm = new IPModeSignalViewModel(mpater);
                             ipm.BaseSignalToSignal(mmm);
                             content.WndModel.Signal = ipm;
+                            break;
+                        default:
+                            content.WndModel.Signal = new SDISignalViewModel(mpater);
                             break;
                     }
                 }

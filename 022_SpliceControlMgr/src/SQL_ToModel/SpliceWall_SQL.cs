@@ -249,16 +249,14 @@ namespace SpliceControlMgr.SQL_ToModel
             tmpsig = wc.Signal;
             tmpLastsig = wc.LastSignal;
             // A type with no case below, such as VGA, HDMI or SDI, leaves wty at the enum's
-            // default value, and that value is still passed to SwitchWindow. "4K" appears in
-            // SignalChange_Nor, but this switch tests "K4", so a "4K" input falls to the default
-            // too.
+            // default value, and that value is still passed to SwitchWindow.
             WindowType wty = new WindowType();
             switch (wc.Signal.Type)
             {
                 case "AREA":
                     wty = WindowType.OverlayCard;
                     break;
-                case "K4":
+                case "4K":
                     wty = WindowType.K4;
                     break;
                 case "IP":
