@@ -1115,10 +1115,10 @@ namespace SpliceControlMgr.ToModels
             {
                 int portIndex = values[0];
                 int indexMode = values[1];
-                int selIndex = values[0];
-                int R = values[1];
-                int G = values[2];
-                int B = values[3];
+                int selIndex = values[2];
+                int R = values[3];
+                int G = values[4];
+                int B = values[5];
 
                 //CMD_OUTPUT_BACKGDSET
                 return new CMDOutputBackgdset(portIndex, R, G, B);
