@@ -195,6 +195,10 @@ namespace SpliceControlMgr.ViewModels
         {
             // One model serves both cases. In edit mode it carries the existing mode's identity,
             // so the sent mode refers to that mode.
+            if (CurrentSignal.Level == 2 && idex > 4)
+            {
+                return;
+            }
             Mode_NewSignalViewModel newViewModel = new Mode_NewSignalViewModel(mediator);
             // Empty boxes become X = 0, Y = 0, W = 10 and H = 10. Otherwise the boxes must hold
             // integer text for int.Parse.
@@ -274,7 +278,7 @@ namespace SpliceControlMgr.ViewModels
             // The channel setting is sent before the mode, and the tree refresh goes out only
             // after both.
             ObservableCollection<BaseSignalViewModel> parentVMCollection = new ObservableCollection<BaseSignalViewModel>();
-            parentVMCollection.Add(CurrentSignal);
+            parentVMCollection.Add(CurrentSignal.Level == 3 ? CurrentSignal.Parent : CurrentSignal);
             SendMessage((int)Modes.ModifyChannelModelSetting, parentVMCollection);  //下发设置
             SendMessage((int)Modes.OpenModeSetting, newViewModel);  //下发模式
             mediator.SendMessage((int)Modes.TreeViewRefresh, CurrentSignal);  //刷新左侧列表
