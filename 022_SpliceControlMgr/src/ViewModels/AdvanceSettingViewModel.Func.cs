@@ -226,8 +226,8 @@ namespace SpliceControlMgr.ViewModels
         }
 
         /// <summary>
-        /// The list must be non-empty. Entry 0 seeds the result, and later entries replace it only
-        /// when they are after nowtime and earlier than the current result. For example, with
+        /// The list must be non-empty. The result is the earliest OnSeconds after nowtime, or -1
+        /// when there is none. For example, with
         /// nowtime 28800 and OnSeconds 36000, 32400 the result is 32400.
         /// </summary>
         private int GetNearOpenTiming(int nowtime, List<WeekTiming> tmpTimings)
@@ -238,10 +238,11 @@ namespace SpliceControlMgr.ViewModels
             {
                 timing = goaltime;
             }
+            goaltime = timing;
             for (int i = 1; i < tmpTimings.Count; i++)
             {
                 timing = tmpTimings[i].OnSeconds;
-                if ((timing - nowtime) > 0 && (timing - goaltime) < 0)
+                if ((timing - nowtime) > 0 && (goaltime < 0 || (timing - goaltime) < 0))
                 {
                     goaltime = timing;
                 }
@@ -276,10 +277,11 @@ namespace SpliceControlMgr.ViewModels
             {
                 timing = goaltime;
             }
+            goaltime = timing;
             for (int i = 1; i < tmpTimings.Count; i++)
             {
                 timing = tmpTimings[i].OffSeconds;
-                if ((timing - nowtime) > 0 && (timing - goaltime) < 0)
+                if ((timing - nowtime) > 0 && (goaltime < 0 || (timing - goaltime) < 0))
                 {
                     goaltime = timing;
                 }
@@ -337,9 +339,9 @@ namespace SpliceControlMgr.ViewModels
                     else
                     {
                         int lastweekOpenTiming = GetNextNearOpenTiming(tmpCurrentTimings);
-                        // For later days the result is loopCount * 24 - nowtime, e.g. two days
-                        // ahead with nowtime 10 gives 38. It is kept only if positive.
-                        timing = loopCount * 24 - nowtime;
+                        // For later days the result is the seconds from nowtime to that day's
+                        // earliest on time. It is kept only if positive.
+                        timing = ToSeconds(loopCount * 24, 0, 0) - nowtime + lastweekOpenTiming;
                     }
                     if (timing > 0)
                     {
@@ -535,10 +537,10 @@ namespace SpliceControlMgr.ViewModels
                 if (addNew == true)
                 {
                     TimeAttr ScreenTime = new TimeAttr(Owner);
-                    ScreenTime.On_hour = datas.nOpenTimeHour;
-                    ScreenTime.On_minute = datas.nOpenTimeMinute;
-                    ScreenTime.Off_hour = datas.nCloseTimeHour;
-                    ScreenTime.Off_minute = datas.nCloseTimeMinute;
+                    ScreenTime.Screen_On_hour = datas.nOpenTimeHour;
+                    ScreenTime.Screen_On_minute = datas.nOpenTimeMinute;
+                    ScreenTime.Screen_Off_hour = datas.nCloseTimeHour;
+                    ScreenTime.Screen_Off_minute = datas.nCloseTimeMinute;
                     ScreenTime.Screen_Status = Convert.ToBoolean(datas.nStatus);
                     if (ScreenTime.WeekList != null && ScreenTime.WeekList.Count > 0)
                     {
