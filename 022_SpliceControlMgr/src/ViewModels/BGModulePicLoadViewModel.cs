@@ -299,9 +299,9 @@ namespace SpliceControlMgr.ViewModels
                                     }
                                 }
                                 Thread.Sleep(3500);
-                                // The loop always stops after the first selected picture that is
-                                // sent, so one picture goes per upload.
-                                return;
+                                // The loop goes on to the next selected picture after one is
+                                // sent.
+                                continue;
                             }
                         }
                     }
