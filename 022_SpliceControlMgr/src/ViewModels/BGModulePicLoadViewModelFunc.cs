@@ -219,7 +219,7 @@ namespace SpliceControlMgr.ViewModels
                 // to leave three.
                 byte[] pColorBuf = new byte[bitmapImage.PixelWidth * bitmapImage.PixelHeight * 4];
 
-                WriteableBitmap wBitmap = new WriteableBitmap(bitmapImage);
+                WriteableBitmap wBitmap = new WriteableBitmap(new FormatConvertedBitmap(bitmapImage, System.Windows.Media.PixelFormats.Bgra32, null, 0));
                 wBitmap.CopyPixels(pColorBuf, bitmapImage.PixelWidth * 4, 0);
 
                 return FormatImgData(pColorBuf);
