@@ -21,8 +21,8 @@ namespace SpliceControlMgr.ViewModels
         protected static Object myObj = new Object();
 
         /// <summary>
-        /// The setter notifies ParentVM.BGModuleVMList, not this property, so a new list assigned
-        /// here does not refresh bindings to LocalPicList.
+        /// The setter notifies this property, so a new list assigned
+        /// here refreshes bindings to LocalPicList.
         /// </summary>
         public ObservableCollection<BGPicViewModel> LocalPicList
         {
@@ -30,7 +30,7 @@ namespace SpliceControlMgr.ViewModels
             set
             {
                 localPicList = value;
-                NotifyOfPropertyChange(() => ParentVM.BGModuleVMList);
+                NotifyOfPropertyChange(() => LocalPicList);
             }
         }
 
