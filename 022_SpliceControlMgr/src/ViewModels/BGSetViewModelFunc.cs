@@ -147,6 +147,7 @@ namespace SpliceControlMgr.ViewModels
             // path.
             if (BackPicVM == null) { return; }
             sgvm = (SignalTreeViewModel)((DMS.Splice.BaseSignalViewModel)Parent.Parent).SignalTreeVM;
+            ((BaseScreenWallPaneViewModel)sgvm.ParentVM).OverlayWndMdoe = this.OverlayWndMdoe;
             ((BaseScreenWallPaneViewModel)sgvm.ParentVM).BackPicPath = this.BackPicVM.PicPath;
 
             mediator.SendMessage((int)ModuleMsg.UI_UPDATEAREABG_PIC, BackPicVM);
