@@ -163,14 +163,18 @@ namespace SpliceControlMgr.ViewModels
                     }
 
                     // The source file stays locked until oldimage is disposed.
-                    System.Drawing.Bitmap oldimage = (System.Drawing.Bitmap)System.Drawing.Image.FromFile(fileName);
+                    System.Drawing.Image oldimage = System.Drawing.Image.FromFile(fileName);
 
                     int oldWidth = oldimage.Width;
                     int oldHeight = oldimage.Height;
 
                     // Images are never enlarged here. If the longest side is at most thumbMaxSize,
                     // no file is written and the result is empty.
-                    if ((oldWidth > oldHeight ? oldWidth : oldHeight) <= thumbMaxSize) return String.Empty;
+                    if ((oldWidth > oldHeight ? oldWidth : oldHeight) <= thumbMaxSize)
+                    {
+                        oldimage.Dispose();
+                        return String.Empty;
+                    }
 
                     int newWidth;
                     int newHeight;
@@ -280,7 +284,7 @@ namespace SpliceControlMgr.ViewModels
                         return filePath;
                     }
 
-                    System.Drawing.Bitmap oldimage = (System.Drawing.Bitmap)System.Drawing.Image.FromFile(fileName);
+                    System.Drawing.Image oldimage = System.Drawing.Image.FromFile(fileName);
 
                     int oldWidth = oldimage.Width;
                     int oldHeight = oldimage.Height;
