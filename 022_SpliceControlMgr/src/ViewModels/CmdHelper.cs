@@ -26,9 +26,10 @@ namespace SpliceControlMgr.ViewModels
                 p.StartInfo.RedirectStandardError = true;   //重定向标准错误输出
                 p.StartInfo.CreateNoWindow = true;          //不显示程序窗口
                 p.Start();
+                p.BeginErrorReadLine();
 
                 p.StandardInput.WriteLine(cmd);
-                // Standard error is redirected but never read, so only standard output is
+                // Standard error is redirected, drained and discarded, so only standard output is
                 // returned; ReadToEnd blocks until cmd exits.
                 p.StandardInput.AutoFlush = true;
 
