@@ -82,20 +82,24 @@ namespace SpliceControlMgr.ViewModels
                 }
                 if (ScreenParatmeter != null)
                 {
-                    // int.Parse throws when COUNT is empty or not numeric. One row is created per
+                    // Empty or non-numeric values are read as 0. One row is created per
                     // screen.
-                    int count = int.Parse(ScreenParatmeter.COUNT);
+                    int count, time, allTime, power;
+                    int.TryParse(ScreenParatmeter.COUNT, out count);
+                    int.TryParse(ScreenParatmeter.TIME, out time);
+                    int.TryParse(ScreenParatmeter.ALLTIME, out allTime);
+                    int.TryParse(ScreenParatmeter.POWER, out power);
                     for (int i = 0; i < count; i++)
                     {
                         DeviceLogInfo info = new DeviceLogInfo();
                         info.ID = (i + 1).ToString();
 
-                        info.TimeCount = int.Parse(ScreenParatmeter.TIME);
+                        info.TimeCount = time;
 
-                        info.AllTimeCount = int.Parse(ScreenParatmeter.ALLTIME);
+                        info.AllTimeCount = allTime;
 
                         // Total power is ALLTIME times POWER, for example 100 * 2 = 200.
-                        info.AllPower = int.Parse(ScreenParatmeter.ALLTIME) * int.Parse(ScreenParatmeter.POWER);
+                        info.AllPower = allTime * power;
 
                         ListDeviceLog.Add(info);
                     }
