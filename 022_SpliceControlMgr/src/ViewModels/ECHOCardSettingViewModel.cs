@@ -86,11 +86,20 @@ namespace SpliceControlMgr.ViewModels
         }
         private void Init_EchoChard_Info(QueryEchoInf data)
         {
-            // Every info reply clears the list first, so after the query loop only the card from
-            // the most recent reply remains in ECHOCardList.
+            // Every info reply replaces any earlier entry for the same board, so after the query
+            // loop each replying card appears once in ECHOCardList.
             if (data is QueryEchoInf)
             {
-                ECHOCardList.Clear();
+                ECHOCardProperty old = ECHOCardList.FirstOrDefault(echo => echo.Idex == data.BoardId);
+                if (old != null)
+                {
+                    ECHOCardList.Remove(old);
+                }
+                ECHOCardProperty oldTemp = tempEchoCardList.FirstOrDefault(echo => echo.Idex == data.BoardId);
+                if (oldTemp != null)
+                {
+                    tempEchoCardList.Remove(oldTemp);
+                }
             }
 
             ECHOCardProperty card = new ECHOCardProperty();
