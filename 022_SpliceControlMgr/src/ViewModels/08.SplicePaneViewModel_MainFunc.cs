@@ -210,6 +210,12 @@ namespace SpliceControlMgr.ViewModels
 				// The same geometry is written to both the sent and displayed sizes so that the
 				// on-screen window and the device command agree before edge offsets are
 				// recalculated.
+				double parsedValue;
+				if (!double.TryParse(windowPropertyView.XBox.Text, out parsedValue) || !double.TryParse(windowPropertyView.YBox.Text, out parsedValue) ||
+					!double.TryParse(windowPropertyView.WBox.Text, out parsedValue) || !double.TryParse(windowPropertyView.HBox.Text, out parsedValue))
+				{
+					return;
+				}
 				selectedWindowVM.WndModel.WndSizeDataSend.OriginalLeft = Convert.ToDouble(windowPropertyView.XBox.Text);
 				selectedWindowVM.WndModel.WndSizeDataSend.OriginalTop = Convert.ToDouble(windowPropertyView.YBox.Text);
 				selectedWindowVM.WndModel.WndSizeDataSend.OriginalWidth = Convert.ToDouble(windowPropertyView.WBox.Text);

@@ -700,6 +700,12 @@ namespace SpliceControlMgr.ViewModels
                 }
                 // The sent and displayed geometry are set to the same values. The edge offset and
                 // original size are then recalculated before the new XYWH is sent.
+                double parsedValue;
+                if (!double.TryParse(op.XBox.Text, out parsedValue) || !double.TryParse(op.YBox.Text, out parsedValue) ||
+                    !double.TryParse(op.WBox.Text, out parsedValue) || !double.TryParse(op.HBox.Text, out parsedValue))
+                {
+                    return;
+                }
                 this.WndSizeDataSend.OriginalLeft = Convert.ToDouble(op.XBox.Text);
                 this.WndSizeDataSend.OriginalTop = Convert.ToDouble(op.YBox.Text);
                 this.WndSizeDataSend.OriginalWidth = Convert.ToDouble(op.WBox.Text);
@@ -785,6 +791,7 @@ namespace SpliceControlMgr.ViewModels
                     is_LeftButtonDown = false;
                     NewModeWnd.RectHeight = 0;
                     NewModeWnd.RectWidth = 0;
+                    originalSource.ReleaseMouseCapture();
                     return;
                 }
 

@@ -195,6 +195,7 @@ namespace SpliceControlMgr.ViewModels
                     is_LeftButtonMove = false;
                     NewModeWnd.RectHeight = 0;
                     NewModeWnd.RectWidth = 0;
+                    rec.ReleaseMouseCapture();
                 }
                 else
                 {
@@ -519,6 +520,12 @@ namespace SpliceControlMgr.ViewModels
                 }
                 // The sent and the displayed sizes both take the same typed values before the edge
                 // offset and real size are worked out again.
+                double parsedValue;
+                if (!double.TryParse(w.XBox.Text, out parsedValue) || !double.TryParse(w.YBox.Text, out parsedValue) ||
+                    !double.TryParse(w.WBox.Text, out parsedValue) || !double.TryParse(w.HBox.Text, out parsedValue))
+                {
+                    return;
+                }
                 WndSizeDataSend.OriginalLeft = Convert.ToDouble(w.XBox.Text);
                 WndSizeDataSend.OriginalTop = Convert.ToDouble(w.YBox.Text);
                 WndSizeDataSend.OriginalWidth = Convert.ToDouble(w.WBox.Text);

@@ -403,6 +403,12 @@ namespace SpliceControlMgr.ViewModels
                 {
                     rdlg.HBox.Text = WndSizeDataSend.OriginalHeight.ToString();
                 }
+                double parsedValue;
+                if (!double.TryParse(rdlg.XBox.Text, out parsedValue) || !double.TryParse(rdlg.YBox.Text, out parsedValue) ||
+                    !double.TryParse(rdlg.WBox.Text, out parsedValue) || !double.TryParse(rdlg.HBox.Text, out parsedValue))
+                {
+                    return;
+                }
                 WndSizeDataSend.OriginalLeft = Convert.ToDouble(rdlg.XBox.Text);
                 WndSizeDataSend.OriginalTop = Convert.ToDouble(rdlg.YBox.Text);
                 WndSizeDataSend.OriginalWidth = Convert.ToDouble(rdlg.WBox.Text);
