@@ -441,11 +441,6 @@ namespace SpliceControlMgr.ViewModels
                         break;
                     }
 
-                    if (item.IPWnds != null && item.IPWnds.Count > 0)
-                    {
-                        item.IPWnds.Clear();
-                    }
-
                     for (int i2 = 0; i2 < item.IPWnds.Count; i2++)
                     {
                         IPCViewModel ipc = (IPCViewModel)item.IPWnds[i2];
