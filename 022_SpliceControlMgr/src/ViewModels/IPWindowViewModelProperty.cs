@@ -97,8 +97,8 @@ namespace SpliceControlMgr.ViewModels
                                 if (iPSignal != null && iPSignal.IPWnds != null && iPSignal.IPWnds.Count > 0)
                                 {
                                     // IPwnd is only replaced when the match has at least one
-                                    // sub-window, so otherwise the previous IPwnd's children get
-                                    // re-parented below.
+                                    // sub-window, and the layout below only runs for the IPwnd
+                                    // taken from this match.
                                     IPwnd = iPSignal;
                                     // 改变上层窗口以及父亲窗口
                                     if (SPVM != null)
@@ -109,6 +109,7 @@ namespace SpliceControlMgr.ViewModels
                                 // Each sub-window is sized from its stored fractions, e.g. PerW
                                 // 0.5 of a width of 800 gives 400, and PerY 0.25 of an overlay
                                 // height of 600 gives a top of 150.
+                                if (IPwnd == iPSignal)
                                 foreach (var item1 in IPwnd.IPWnds)
                                 {
                                     item1.ParentWall = ParentWall;
