@@ -89,7 +89,7 @@ namespace SpliceControlMgr.ViewModels
             {
                 this.isAREA = true; //区域
                 ModifyChannelView.IndexBox.Text = SelectedSignal.Index.ToString();
-                ModifyChannelView.TypeBox.Text = SelectedSignal.Name;
+                ModifyChannelView.TypeBox.Text = this.GetAreaTypeName(SelectedSignal.Name);
                 ModifyChannelView.NameBox.Text = SelectedSignal.RemakName;
             }
             else
@@ -189,6 +189,21 @@ namespace SpliceControlMgr.ViewModels
                 screenstr = ParentVMName.Substring(dot);
             }
             return screenstr;
+        }
+
+        /// <summary>
+        /// 获取区域的类型部分(去掉序号、名称和大屏后缀)
+        /// </summary>
+        private string GetAreaTypeName(string areaName)
+        {
+            string typeName = areaName.Substring(0, areaName.Length - this.GetAreaScreenName(areaName).Length);
+            string remark = "-" + SelectedSignal.RemakName;
+            if (!string.IsNullOrEmpty(SelectedSignal.RemakName) && typeName.EndsWith(remark))
+                typeName = typeName.Substring(0, typeName.Length - remark.Length);
+            string index = "." + SelectedSignal.Index.ToString();
+            if (typeName.EndsWith(index))
+                typeName = typeName.Substring(0, typeName.Length - index.Length);
+            return typeName;
         }
 
         public void NameBox_LostFocus(object view, RoutedEventArgs e)
