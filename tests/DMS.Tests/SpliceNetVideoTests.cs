@@ -108,7 +108,7 @@ namespace DMS.Tests
         {
             WithController(controller =>
             {
-                NetworkDecodingViewModel dialog = Dialog();
+                NetworkDecodingViewModel dialog = Dialog(), other = Dialog(6);
                 Send(dialog, MsgMenuNetDecodeFlag.MSG_IDM_VDNETRD_SET, new CMDVdNetRdSet(5, 16));
                 Send(dialog, MsgMenuNetDecodeFlag.MSG_IDM_VDNETRT_SET, new CMDVdNetRtSet(5, 3));
                 Send(dialog, MsgMenuNetDecodeFlag.MSG_IDM_VDNETMG_SET, new CMDVdNetMgSet(5, 8, 9, 10, 11));
@@ -124,6 +124,8 @@ namespace DMS.Tests
                 Send(dialog, MsgMenuNetDecodeFlag.MSG_IDM_VDNETMG_GET, 5);
 
                 Assert.Equal("16", dialog.NetChannelCount.CbxCount[dialog.NetChannelCount.CountIndex]);
+                // Channel 6's dialog keeps its own count.
+                Assert.Equal(0, other.NetChannelCount.CountIndex);
                 Assert.Equal("1920x1080", dialog.NetDecodingResolution.CbxResolution[dialog.NetDecodingResolution.ResolutionIndex]);
                 Assert.Equal((8, 9, 10, 11), (margin.MarginLeft, margin.MarginRight, margin.MarginUp, margin.MarginDown));
             });

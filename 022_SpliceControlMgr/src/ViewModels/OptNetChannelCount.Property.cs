@@ -13,10 +13,10 @@ namespace SpliceControlMgr.ViewModels
     public class OptNetChannelCountProperty : Colleague
     {
         /// <summary>
-        /// This is static, so every instance shares one selected count. A reply for one channel
-        /// changes the index shown by all of them.
+        /// Each instance keeps its own selected count. A reply for one channel
+        /// changes only the index shown by that channel.
         /// </summary>
-        private static int countIndex = 0;
+        private int countIndex = 0;
         private NetworkDecodingViewModel myNetworkDecodingViewModel = null;
 
         public List<string> CbxCount { get; set; }//画面个数
