@@ -109,16 +109,18 @@ namespace SpliceControlMgr.ViewModels
             if (_signal != null && _signal is IPSignalViewModel)
             {
                 IPSignalViewModel nSignal = (IPSignalViewModel)_signal;
-                // A sub-signal with SubIndex 2 to 4 is a parent node; its combo index is SubIndex
-                // - 1, for example SubIndex 3 gives index 2.
-                if (nSignal.Index > 0 && nSignal.SubIndex > 1 && nSignal.SubIndex <= 4)
+                // A signal with SubIndex 0 is a parent node; a sub-signal with SubIndex 1 to 4 has
+                // combo index SubIndex - 1, for example SubIndex 3 gives index 2.
+                if (nSignal.Index > 0 && nSignal.SubIndex == 0)
                 {
                     this.IsParentNode = true;
-                    this.ProgID = nSignal.SubIndex - 1;
+                    this.InitProgIdSignal();
                 }
                 else
                 {
                     this.IsParentNode = false;
+                    if (nSignal.SubIndex >= 1 && nSignal.SubIndex <= 4)
+                        this.ProgID = nSignal.SubIndex - 1;
                 }
             }
         }
