@@ -352,7 +352,7 @@ namespace SpliceControlMgr.ViewModels
                         if (targetWnd.ChannelIndex == -1)//目标窗口冻结，非2个窗口都冻结的情况
                         {
                             targetWnd.WallIndex = this.ParentVM.Index;
-                            var cmdOutput = new CMDOutputMap(wallPane.Index, PressedWnd.Index, PressedWnd.Index + 1);//参数：墙编号（0~255）、通道索引（0~31）、HDMI输出索引（0~31）
+                            var cmdOutput = new CMDOutputMap(wallPane.Index, PressedWnd.Index - 1, PressedWnd.ChannelIndex - 1);//参数：墙编号（0~255）、通道索引（0~31）、HDMI输出索引（0~31）
                             mediator.TargetColleagueReceive(TargetDevice, CmdOutputMap, cmdOutput);
                             SpliceBGWindow model = targetWnd.ToModel(this.ParentVM.Index);
                             model.Idex = PressedWnd.Index;
