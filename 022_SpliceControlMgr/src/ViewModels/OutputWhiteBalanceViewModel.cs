@@ -139,6 +139,11 @@ namespace SpliceControlMgr.ViewModels
 			// the UI.
 			new System.Threading.Thread((System.Threading.ThreadStart)delegate
 			{
+				int nR, nG, nB;
+				if (!int.TryParse(WhiteBalanceNR, out nR) || !int.TryParse(WhiteBalanceNG, out nG) || !int.TryParse(WhiteBalanceNB, out nB))
+				{
+					return;
+				}
 				foreach (OutWallScreen wall in SpliceVM.Walls)
 				{
 					foreach (OutScreenInfo wallScreen in wall.WallScreens)
@@ -147,9 +152,9 @@ namespace SpliceControlMgr.ViewModels
 						{
 							if (wallScreen.OutIndex > 0)
 							{
-								// int.Parse throws on text that is not a number, which ends this
-								// thread and skips the remaining screens.
-								CMDOutputWhitebalance obj = new CMDOutputWhitebalance(wallScreen.OutIndex, int.Parse(WhiteBalanceNR), int.Parse(WhiteBalanceNG), int.Parse(WhiteBalanceNB));
+								// The values are read once when the thread starts; text that is not
+								// a number sends nothing.
+								CMDOutputWhitebalance obj = new CMDOutputWhitebalance(wallScreen.OutIndex, nR, nG, nB);
 								SendMessage(260047124, obj);
 							}
 							// The pause follows every checked screen, including those without an
@@ -200,7 +205,12 @@ namespace SpliceControlMgr.ViewModels
 
 		public void SetBackgd_Click(object view, RoutedEventArgs e)
 		{
-			CMDOutputBackgdset cMDOutputBackgdset = new CMDOutputBackgdset(WallIndex - 1, int.Parse(BackgdNR), int.Parse(BackgdNG), int.Parse(BackgdNB));
+			int nR, nG, nB;
+			if (!int.TryParse(BackgdNR, out nR) || !int.TryParse(BackgdNG, out nG) || !int.TryParse(BackgdNB, out nB))
+			{
+				return;
+			}
+			CMDOutputBackgdset cMDOutputBackgdset = new CMDOutputBackgdset(WallIndex - 1, nR, nG, nB);
 			SendMessage(260046870, cMDOutputBackgdset);
 		}
 
