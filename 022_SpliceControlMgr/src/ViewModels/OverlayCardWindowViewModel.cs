@@ -98,9 +98,11 @@ namespace SpliceControlMgr.ViewModels
                         mediator.TargetColleagueReceive(0x0F200000, 0x0F800001, SpliceWall_SQL.ViewModelToModel(overlayWndViewModel)); //添加画幅2:画幅1 = 1:0, 1:1
                     }
                 }
-                // This assumes at least one window was created. With no selected signal
-                // OverlayWnds is empty and indexing [0] throws.
-                mediator.SendMessage(0x0F800074, new object[] { Signal.Index + 100, WndOverlay.OverlayWnds[0], 0 });
+                // The message refers to the first window and is sent only when one was created.
+                if (WndOverlay.OverlayWnds.Count > 0)
+                {
+                    mediator.SendMessage(0x0F800074, new object[] { Signal.Index + 100, WndOverlay.OverlayWnds[0], 0 });
+                }
             }
             else
             {
@@ -467,6 +469,10 @@ namespace SpliceControlMgr.ViewModels
             if (!IsOverlay && LastSignal == null)
             {
                 BaseSignalViewModel signalvm = ParentWall.ParentVM.ParentVM.SelectedSignal;
+                if (signalvm == null)
+                {
+                    return;
+                }
                 if (signalvm.Type == "Card")
                 {
                     signalvm = ParentWall.ParentVM.ParentVM.SelectedSignal.DefaultSignal;
