@@ -20,6 +20,8 @@ namespace SpliceControlMgr.ViewModels
     /// </summary>
     public class ScreenControlViewModel : ScreenControlViewModelFunc
     {
+        private bool isRegistered = true;
+
         /// <summary>
         /// InitWallScreen reads VM, so VM must be assigned before it runs; registering first lets
         /// this instance receive messages as soon as construction ends.
@@ -41,6 +43,12 @@ namespace SpliceControlMgr.ViewModels
         /// </summary>
         public void UserControl_Loaded(object view)
         {
+            if (!isRegistered)
+            {
+                mediator.Registor(this);
+                isRegistered = true;
+            }
+
             // A direct cast throws on a wrong type rather than yielding null, so the null check
             // below only guards a null argument.
             ScreenControlView screenView = (ScreenControlView)view;
@@ -61,6 +69,7 @@ namespace SpliceControlMgr.ViewModels
         public void UserControl_Unloaded(object sender, RoutedEventArgs e)
         {
             mediator.UnRegistor(this);
+            isRegistered = false;
         }
 
         public override void SendMessage(int model, object data)
