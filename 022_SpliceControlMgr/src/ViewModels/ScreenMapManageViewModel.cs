@@ -81,7 +81,7 @@ namespace SpliceControlMgr.ViewModels
         /// </summary>
         public void InitViewModel()
         {
-            if (SplicePaneVM.ScreenControlMapList != null || SplicePaneVM.ScreenControlMapList.Count > 0)
+            if (SplicePaneVM.ScreenControlMapList != null && SplicePaneVM.ScreenControlMapList.Count > 0)
             {
                 if (this.ScreenMapChannelVMList != null && this.ScreenMapChannelVMList.Count > 0)
                 {
@@ -706,7 +706,7 @@ namespace SpliceControlMgr.ViewModels
             var pos = e.GetPosition(canvas);
             PressedWnd = SelectedScreenWnd(pos);
             OutputChannelViewModel outputChannelViewModel = (OutputChannelViewModel)e.Data.GetData(typeof(OutputChannelViewModel));
-            if (outputChannelViewModel == null)
+            if (outputChannelViewModel == null || PressedWnd == null)
                 return;
             int iOldChannelIndex = PressedWnd.ChannelIndex;
             // Only indices from 0 up to ControlOutputNum are accepted. Anything else leaves the
@@ -880,7 +880,8 @@ namespace SpliceControlMgr.ViewModels
                 if (PressedWnd != null)
                 {
                     PressedWnd.IsPressed = false;
-                    RemoveOutputSpliceWindow(PressedWnd.ChannelIndex);
+                    if (PressedWnd.ChannelIndex > 0)
+                        RemoveOutputSpliceWindow(PressedWnd.ChannelIndex);
                 }
                 PressedWnd = null;
                 IsLeftDown = false;
@@ -907,7 +908,7 @@ namespace SpliceControlMgr.ViewModels
                             // 重新生成通道号和绑定关系
                             ReInitializationOutputChannel();
                             // 修改数据库中窗体对应关系
-                            ChangeScreenControlMap(ParentVM.Index, item);
+                            ChangeScreenControlMap(screenWall.Index, item);
                             // This stops at the first match, so the map is regenerated at most
                             // once per call.
                             return true;
