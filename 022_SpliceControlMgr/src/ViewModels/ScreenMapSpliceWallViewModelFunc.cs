@@ -119,8 +119,8 @@ namespace SpliceControlMgr.ViewModels
         /// </summary>
         public void ResetOutputChannelUsed()
         {
-            // Unlike ReInitializationOutputChannel, this looks only at the windows on this wall.
-            // Channels used only on other walls end up marked unused.
+            // Updates descriptions only for the windows on this wall, but a channel used by a
+            // window on any enabled wall stays marked used.
             var data = base.OwnerVM.ParentVM.ParentVM;
             for (int index = 0; index < data.ScreenMapChannelVMList.Count; index++)
             {
@@ -132,6 +132,19 @@ namespace SpliceControlMgr.ViewModels
                     {
                         mapscreenitem.Description = OutputWndItem.ChannelName;
                         OutputWndItem.IsNotUsed = false;
+                    }
+                }
+                foreach (ScreenMapScreenWallViewModel item in data.ScreenWallVMList)
+                {
+                    if (item.IsEnabled)
+                    {
+                        foreach (OutputSpliceWindowViewModel otherwnditem in item.SpliceWallVM.ScreenWndVMList)
+                        {
+                            if (otherwnditem != null && OutputWndItem.ChannelIndex == otherwnditem.ChannelIndex)
+                            {
+                                OutputWndItem.IsNotUsed = false;
+                            }
+                        }
                     }
                 }
             }
