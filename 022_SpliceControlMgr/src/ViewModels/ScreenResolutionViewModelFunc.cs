@@ -26,6 +26,8 @@ namespace SpliceControlMgr.ViewModels
                 // The name is rebuilt from the size, for example "1920x1080". Nothing changes when
                 // no record exists for this wall and index.
                 attr.Name = string.Format("{0}x{1}", data.width, data.height);
+                attr.Width = data.width;
+                attr.Height = data.height;
                 attr.Fps = data.fps;
                 attr.HFront = data.hFront;
                 attr.VFront = data.vFront;
