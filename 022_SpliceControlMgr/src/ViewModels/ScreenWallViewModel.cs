@@ -74,13 +74,17 @@ namespace SpliceControlMgr.ViewModels
                 Point wall_MP = Mouse.GetPosition(wall);
                 double p = Convert.ToInt32(this.ScaleFactor / ScaleNormal * 100);
                 // The percentage is ScaleFactor / ScaleNormal * 100, rounded. The factor has
-                // already changed before this check, so a step outside 100 to MaxPreScale keeps
-                // the new factor but does not scroll or update the slider.
+                // already changed before this check, so a step outside 100 to MaxPreScale restores
+                // the old factor and does not scroll or update the slider.
                 if (p >= 100 && p <=ParentVM.ParentVM. StatusBarVM.MaxPreScale)
                 {
                     ScrollViewer sc = wall.Parent as ScrollViewer;
                     Wall_Zoom(sc, oldvalue, wall_MP);
                     ParentVM.ParentVM.StatusBarVM.ScaleSlider = Convert.ToInt32(this.ScaleFactor / ScaleNormal * 100);
+                }
+                else
+                {
+                    ScaleFactor = oldvalue;
                 }
             }
 
