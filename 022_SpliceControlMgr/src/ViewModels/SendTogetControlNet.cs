@@ -95,6 +95,10 @@ namespace SpliceControlMgr.ViewModels
                 {
                     udpClientRecver.Client.Bind(RX_LocalIpEndPoint);
                 }
+                else
+                {
+                    udpClientRecver.Client.Bind(new IPEndPoint(IPAddress.Any, MASTER_RX_PORT));
+                }
                 udpClientRecver.Client.ReceiveTimeout = ReceiveTimeOut;
                 udpClientRecver.JoinMulticastGroup(IPAddress.Parse(MASTER_RX_GROUP), RX_LocalIpEndPoint.Address);
             }
