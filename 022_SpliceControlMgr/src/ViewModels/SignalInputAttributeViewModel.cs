@@ -105,16 +105,20 @@ namespace SpliceControlMgr.ViewModels
 
         public void SignalPropertyModify_Click(object sender, RoutedEventArgs e)
         {
+            int freq, width, height;
+            if (!int.TryParse(Freq, out freq) || !int.TryParse(WBox, out width) || !int.TryParse(HBox, out height))
+            {
+                return;
+            }
             SelectedSignal.Video.Contrast = Contrast;
             SelectedSignal.Video.Brightness = Bright;
-            // int.Parse throws on empty or non-numeric text, after Contrast and Brightness are
-            // already copied into SelectedSignal.
-            SelectedSignal.Video.Freq = int.Parse(Freq);
+            // Freq, WBox and HBox are parsed before anything is copied into SelectedSignal.
+            SelectedSignal.Video.Freq = freq;
             SelectedSignal.Video.Phase = Phase;
             SelectedSignal.Size.AlongX= XBox;
             SelectedSignal.Size.AlongY = YBox;
-            SelectedSignal.Size.Width = int.Parse(WBox);
-            SelectedSignal.Size.Height = int.Parse(HBox);
+            SelectedSignal.Size.Width = width;
+            SelectedSignal.Size.Height = height;
             
             string signalTip = (string)Application.Current.TryFindResource("Lang_Splice_Signal_Tip");
             string information = (string)Application.Current.TryFindResource("Lang_Splice_Global_Information");
