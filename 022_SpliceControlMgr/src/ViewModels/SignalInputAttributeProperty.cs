@@ -24,8 +24,10 @@ namespace SpliceControlMgr.ViewModels
         BaseSignalViewModel basevm = new BaseSignalViewModel();
         public override void MenuItem_Click(object view, RoutedEventArgs e)
         {
-            // A null selection is passed through to the dialog view model unchecked.
+            // The selected item may be null. No dialog opens in that case.
             BaseSignalViewModel selectedSignal = (BaseSignalViewModel)((SignalTreeView)view).SignalTree.SelectedItem;
+            if (selectedSignal == null)
+                return;
             var obj = new SignalInputAttributeView();
             var vm = new SignalInputAttributeViewModel(mediator, selectedSignal);
             ViewModelBinder.Bind(vm, obj, null);

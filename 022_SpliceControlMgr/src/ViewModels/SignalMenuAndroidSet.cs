@@ -31,6 +31,8 @@ namespace SpliceControlMgr.ViewModels
             // its selected item becomes the signal to edit; a non-signal selection would throw
             // here.
             BaseSignalViewModel CurrentSignal = (BaseSignalViewModel)((Views.Signal.SignalTreeView)view).SignalTree.SelectedItem;                 
+            if (CurrentSignal == null)
+                return;
             SignalAndroidSettingsView SignalAndroidSetting = new SignalAndroidSettingsView();
             var TmpSigSetVM = new SignalMenuAndroidSetViewModel(SignalAndroidSetting,CurrentSignal, mediator);
             // The view model is bound by hand because the view is created directly rather than

@@ -26,8 +26,10 @@ namespace SpliceControlMgr.ViewModels
             // first.
             Hwnd.SetWindowHwndSource(view);
             Views.Signal.SignalTreeView myView = (Views.Signal.SignalTreeView)view;
-            // A null selection is passed on to EditSignalAngleViewModel unchecked.
+            // The selected item may be null. No dialog opens in that case.
             BaseSignalViewModel _BaseSignalViewModel = (BaseSignalViewModel)myView.SignalTree.SelectedItem;
+            if (_BaseSignalViewModel == null)
+                return;
 
             EditSignalAngleView vw = new EditSignalAngleView();
             EditSignalAngleViewModel vm = new EditSignalAngleViewModel(vw, _BaseSignalViewModel, mediator);

@@ -27,6 +27,8 @@ namespace SpliceControlMgr.ViewModels
             // The view must be a SignalTreeView whose selected item is a BaseSignalViewModel,
             // otherwise the cast throws.
             BaseSignalViewModel selectedSignal = (BaseSignalViewModel)((SignalTreeView)view).SignalTree.SelectedItem;
+            if (selectedSignal == null)
+                return;
             var obj = new PenetrateFogSettingView();
             var vm = new PenetrateFogSetViewModel(obj, selectedSignal, mediator);
             ViewModelBinder.Bind(vm, obj, null);

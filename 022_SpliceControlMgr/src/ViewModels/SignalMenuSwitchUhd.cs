@@ -24,8 +24,10 @@ namespace SpliceControlMgr.ViewModels
         {
             Hwnd.SetWindowHwndSource(view);
             Views.Signal.SignalTreeView myView = (Views.Signal.SignalTreeView)view;
-            // The selected item may be null. It goes to the dialog view model unchecked.
+            // The selected item may be null. No dialog opens in that case.
             BaseSignalViewModel _BaseSignalViewModel = (BaseSignalViewModel)myView.SignalTree.SelectedItem;
+            if (_BaseSignalViewModel == null)
+                return;
 
             SignalMenuSwitchUhdView vw = new SignalMenuSwitchUhdView();
             SignalMenuSwitchUhdViewModel vm = new SignalMenuSwitchUhdViewModel(vw, _BaseSignalViewModel, mediator);

@@ -30,6 +30,8 @@ namespace SpliceControlMgr.ViewModels
         public override void MenuItem_Click(object view, RoutedEventArgs e)
         {
             BaseSignalViewModel selectedSignal = (BaseSignalViewModel)((SignalTreeView)view).SignalTree.SelectedItem;
+            if (selectedSignal == null)
+                return;
             OverlayView = new StringOverlayView();
             // The view model gets the same view instance that is bound and shown below.
             var vm = new StringOverlayViewModel(OverlayView, selectedSignal, mediator);
