@@ -393,7 +393,7 @@ namespace SpliceControlMgr.ViewModels
             // The selected signal in the tree and the selected signal on ParentVM are read
             // separately. An AREA tree selection passes the check even when it is not marked
             // selected.
-            if ((ParentVM.SelectedSignal != null && SelectedSignalVM.IsSelected)|| SelectedSignalVM.Type== "AREA")
+            if (ParentVM.SelectedSignal != null && (SelectedSignalVM.IsSelected || SelectedSignalVM.Type== "AREA"))
             {
                 CMDMatrixSignalToAllOut parm = new CMDMatrixSignalToAllOut();
                 // Mode entries send their parent's channel.
