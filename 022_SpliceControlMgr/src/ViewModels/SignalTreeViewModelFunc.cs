@@ -1451,9 +1451,9 @@ namespace SpliceControlMgr.ViewModels
                     {
                         foreach (var item in itemTitle.Children)
                         {
-                            // Mode remarks are matched on both the name and the parent channel id,
-                            // because the same mode name can appear under several inputs.
-                            if (item.Name == sigremark.SignalName && itemTitle.Index == sigremark.ParentID)
+                            // Mode remarks are matched on both the key and the parent channel id,
+                            // because the same mode key can appear under several inputs.
+                            if (item.Index + "-" + item.Type == sigremark.SignalName && itemTitle.Index == sigremark.ParentID)
                             {
                                 item.RemakName = sigremark.SignalRemaName;
                                 item.Name = sigremark.Name;
@@ -1592,9 +1592,8 @@ namespace SpliceControlMgr.ViewModels
                 {
                     if (item.Type == "AREA" && item.Level == 2)
                     {
-                        // Assignment stops once index+1 reaches the number of overlay signals, so
-                        // the last overlay signal is never used.
-                        if (index + 1 < 0 || index + 1 >= overlaySignals.Count)
+                        // Assignment stops once index reaches the number of overlay signals.
+                        if (index < 0 || index >= overlaySignals.Count)
                             break;
 
                         // Area inputs take overlay UUIDs in tree order, one per card.
