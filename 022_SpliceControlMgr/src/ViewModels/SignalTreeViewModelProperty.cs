@@ -341,7 +341,9 @@ namespace SpliceControlMgr.ViewModels
         // Writes the binary digits of value into iswokList from index 4 downward, with the lowest
         // bit at index 4. For 5 (binary 101), index 4 gets 1, index 3 gets 0 and index 2 gets 1.
         // Only five bits fit, so for 40 (binary 101000) just the low five bits 01000 are written.
-        // Index 5 is never set here. Zero or a negative value leaves the list untouched.
+        // Index 5 is never set here. Indexes 0 to 4 are cleared first, so zero or a negative
+        // value leaves them all at 0.
+        Array.Clear((Array) this.iswokList, 0, 5);
         for (int index = 4; num > 0 && index >= 0; num /= 2)
         {
           this.iswokList[index] = num % 2;
