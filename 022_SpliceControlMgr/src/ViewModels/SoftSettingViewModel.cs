@@ -147,7 +147,7 @@ namespace SpliceControlMgr.ViewModels
         {
             // Factory reset deletes the *.db files in the working directory and everything
             // directly inside the save folders, then restarts. Subfolders are not removed, and a
-            // missing folder makes GetFiles throw.
+            // missing folder is skipped.
             DelFiles("\\", "*.db");
             DelFiles("\\Compress", "*");
             DelFiles("\\PictureRoll", "*");
@@ -167,6 +167,10 @@ namespace SpliceControlMgr.ViewModels
             // Paths are relative to the current directory, not the executable's folder, so the
             // files found depend on where the program was started from.
             DirectoryInfo dir = new DirectoryInfo(string.Format("{0}" + path, Environment.CurrentDirectory));
+            if (!dir.Exists)
+            {
+                return;
+            }
             FileInfo[] files = dir.GetFiles(file);
             if (files != null && files.Length > 0)
             {
