@@ -1267,8 +1267,8 @@ namespace SpliceControlMgr.ViewModels
                 rollvm.RollStrVM.RollText = rollText.MyText;
                 rollvm.RollStrVM.FontSize = rollText.FontSize;
                 rollvm.RollStrVM.FontFamily = rollText.FontFamily;
-                // The brush is read before ForeBrush is replaced below, so the image is rendered
-                // with the previous foreground colour.
+                // The brush is read again after ForeBrush is replaced below, so the image is
+                // rendered with the stored foreground colour.
                 SolidColorBrush rollFontBrush = rollvm.RollShowVM.ForeBrush;
                 rollvm.RollShowVM.RollMode = rollText.RollMode;
                 rollvm.RollShowVM.RollSpeed = 0;
@@ -1282,6 +1282,7 @@ namespace SpliceControlMgr.ViewModels
 
                 System.Windows.Media.Color fg = RgbToColor(rollText.FrontColor);
                 rollvm.RollShowVM.ForeBrush = new SolidColorBrush(fg);
+                rollFontBrush = rollvm.RollShowVM.ForeBrush;
                 System.Windows.Media.Color bgc = RgbToColor(rollText.BackColor);
                 rollvm.RollShowVM.BackBrush = new SolidColorBrush(bgc);
 
@@ -1549,7 +1550,7 @@ namespace SpliceControlMgr.ViewModels
                 toolShowEditVM.IsEnabled = true;
                 // RollMode is 1 when the back brush matches this string and 2 otherwise. A
                 // matching fore brush overrides both with 0.
-                if (wvm.RollShowVM.BackBrush.ToString() == "0x01FFFFFF")//if it's starting frame ,0x01FFFFFF stand for transprent white
+                if (wvm.RollShowVM.BackBrush.ToString() == "#01FFFFFF")//if it's starting frame ,0x01FFFFFF stand for transprent white
                 {
                     wvm.RollShowVM.RollMode = 1;
                 }
@@ -1558,7 +1559,7 @@ namespace SpliceControlMgr.ViewModels
                     wvm.RollShowVM.RollMode = 2;
                 }
 
-                if (wvm.RollShowVM.ForeBrush.ToString() == "0x01FFFFFF")
+                if (wvm.RollShowVM.ForeBrush.ToString() == "#01FFFFFF")
                 {
                     wvm.RollShowVM.RollMode = 0;
                 }
@@ -1877,7 +1878,7 @@ namespace SpliceControlMgr.ViewModels
 
 
             //去掉WND
-            if (rollvm.ParentWall.Index < spvm.ScreenWallVMList.Count)
+            if (rollvm.ParentWall.Index <= spvm.ScreenWallVMList.Count)
             {
                 //Find the subtitles of the Window
                 foreach (WindowViewModelProperty capvm in spvm.ScreenWallVMList[rollvm.ParentWall.Index - 1].SpliceWallVM.SpliceCapWindowVMList)
