@@ -53,7 +53,7 @@ namespace SpliceControlMgr.ViewModels
                             spvm.BGFunc.CustomerSetBGMode((int)BackModeSplice.None);
                      
                         }
-                        else if (BGMode == (int)BackModeSplice.Gather && this.BaseMapVMList.Count == 0)
+                        else if (BGMode == (int)BackModeSplice.Gather && this.BaseMapVMList.Count == 1)
                         {
                             spvm.BGFunc.CustomerSetBGMode((int)BackModeSplice.None);
                    
