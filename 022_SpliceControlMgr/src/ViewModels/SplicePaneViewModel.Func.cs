@@ -309,6 +309,7 @@ namespace SpliceControlMgr.ViewModels
                                     int ColumnsWindow = bgChannel.PicVM.VSize / screwall.SpliceAttr.DpiWidth;
                                     ViewModel.CaptionMainHeight = (ColumnsWindow + 1) * screwall.SpliceAttr.DpiHeight * screwall.ScaleFactor;
                                 }
+                                mainWnd.IsStaticCaption = ViewModel.IsStaticCaption;
                                 strName = bgChannel.PicVM.Name;
                                 text = new RollText();
                                 RollText captionData = GetCaptionData(strName);
@@ -377,7 +378,7 @@ namespace SpliceControlMgr.ViewModels
                                     ViewModel.RollShowVM.ForeBrush = new SolidColorBrush(foreColor);
                                     System.Windows.Media.Color backColor = RgbToColor(text.BackColor);
                                     ViewModel.RollShowVM.BackBrush = new SolidColorBrush(backColor);
-                                    double scaleFactor = SelectedScreenWall.SpliceWallVM.ScaleFactor;
+                                    double scaleFactor = screwall.ScaleFactor;
                                     ImageSource bitmap = null;
                                     // The WPF brush is turned into its text form and parsed back
                                     // into a System.Drawing colour, because the GDI renderer takes
