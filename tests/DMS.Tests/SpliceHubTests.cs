@@ -421,5 +421,29 @@ namespace DMS.Tests
                 (setting, (int)ColleagueModel.CommunivationSettingsUartRadioUpdate, port),
             }, log);
         }
+
+        // The signal tree's InitOverlay_Connet sends the area inputs' UUIDs packed from index 0:
+        // on connect the pane keeps exactly those overlays, one use slot each. (An overlay is made
+        // without its constructor, whose window list is a WPF type.)
+        [Fact]
+        public void Fewer_overlay_uuids_on_connect_leave_only_the_reported_overlays()
+        {
+            var pane = NewPane(new MediatorPater());
+            pane.UseList = new List<DMS.Splice.OverlayUse>();
+            pane.OverlaySignals = new System.Collections.ObjectModel.ObservableCollection<DMS.Splice.Overlay_Signal>(new[] { "a", "b", "c" }.Select(uuid =>
+            {
+                var overlay = (DMS.Splice.Overlay_Signal)RuntimeHelpers.GetUninitializedObject(typeof(DMS.Splice.Overlay_Signal));
+                overlay.SignalUUID = uuid;
+                return overlay;
+            }));
+            string[] uuids = new string[20];
+            uuids[0] = "x";
+
+            typeof(SplicePaneViewModelFunc).GetMethod("OverlayUUIDSet_Handle_Connet", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(pane, new object[] { 0, uuids });
+
+            Assert.Equal(new[] { "x" }, pane.OverlaySignals.Select(s => s.SignalUUID));
+            Assert.Equal(new[] { "x" }, pane.UseList.Select(u => u.UUID));
+        }
     }
 }

@@ -359,9 +359,9 @@ namespace SpliceControlMgr.ViewModels
             {
                 if (uuid_Array[i] != null)
                 {
+                    k++;
                     if (i + 1 <= OverlaySignals.Count)
                     {
-                        k++;
                         OverlaySignals[i].SignalUUID = uuid_Array[i];
                     }
                     else
@@ -372,12 +372,11 @@ namespace SpliceControlMgr.ViewModels
                     }
                 }
             }
-            // The loop index moves forward while Remove shrinks the list, so elements are skipped.
-            // How many entries are removed depends on the count both before and after each
-            // removal.
+            // Entries beyond the reported count are removed from the end, so the loop index
+            // stays valid while the list shrinks.
             if (k < OverlaySignals.Count)
             {
-                for (int i = OverlaySignals.Count - k; i < OverlaySignals.Count; i++)
+                for (int i = OverlaySignals.Count - 1; i >= k; i--)
                 {
                     OverlaySignals.Remove(OverlaySignals[i]);
                 }
