@@ -173,9 +173,12 @@ namespace SpliceControlMgr.ViewModels
 
 
 
-            // The caller dereferences the result without a check, so this path relies on the
-            // window type and signal type differing.
+            // The result is null when the window type and signal type already match, and the
+            // method then stops.
             OverlayCardWindowViewModel Newsig = OverlayOpenSetNew(Wd, dragsg);
+
+            if (Newsig == null)
+                return;
 
             OverlayWindowViewModel window = Newsig.NewOneOverlay();
 
@@ -626,9 +629,8 @@ namespace SpliceControlMgr.ViewModels
             {
                 if (type == reIni.WALL)
                 {
-                    // Wall notes are saved only when there are more than three walls, so with
-                    // three or fewer walls this does nothing.
-                    if (ScreenWallVMList != null && ScreenWallVMList.Count > 3)
+                    // Wall notes are saved whenever there is at least one wall.
+                    if (ScreenWallVMList != null && ScreenWallVMList.Count > 0)
                     {
                         foreach (ScreenWallViewModel Wall in ScreenWallVMList)
                         {
