@@ -72,6 +72,7 @@ namespace SpliceControlMgr.ViewModels
                 string uriPath = OwnerVM.BGFunc.GetBGPicPath( bgInfo );
                 string uriName = OwnerVM.BGFunc.GetBGPicName( bgInfo );
 
+                swvm.SpliceWallVM.BaseMapVMList.Clear( );
                 //ライトでSpliceWallからBGViewModelをうまく取得できないため、BGScreenWallViewModelから取得しています。
                 OwnerVM.ScreenWallVMList[ swvm.SpliceWallVM.Index - 1 ].SpliceWallVM.SpliceBGWindowVMList.Clear( );
 
@@ -103,9 +104,8 @@ namespace SpliceControlMgr.ViewModels
                     BGWnd.ParentWall = swvm.SpliceWallVM;
                     BGWnd.PicFilePath = uriPath;
                     BGWnd.PicFileName = uriName;
-                    // This tiled branch never clears BaseMapVMList first, so repeated tiled
-                    // reports keep appending to the editor list while the main-view list is
-                    // cleared each time.
+                    // BaseMapVMList is cleared before the loop, like the main-view list, so each
+                    // tiled report rebuilds the editor list.
                     swvm.SpliceWallVM.BaseMapVMList.Add( BGWnd );
 
                     Main_BGWindowViewModel mainbgvm = new Main_BGWindowViewModel( );
