@@ -633,6 +633,10 @@ namespace SpliceControlMgr.ViewModels
                                 }
                             }
                         }
+                        if (Index_ == 0)
+                        {
+                            continue;
+                        }
                         newOverlayWindow.ParentWnd = newParentWindow;
                         newOverlayWindow.ParentWall = newParentWindow.ParentWall;
                         newOverlayWindow.mediator = mediator;
