@@ -64,8 +64,8 @@ namespace SpliceControlMgr.ViewModels
                 {
                     // The signal type picks the window class. "AREA" becomes an overlay card
                     // window, "IP" becomes an IP window, and anything else becomes a normal
-                    // window. A window whose Signal is null throws here.
-                    if (ss.WndModel.Signal.Type == "AREA")
+                    // window. A window whose Signal is null becomes a normal window.
+                    if (ss.WndModel.Signal?.Type == "AREA")
                     {
                         OverlayCardWindowViewModel OverlayCardWind = new OverlayCardWindowViewModel();
                         OverlayCardWind.UUID = ss.WndModel.UUID;
@@ -104,7 +104,7 @@ namespace SpliceControlMgr.ViewModels
                         swmv1.Parentwallindex = Screen.SpliceWallVM.Index;
                         s.SpliceSceneVMList[i].SplicescenesWindowVMList.Add(swmv1);
                     }
-                    else if(ss.WndModel.Signal.Type == "IP")
+                    else if(ss.WndModel.Signal?.Type == "IP")
                     {
                         // Only the IP window is built with OwnerVM. The other window types use
                         // parameterless constructors.
