@@ -508,8 +508,8 @@ namespace SpliceControlMgr.ViewModels
         /// </summary>
         protected void SoftPanelSet(int mode, object data)
         {
-            // The visible module list is cleared first. With null data it stays empty, so First()
-            // below throws InvalidOperationException.
+            // The visible module list is cleared first. With null data it stays empty, and then no
+            // module is selected below.
             ParentVM.LeftModuleVM.ModuleVMList.Clear();
             ObservableCollection<BaseModuleViewModel> moduleReceives = null;
             moduleReceives = (ObservableCollection<BaseModuleViewModel>)data;
@@ -553,11 +553,14 @@ namespace SpliceControlMgr.ViewModels
                 }
             }
 
-            // The first visible module is forced selected and checked, so at least one module is
-            // always shown after loading.
-            ParentVM.LeftModuleVM.ModuleVMList.First().IsSelect = true;
-            ParentVM.LeftModuleVM.ModuleVMList.First().IsChecked = true;//打开软件默认全屏窗口处于选中状态
-            ParentVM.LeftModuleVM.SelectedModuleVM= ParentVM.LeftModuleVM.ModuleVMList.First();
+            // When any module is visible, the first one is forced selected and checked after
+            // loading.
+            if (ParentVM.LeftModuleVM.ModuleVMList.Count > 0)
+            {
+                ParentVM.LeftModuleVM.ModuleVMList.First().IsSelect = true;
+                ParentVM.LeftModuleVM.ModuleVMList.First().IsChecked = true;//打开软件默认全屏窗口处于选中状态
+                ParentVM.LeftModuleVM.SelectedModuleVM= ParentVM.LeftModuleVM.ModuleVMList.First();
+            }
             // Tool sync is sent only while connected. Saving to the database happens either way.
             if (IsConnection)
             {
