@@ -375,6 +375,7 @@ namespace SpliceControlMgr.ViewModels
                     if (VM.SelectedBGChannel.PicVM != null)
                     {
                         CMDPicMode mode = new CMDPicMode(VM.SelectedBGScreenWall.Index - 1, VM.SelectedBGScreenWall.SpliceWallVM.BGMode, VM.SelectedBGChannel.Index, VM.SelectedBGChannel.PicVM.HSize, VM.SelectedBGChannel.PicVM.VSize);
+                        VM.mediator.TargetColleagueReceive(CollInfosID.SplicePaneCollInfoID, MSG_Col_Splice.BGModeChange_Splice, mode);
                     }
                 }
             }
