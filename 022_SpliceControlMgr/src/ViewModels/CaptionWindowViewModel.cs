@@ -310,11 +310,10 @@ namespace SpliceControlMgr.ViewModels
                                     }
                                 }
                                 List<BaseWindowViewModel> baseWindowView = new List<BaseWindowViewModel>();
-                                // The typed foreach casts every entry, so BaseMapVMList must hold
-                                // only CaptionWindowViewModel items here; any other type throws
-                                // InvalidCastException. The collected windows include this caption
-                                // itself.
-                                foreach (CaptionWindowViewModel item in captionWindowVM.SpliceBGWallVM.BaseMapVMList)
+                                // Only the CaptionWindowViewModel items of BaseMapVMList are
+                                // visited; other window types are skipped. The collected windows
+                                // include this caption itself.
+                                foreach (CaptionWindowViewModel item in captionWindowVM.SpliceBGWallVM.BaseMapVMList.OfType<CaptionWindowViewModel>())
                                 {
                                     if (item.IsCaptainWnd && captionWindowVM.BGChannelID == item.BGChannelID)
                                     {
@@ -611,7 +610,7 @@ namespace SpliceControlMgr.ViewModels
                                         }
                                     }
                                     List<BaseWindowViewModel> baseWindowView = new List<BaseWindowViewModel>();
-                                    foreach (CaptionWindowViewModel item in captionWindowVM.SpliceBGWallVM.BaseMapVMList)
+                                    foreach (CaptionWindowViewModel item in captionWindowVM.SpliceBGWallVM.BaseMapVMList.OfType<CaptionWindowViewModel>())
                                     {
                                         if ( item.IsCaptainWnd && captionWindowVM.BGChannelID == item.BGChannelID)
                                         {

@@ -241,9 +241,9 @@ namespace SpliceControlMgr.ViewModels
                 var CaptionList = VM.SelectedBGScreenWall.ParentVM.BGChannelVMList;
 
                 List<BaseWindowViewModel> CaptionWithID = new List<BaseWindowViewModel>();
-                // The foreach casts every element to CaptionWindowViewModel, so the list must hold
-                // only that type or the loop throws.
-                foreach (CaptionWindowViewModel item in VM.SelectedBGScreenWall.SpliceWallVM.BaseMapVMList)
+                // Only elements of type CaptionWindowViewModel are visited; other window types in
+                // the list are skipped.
+                foreach (CaptionWindowViewModel item in VM.SelectedBGScreenWall.SpliceWallVM.BaseMapVMList.OfType<CaptionWindowViewModel>())
                 {
                     if (item.IsCaptainWnd)
                     {
