@@ -829,8 +829,7 @@ namespace SpliceControlMgr.ViewModels
                 string parentsid = "";
                 int parentswnd = 1;
                 // Looks up the child signal whose Index equals the real source id and takes its
-                // UUID as the parent card signal. parentswnd is always 1 here, so
-                // ScreenWallVMList[0] supplies the scale factor used below.
+                // UUID as the parent card signal. parentswnd is always 1 here.
                 foreach (var item in VM.SignalVMList[SignalLocation[tmpcount]].Children)
                 {
                     if (item.Index == RealSrcID)
@@ -855,14 +854,13 @@ namespace SpliceControlMgr.ViewModels
 
                     OverlayCardWindowViewModel OverlayCard = new OverlayCardWindowViewModel();
                     OverlayCard.Signal = new BaseSignalViewModel();
-                    // Searches the windows of every scene for the card that carries the parent
-                    // signal. The break only leaves the inner loop, so a later scene with a
-                    // matching window overwrites the values taken from an earlier one.
+                    // Searches the windows of the scene being synced for the card that carries the
+                    // parent signal.
                     foreach (var item1 in VM.SelectedScreenWall.SpliceWallVM.Scenes.SpliceSceneVMList)
                     {
                         foreach (var item2 in item1.SplicescenesWindowVMList)
                         {
-                            if (item2.WndModel.Signal.UUID == parentsid)
+                            if (item1 == splicescene && item2.WndModel.Signal.UUID == parentsid)
                             {
                                 OverlayCard.Signal = item2.WndModel.Signal;
                                 OverlayCard.UUID = item2.WndModel.UUID;
@@ -903,7 +901,7 @@ namespace SpliceControlMgr.ViewModels
                     Wind.ParentWnd = OverlayCard;
                     Wind.ParentWall = OverlayCard.ParentWall;
                     Wind.mediator = VM.SelectedScreenWall.mediator;
-                    Wind.WndSizeDisplayed.ScaleFactor = VM.ScreenWallVMList[parentswnd - 1].SpliceWallVM.ScaleFactor;
+                    Wind.WndSizeDisplayed.ScaleFactor = VM.SelectedScreenWall.SpliceWallVM.ScaleFactor;
                     Wind.Index = item.nWinID;
                     Wind.Zindex = (item.nLevelNum + 1);
 
