@@ -158,7 +158,7 @@ namespace SpliceControlMgr.ViewModels
           {
             if (this.Scenes.SpliceSceneVMList[ii] == null)
             {
-              return;
+              continue;
             }
             for (int jj = 0; jj < this.Scenes.SpliceSceneVMList[ii].SplicescenesWindowVMList.Count; jj++)
             {
