@@ -453,9 +453,9 @@ namespace SpliceControlMgr.ViewModels
                     swvm.WndSizeDisplayed.ScaleFactor = this.ScaleFactor;
 
                     WindowViewModel wvm = new WindowViewModel();
-                    // The signal is reset to the selected source here, which replaces the
-                    // converted signal chosen on mouse down.
-                    swvm.Signal = ParentVM.ParentVM.SelectedSignal;
+                    // Keeps the converted signal chosen on mouse down, and converts the selected
+                    // source only when none was set.
+                    swvm.Signal = swvm.Signal ?? SignalChange(ParentVM.ParentVM.SelectedSignal);
                     wvm.WndModel = swvm;
                     wvm.WndModel.SignalIco = wvm.WndModel.Signal.SigIco;
                     wvm.WndModel.tempLocation.lastLeft = wvm.WndModel.WndSizeDisplayed.OriginalLeft;
