@@ -1128,7 +1128,7 @@ namespace SpliceControlMgr.ViewModels
             if (this.IsEdgeEnable)
             {
                 //Width
-                tempWindow.WndSizeDisplayed.OriginalLeft += i * (ParentVM.SideLeft + ParentVM.SideRight) + ParentVM.SideLeft;
+                tempWindow.WndSizeDisplayed.OriginalLeft += (isByone ? i : iWnd / 4 - hCells * rWnd) * (ParentVM.SideLeft + ParentVM.SideRight) + ParentVM.SideLeft;
                 // Each earlier row adds a top and a bottom border, plus this row's top border.
                 tempWindow.WndSizeDisplayed.OriginalTop += rWnd * (ParentVM.SideTop + ParentVM.SideBottom) + ParentVM.SideTop;
             }
