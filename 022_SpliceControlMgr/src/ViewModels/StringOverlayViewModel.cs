@@ -40,6 +40,7 @@ namespace SpliceControlMgr.ViewModels
         private DVMModel Model = new DVMModel();
 
         private bool bMode = false;
+        private bool bSaveOk = false;
         public StringOverlayViewModel(StringOverlayView View, BaseSignalViewModel CurrentSignal, IMediator mpater)
         {
             Mode = 247136256;
@@ -425,6 +426,7 @@ namespace SpliceControlMgr.ViewModels
         /// <param name="OverlayView"></param>
         public void OsdDateSave(StringOverlayView OverlayView)
         {
+            bSaveOk = false;
             string m = (string)Application.Current.TryFindResource("Lang_Splice_Osd_H_NullError");
             string n = (string)Application.Current.TryFindResource("Lang_Splice_Osd_Tips");
             // This sets the handle that the message boxes below are parented to.
@@ -502,7 +504,7 @@ namespace SpliceControlMgr.ViewModels
 
             if (IsNumeric(OverlayView.txtFontSize.Text))
             {
-                FontSize = int.Parse(OverlayView.txtFontSize.Text);
+                FontSize = (int)double.Parse(OverlayView.txtFontSize.Text, System.Globalization.CultureInfo.InvariantCulture);
                 if (FontSize > 60)
                 {
                     FontSize = 60;
@@ -560,6 +562,14 @@ namespace SpliceControlMgr.ViewModels
                 CMDFontSend OsdSend = new CMDFontSend(OsdTextPixCount, osd.Src_Ch, osd.Sub_Ch, OverlayView.OsdText.Text, OsdFont);
                 this.SendMessage(260046904, OsdSend);
             }
+            bSaveOk = true;
+        }
+
+        private static int ToIntOrZero(string text)
+        {
+            int value;
+            int.TryParse(text, out value);
+            return value;
         }
         /// <summary>
         /// 数字验证
@@ -578,6 +588,10 @@ namespace SpliceControlMgr.ViewModels
         public void OsdOk_Click(object view, RoutedEventArgs e)
         {
             OsdDateSave(OverlayView);
+            if (!bSaveOk)
+            {
+                return;
+            }
             Window.GetWindow((SpliceControlMgr.Views.LeftSetting.StringOverlayView)view).Close();
         }
         public void OsdCancel_Click(object view, RoutedEventArgs e)
@@ -594,17 +608,17 @@ namespace SpliceControlMgr.ViewModels
         {
             Point mousePotion = Mouse.GetPosition(OverlayView.nBorder);
             this.downPt = mousePotion;
-            double osdLeft = Convert.ToInt32(OverlayView.OsdStartX.Text);
-            double osdTop = Convert.ToInt32(OverlayView.OsdStartY.Text);
-            double osdRigth = osdLeft + Convert.ToInt32(OverlayView.HLength.Text);
-            double osdBottom = osdTop + Convert.ToInt32(OverlayView.VLength.Text);
+            double osdLeft = ToIntOrZero(OverlayView.OsdStartX.Text);
+            double osdTop = ToIntOrZero(OverlayView.OsdStartY.Text);
+            double osdRigth = osdLeft + ToIntOrZero(OverlayView.HLength.Text);
+            double osdBottom = osdTop + ToIntOrZero(OverlayView.VLength.Text);
             if (osdLeft < mousePotion.X && mousePotion.X < osdRigth && osdTop < mousePotion.Y && mousePotion.Y < osdBottom)
             {
                 isContorlSelected = true;
-                osdOldLeft = Convert.ToInt32(OverlayView.OsdStartX.Text);
-                osdOldeTop = Convert.ToInt32(OverlayView.OsdStartY.Text);
-                osdOldWidth = Convert.ToInt32(OverlayView.HLength.Text);
-                osdOldHeight = Convert.ToInt32(OverlayView.VLength.Text);
+                osdOldLeft = ToIntOrZero(OverlayView.OsdStartX.Text);
+                osdOldeTop = ToIntOrZero(OverlayView.OsdStartY.Text);
+                osdOldWidth = ToIntOrZero(OverlayView.HLength.Text);
+                osdOldHeight = ToIntOrZero(OverlayView.VLength.Text);
             }
             else
             {
@@ -617,10 +631,10 @@ namespace SpliceControlMgr.ViewModels
         {
             e.Handled = false;
             Point mousePotion = Mouse.GetPosition(OverlayView.nBorder);
-            double osdLeft = Convert.ToInt32(OverlayView.OsdStartX.Text);
-            double osdTop = Convert.ToInt32(OverlayView.OsdStartY.Text);
-            double osdRigth = osdLeft + Convert.ToInt32(OverlayView.HLength.Text);
-            double osdBottom = osdTop + Convert.ToInt32(OverlayView.VLength.Text);
+            double osdLeft = ToIntOrZero(OverlayView.OsdStartX.Text);
+            double osdTop = ToIntOrZero(OverlayView.OsdStartY.Text);
+            double osdRigth = osdLeft + ToIntOrZero(OverlayView.HLength.Text);
+            double osdBottom = osdTop + ToIntOrZero(OverlayView.VLength.Text);
             if (osdLeft < mousePotion.X && mousePotion.X < osdRigth && osdTop < mousePotion.Y && mousePotion.Y < osdBottom)
             {
                 OverlayView.nBorder.Cursor = Cursors.SizeAll;
