@@ -79,10 +79,10 @@ namespace SpliceControlMgr.ViewModels
         public Int16 OutputReportByteLength;
         public Int16 FeatureReportByteLength;
         /// <summary>
-        /// Sixteen reserved Int16 values sit inline between the report lengths and the node counts
+        /// Seventeen reserved Int16 values sit inline between the report lengths and the node counts
         /// to keep the native offsets.
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 17)]
         public Int16[] Reserved;
         public Int16 NumberLinkCollectionNodes;
         public Int16 NumberInputButtonCaps;
