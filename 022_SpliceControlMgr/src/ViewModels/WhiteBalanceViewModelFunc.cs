@@ -22,12 +22,12 @@ namespace SpliceControlMgr.ViewModels
 			{
 				return;
 			}
-			// When no background-window data is stored, the method returns early and SpliceVM
-			// stays unset.
+			// When no background-window data is stored, an empty list is used and the grid is
+			// still built.
 			List<DMS.Models.SpliceBGWindow> list = SpliceControlIO.LoadSpliceBGWindow(string.Empty);
 			if (list == null || list.Count == 0)
 			{
-				return;
+				list = new List<DMS.Models.SpliceBGWindow>();
 			}
 			if (SplicePaneVM.ScreenAttrVMList[WallIndex].IsEnabled)
 			{
