@@ -45,7 +45,7 @@ namespace SpliceControlMgr.ViewModels
 
             this.ContextMenu.Add(new SignalMenuAddChild(mediator));
 
-            if (Angle > 0)
+            if (IsSignalAngle)
             {
                 this.ContextMenu.Add(new SignalMenuAngleEdit(mediator));              //Task #35891 【全部组件】SDI添加角度开关，可根据角度设置配置该信号是否旋转顺时针旋转后输出；默认为不旋转输出
             }
