@@ -37,7 +37,7 @@ namespace SpliceControlMgr.Views.BaseMap
         }
 
         /// <summary>
-        /// Empty input, or a size above 100, resets to 12; non-numeric text makes int.Parse throw.
+        /// Empty input, non-numeric text, or a size above 100, resets to 12.
         /// </summary>
         private void txtFontSize_LostFocus(object sender, RoutedEventArgs e)
         {
@@ -47,8 +47,8 @@ namespace SpliceControlMgr.Views.BaseMap
                 txtBox.Text = "12";
                 return;
             }
-            var num = int.Parse(txtBox.Text);
-            if (num > 100)
+            int num;
+            if (!int.TryParse(txtBox.Text, out num) || num > 100)
             {
                 txtBox.Text = "12";
             }
