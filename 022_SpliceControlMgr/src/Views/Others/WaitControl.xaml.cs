@@ -16,6 +16,8 @@ namespace SpliceControlMgr.Views.Others
     {
         public int TimeOut;
         private DispatcherTimer timer;
+        private Dispatcher workerDispatcher;
+        private static Dispatcher lastWorkerDispatcher;
         public string Tooltipmsg;
         //实现窗体的单例模式
         public static WaitControl SataticInstance;
@@ -30,12 +32,14 @@ namespace SpliceControlMgr.Views.Others
         {
             // The placeholder is cleared before the hosted visual is attached.
             border.Child = null;
+            ShutdownWorker();
 
             //HostVisual并不直接承载UI内容，而是由另一个线程负责承载实际UI
             VisualWrapper parent = new VisualWrapper();
             // The spinner and message live on a separate thread, so they keep drawing while this
             // window's thread is blocked.
             parent.Child = CreateUIWorkerThread(Tooltipmsg);
+            workerDispatcher = lastWorkerDispatcher;
             border.Child = parent;
             // A timeout of zero or less leaves the window open until it is closed by other code;
             // the null check stops a second load from adding another timer.
@@ -63,15 +67,30 @@ namespace SpliceControlMgr.Views.Others
             thread.IsBackground = true;
             thread.Priority = ThreadPriority.Highest;
 
-            object[] args = { host, msg };
+            var ready = new ManualResetEventSlim(false);
+            object[] args = { host, msg, ready };
             thread.Start(args);
+            ready.Wait();
+            lastWorkerDispatcher = Dispatcher.FromThread(thread);
             return host;
+        }
+
+        private void ShutdownWorker()
+        {
+            if (workerDispatcher != null)
+            {
+                workerDispatcher.BeginInvokeShutdown(DispatcherPriority.Normal);
+                workerDispatcher = null;
+            }
         }
 
         private static void UIWorkerThreadHandler(object arg)
         {
             var args = (object[])arg;
             var host = (HostVisual)args[0];
+            // Creates this thread's dispatcher before the creating thread continues.
+            Dispatcher.CurrentDispatcher.VerifyAccess();
+            ((ManualResetEventSlim)args[2]).Set();
             //调用此方法来创建VisualTarget可以使根元素变为居中显示，不然的话会一直居顶显示
             VisualTargetPreseentationSource visualTarget = new VisualTargetPreseentationSource(host);
             visualTarget.RootVisual = CreateUIElement(args[1]);
@@ -164,6 +183,7 @@ namespace SpliceControlMgr.Views.Others
         /// </summary>
         private void WindowOnClosed(object sender, EventArgs e)
         {
+            ShutdownWorker();
             SataticInstance = null;
         }
     }
