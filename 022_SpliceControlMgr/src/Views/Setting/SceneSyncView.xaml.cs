@@ -35,7 +35,7 @@ namespace SpliceControlMgr.Views.Setting
         /// goes.
         /// </summary>
         public delegate void ReadDelegate();
-        public static readonly DependencyProperty ReadProperty = DependencyProperty.Register("Read", typeof(ReadDelegate), typeof(ScenePollingView));
+        public static readonly DependencyProperty ReadProperty = DependencyProperty.Register("Read", typeof(ReadDelegate), typeof(SceneSyncView));
         public ReadDelegate Read
         {
             get { return (ReadDelegate)GetValue(ReadProperty); }
@@ -46,7 +46,7 @@ namespace SpliceControlMgr.Views.Setting
         /// caller.
         /// </summary>
         public delegate void SynDelegate(IntPtr hwnd);
-        public static readonly DependencyProperty SynProperty = DependencyProperty.Register("Syn", typeof(SynDelegate), typeof(ScenePollingView));
+        public static readonly DependencyProperty SynProperty = DependencyProperty.Register("Syn", typeof(SynDelegate), typeof(SceneSyncView));
         public SynDelegate Syn
         {
             get { return (SynDelegate)GetValue(SynProperty); }
@@ -57,7 +57,7 @@ namespace SpliceControlMgr.Views.Setting
         /// The Exit action is assigned by the host. The view itself does not close anything.
         /// </summary>
         public delegate void ExitDelegate();
-        public static readonly DependencyProperty ExitProperty = DependencyProperty.Register("Exit", typeof(ExitDelegate), typeof(ScenePollingView));
+        public static readonly DependencyProperty ExitProperty = DependencyProperty.Register("Exit", typeof(ExitDelegate), typeof(SceneSyncView));
         public ExitDelegate Exit
         {
             get { return (ExitDelegate)GetValue(ExitProperty); }
