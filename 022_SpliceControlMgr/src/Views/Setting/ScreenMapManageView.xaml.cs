@@ -80,8 +80,8 @@ namespace SpliceControlMgr.Views.Setting
                 // e.g. from (10,10) to (10,13) starts one, to (11,12) does not.
                 if (Math.Abs(mousePos.X - _lastMouseDown.X) > 2.0 || Math.Abs(mousePos.Y - _lastMouseDown.Y) > 2.0)//判断拖动
                 {
-                    // A channel with index 0 is never dragged.
-                    if (index > 0)
+                    // A channel with index 0, or a hidden one, is never dragged.
+                    if (index > 0 && vm.IsVisible)
                     {
                         // DoDragDrop blocks until the drop finishes, so no further move handling
                         // runs during the drag.
@@ -130,7 +130,7 @@ namespace SpliceControlMgr.Views.Setting
             // Same 2-pixel threshold as the mouse path, measured from the touch-down point.
             if (Math.Abs(mousePos.X - _lastMouseDown.X) > 2.0 || Math.Abs(mousePos.Y - _lastMouseDown.Y) > 2.0)//判断拖动
             {
-                if (index > 0)
+                if (index > 0 && vm.IsVisible)
                 {
                     DragDrop.DoDragDrop(this, vm, DragDropEffects.Move);
                 }
