@@ -42,7 +42,7 @@ namespace SpliceControlMgr.Views
                     // the total becomes nonzero with nothing left, or progressBreak is set.
                     while (((ExportProgressStatus.DataHasBeenUploaded < ExportProgressStatus.NeedToUploadData) &&
                         (ExportProgressStatus.NeedToUploadData != 0) && (!ExportProgressStatus.progressBreak)) ||
-                        (ExportProgressStatus.DataHasBeenUploaded == 0 && ExportProgressStatus.NeedToUploadData == 0))
+                        (ExportProgressStatus.DataHasBeenUploaded == 0 && ExportProgressStatus.NeedToUploadData == 0 && !ExportProgressStatus.progressBreak))
                     {
                         rec.Dispatcher.Invoke(new Action(() =>
                         {
