@@ -1240,9 +1240,9 @@ namespace SpliceControlMgr.NET
                                      // The last field carries only the remainder. For example,
                                      // 14000000 bytes over three fields leaves 14000000 − 12582912
                                      // = 1417088 bytes here.
-                                     returnstr = syncSocket.SendCommand(data, n * 2048 * 64 * 48, data.Length % (2048 * 64 * 48));
+                                     returnstr = syncSocket.SendCommand(data, n * 2048 * 64 * 48, data.Length - n * (2048 * 64 * 48));
                                      NetPrintLog.PrintLogText("发送数据,完成");
-                                     bool bl = SocketReceiveData((uint)(data.Length % (2048 * 64 * 48)), ref dataHasBeenUploaded, ref totalDataHasBeenUploaded);
+                                     bool bl = SocketReceiveData((uint)(data.Length - n * (2048 * 64 * 48)), ref dataHasBeenUploaded, ref totalDataHasBeenUploaded);
                                      if (bl == true)
                                      {
                                          blsenddata = true;                                         
@@ -1269,6 +1269,7 @@ namespace SpliceControlMgr.NET
                      if (returnstr == null)
                      {                        
                          ExportProgressStatus.iUploadPictureFinish = 4;
+                         ExportProgressStatus.IsSendDataOK = false;
                          AsynSocket.MyAutoEvent.Set();
                          break;
                      }
@@ -1281,6 +1282,7 @@ namespace SpliceControlMgr.NET
                      else
                      {
                          ExportProgressStatus.iUploadPictureFinish = 2;
+                         ExportProgressStatus.IsSendDataOK = false;
                          AsynSocket.MyAutoEvent.Set();
                          break;
                      }
@@ -1310,7 +1312,7 @@ namespace SpliceControlMgr.NET
 
                         // Style entries 1 to 4 are sent as 0. Only entries 0 and 5 to 12 are used.
                         string strCMDRoll = SetRollStyle( bitNum, CaptionStyle[0], 0, 0, 0, 0, CaptionStyle[5], CaptionStyle[6], CaptionStyle[7], CaptionStyle[8], CaptionStyle[9], CaptionStyle[10], CaptionStyle[11], CaptionStyle[12] );
-                             if (strCMDRoll.Contains("<rollset cmd done>"))
+                             if (strCMDRoll != null && strCMDRoll.Contains("<rollset cmd done>"))
                              {
                                  NetPrintLog.PrintLogText("<rollset cmd done>");
                              }
