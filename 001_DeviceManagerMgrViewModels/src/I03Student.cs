@@ -33,14 +33,14 @@ namespace DeviceManagerMgr.ViewModels
 
 
     }
-    public static class StudentData
+    public static class DeviceExportData
     {
         /// <summary>
         /// Builds a single table with 20 columns, holding the device rows, then one caption row,
         /// then the folder rows. The folder part reuses the first 8 device columns, so readers have
         /// to tell the two parts apart by that caption row.
         /// </summary>
-        public static DataTable GetStudentDataTble(System.Collections.ObjectModel.ObservableCollection<SignalItemBaseViewModel> LookVMList, System.Collections.ObjectModel.ObservableCollection<SignalItemBaseViewModel> LookVMList_File)
+        public static DataTable GetDeviceDataTable(System.Collections.ObjectModel.ObservableCollection<SignalItemBaseViewModel> LookVMList, System.Collections.ObjectModel.ObservableCollection<SignalItemBaseViewModel> LookVMList_File)
         {
             // Strings not wrapped in a resource lookup stay the same in every language. A resource
             // key that cannot be found gives null, and the column then gets a default name.
@@ -204,10 +204,10 @@ namespace DeviceManagerMgr.ViewModels
         }
 
         /// <summary>
-        /// Builds the same 20 device columns as GetStudentDataTble, but without the folder section,
+        /// Builds the same 20 device columns as GetDeviceDataTable, but without the folder section,
         /// and it has the same ancestor requirements.
         /// </summary>
-        public static DataTable GetIPCDataTble(System.Collections.ObjectModel.ObservableCollection<SignalItemBaseViewModel> LookVMList)
+        public static DataTable GetIPCDataTable(System.Collections.ObjectModel.ObservableCollection<SignalItemBaseViewModel> LookVMList)
         {
             string[] ss = new string[20] { (string)System.Windows.Application.Current.TryFindResource("Lang_Device_Number"), (string)System.Windows.Application.Current.TryFindResource("Lang_Device_Name"), (string)"IP", (string)"Port", (string)System.Windows.Application.Current.TryFindResource("Lang_Device_User"), (string)System.Windows.Application.Current.TryFindResource("Lang_Device_Password"), (string)System.Windows.Application.Current.TryFindResource("Lang_Device_Firm"), (string)System.Windows.Application.Current.TryFindResource("Lang_Device_Type"), (string)System.Windows.Application.Current.TryFindResource("Lang_Device_Mode"), (string)System.Windows.Application.Current.TryFindResource("Lang_Device_Chanel"), (string)"StartCH", (string)"RTSP", (string)"SubRTSP", (string)System.Windows.Application.Current.TryFindResource("Lang_Device_Remak"), (string)System.Windows.Application.Current.TryFindResource("Lang_Device_Anarchy"), (string)System.Windows.Application.Current.TryFindResource("Lang_Device_DeviceLeven"), (string)System.Windows.Application.Current.TryFindResource("Lang_Device_DeviceID"), (string)System.Windows.Application.Current.TryFindResource("Lang_Device_ThirdFile"), (string)System.Windows.Application.Current.TryFindResource("Lang_Device_TowFile"), (string)System.Windows.Application.Current.TryFindResource("Lang_Device_OneFile") };
 
@@ -295,10 +295,10 @@ namespace DeviceManagerMgr.ViewModels
     }
 
     /// <summary>
-    /// Holds four index fields and a new SignalItemBaseViewModel, and none of them are used in the
-    /// code shown.
+    /// A checked device to remove: its 1-based place in the tree (index4 only for a level-4
+    /// device) and the device itself.
     /// </summary>
-    public class Re
+    public class RemovedDevice
     {
         public int index1;
         public int index2;

@@ -343,7 +343,7 @@ namespace DeviceManagerMgr.ViewModels
 
                 // Locations are gathered first and removed afterwards, since changing the
                 // collections during the foreach would throw.
-                List<Re> Dels = new List<Re>();
+                List<RemovedDevice> Dels = new List<RemovedDevice>();
                 foreach (var item in SignalVMList) //视频解码
                 {
                     foreach (var item2 in item.Children)//矩阵显示器
@@ -356,7 +356,7 @@ namespace DeviceManagerMgr.ViewModels
                                 {
                                     if (item4.IsCheck)
                                     {
-                                        Re re = new Re();
+                                        RemovedDevice re = new RemovedDevice();
                                         // Idex is 1-based and the removal pass subtracts 1 to
                                         // index the lists; it assumes the numbers match list
                                         // positions.
@@ -378,7 +378,7 @@ namespace DeviceManagerMgr.ViewModels
                             {
                                 if (item3.IsCheck)
                                 {
-                                    Re re = new Re();
+                                    RemovedDevice re = new RemovedDevice();
                                     re.index1 = (int)item3.ParentVM.ParentVM.Idex;
                                     re.index2 = (int)item3.ParentVM.Idex;                                    
                                     re.index3 = (int)item3.Idex;

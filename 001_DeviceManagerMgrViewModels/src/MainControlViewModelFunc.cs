@@ -1183,7 +1183,7 @@ namespace DeviceManagerMgr.ViewModels
                     vm.Num = startindex1++;
                     logdev1.Add(vm);
                 }
-                if (excel.DataTableExport(path, StudentData.GetStudentDataTble(logdev, logdev1)))
+                if (excel.DataTableExport(path, DeviceExportData.GetDeviceDataTable(logdev, logdev1)))
                 {
                     DMS.Data.Hwnd.SetWindowHwndSource(sender);
                     PELRIMEX.MVVMUtils.Controls.ExMessageBox.Show((string)System.Windows.Application.Current.TryFindResource("Lang_Device_ExportedSC"), DMS.Data.Hwnd.TmpHandle, (string)System.Windows.Application.Current.TryFindResource("Lang_Device_OKHint"), PromptBoxButton.YesNo, PromptBoxImage.Warning);
@@ -1215,7 +1215,7 @@ namespace DeviceManagerMgr.ViewModels
                 logdev.Add(vm);
             }
             // Only devices are exported, written to Temp\IPC.js under the startup directory.
-            string json = PELRIMEX.Tools.JsonUtils.ToJsonString(StudentData.GetIPCDataTble(logdev));
+            string json = PELRIMEX.Tools.JsonUtils.ToJsonString(DeviceExportData.GetIPCDataTable(logdev));
             PELRIMEX.Tools.JsonUtils.WirteJsonFile(System.Windows.Forms.Application.StartupPath + @"\Temp\IPC.js", json);
         }
 

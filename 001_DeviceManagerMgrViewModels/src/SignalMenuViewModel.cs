@@ -140,7 +140,7 @@ namespace DeviceManagerMgr.ViewModels
 
             if (Header == Trans[9])//"刷新设备状态
             {
-                Re(view);
+                RefreshDeviceState(view);
             }
         }
 
@@ -719,7 +719,7 @@ namespace DeviceManagerMgr.ViewModels
 
                 Vm.RTSP = EditView.Rtsp.Text;
                 Vm.SubRTSP = EditView.SubRtsp.Text;
-                // New devices start counted as online, and Re corrects this later.
+                // New devices start counted as online, and RefreshDeviceState corrects this later.
                 Vm.IsLine = true;
                 // Address, both stream addresses and user are all required. Otherwise nothing is
                 // added or saved.
@@ -1074,7 +1074,7 @@ namespace DeviceManagerMgr.ViewModels
         /// Refreshes online state for the node's descendants on a background thread, so the UI does
         /// not wait on each device. The view list is cleared first.
         /// </summary>
-        public void Re(object view)
+        public void RefreshDeviceState(object view)
         {
             if (Parent.Level == 1)
             {

@@ -145,13 +145,13 @@ namespace DMS.Communicate
 
                     //所有的图层属性设置
                     CMDRollInf rollinfo = (CMDRollInf)msg.Data;
-                    RollInfReturns rigfhttist = SendToServerService.SendRollInfo(rollinfo);
-                    if (rigfhttist == null) return;
+                    RollInfReturns rollInfReply = SendToServerService.SendRollInfo(rollinfo);
+                    if (rollInfReply == null) return;
                     // Uses the same plus-one offset as the picture-info query. For example,
                     // nWall_ID 2 is reported as nWallID 3.
                     int strnum = rollinfo.nWall_ID + 1;
-                    rigfhttist.nWallID = strnum;
-                    myCommunicate.BackToData(iMode, new object[] { iMode, rigfhttist });
+                    rollInfReply.nWallID = strnum;
+                    myCommunicate.BackToData(iMode, new object[] { iMode, rollInfReply });
                     break;
                 #endregion
                 #region 按节目方式关闭图片窗口

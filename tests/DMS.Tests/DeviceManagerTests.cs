@@ -93,7 +93,7 @@ namespace DMS.Tests
             Assert.Equal(new[] { false, true }, back.AuthFirmList.Select(f => f.IsChecked));
         }
 
-        // Exported and ExportJson write the table of StudentData (20 columns: the devices, a caption
+        // Exported and ExportJson write the table of DeviceExportData (20 columns: the devices, a caption
         // row, the groups); Import reads the spreadsheet back.
         private static DataTable DeviceTable()
         {

@@ -868,7 +868,7 @@ namespace DMS_Datas.Constants
         /// This value ends in "ack" although the name says SyncAll. It is the reply word to
         /// vdnetgetpremode.
         /// </summary>
-        public const string CMDVdNetPreSyncAll = "vdnetgetpremodeack";
+        public const string CMDVdNetGetPreModeAck = "vdnetgetpremodeack";
 
         #endregion
 

@@ -34,7 +34,7 @@ namespace SpliceControlMgr.ViewModels
 
         private bool isPressed;
 
-        private bool isNotSet;
+        private bool isSet;
 		/// <summary>
 		/// A fresh GUID per instance, so two windows never share an identity unless UUID is
 		/// assigned explicitly.
@@ -123,13 +123,12 @@ namespace SpliceControlMgr.ViewModels
             set
             {
                 description = value;
-                // IsNotSet becomes false when the text equals the not-set resource and true
-                // otherwise, the inverse of what the name suggests; bindings depend on this as it
-                // stands.
+                // IsSet becomes false when the text equals the not-set resource and true
+                // otherwise.
                 if (description == (string)Application.Current.TryFindResource("Lang_Splice_Out_NotSet"))
-                    IsNotSet = false;
+                    IsSet = false;
                 else
-                    IsNotSet = true;
+                    IsSet = true;
                 NotifyOfPropertyChange(() => Description);
             }
         }
@@ -212,16 +211,16 @@ namespace SpliceControlMgr.ViewModels
             }
         }
 
-        public bool IsNotSet
+        public bool IsSet
         {
             get
             {
-                return isNotSet;
+                return isSet;
             }
             set
             {
-                isNotSet = value;
-                NotifyOfPropertyChange(() => IsNotSet);
+                isSet = value;
+                NotifyOfPropertyChange(() => IsSet);
             }
         }
     }
