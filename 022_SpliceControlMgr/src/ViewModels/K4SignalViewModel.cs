@@ -24,9 +24,9 @@ namespace SpliceControlMgr.ViewModels
             this.UUID = Guid.NewGuid().ToString();
 
             //右键菜单
-            this.ContextMenu = new ObservableCollection<BaseSignalMenuViewModel>();   //Task #23163 [桌面端组件]【转发软接、编码器、输入信号】右键菜单整合成“快捷操作”显示
+            this.ContextMenu = new ObservableCollection<BaseSignalMenuViewModel>();   //[桌面端组件]【转发软接、编码器、输入信号】右键菜单整合成“快捷操作”显示
 
-            //Task #36081 【IP、SDI转发器】增加软接显示设置，可根据该设置配置该信号是否允许上屏；默认为允许上屏
+            //【IP、SDI转发器】增加软接显示设置，可根据该设置配置该信号是否允许上屏；默认为允许上屏
             bool IsSoftEnableView = MgrConfig.GetXmlData("IsSoftEnableView");
 
             this.ContextMenu.Add(new SignalMenuModifyRemark(mediator));
@@ -35,12 +35,12 @@ namespace SpliceControlMgr.ViewModels
 
             if (IsPenetrateFog)
             {
-                this.ContextMenu.Add(new SignalMenuPenetrateFogSet(mediator));         //Task #40105 【轮巡穿透雾系列】增加穿透雾配置菜单
+                this.ContextMenu.Add(new SignalMenuPenetrateFogSet(mediator));         //【轮巡穿透雾系列】增加穿透雾配置菜单
             }
 
             if (IsSoftEnableView)
             {
-                this.ContextMenu.Add(new SignalMenuAddPVW(mediator));                  //Task #36081 【IP、SDI转发器】增加软接显示设置，可根据该设置配置该信号是否允许上屏；默认为允许上屏
+                this.ContextMenu.Add(new SignalMenuAddPVW(mediator));                  //【IP、SDI转发器】增加软接显示设置，可根据该设置配置该信号是否允许上屏；默认为允许上屏
             }
         }
         #endregion

@@ -18,7 +18,7 @@ namespace SpliceControlMgr.ViewModels
         public ModeSignalViewModel(IMediator mediator)
             : base()
         {
-            this.Type = "Model"; //信号类型为Mode Task #23607
+            this.Type = "Model"; //信号类型为Mode
             this.SigIco = "pack://application:,,,/SpliceControlMgrRC;component/Signal/Mode.png"; // task.967 
 
             this.Level = 3; //层级为3

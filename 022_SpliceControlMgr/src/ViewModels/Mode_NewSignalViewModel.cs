@@ -18,7 +18,7 @@ namespace SpliceControlMgr.ViewModels
         public Mode_NewSignalViewModel(IMediator mediator)
             : base()
         {
-            this.Type = "Mode_New"; //信号类型为Mode_New    Task #23607
+            this.Type = "Mode_New"; //信号类型为Mode_New
             this.SigIco = "pack://application:,,,/SpliceControlMgrRC;component/Signal/Mode.png"; // task.967 
 
             this.Level = 3; //层级为3

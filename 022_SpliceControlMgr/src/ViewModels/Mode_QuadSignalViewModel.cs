@@ -18,7 +18,7 @@ namespace SpliceControlMgr.ViewModels
         public Mode_QuadSignalViewModel(IMediator mediator)
             : base()
         {
-            this.Type = "Mode_Quad"; //信号类型为Mode_Quad    Task #23607
+            this.Type = "Mode_Quad"; //信号类型为Mode_Quad
             this.SigIco = "pack://application:,,,/SpliceControlMgrRC;component/Signal/Mode.png"; // task.967 
 
             this.Level = 3; //层级为3

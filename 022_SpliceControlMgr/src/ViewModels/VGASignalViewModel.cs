@@ -24,27 +24,27 @@ namespace SpliceControlMgr.ViewModels
             this.UUID = Guid.NewGuid().ToString();
 
             //右键菜单
-            this.ContextMenu = new ObservableCollection<BaseSignalMenuViewModel>();  //Task #23163 [桌面端组件]【转发软接、编码器、输入信号】右键菜单整合成“快捷操作”显示
+            this.ContextMenu = new ObservableCollection<BaseSignalMenuViewModel>();  //[桌面端组件]【转发软接、编码器、输入信号】右键菜单整合成“快捷操作”显示
 
-            //Task #35891 【全部组件】SDI添加OSD开关，可根据OSD设置配置该信号是否摄取并叠加到上屏图像；默认为不摄取并叠加
+            //【全部组件】SDI添加OSD开关，可根据OSD设置配置该信号是否摄取并叠加到上屏图像；默认为不摄取并叠加
             bool IsOSDAdd = MgrConfig.GetXmlData("IsOSDAdd");
 
-            //Task #35891 【全部组件】SDI添加角度开关，可根据角度设置配置该信号是否旋转顺时针旋转后输出；默认为不旋转输出
+            //【全部组件】SDI添加角度开关，可根据角度设置配置该信号是否旋转顺时针旋转后输出；默认为不旋转输出
             bool IsSignalAngle = MgrConfig.GetXmlData("IsSignalAngle");
 
-            //Task #36081 【IP、SDI转发器】增加软接显示设置，可根据该设置配置该信号是否允许上屏；默认为允许上屏
+            //【IP、SDI转发器】增加软接显示设置，可根据该设置配置该信号是否允许上屏；默认为允许上屏
             bool IsSoftEnableView = MgrConfig.GetXmlData("IsSoftEnableView");
 
             if (IsOSDAdd)
             {
-                this.ContextMenu.Add(new StringOverlay(mediator));  //Task #35891 【全部组件】SDI添加OSD开关，可根据OSD设置配置该信号是否摄取并叠加到上屏图像；默认为不摄取并叠加
+                this.ContextMenu.Add(new StringOverlay(mediator));  //【全部组件】SDI添加OSD开关，可根据OSD设置配置该信号是否摄取并叠加到上屏图像；默认为不摄取并叠加
             }
 
             this.ContextMenu.Add(new SignalMenuAddChild(mediator));
 
             if (IsSignalAngle)
             {
-                this.ContextMenu.Add(new SignalMenuAngleEdit(mediator));  //Task #35891 【全部组件】SDI添加角度开关，可根据角度设置配置该信号是否旋转顺时针旋转后输出；默认为不旋转输出
+                this.ContextMenu.Add(new SignalMenuAngleEdit(mediator));  //【全部组件】SDI添加角度开关，可根据角度设置配置该信号是否旋转顺时针旋转后输出；默认为不旋转输出
             }
 
             this.ContextMenu.Add(new SignalMenuModifyRemark(mediator));
@@ -52,12 +52,12 @@ namespace SpliceControlMgr.ViewModels
 
             if (IsPenetrateFog)
             {
-                this.ContextMenu.Add(new SignalMenuPenetrateFogSet(mediator));         //Task #40105 【轮巡穿透雾系列】增加穿透雾配置菜单
+                this.ContextMenu.Add(new SignalMenuPenetrateFogSet(mediator));         //【轮巡穿透雾系列】增加穿透雾配置菜单
             }
 
             if (IsSoftEnableView)
             {
-                this.ContextMenu.Add(new SignalMenuAddPVW(mediator));                  //Task #36081 【IP、SDI转发器】增加软接显示设置，可根据该设置配置该信号是否允许上屏；默认为允许上屏
+                this.ContextMenu.Add(new SignalMenuAddPVW(mediator));                  //【IP、SDI转发器】增加软接显示设置，可根据该设置配置该信号是否允许上屏；默认为允许上屏
             }
         }
         #endregion

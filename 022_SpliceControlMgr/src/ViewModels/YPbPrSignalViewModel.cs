@@ -17,7 +17,7 @@ namespace SpliceControlMgr.ViewModels
         public YPbPrSignalViewModel(IMediator mediator)
             : base()
         {
-            this.Type = "YPbPr"; //信号类型为 YPbPr   Task #23607
+            this.Type = "YPbPr"; //信号类型为 YPbPr
             this.SigIco = "pack://application:,,,/SpliceControlMgrRC;component/Signal/YPbPr.png"; // task.967 
 
             this.Level = 2; //层级为2
@@ -26,28 +26,28 @@ namespace SpliceControlMgr.ViewModels
             //右菜单
             this.ContextMenu = new ObservableCollection<BaseSignalMenuViewModel>();
 
-            //Task #35891 【全部组件】SDI添加OSD开关，可根据OSD设置配置该信号是否摄取并叠加到上屏图像；默认为不摄取并叠加
+            //【全部组件】SDI添加OSD开关，可根据OSD设置配置该信号是否摄取并叠加到上屏图像；默认为不摄取并叠加
             bool IsOSDAdd = MgrConfig.GetXmlData("IsOSDAdd");
 
-            //Task #35891 【全部组件】SDI添加模式开关，可根据模式设置配置该信号是否摄取并缩放后固定显示到输出上；默认为不缩放显示
+            //【全部组件】SDI添加模式开关，可根据模式设置配置该信号是否摄取并缩放后固定显示到输出上；默认为不缩放显示
             bool IsSignalMode = MgrConfig.GetXmlData("IsSignalMode");
 
-            //Task #35891 【全部组件】SDI添加角度开关，可根据角度设置配置该信号是否旋转顺时针旋转后输出；默认为不旋转输出
+            //【全部组件】SDI添加角度开关，可根据角度设置配置该信号是否旋转顺时针旋转后输出；默认为不旋转输出
             bool IsSignalAngle = MgrConfig.GetXmlData("IsSignalAngle");
 
-            //Task #36081 【IP、SDI转发器】增加软接显示设置，可根据该设置配置该信号是否允许上屏；默认为允许上屏
+            //【IP、SDI转发器】增加软接显示设置，可根据该设置配置该信号是否允许上屏；默认为允许上屏
             bool IsSoftEnableView = MgrConfig.GetXmlData("IsSoftEnableView");
 
             if (IsOSDAdd)
             {
-                this.ContextMenu.Add(new StringOverlay(mediator));                  //Task #35891 【全部组件】SDI添加OSD开关，可根据OSD设置配置该信号是否摄取并叠加到上屏图像；默认为不摄取并叠加
+                this.ContextMenu.Add(new StringOverlay(mediator));                  //【全部组件】SDI添加OSD开关，可根据OSD设置配置该信号是否摄取并叠加到上屏图像；默认为不摄取并叠加
             }
 
             this.ContextMenu.Add(new SignalMenuAddChild(mediator));
 
             if (IsSignalAngle)
             {
-                this.ContextMenu.Add(new SignalMenuAngleEdit(mediator));              //Task #35891 【全部组件】SDI添加角度开关，可根据角度设置配置该信号是否旋转顺时针旋转后输出；默认为不旋转输出
+                this.ContextMenu.Add(new SignalMenuAngleEdit(mediator));              //【全部组件】SDI添加角度开关，可根据角度设置配置该信号是否旋转顺时针旋转后输出；默认为不旋转输出
             }
 
             this.ContextMenu.Add(new SignalMenuModifyRemark(mediator));
@@ -55,12 +55,12 @@ namespace SpliceControlMgr.ViewModels
 
             if (IsPenetrateFog)
             {
-                this.ContextMenu.Add(new SignalMenuPenetrateFogSet(mediator));         //Task #40105 【轮巡穿透雾系列】增加穿透雾配置菜单
+                this.ContextMenu.Add(new SignalMenuPenetrateFogSet(mediator));         //【轮巡穿透雾系列】增加穿透雾配置菜单
             }
 
             if (IsSoftEnableView)
             {
-                this.ContextMenu.Add(new SignalMenuAddPVW(mediator));                  //Task #36081 【IP、SDI转发器】增加软接显示设置，可根据该设置配置该信号是否允许上屏；默认为允许上屏
+                this.ContextMenu.Add(new SignalMenuAddPVW(mediator));                  //【IP、SDI转发器】增加软接显示设置，可根据该设置配置该信号是否允许上屏；默认为允许上屏
             }
         }
         #endregion
