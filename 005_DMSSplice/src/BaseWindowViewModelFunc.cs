@@ -36,7 +36,7 @@ namespace DMS.Splice
             wvm.WndSizeDisplayed.OriginalHeight = wvm.lastLocation.lastHeight;
             wvm.SettingScreenSpan(wvm);
             wvm.GetNotEdgeSize(wvm, wvm.ParentWall.ParentVM);
-            wvm.SendMediationCmd(260046853);
+            wvm.SendMediationCmd((int)DMS.Module.SpliceWallModes.WndSizeChanged);
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace DMS.Splice
         public void SwitchTheNewWindow(BaseWindowViewModel newWnd)
         {
             ParentWall.FindWindowVM(UUID).WndModel = newWnd;
-            newWnd.SendMediationCmd(260046852);
+            newWnd.SendMediationCmd((int)DMS.Module.SpliceWallModes.SwitchSignal);
         }
 
         /// <summary>

@@ -460,7 +460,7 @@ namespace DMS.Communicate
             {
                 Application.Current.Dispatcher.Invoke(new Action(() =>
                 {
-                    mediator.SendMessage(267386960, ControlInfo);
+                    mediator.SendMessage((int)OperationType.SYSTEM_GETCONTROLINFO, ControlInfo);
                 }));
                 return false;
             }

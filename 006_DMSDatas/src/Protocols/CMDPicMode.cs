@@ -1,3 +1,5 @@
+using DMS_Datas.Constants;
+
 namespace DMS_Datas.Protocols
 {
     /// <summary>
@@ -41,7 +43,7 @@ namespace DMS_Datas.Protocols
             string res = "<picmode," +
                 nWall_ID.ToString() + "," +
                 nMode_Num.ToString() + "," +
-                (nSrc_Ch + 59999).ToString() + "," +
+                (nSrc_Ch + CommonConstants.BG_SchCh_Offset).ToString() + "," +
                 nSrc_hsize.ToString() + "," +
                 nSrc_vsize.ToString() + ">";
             return res;

@@ -1,3 +1,5 @@
+using DMS_Datas.Constants;
+
 namespace DMS_Datas.Protocols
 {
     /// <summary>
@@ -50,8 +52,8 @@ namespace DMS_Datas.Protocols
             // picture 2 is sent as 60000,60001. Store both un-shifted.
             string res = "<picopen," +
                 nWall_ID.ToString() + "," +
-                (nWindow_ID + 59999).ToString() + "," +
-                (nSrc_Ch + 59999).ToString() + "," +
+                (nWindow_ID + CommonConstants.BG_WindID_Offset).ToString() + "," +
+                (nSrc_Ch + CommonConstants.BG_SchCh_Offset).ToString() + "," +
                 nSrc_hsize.ToString() + "," +
                 nSrc_vsize.ToString() + "," +
                 nWin_x0.ToString() + "," +

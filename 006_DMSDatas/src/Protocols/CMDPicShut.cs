@@ -1,3 +1,5 @@
+using DMS_Datas.Constants;
+
 namespace DMS_Datas.Protocols
 {
     /// <summary>
@@ -22,7 +24,7 @@ namespace DMS_Datas.Protocols
         {
             nWall_ID = Wall_ID;
             // Setting nWindow_ID directly after construction needs the already-shifted value.
-            nWindow_ID = Window_ID + 59999;
+            nWindow_ID = Window_ID + CommonConstants.BG_WindID_Offset;
         }
 
         /// <summary>

@@ -1,3 +1,5 @@
+using DMS_Datas.Constants;
+
 namespace DMS_Datas.Protocols
 {
     /// <summary>
@@ -24,8 +26,8 @@ namespace DMS_Datas.Protocols
         public CMDPicSwitch(int Wall_ID, int Window_ID, int Src_Ch, int Src_hsize, int Src_vsize)
         {
             nWall_ID = Wall_ID;
-            nWindow_ID = Window_ID + 59999;
-            nSrc_Ch = Src_Ch + 59999;
+            nWindow_ID = Window_ID + CommonConstants.BG_WindID_Offset;
+            nSrc_Ch = Src_Ch + CommonConstants.BG_SchCh_Offset;
             nSrc_hsize = Src_hsize;
             nSrc_vsize = Src_vsize;
         }

@@ -1,3 +1,5 @@
+using DMS_Datas.Constants;
+
 namespace DMS_Datas.Protocols
 {
     /// <summary>
@@ -21,7 +23,7 @@ namespace DMS_Datas.Protocols
             // Window 1 becomes 65000, window 2 becomes 65001.
             this.nWindow_ID = 65000 + Window_ID - 1;
             // Source 1 becomes 60000, source 2 becomes 60001.
-            this.nSrc_Ch = Src_Ch + 59999;
+            this.nSrc_Ch = Src_Ch + CommonConstants.BG_SchCh_Offset;
             this.nWin_x0 = Win_x0;
             this.nWin_y0 = Win_y0;
             this.nWin_width = Win_width;

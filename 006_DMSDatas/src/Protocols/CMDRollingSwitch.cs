@@ -1,3 +1,5 @@
+using DMS_Datas.Constants;
+
 namespace DMS_Datas.Protocols
 {
     public class CMDRollingSwitch
@@ -19,7 +21,7 @@ namespace DMS_Datas.Protocols
             // The window id is always 65000, whatever Window_ID is passed.
             this.nWindow_ID = 65000;
             // Uses the same offset as CMDRollOpen: source 2 becomes 60001.
-            this.nSrc_Ch = Src_Ch + 59999;
+            this.nSrc_Ch = Src_Ch + CommonConstants.BG_SchCh_Offset;
             this.nSrc_hsize = Src_hsize;
             this.nSrc_vsize = Src_vsize;
         }

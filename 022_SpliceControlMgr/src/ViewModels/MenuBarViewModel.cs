@@ -17,7 +17,7 @@ namespace SpliceControlMgr.ViewModels
         public MenuBarViewModel(IMediator mediator, bool isRead, SplicePaneViewModel v)
         {
             this.mediator = mediator;
-            Mode = 262144000;
+            Mode = (int)MainModes.MenuBar;
             mediator.Registor(this);
             this.isRead = isRead;
             //设定默认菜单加载方案
@@ -91,7 +91,7 @@ namespace SpliceControlMgr.ViewModels
                 case 262161413:
                     TrancpOPSet(data);
                     break;
-                case 267386960:
+                case (int)SplicePaneModes.ReadControlType:
                     // The controller's picture and caption counts: the Background and Captions menus
                     SetModluePicEnable(VM.PanelMspType.NPic);
                     SetModlueTxtEnable(VM.PanelMspType.NTxt);

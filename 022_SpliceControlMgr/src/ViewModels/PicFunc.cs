@@ -182,7 +182,7 @@ namespace SpliceControlMgr.ViewModels
                     // A picture matches a channel when its MatrixChannel minus 59999 equals the
                     // channel Index, e.g. MatrixChannel 60001 links to channel 2; if several
                     // pictures share one channel, only the first in list order is linked.
-                    if (bgChannel.Index == pic.MatrixChannel - 59999)
+                    if (bgChannel.Index == pic.MatrixChannel - SplicePaneViewModelProperty.BGChannelOff)
                     {
                         bgChannel.isInit = false;
                         if (storeMode == 1)
@@ -211,7 +211,7 @@ namespace SpliceControlMgr.ViewModels
                 {
                     foreach (var pic in viewModel.RollPicList)
                     {
-                        if (bgChannel.Index == pic.MatrixChannel - 59999)
+                        if (bgChannel.Index == pic.MatrixChannel - SplicePaneViewModelProperty.BGChannelOff)
                         {
                             bgChannel.isInit = false;
                             if (storeMode == 2)
@@ -237,7 +237,7 @@ namespace SpliceControlMgr.ViewModels
                     {
                         foreach (var pic in viewModel.StaticPicList)
                         {
-                            if (bgChannel.Index == pic.MatrixChannel - 59999)
+                            if (bgChannel.Index == pic.MatrixChannel - SplicePaneViewModelProperty.BGChannelOff)
                             {
                                 bgChannel.isInit = false;
                                 if (storeMode == 2)

@@ -167,7 +167,7 @@ namespace SpliceControlMgr.ViewModels
         }
         // The message goes out after the property-change notification, so bindings already hold
         // the new selection when listeners react.
-        this.mediator.SendMessage(263913473, (object) param);
+        this.mediator.SendMessage((int)SignalTreeModes.Selection, param);
       }
     }
 

@@ -213,7 +213,7 @@ namespace SpliceControlMgr.ViewModels
         /// </summary>
         public void SoftSet()
         {
-            SendMessage(267386881, new object[] { IsWndOverspread, WndIsTop, IsHeartBeat, IsOpenMenuToolTip, IsOpenContextualToolTip, IsShowBG, IsShowRoll });
+            SendMessage((int)SplicePaneModes.SoftSet, new object[] { IsWndOverspread, WndIsTop, IsHeartBeat, IsOpenMenuToolTip, IsOpenContextualToolTip, IsShowBG, IsShowRoll });
         }
     }
 }

@@ -461,7 +461,7 @@ namespace SpliceControlMgr.ViewModels
                     NorWndOverlay(data);
                     break;
 
-                case 267386960:
+                case (int)DMS.Module.SplicePaneModes.ReadControlType:
                     GetMSPTypeMode(data);
                     break;
 

@@ -262,7 +262,7 @@ namespace SpliceControlMgr.ViewModels
 			VM.SelectedScreenWall.SpliceWallVM.IsTestvisible = true;
 			// The wall is stored empty before the new 1-by-1 layout is generated, so the saved
 			// state never mixes old and new windows.
-			VM.mediator.TargetColleagueReceive(262144000, 262161413, true);
+			VM.mediator.TargetColleagueReceive((int)MainModes.MenuBar, (int)MenuBarModes.TrancpOP, true);
 			VM.mediator.TargetColleagueReceive(253755392, 262148355, SQL_ToModel.SplicePane_.SpliceWallVMToModel(VM.SelectedScreenWall.SpliceWallVM));
 			VM.SelectedScreenWall.SpliceWallVM.NewContextual1By1();
 		}
@@ -287,7 +287,7 @@ namespace SpliceControlMgr.ViewModels
 			}
 			VM.SelectedScreenWall.SpliceWallVM.SpliceWindowVMList.Clear();
 			VM.SelectedScreenWall.SpliceWallVM.IsTestvisible = true;
-			VM.mediator.TargetColleagueReceive(262144000, 262161413, true);
+			VM.mediator.TargetColleagueReceive((int)MainModes.MenuBar, (int)MenuBarModes.TrancpOP, true);
 			VM.mediator.TargetColleagueReceive(253755392, 262148355, SQL_ToModel.SplicePane_.SpliceWallVMToModel(VM.SelectedScreenWall.SpliceWallVM));
 			VM.SelectedScreenWall.SpliceWallVM.NewContextual1By4();
 		}
