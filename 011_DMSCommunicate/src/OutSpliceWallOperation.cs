@@ -89,7 +89,7 @@ namespace DMS.Communicate
                             {
                                 for (int i = 0; i < length * PageSize; i++)
                                 {
-                                    string _txt = _List[i] as string;
+                                    string _txt = _List[i];
                                     subLogic.Add(_txt);
                                     // SendSetOutMapMessage clears subLogic after sending, so the
                                     // list refills for the next page.
@@ -109,7 +109,7 @@ namespace DMS.Communicate
                                 }
                                 for (int i = ind; i < count; i++)
                                 {
-                                    string _txt = _List[i] as string;
+                                    string _txt = _List[i];
                                     subLogic.Add(_txt);
 
                                 }

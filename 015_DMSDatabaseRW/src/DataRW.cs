@@ -422,7 +422,7 @@ namespace DMS.DatabaseRW
                     int iSrcID = (int)resArray[0];
                     int iWallID = (int)resArray[1];
                     int iWinID = (int)resArray[2];
-                    object data1 = (object)resArray[3];
+                    object data1 = resArray[3];
                     // Reload on first use, after the cache was emptied, when another source or
                     // wall is requested, or after a card was changed.
                     if (IPCSList == null || (IPCSList != null && IPCSList.Count == 0) || bIPVideoCardIsUpdate || iCachedSrcID != iSrcID || iCachedWallID != iWallID)//第一次从数据库读取

@@ -92,8 +92,7 @@ namespace PELRIMEX.MVVMUtils.Controls
         public bool Focus()
         {
             this.Cell1IPTextBox.SelectAll();
-            bool res = this.Cell1IPTextBox.Focus();
-            return res;
+            return this.Cell1IPTextBox.Focus();
         }
 
 

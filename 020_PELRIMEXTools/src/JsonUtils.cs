@@ -19,8 +19,7 @@ namespace PELRIMEX.Tools
         {
             try
             {
-                string jsonString = JsonConvert.SerializeObject(jsonObject);
-                return jsonString;
+                return JsonConvert.SerializeObject(jsonObject);
             }
             catch (Exception)
             {

@@ -52,8 +52,8 @@ namespace DMS_Datas.Protocols
                 CalculteData(nIndex);
                 // The byte length is split into 16-bit halves. 6291456 (0x600000) gives high 96
                 // and low 0.
-                tempBitLengthHigh = CalculteDataLength(nIndex) >> 16 & (int)0x0000ffff;
-                tempBitLengthLow = CalculteDataLength(nIndex) & (int)0x0000ffff;
+                tempBitLengthHigh = CalculteDataLength(nIndex) >> 16 & 0x0000ffff;
+                tempBitLengthLow = CalculteDataLength(nIndex) & 0x0000ffff;
                 string strTemp = "<bitsend," +
                 nBitType.ToString() + "," +
                 lstBlockGroup.Count.ToString() + "," +

@@ -30,7 +30,7 @@ namespace SpliceControlMgr.ToModels
                 // Window geometry is rounded to whole pixels with Math.Round's default to-even
                 // rule, so 2.5 becomes 2 and 3.5 becomes 4.
                 return new CMDOpenWindow(source.ParentWall.Index - 1, source.Index - 1,
-                    source.Signal.Parent.Index, (int)source.Signal.Size.AlongX, (int)source.Signal.Size.AlongY,
+                    source.Signal.Parent.Index, source.Signal.Size.AlongX, source.Signal.Size.AlongY,
                     source.Signal.Size.Width, source.Signal.Size.Height, (int)Math.Round(source.WndSizeDataSend.OriginalLeft),
                     (int)Math.Round(source.WndSizeDataSend.OriginalTop), (int)Math.Round(source.WndSizeDataSend.OriginalWidth), (int)Math.Round(source.WndSizeDataSend.OriginalHeight));
             }
@@ -67,7 +67,7 @@ namespace SpliceControlMgr.ToModels
             if (source.Signal.Level == 3)
             {
                 return new CMDMoveWindow(source.ParentWall.Index - 1, source.Index - 1,
-                    source.Signal.Parent.Index, (int)source.Signal.Size.AlongX, (int)source.Signal.Size.AlongY,
+                    source.Signal.Parent.Index, source.Signal.Size.AlongX, source.Signal.Size.AlongY,
                     source.Signal.Size.Width, source.Signal.Size.Height, (int)Math.Round(source.WndSizeDataSend.OriginalLeft),
                     (int)Math.Round(source.WndSizeDataSend.OriginalTop), (int)Math.Round(source.WndSizeDataSend.OriginalWidth), (int)Math.Round(source.WndSizeDataSend.OriginalHeight));
             }
@@ -105,7 +105,7 @@ namespace SpliceControlMgr.ToModels
             {
                
                 return new CMDSwitchWindow(source.ParentWall.Index - 1, source.Index - 1,
-                    source.Signal.Parent.Index, (int)source.Signal.Size.AlongX, (int)source.Signal.Size.AlongY,
+                    source.Signal.Parent.Index, source.Signal.Size.AlongX, source.Signal.Size.AlongY,
                     source.Signal.Size.Width, source.Signal.Size.Height);
             }
             else
@@ -318,7 +318,7 @@ namespace SpliceControlMgr.ToModels
             // rounded. The port is the input index of the parent window's signal, not a wall
             // index.
             return new PublicAreaOpenWindow(ls_nPortIndex, source.Index - 1,
-                (int)ls_nInputIndex, (int)source.Signal.Size.AlongX, (int)source.Signal.Size.AlongY,
+                (int)ls_nInputIndex, source.Signal.Size.AlongX, source.Signal.Size.AlongY,
                 source.Signal.Size.Width, source.Signal.Size.Height, (int)((perX)*1920),
                 (int)((perY) * 1080), (int)((perW) * 1920), (int)((perH) * 1080));
         }
@@ -362,7 +362,7 @@ namespace SpliceControlMgr.ToModels
             perH = (Math.Round(perH, 1));
 
             return new PublicAreaOpenWindow(ls_nPortIndex, source.Index - 1,
-                (int)ls_nInputIndex, (int)source.Signal.Size.AlongX, (int)source.Signal.Size.AlongY,
+                (int)ls_nInputIndex, source.Signal.Size.AlongX, source.Signal.Size.AlongY,
                 source.Signal.Size.Width, source.Signal.Size.Height, (int)((perX) * 1920),
                 (int)((perY) * 1080), (int)((perW) * 1920), (int)((perH) * 1080));
         }
@@ -433,7 +433,7 @@ namespace SpliceControlMgr.ToModels
             perH = (Math.Round(perH, 2));
 
             return new PublicAreaMoveWindow(ls_nPortIndex, source.Index - 1,
-            (int)ls_nInputIndex, (int)source.Signal.Size.AlongX, (int)source.Signal.Size.AlongY,
+            (int)ls_nInputIndex, source.Signal.Size.AlongX, source.Signal.Size.AlongY,
             source.Signal.Size.Width, source.Signal.Size.Height, (int)((perX) * 1920),
             (int)((perY) * 1080), (int)((perW) * 1920), (int)((perH) * 1080));
         }
@@ -480,7 +480,7 @@ namespace SpliceControlMgr.ToModels
 
             // Switching sends the input and crop only. The overlay keeps its position and size.
             return new PublicAreaSwitchWindow(ls_nPortIndex, source.Index - 1,
-            (int)ls_nInputIndex, (int)source.Signal.Size.AlongX, (int)source.Signal.Size.AlongY,            
+            (int)ls_nInputIndex, source.Signal.Size.AlongX, source.Signal.Size.AlongY,            
             source.Signal.Size.Width, source.Signal.Size.Height);
         }
 
@@ -512,7 +512,7 @@ namespace SpliceControlMgr.ToModels
             }
 
             return new PublicAreaSwitchWindow(ls_nPortIndex, source.Index - 1,
-            (int)ls_nInputIndex, (int)source.Signal.Size.AlongX, (int)source.Signal.Size.AlongY,
+            (int)ls_nInputIndex, source.Signal.Size.AlongX, source.Signal.Size.AlongY,
             source.Signal.Size.Width, source.Signal.Size.Height);
         }
 

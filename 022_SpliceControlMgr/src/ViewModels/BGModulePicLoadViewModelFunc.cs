@@ -31,7 +31,7 @@ namespace SpliceControlMgr.ViewModels
                     // Entries whose file no longer exists on disk are skipped quietly.
                     if (File.Exists(file.name))
                     {
-                        LocalPicList.Add(BGPicViewModel.FromModel(file) as BGPicViewModel);
+                        LocalPicList.Add(BGPicViewModel.FromModel(file));
                     }
                 }
             }

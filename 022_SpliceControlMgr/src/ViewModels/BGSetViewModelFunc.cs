@@ -53,7 +53,7 @@ namespace SpliceControlMgr.ViewModels
         protected void SetRGB()
         {
             sgvm = (SignalTreeViewModel)((DMS.Splice.BaseSignalViewModel)Parent.Parent).SignalTreeVM;
-            ((BaseScreenWallPaneViewModel)sgvm.ParentVM).OverlayWndMdoe = this.OverlayWndMdoe;
+            sgvm.ParentVM.OverlayWndMdoe = this.OverlayWndMdoe;
 
             byte _R = (byte)R;
             byte _G = (byte)G;
@@ -75,7 +75,7 @@ namespace SpliceControlMgr.ViewModels
 
             this.BorderBG = _clrAREAColor;
 
-            ((BaseScreenWallPaneViewModel)sgvm.ParentVM).ColorString = _clrAREAColor.ToString();
+            sgvm.ParentVM.ColorString = _clrAREAColor.ToString();
 
             // Each top-level signal takes the colour from its first AREA child only; a signal with
             // no AREA child is left unchanged.
@@ -114,8 +114,8 @@ namespace SpliceControlMgr.ViewModels
         protected void SetBKSignal()
         {
             sgvm = (SignalTreeViewModel)((DMS.Splice.BaseSignalViewModel)Parent.Parent).SignalTreeVM;
-            ((BaseScreenWallPaneViewModel)sgvm.ParentVM).OverlayWndMdoe = this.OverlayWndMdoe;
-            ((BaseScreenWallPaneViewModel)sgvm.ParentVM).BackSignalVM = this.BackSignalVM;
+            sgvm.ParentVM.OverlayWndMdoe = this.OverlayWndMdoe;
+            sgvm.ParentVM.BackSignalVM = this.BackSignalVM;
 
             // Collects one AREA per top-level signal, the first one found, to send as the target
             // list for the signal background.
@@ -147,8 +147,8 @@ namespace SpliceControlMgr.ViewModels
             // path.
             if (BackPicVM == null) { return; }
             sgvm = (SignalTreeViewModel)((DMS.Splice.BaseSignalViewModel)Parent.Parent).SignalTreeVM;
-            ((BaseScreenWallPaneViewModel)sgvm.ParentVM).OverlayWndMdoe = this.OverlayWndMdoe;
-            ((BaseScreenWallPaneViewModel)sgvm.ParentVM).BackPicPath = this.BackPicVM.PicPath;
+            sgvm.ParentVM.OverlayWndMdoe = this.OverlayWndMdoe;
+            sgvm.ParentVM.BackPicPath = this.BackPicVM.PicPath;
 
             mediator.SendMessage((int)ModuleMsg.UI_UPDATEAREABG_PIC, BackPicVM);
             mediator.TargetColleagueReceive((int)ColleagueMode.SPLICEPANEMENU, (int)ModuleMsg.SPLICEVIEW_UPDATE_SP, SplicePane_.SplicePaneVMToModel_BG(sgvm.ParentVM));

@@ -87,7 +87,7 @@ namespace SpliceControlMgr.ViewModels
                     QueryControlInfo controlInfo = (QueryControlInfo)aData[1];
                     // nConType is a zero-based index into ControlTypeSource. With nine models, 0
                     // to 8 are shown and 9 or more is reported as an unknown model.
-                    int nConType = (int)controlInfo.nConType;
+                    int nConType = controlInfo.nConType;
                     int nCount = ControlTypeSource.Count() - 1;
                     if (nConType > nCount) //未知型号
                     {

@@ -153,7 +153,7 @@ namespace SpliceControlMgr.ViewModels
         // message is sent for it.
         if (value == null)
           return;
-        BaseSignalViewModel param = (BaseSignalViewModel) null;
+        BaseSignalViewModel param = null;
         // Three outcomes. A non-Card entry is sent as is. A Card whose first child is an AREA is
         // sent with a default signal attached. Any other Card is sent as a null payload, so
         // listeners see a selection with nothing to act on.
@@ -229,7 +229,7 @@ namespace SpliceControlMgr.ViewModels
           }
         }
       }
-      return (BaseSignalViewModel) null;
+      return null;
     }
 
     public virtual bool IsExpandedAll
@@ -343,7 +343,7 @@ namespace SpliceControlMgr.ViewModels
         // Only five bits fit, so for 40 (binary 101000) just the low five bits 01000 are written.
         // Index 5 is never set here. Indexes 0 to 4 are cleared first, so zero or a negative
         // value leaves them all at 0.
-        Array.Clear((Array) this.iswokList, 0, 5);
+        Array.Clear(this.iswokList, 0, 5);
         for (int index = 4; num > 0 && index >= 0; num /= 2)
         {
           this.iswokList[index] = num % 2;

@@ -89,7 +89,7 @@ namespace SpliceControlMgr.ViewModels
                 Color _selected = (Color)ColorConverter.ConvertFromString((e.Source as Border).Background.ToString());
                 ColorInput colorInput = new ColorInput();
                 colorInput.ExSelectedColor = _selected;
-                Window win = InputDFunc.NewDialog("", colorInput) as Window;
+                Window win = InputDFunc.NewDialog("", colorInput);
                 Hwnd.SetWindowHwndSource(sender);
                 WindowInteropHelper wih = new WindowInteropHelper(win);
                 wih.Owner = Hwnd.TmpHandle;

@@ -132,7 +132,7 @@ namespace SpliceControlMgr.ViewModels
                                 captionvm.WndSizeDataSend.ScaleFactor = spvm.ScreenWallVMList[wallIndex - 1].SpliceWallVM.ScaleFactor;
                                 captionvm.WndSizeDisplayed.ScaleFactor = spvm.ScreenWallVMList[wallIndex - 1].SpliceWallVM.ScaleFactor;
                                 captionvm.Index = 0;
-                                captionvm.Zindex = (int)0;
+                                captionvm.Zindex = 0;
                                 captionvm.UUID = saveData.UUID;
                                 captionvm.ParentWall = spvm.ScreenWallVMList[wallIndex - 1].SpliceWallVM;
                                 captionvm.WndSizeDataSend.OriginalLeft = saveData.WndSizeDisplayed.OriginalLeft;
@@ -181,7 +181,7 @@ namespace SpliceControlMgr.ViewModels
                                 captionvm.WndSizeDataSend.ScaleFactor = spvm.ScreenWallVMList[wallIndex - 1].SpliceWallVM.ScaleFactor;
                                 captionvm.WndSizeDisplayed.ScaleFactor = spvm.ScreenWallVMList[wallIndex - 1].SpliceWallVM.ScaleFactor;
                                 captionvm.Index = 0;
-                                captionvm.Zindex = (int)0;
+                                captionvm.Zindex = 0;
                                 captionvm.UUID = saveData.UUID;
                                 captionvm.ParentWall = spvm.ScreenWallVMList[wallIndex - 1].SpliceWallVM;
                                 captionvm.WndSizeDataSend.OriginalLeft = saveData.WndSizeDisplayed.OriginalLeft;
@@ -900,7 +900,7 @@ namespace SpliceControlMgr.ViewModels
                         captionvm.WndSizeDisplayed.ScaleFactor = SPVM.ScreenWallVMList[wallIndex - 1].SpliceWallVM.ScaleFactor;
 
                         captionvm.Index = 0;
-                        captionvm.Zindex = (int)0;
+                        captionvm.Zindex = 0;
                         captionvm.UUID = rollvm.UUID;
                         captionvm.ParentWall = SPVM.ScreenWallVMList[wallIndex - 1].SpliceWallVM;
                         // The mirror takes the send-side geometry for both its send and displayed
@@ -952,7 +952,7 @@ namespace SpliceControlMgr.ViewModels
                         captionvm.WndSizeDisplayed.ScaleFactor = SPVM.ScreenWallVMList[wallIndex - 1].SpliceWallVM.ScaleFactor;
 
                         captionvm.Index = 0;
-                        captionvm.Zindex = (int)0;
+                        captionvm.Zindex = 0;
                         captionvm.UUID = rollvm.UUID;
                         captionvm.ParentWall = SPVM.ScreenWallVMList[wallIndex - 1].SpliceWallVM;
                         captionvm.WndSizeDataSend.OriginalLeft = rollvm.WndSizeDataSend.OriginalLeft;
@@ -1779,9 +1779,9 @@ namespace SpliceControlMgr.ViewModels
             System.Drawing.Color forecolor = rollShowVM.ForeColor;
             System.Drawing.Color backcolor = rollShowVM.BackColor;
             // The colours are stored as ARGB ints, alpha included.
-            roll.FrontColor = (int)forecolor.ToArgb();
-            roll.BackColor = (int)backcolor.ToArgb();
-            roll.Mode = (int)rollShowVM.RollMode;
+            roll.FrontColor = forecolor.ToArgb();
+            roll.BackColor = backcolor.ToArgb();
+            roll.Mode = rollShowVM.RollMode;
             if (rollvm.IsStaticCaption)
             {
                 roll.RollSpeed = 0;
@@ -1792,7 +1792,7 @@ namespace SpliceControlMgr.ViewModels
             {
                 roll.RollSpeed = rollShowVM.RollSpeed;
             }
-            roll.RollDirection = (int)rollShowVM.RollDirection;
+            roll.RollDirection = rollShowVM.RollDirection;
 
             return roll;
         }

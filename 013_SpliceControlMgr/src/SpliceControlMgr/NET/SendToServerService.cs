@@ -252,16 +252,14 @@ namespace SpliceControlMgr.NET
         public static bool SendConnect(string Com,int Baud)
         {
             MyCommandSender.CMDSender myCMD = new MyCommandSender.CMDSender(Com,Baud );
-            bool bResult=myCMD.ScreenConnect(); 
-            return bResult;
+            return myCMD.ScreenConnect();
         }
         public static bool SendDisconnect(string Com,int Baud )
         {
             MyCommandSender.CMDSender myCMD = new MyCommandSender.CMDSender(Com, Baud);
             // Closes by port name through the static call. The instance built above is not used
             // for this.
-            bool bResult = MyCommandSender.CMDSender.DisConnect(Com);
-            return bResult;
+            return MyCommandSender.CMDSender.DisConnect(Com);
         }
 
         /// <summary>
@@ -621,8 +619,7 @@ namespace SpliceControlMgr.NET
         public static string SendGetVerInfo(CMDQueryVerInfo cmd)
         {
             string strCMD = cmd.GetProtocolString();
-            string rtnstr  = SendCMD(strCMD);
-            return rtnstr;
+            return SendCMD(strCMD);
         }
 
         public static QueryVersionInfoReturns SendGetVerInfoList(CMDQueryVerInfo cmd)
@@ -1435,8 +1432,7 @@ namespace SpliceControlMgr.NET
             int[] data = CalculateByData(DataSize);
             CMDBitSave cmd = new CMDBitSave(BitType, BitNum,name,width,Height,BlockGroupCount,BlockGroupNum,data[0],data[1],data[2], ValidHWidth);
             strCMD = cmd.GetProtocolString();
-            string rtnstr = SendCMD(strCMD); 
-            return rtnstr;
+            return SendCMD(strCMD);
         }
 
         public static List<NandInfoReturns> SendNandInfo()
@@ -1649,8 +1645,7 @@ namespace SpliceControlMgr.NET
             string rtnstr = SendCMD(strCMD);
             if (rtnstr != null && rtnstr != "")
             {
-                QueryVdNetChack query = DataTypeConverter.ToQueryVdNetChackReturns(rtnstr);
-                return query;
+                return DataTypeConverter.ToQueryVdNetChackReturns(rtnstr);
             }
             else return null;
         }
@@ -2109,8 +2104,7 @@ namespace SpliceControlMgr.NET
             RollHstart, RollVstart, RollHsize, RollVsize, RollSpeed, RollDirection,
             FrontColor_R, FrontColor_G, FrontColor_B, BackColor_R, BackColor_G, BackColor_B);
             strCMD = cmd.GetProtocolString();
-            string rtnstr = SendCMD(strCMD); 
-            return rtnstr;
+            return SendCMD(strCMD);
         }
 
         public static void SetRollStyle(CMDSetRollingMarquee cmd)
@@ -2379,15 +2373,13 @@ namespace SpliceControlMgr.NET
         public static string SendIpcInfoSet(CMDIpcInfoSet cmd)
         {
             string strCMD = cmd.GetProtocolString();
-            string rtnstr = SendCMD(strCMD);
-            return rtnstr;
+            return SendCMD(strCMD);
         }
 
         public static string SendIpcInfoSet(CMDIpcAliveChange cmd)
         {
             string strCMD = cmd.GetProtocolString();
-            string rtnstr = SendCMD(strCMD);
-            return rtnstr;
+            return SendCMD(strCMD);
         }
 
         public static QueryIpcInfoSyncAck SendIpcInfoSyncAck(CMDIpcInfoSyncAck cmd)
