@@ -700,9 +700,7 @@ namespace SpliceControlMgr.ViewModels
                 }
                 // The sent and displayed geometry are set to the same values. The edge offset and
                 // original size are then recalculated before the new XYWH is sent.
-                double parsedValue;
-                if (!double.TryParse(op.XBox.Text, out parsedValue) || !double.TryParse(op.YBox.Text, out parsedValue) ||
-                    !double.TryParse(op.WBox.Text, out parsedValue) || !double.TryParse(op.HBox.Text, out parsedValue))
+                if (!op.HasNumericSize())
                 {
                     return;
                 }

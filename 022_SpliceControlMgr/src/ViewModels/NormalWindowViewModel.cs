@@ -520,9 +520,7 @@ namespace SpliceControlMgr.ViewModels
                 }
                 // The sent and the displayed sizes both take the same typed values before the edge
                 // offset and real size are worked out again.
-                double parsedValue;
-                if (!double.TryParse(w.XBox.Text, out parsedValue) || !double.TryParse(w.YBox.Text, out parsedValue) ||
-                    !double.TryParse(w.WBox.Text, out parsedValue) || !double.TryParse(w.HBox.Text, out parsedValue))
+                if (!w.HasNumericSize())
                 {
                     return;
                 }

@@ -405,9 +405,7 @@ namespace SpliceControlMgr.ViewModels
                 {
                     rdlg.HBox.Text = WndSizeDataSend.OriginalHeight.ToString();
                 }
-                double parsedValue;
-                if (!double.TryParse(rdlg.XBox.Text, out parsedValue) || !double.TryParse(rdlg.YBox.Text, out parsedValue) ||
-                    !double.TryParse(rdlg.WBox.Text, out parsedValue) || !double.TryParse(rdlg.HBox.Text, out parsedValue))
+                if (!rdlg.HasNumericSize())
                 {
                     return;
                 }

@@ -210,9 +210,7 @@ namespace SpliceControlMgr.ViewModels
 				// The same geometry is written to both the sent and displayed sizes so that the
 				// on-screen window and the device command agree before edge offsets are
 				// recalculated.
-				double parsedValue;
-				if (!double.TryParse(windowPropertyView.XBox.Text, out parsedValue) || !double.TryParse(windowPropertyView.YBox.Text, out parsedValue) ||
-					!double.TryParse(windowPropertyView.WBox.Text, out parsedValue) || !double.TryParse(windowPropertyView.HBox.Text, out parsedValue))
+				if (!windowPropertyView.HasNumericSize())
 				{
 					return;
 				}

@@ -12,5 +12,15 @@ namespace SpliceControlMgr.Views.Controls
         {
             InitializeComponent();
         }
+
+        /// <summary>
+        /// True when the place and size boxes all hold numbers.
+        /// </summary>
+        public bool HasNumericSize()
+        {
+            double value;
+            return double.TryParse(XBox.Text, out value) && double.TryParse(YBox.Text, out value) &&
+                double.TryParse(WBox.Text, out value) && double.TryParse(HBox.Text, out value);
+        }
     }
 }
