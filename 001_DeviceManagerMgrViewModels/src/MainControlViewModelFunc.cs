@@ -700,9 +700,9 @@ namespace DeviceManagerMgr.ViewModels
                 else
                 {
                     // Only a 20-column sheet is accepted; any other width returns without a
-                    // message. After this check the in-memory tree and all stored records are
-                    // wiped before any row is parsed. Each node is saved as it is rebuilt, so an
-                    // exception part-way leaves only the nodes created so far.
+                    // message. The rows are parsed first; only then are the in-memory tree and
+                    // all stored records wiped, so a cell that does not parse leaves them as they
+                    // were. Each node is saved as it is rebuilt.
                     if (dt.Columns.Count != 20)
                     {
                         return;
@@ -711,22 +711,6 @@ namespace DeviceManagerMgr.ViewModels
                     {
 
                         #region 导入数据
-
-                        ///清空列表
-                        SignalVMList.Clear();
-                        ///清数据
-                        PELRIMEX.IO.SpliceControlIO.ClearAllNetVideo();
-
-                        //默认添加一个不分组
-                        ///添加文件
-                        SignalItemBaseViewModel SignalFile = new SignalItemBaseViewModel();
-                        SignalFile.Name = (string)System.Windows.Application.Current.TryFindResource("Lang_Device_AcquiesceFile");
-                        SignalFile.Level = 1;
-                        SignalFile.Idex = 1;
-                        SignalFile.ContextMenu = RootContextMenu(SignalFile);
-                        SignalFile.Parent = Owner;
-                        SignalVMList.Add(SignalFile);
-                        PELRIMEX.IO.SpliceControlIO.SaveNetVideoDecodingIP(ToModel(SignalFile));
 
                         //保存到列表中
                         List<SignalItemBaseViewModel> vmlist = new List<SignalItemBaseViewModel>();
@@ -914,6 +898,22 @@ namespace DeviceManagerMgr.ViewModels
                             vmlist.Add(sg);
 
                         }
+
+                        ///清空列表
+                        SignalVMList.Clear();
+                        ///清数据
+                        PELRIMEX.IO.SpliceControlIO.ClearAllNetVideo();
+
+                        //默认添加一个不分组
+                        ///添加文件
+                        SignalItemBaseViewModel SignalFile = new SignalItemBaseViewModel();
+                        SignalFile.Name = (string)System.Windows.Application.Current.TryFindResource("Lang_Device_AcquiesceFile");
+                        SignalFile.Level = 1;
+                        SignalFile.Idex = 1;
+                        SignalFile.ContextMenu = RootContextMenu(SignalFile);
+                        SignalFile.Parent = Owner;
+                        SignalVMList.Add(SignalFile);
+                        PELRIMEX.IO.SpliceControlIO.SaveNetVideoDecodingIP(ToModel(SignalFile));
 
                         Merge_Sort(vmlist, 0, vmlist.Count - 1);
 

@@ -76,9 +76,9 @@ namespace DeviceManagerMgr.ViewModels
                 Firm = view.Firm.Text;
                 Type = view.Type.Text;
                 Address = view.IP.Text;
-                Port = int.Parse(view.Port.Text);
-                CountCH = int.Parse(view.CountChannel.Text);
-                StartCH = int.Parse(view.StartChannel.Text);
+                Port = addDevice.Port;
+                CountCH = addDevice.CountCH;
+                StartCH = addDevice.StartCH;
                 User = view.User.Text;
                 Password = view.Password.Text;
                 Remark = view.Remak.Text;

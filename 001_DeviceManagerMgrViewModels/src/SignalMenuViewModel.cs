@@ -515,11 +515,15 @@ namespace DeviceManagerMgr.ViewModels
                     // - 1. This assumes collection order matches Idex order. For example, moving
                     // Idex 3 up puts it at position 1.
                     Parent.ParentVM.Children.Insert(d - 1, VM1);
-                    // If the moved group is Ungrouped, its index is tracked so Delete can still
-                    // find it.
+                    // If the moved group or the one it swapped with is Ungrouped, its index is
+                    // tracked so Delete can still find it.
                     if (Parent.Name == (string)Application.Current.TryFindResource("Lang_Device_Ungrouped"))
                     {
                         Parent.ParentVM.Unclassified_Index = (int)Parent.Idex;
+                    }
+                    else if (VM2.Name == (string)Application.Current.TryFindResource("Lang_Device_Ungrouped"))
+                    {
+                        Parent.ParentVM.Unclassified_Index = (int)VM2.Idex;
                     }
                     SpliceControlIO.SaveNetVideoDecodingIP(Parent.ParentVM.Parent.ToModel(VM1));
                     SpliceControlIO.SaveNetVideoDecodingIP(Parent.ParentVM.Parent.ToModel(VM2));
@@ -606,6 +610,10 @@ namespace DeviceManagerMgr.ViewModels
                     if (Parent.Name == (string)Application.Current.TryFindResource("Lang_Device_Ungrouped"))
                     {
                         Parent.ParentVM.Unclassified_Index = (int)Parent.Idex;
+                    }
+                    else if (VM2.Name == (string)Application.Current.TryFindResource("Lang_Device_Ungrouped"))
+                    {
+                        Parent.ParentVM.Unclassified_Index = (int)VM2.Idex;
                     }
                     SpliceControlIO.SaveNetVideoDecodingIP(Parent.ParentVM.Parent.ToModel(VM1));
                     SpliceControlIO.SaveNetVideoDecodingIP(Parent.ParentVM.Parent.ToModel(VM2));
@@ -834,8 +842,8 @@ namespace DeviceManagerMgr.ViewModels
                             VMi.PUUID = innerVm.UUID;
                             VMi.Firm = EditView.Firm.Text;
                             VMi.Type = EditView.Type.Text;
-                            VMi.CountCH = int.Parse(EditView.CountChannel.Text);
-                            VMi.StartCH = int.Parse(EditView.StartChannel.Text);
+                            VMi.CountCH = CurrentVM.CountCH;
+                            VMi.StartCH = CurrentVM.StartCH;
 
                             VMi.IndexCH = i;
                             VMi.User = EditView.User.Text;
@@ -936,8 +944,8 @@ namespace DeviceManagerMgr.ViewModels
                             innerVM.PUUID = Parent.UUID;
                             innerVM.Firm = EditView.Firm.Text;
                             innerVM.Type = EditView.Type.Text;
-                            innerVM.CountCH = int.Parse(EditView.CountChannel.Text);
-                            innerVM.StartCH = int.Parse(EditView.StartChannel.Text);
+                            innerVM.CountCH = CurrentVM.CountCH;
+                            innerVM.StartCH = CurrentVM.StartCH;
                             innerVM.User = EditView.User.Text;
                             innerVM.Password = EditView.Password.Text;
                             innerVM.Remark = EditView.Remak.Text;
@@ -1042,11 +1050,11 @@ namespace DeviceManagerMgr.ViewModels
                 Parent.Firm = EditView.Firm.Text;
                 Parent.Type = EditView.Type.Text;
                 Parent.Address = EditView.IP.Text;
-                // int.Parse throws on a blank or non-numeric port or channel field. The dialog has
-                // already closed by then, so nothing is saved.
-                Parent.Port = int.Parse(EditView.Port.Text);
-                Parent.CountCH = int.Parse(EditView.CountChannel.Text);
-                Parent.StartCH = int.Parse(EditView.StartChannel.Text);
+                // The bound numbers are read, as Add_Device does, so a blank or non-numeric field
+                // keeps its last valid value.
+                Parent.Port = CurrentVM.Port;
+                Parent.CountCH = CurrentVM.CountCH;
+                Parent.StartCH = CurrentVM.StartCH;
                 Parent.IndexCH = 0;
                 Parent.User = EditView.User.Text;
                 Parent.Password = EditView.Password.Text;
