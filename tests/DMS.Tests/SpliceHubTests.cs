@@ -422,6 +422,32 @@ namespace DMS.Tests
             }, log);
         }
 
+        // SettingOneChannelStyle, as BGChannelViewModel calls it for a caption source picked on a
+        // channel: a new caption is handed to DataRW and its style to the controller.
+        [Fact]
+        public void A_roll_source_set_on_a_channel_while_connected_sends_its_caption_style()
+        {
+            var log = new List<(string, int, object)>();
+            var mediator = new MediatorPater();
+            new Receiver(mediator, MainModes.Communication, log);
+            new Receiver(mediator, MainModes.DataRW, log);
+            var pane = NewPane(mediator);
+            pane.IsConnection = true;
+            pane.CaptionList = new List<RollText>();
+            var source = new SeverBGPicViewModel { Type = ChannelSourceEnum.Roll, Name = "Roll1", Index = 1 };
+            pane.RollOrStaticPicList = new System.Collections.ObjectModel.ObservableCollection<SeverBGPicViewModel> { source };
+            var channel = (BGChannelViewModel)RuntimeHelpers.GetUninitializedObject(typeof(BGChannelViewModel));
+            channel.Index = 3;
+            pane.SelectedBGChannel = channel;
+
+            new SplicePaneViewModel_BGFunc(pane).SettingOneChannelStyle(source);
+
+            var sent = Assert.Single(log, l => l.Item1 == "Communication");
+            Assert.Equal((int)BGWallModes.RollStyleSet, sent.Item2);
+            var cmd = Assert.IsType<CMDSetRollingMarquee>(sent.Item3);
+            Assert.Equal((3, 2, 4, 0), (cmd.nChannel_ID, cmd.nRollMode, cmd.nRollSpeed, cmd.nRollDirection));
+        }
+
         // The signal tree's InitOverlay_Connet sends the area inputs' UUIDs packed from index 0:
         // on connect the pane keeps exactly those overlays, one use slot each. (An overlay is made
         // without its constructor, whose window list is a WPF type.)

@@ -482,9 +482,9 @@ namespace SpliceControlMgr.ViewModels
 
                     var fontColorFrom = System.Windows.Media.Color.FromArgb(
                         (byte)255,
-                        (byte)rsp.nBackColor_R,
-                        (byte)rsp.nBackColor_G,
-                        (byte)rsp.nBackColor_B);
+                        (byte)rsp.nFrontColor_R,
+                        (byte)rsp.nFrontColor_G,
+                        (byte)rsp.nFrontColor_B);
                     tmpCaptionWindowViewModel.RollShowVM.ForeBrush = new System.Windows.Media.SolidColorBrush(fontColorFrom);
 
                     // In roll mode 1 the background alpha is 1, so the background is nearly
@@ -496,9 +496,9 @@ namespace SpliceControlMgr.ViewModels
                     }
                     var bkColorFrom = System.Windows.Media.Color.FromArgb(
                         alpha,
-                        (byte)rsp.nFrontColor_R,
-                        (byte)rsp.nFrontColor_G,
-                        (byte)rsp.nFrontColor_B);
+                        (byte)rsp.nBackColor_R,
+                        (byte)rsp.nBackColor_G,
+                        (byte)rsp.nBackColor_B);
                     tmpCaptionWindowViewModel.RollShowVM.BackBrush = new System.Windows.Media.SolidColorBrush(bkColorFrom);
 
                     // After the device values are applied, the text and the image are reloaded

@@ -1174,8 +1174,7 @@ namespace SpliceControlMgr.ViewModels
 
                             VM.mediator.TargetColleagueReceive(CollInfosID.SettingPaneCollInfoID, MSG_Col_Splice.UpdateCaptionDataForSending_Splice, _Temprs);
                             // The argument 2 makes this call update the list only, as the trailing
-                            // note says; the command itself goes out through the mediator message
-                            // above.
+                            // note says; the style command goes out below.
                             VM.UpdateCaptionListData(_Temprs, 2);//发送数据的时候更新列表(此处只更新列表不发送命令)
                         }
                         else
@@ -1207,6 +1206,7 @@ namespace SpliceControlMgr.ViewModels
                                                                                      BackR,
                                                                                      BackG,
                                                                                      BackB);
+                            VM.mediator.TargetColleagueReceive(CollInfosID.SplicePaneCollInfoID, (int)BGWallModes.RollStyleSet, mode_obj);
                         }
 
                     }
