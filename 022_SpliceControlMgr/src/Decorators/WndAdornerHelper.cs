@@ -57,13 +57,13 @@ namespace SpliceControlMgr.Decorators
                 }
             }));
         /// <summary>
-        /// The stored value is a Visual, so this cast to DependencyProperty only holds for null.
+        /// The visual whose adorner layer is used, stored as the registered DependencyObject.
         /// </summary>
-        public static DependencyProperty GetAdornerLayer(DependencyObject obj)
+        public static DependencyObject GetAdornerLayer(DependencyObject obj)
         {
-            return (DependencyProperty)obj.GetValue(AdornerLayerProperty);
+            return (DependencyObject)obj.GetValue(AdornerLayerProperty);
         }
-        public static void SetAdornerLayer(DependencyObject obj, DependencyProperty value)
+        public static void SetAdornerLayer(DependencyObject obj, DependencyObject value)
         {
             obj.SetValue(AdornerLayerProperty, value);
         }

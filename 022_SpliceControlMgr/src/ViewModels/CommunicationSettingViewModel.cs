@@ -392,9 +392,8 @@ namespace SpliceControlMgr.ViewModels
                     SelectNetDriver.Gateway = TempNetDriver.Gateway;
                     SelectNetDriver.PortList = TempNetDriver.PortList;
                     // This handler only copies the clicked controller into the selection and never
-                    // sends a command. Both OldMac values are reset to the current MAC.
-                    SelectNetDriver.OldMac = SelectNetDriver.Mac;
-                    TempNetDriver.OldMac = TempNetDriver.Mac;
+                    // sends a command, so OldMac stays the MAC the controller has.
+                    SelectNetDriver.OldMac = TempNetDriver.OldMac;
                     IsModifyEnabled = false;
                     IpAddress = SelectNetDriver.Ip;
                     if (SelectNetDriver.PortList.Count > 0)
@@ -443,7 +442,7 @@ namespace SpliceControlMgr.ViewModels
                     SelectNetDriver.Subnet = TempNetDriver.Subnet;
                     SelectNetDriver.Gateway = TempNetDriver.Gateway;
                     SelectNetDriver.PortList = TempNetDriver.PortList;
-                    SelectNetDriver.OldMac = SelectNetDriver.Mac;
+                    SelectNetDriver.OldMac = TempNetDriver.OldMac;
                     // The netset command goes out only when modify mode was switched on through
                     // EditIsModify_Click. The flag is cleared after sending, so a later selection
                     // only copies values. The NetworkPortValue check keeps PortIP untouched when
@@ -458,10 +457,11 @@ namespace SpliceControlMgr.ViewModels
                         send.SetSendString(getNetcmd(TempNetDriver));
                         send.SendData();
                         IsDoubleModify = false;
+                        // After this the current MAC counts as the old one, so the next netset
+                        // names the controller by the MAC it now has.
+                        TempNetDriver.OldMac = TempNetDriver.Mac;
+                        SelectNetDriver.OldMac = TempNetDriver.Mac;
                     }
-                    // After this the current MAC counts as the old one, so the next netset names
-                    // the controller by the MAC it now has.
-                    TempNetDriver.OldMac = TempNetDriver.Mac;
                     IpAddress = SelectNetDriver.Ip;
                     if (SelectNetDriver.PortList.Count > 0)
                     {

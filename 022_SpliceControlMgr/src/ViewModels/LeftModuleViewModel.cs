@@ -93,6 +93,7 @@ namespace SpliceControlMgr.ViewModels
         public void InitLeftModules(bool load = false)
         {
             AllModuleVMList.Clear();
+            ModuleVMList.Clear();
             SpliceScenesViewModel stvm_Modules;
             List<ModuleBase> model = IO.SpliceControlIO.LoadPanel();
             SignalTreeViewModel stvm = new SignalTreeViewModel(mediator, ParentVM.SpliePaneVM);//spliepaneviewmodel
