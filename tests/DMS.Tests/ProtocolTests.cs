@@ -36,6 +36,10 @@ namespace DMS.Tests
                 "<wallmod,0,3,2,1920,1080,0,0,0,0,1920,1920,1080>",
                 "<layout,4,0,0,0,0,1920,1080,1,0,1920,0,1920,1080,2,0,3840,0,1920,1080,3,0,0,1080,1920,1080>",
                 "<layout,2,4,0,1920,1080,1920,1080,5,0,3840,1080,1920,1080>" }, frames);
+
+            // Four panels fit one command.
+            cmd.SetWallModLayout(panels.Take(4).ToList(), new List<int> { 1920, 1920 }, new List<int> { 1080 }, 252);
+            Assert.Equal(frames[1], cmd.GetProtocolString());
         }
 
         [Fact]

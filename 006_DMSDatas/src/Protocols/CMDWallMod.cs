@@ -170,10 +170,10 @@ namespace DMS_Datas.Protocols
                 {
                     for (int i = 0; i < listProtocol.Count; i++)
                     {
-                        // With four or more entries the early return fires on the first pass
-                        // before anything is added, giving "<layout,N>" with no entries;
-                        // GetProtocolListString splits entries into groups instead.
-                        if (listProtocol.Count < 4)
+                        // One command holds four entries at most; with more, the early return
+                        // fires on the first pass before anything is added, giving "<layout,N>"
+                        // with no entries. GetProtocolListString splits them into groups instead.
+                        if (listProtocol.Count <= 4)
                         {
                             listP = listP + "," + listProtocol[i];
                         }

@@ -93,11 +93,12 @@ namespace FactorySettingMgr.ViewModels
              //打开目录
             DirectoryInfo folder = new DirectoryInfo(AppPath.ExportPath);
             FileInfo[] files = folder.GetFiles("*_B.export");
+            exportBList = new List<EXFucs>();
             foreach (FileInfo f in files)
             {
                 // Matches by substring, so "Foo" also matches "FooBar_B". Each match replaces
                 // exportBList, so the last match in directory order wins; with no match the
-                // previous list stays.
+                // list is empty.
                 if (Path.GetFileNameWithoutExtension(f.FullName).Contains(filename))
                 {
                     ReadExportBToExportA(f.FullName, filename);
