@@ -1050,8 +1050,8 @@ namespace DeviceManagerMgr.ViewModels
                 Parent.Firm = EditView.Firm.Text;
                 Parent.Type = EditView.Type.Text;
                 Parent.Address = EditView.IP.Text;
-                // The bound numbers are read, as Add_Device does, so a blank or non-numeric field
-                // keeps its last valid value.
+                // The bound numbers are read, as Add_Device reads its channel numbers, so a blank
+                // or non-numeric field keeps its last valid value.
                 Parent.Port = CurrentVM.Port;
                 Parent.CountCH = CurrentVM.CountCH;
                 Parent.StartCH = CurrentVM.StartCH;
