@@ -718,6 +718,7 @@ namespace DeviceManagerMgr.ViewModels
                 Vm.Firm = EditView.Firm.Text;
                 Vm.Type = EditView.Type.Text;
                 Vm.Address = EditView.IP.Text;
+                Vm.Port = CurrentVM.Port;
                 Vm.CountCH = CurrentVM.CountCH;
                 Vm.StartCH = CurrentVM.StartCH;
                 Vm.User = EditView.User.Text;
@@ -835,6 +836,7 @@ namespace DeviceManagerMgr.ViewModels
                         {
                             SignalItemBaseViewModel VMi = new SignalItemBaseViewModel();//没有地址为设备/通道的设备
                             VMi.Address = IpAddress;
+                            VMi.Port = CurrentVM.Port;
                             VMi.Idex = (uint)(i + 1);
                             VMi.Level = innerVm.Level + 1;
                             VMi.ParentVM = innerVm;
@@ -953,6 +955,7 @@ namespace DeviceManagerMgr.ViewModels
                             innerVM.IsLine = true;
                             string Parastring = (NewParaIndex + dev).ToString();
                             innerVM.Address = IpArray[0] + "." + IpArray[1] + "." + IpArray[2] + "." + Parastring;
+                            innerVM.Port = CurrentVM.Port;
                             innerVM.Idex = (uint)(Parent.Children.Count + 1);
                             innerVM.UUID = System.Guid.NewGuid().ToString();
                             innerVM.Name = innerVM.Address;
