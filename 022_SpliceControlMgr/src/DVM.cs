@@ -1145,18 +1145,22 @@ namespace SpliceControlMgr
             // YUV shares the width and height
             for (int h = 0; h < height; h++)
             {
-                for (int i = 0; i < width; i += 3)
+                for (int i = 0; i < width; i++)
                 {
                     //for pixel's sequence is : r ,g, b,r,g,b,r,g,b
-                    r = pixels[h * width + i];
-                    g = pixels[h * width + i + 1];
-                    b = pixels[h * width + i + 2];
+                    r = pixels[(h * width + i) * 3];
+                    g = pixels[(h * width + i) * 3 + 1];
+                    b = pixels[(h * width + i) * 3 + 2];
                     //y
                     Y = (byte)(0.257 * (r) + 0.504 * (g) + 0.098 * (b) + 16);
 
                     yuv[h * width + i] = Y;
-                    yuv[h * width + i + 1] = Y;
-                    yuv[h * width + i + 2] = Y;
+                    // The Cb plane, then the Cr plane, follow Y: one sample for each 2x2 block.
+                    if (h % 2 == 0 && i % 2 == 0)
+                    {
+                        yuv[width * height + h / 2 * (width / 2) + i / 2] = (byte)(-0.148 * r - 0.291 * g + 0.439 * b + 128);
+                        yuv[width * height * 5 / 4 + h / 2 * (width / 2) + i / 2] = (byte)(0.439 * r - 0.368 * g - 0.071 * b + 128);
+                    }
                 }
             }
             return yuv;

@@ -314,5 +314,14 @@ namespace DMS.Tests
                 }
             }
         }
+
+        [Fact]
+        public void A_picture_converts_to_a_Y_plane_then_quarter_Cb_and_Cr_planes()
+        {
+            // 4x2 pixels, packed r, g, b: a red 2x2 block, then a blue one.
+            byte[] rgb = new byte[4 * 2 * 3];
+            for (int p = 0; p < 8; p++) rgb[p * 3 + (p % 4 < 2 ? 0 : 2)] = 255;
+            Assert.Equal(new byte[] { 81, 81, 40, 40, 81, 81, 40, 40, 90, 239, 239, 109 }, DVM.rgb2YCbCr420(rgb, 4, 2));
+        }
     }
 }

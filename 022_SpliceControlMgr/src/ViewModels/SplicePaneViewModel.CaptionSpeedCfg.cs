@@ -547,9 +547,6 @@ namespace SpliceControlMgr.ViewModels
                     tmpCaptionWindowViewModel.RollStrVM.RollText = rollText.MyText;
                     tmpCaptionWindowViewModel.RollStrVM.FontSize = rollText.FontSize;
                     tmpCaptionWindowViewModel.RollStrVM.FontFamily = rollText.FontFamily;
-                    // The brush is taken before ForeBrush is replaced below, so the image is
-                    // rendered with the previous text colour, not the stored one.
-                    var brush = tmpCaptionWindowViewModel.RollShowVM.ForeBrush;
                     tmpCaptionWindowViewModel.RollShowVM.RollMode = rollText.RollMode;
                     tmpCaptionWindowViewModel.RollShowVM.RollSpeed = rollText.RollSpeed;
                     tmpCaptionWindowViewModel.RollShowVM.RollDirection = rollText.RollDirection; 
@@ -561,6 +558,8 @@ namespace SpliceControlMgr.ViewModels
 
                     var tmpForeColor = RgbToColor(rollText.FrontColor);
                     tmpCaptionWindowViewModel.RollShowVM.ForeBrush = new SolidColorBrush(tmpForeColor);
+                    // The image is rendered with the stored text colour.
+                    var brush = tmpCaptionWindowViewModel.RollShowVM.ForeBrush;
                     var tmpBackColor = RgbToColor(rollText.BackColor);
                     // Roll mode 1 makes the loaded background nearly transparent, with alpha 1,
                     // matching the device-reply path.
