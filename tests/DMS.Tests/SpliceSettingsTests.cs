@@ -82,6 +82,21 @@ namespace DMS.Tests
         }
 
         [Fact]
+        public void Echo_channel_flags_reset_goes_to_each_echo_card_under_its_board_id()
+        {
+            var mediator = new TestMediator();
+            var communicate = new Receiver(mediator, 252706816);
+            var echo = new ECHOCardSettingViewModel(mediator);
+            // The cards the info replies listed.
+            echo.ECHOCardList.Add(new ECHOCardProperty { Idex = 2 });
+            echo.ECHOCardList.Add(new ECHOCardProperty { Idex = 3 });
+            echo.Setting_ECHO_Channel_Flags();
+            string zeros = string.Join(",", new int[16]);
+            Assert.Equal(new[] { "<viewset,2," + zeros + ">", "<viewset,3," + zeros + ">" },
+                communicate.Got.Select(got => ((CMDEchoSet)got.Item2).GetProtocolString()));
+        }
+
+        [Fact]
         public void Timed_on_off_group_set_with_its_weekdays_comes_back_into_the_advanced_settings_timings()
         {
             var setting = new AdvanceSettingViewModel(new TestMediator());

@@ -215,7 +215,7 @@ namespace SpliceControlMgr.ViewModels
 
        
 
-        public void Random_MAC(string tempMac)
+        public void Random_MAC(ref string tempMac)
         {
             tempMac = Tools.GetComMAC();
         }
@@ -358,8 +358,8 @@ namespace SpliceControlMgr.ViewModels
                 pvw_port.CardID = porty.Parent.Idex;
                 Parent.PVW_Ports.Add(pvw_port);             
              }
-            // Echo flags are sent before the PVW flags, so the per-card PVW masks are written
-            // after the generic command.
+            // Echo flags are sent before the PVW flags, so each card's PVW mask is written after
+            // its all-zero echo command.
             Setting_ECHO_Channel_Flags();       
             Setting_PVW_Channel_Flags();          
             Parent.Setting_ECHO_Channels_Switch(ECHOMODE.ECHO, 0);
@@ -405,9 +405,10 @@ namespace SpliceControlMgr.ViewModels
 
         public void Setting_ECHO_Channel_Flags()
         {
-            foreach (ECHO_CARD card in Parent.ECHO_Cards)
+            foreach (ECHOCardProperty card in ECHOCardList)
             {
                 CMDEchoSet cmd = new CMDEchoSet();
+                cmd.nBoardId = card.Idex;
                 int mode = EchoChannelSetMode;
                 mediator.TargetColleagueReceive(SendSocketTarget, mode, cmd);
             }
