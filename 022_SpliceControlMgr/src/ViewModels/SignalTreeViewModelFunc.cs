@@ -201,9 +201,9 @@ namespace SpliceControlMgr.ViewModels
                         {
                             for (int i = 0; i < ParentVM.DevRemark.InputRremarkGroup.Count; i++)
                             {
-                                // A stored key is one higher than Index: key "5" matches Index 4.
+                                // A stored key is the input's Index, as the remark save writes it.
                                 // A key that is not a number throws here.
-                                int index = int.Parse(ParentVM.DevRemark.InputRremarkGroup[i][0]) - 1;
+                                int index = int.Parse(ParentVM.DevRemark.InputRremarkGroup[i][0]);
                                 if (item.Index == index)
                                 {
                                     // A remark that is already set is kept, and only empty ones
